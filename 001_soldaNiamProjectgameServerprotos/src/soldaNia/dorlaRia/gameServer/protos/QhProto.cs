@@ -1,4 +1,4 @@
-namespace soldaNia.dorlaRia.gameServer.protos {
+namespace soldaNia.mProject.gameServer.protos {
     
     
     /// <summary>
