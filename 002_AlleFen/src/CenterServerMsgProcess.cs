@@ -56,7 +56,7 @@ public class CenterServerMsgProcess : GTCPMsgProcess
         NetPromptManager.Instance.RemoveConnectingPrompt("QHSDK.OnClickEnterGame");
 
         // AUTH carries the login result, MIGRATE the result of linking a guest account.
-        if (msg.msg.action == Sm_Auth.Action.AUTH)
+        if (msg.msg.action == Sm_Auth.Action.RSEP_AUTH)
         {
             string log = string.Empty;
             localHostAddress = RuntimeCommon.GetStringByBuffer(msg.msg.localHostAddress);
@@ -85,7 +85,7 @@ public class CenterServerMsgProcess : GTCPMsgProcess
             LogManager.Instance.Log("CenterServeer OnSMAuth: " + log);
 
             // Results not listed here are only logged.
-            if (msg.msg.result == Sm_Auth.Result.BANNED)
+            if (msg.msg.result == Sm_Auth.Result.BLACK)
             {
                 if ( !UIManager.Instance.IsOpen(UITYPE.SelectArea))
                 {
@@ -98,11 +98,11 @@ public class CenterServerMsgProcess : GTCPMsgProcess
                     mSelectArea.ShowBlackListPanel();
                 }
             }
-            else if (msg.msg.result == Sm_Auth.Result.EXCERPT_PLAYER)
+            else if (msg.msg.result == Sm_Auth.Result.UNREGISTERED)
             {
                 SceneManager.Instance.StartBattleTutoral();
             }
-            else if (msg.msg.result == Sm_Auth.Result.LOGIN_SUCCEED)
+            else if (msg.msg.result == Sm_Auth.Result.SUCCESS)
             {
                 string playerId = RuntimeCommon.GetStringByBuffer(msg.msg.accountInfo.playerId);
                 // On success the client leaves the center server and connects to the game and chat
@@ -110,13 +110,13 @@ public class CenterServerMsgProcess : GTCPMsgProcess
                 OnServerIpInitialize(playerId, msg.msg.realmInfo);
                 PlatformTool.instance.LogAuthSucced(playerId);
             }
-			else if(msg.msg.result == Sm_Auth.Result.SERVERERROR)
+			else if(msg.msg.result == Sm_Auth.Result.FAIL_UNKNOWN_ERROR)
 			{
 				MessageBoxOne("登录失败", string.Format("未知错误 Error:{0}", msg.msg.resultCode), "好的", null, null);
                 YijieSdkPlugin.GetInstance().Logout();
 			}
         }
-        else if(msg.msg.action == Sm_Auth.Action.MIGRATE)
+        else if(msg.msg.action == Sm_Auth.Action.RSEP_BINDING)
         {
 			// The bind result goes to the SDK window if it is open, otherwise to the GameObject
 			// stored under "QHUI_PlayerInfo.Bind". resultCode 0 is success, 201 has its own
@@ -377,7 +377,7 @@ public class CenterServerMsgProcess : GTCPMsgProcess
     public void RequestBindAccount(PlatformType platformId, string newSessionId, string visitorSessionId, string uid, string visitorUid)
     {
         NCM_Center_Auth msg = new NCM_Center_Auth();
-        msg.msg.action = Cm_Auth.Action.MIGRATE;
+        msg.msg.action = Cm_Auth.Action.BINDING;
         msg.msg.platformType = platformId;
         msg.msg.uid = RuntimeCommon.GetBytesFromString(uid);
         msg.msg.temporaryUid = RuntimeCommon.GetBytesFromString(visitorUid);
@@ -439,7 +439,7 @@ public class CenterServerMsgProcess : GTCPMsgProcess
         NetPromptManager.Instance.AddConnectingPrompt("CenterServer.RequestRegister");
 
         NCM_Center_Register cmmsg = new NCM_Center_Register();
-        cmmsg.msg.action = Cm_Register.Action.PLAYER;
+        cmmsg.msg.action = Cm_Register.Action.REGISTER;
         cmmsg.msg.securityCode = RuntimeCommon.GetBytesFromString(securityCode);
         cmmsg.msg.playerName = RuntimeCommon.GetBytesFromString(playerName);
         // The int is cast straight to the enum, so callers must pass a valid Cm_Register.Sex

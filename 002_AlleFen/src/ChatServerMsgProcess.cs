@@ -74,7 +74,7 @@ public class ChatServerMsgProcess : GTCPMsgProcess
     {
         NCM_Reconnect msg = new NCM_Reconnect();
 
-        msg.msg.action = galvebex.lib.network.protos.Cm_Reconnect.Action.A_CM_CENTER;
+        msg.msg.action = galvebex.lib.network.protos.Cm_Reconnect.Action.RECONNECT;
         msg.msg.playerId = RuntimeCommon.GetBytesFromString(CenterClient.Instance.gamePlayerId);
         msg.msg.securityCode = RuntimeCommon.GetBytesFromString(CenterClient.Instance.securityCode);
         // The address is the local host and the center port joined by a colon, the same form
@@ -183,7 +183,7 @@ public class ChatServerMsgProcess : GTCPMsgProcess
         msg.msg.action = Cm_Chat.Action.A_SEND;
         msg.msg.content = RuntimeCommon.GetBytesFromString(content);
         // National chat maps to T_PUBLIC; world chat below uses T_BROADCAST.
-        msg.msg.type = Cm_Chat.ChatType.T_PUBLIC;
+        msg.msg.type = Cm_Chat.ChatType.COUNTRY;
         ChatClient.Instance.SendMessage(msg);
 
         // Send time is kept per channel and stamped after the message is handed to ChatClient, on
@@ -196,7 +196,7 @@ public class ChatServerMsgProcess : GTCPMsgProcess
         NCM_Chat msg = new NCM_Chat();
         msg.msg.action = Cm_Chat.Action.A_SEND;
         msg.msg.content = RuntimeCommon.GetBytesFromString(content);
-        msg.msg.type = Cm_Chat.ChatType.T_BROADCAST;
+        msg.msg.type = Cm_Chat.ChatType.WORLD;
         ChatClient.Instance.SendMessage(msg);
 
         DataManager.Instance.data_chat.sendWorldChatTime = Time.realtimeSinceStartup;
@@ -211,7 +211,7 @@ public class ChatServerMsgProcess : GTCPMsgProcess
         msg.msg.content = RuntimeCommon.GetBytesFromString(content);
         msg.msg.chatTargetId = RuntimeCommon.GetBytesFromString(id);
         msg.msg.chatTargetName = RuntimeCommon.GetBytesFromString(name);
-        msg.msg.type = Cm_Chat.ChatType.T_PRIVATE;
+        msg.msg.type = Cm_Chat.ChatType.PRIVATE;
         ChatClient.Instance.SendMessage(msg);
 
         DataManager.Instance.data_chat.sendPrivateChatTime = Time.realtimeSinceStartup;

@@ -172,7 +172,7 @@ public class CityBuilding : PlayObjectBase
 
 			// The level check below always overwrites this BUILDING state, so a building under
 			// construction ends up as NORMAL or NOTBUILD.
-			if (mSMData.status == Sm_Building.Status.build)
+			if (mSMData.status == Sm_Building.Status.BUILDING)
 			{
 				mState = BUILDSTATE.BUILDING;
 			}
@@ -447,7 +447,7 @@ public class CityBuilding : PlayObjectBase
 		}
 
 		// No upgrade bubble is recalculated while the building is being built.
-		if (mSMData.status == Sm_Building.Status.build)
+		if (mSMData.status == Sm_Building.Status.BUILDING)
 		{
 			return;
 		}

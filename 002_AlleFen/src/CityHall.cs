@@ -63,7 +63,7 @@ public class CityHall : CityBuilding
 			labelUnLockLevel.gameObject.SetActive(false);
 			int level = mSMData.level;
 
-			if (mSMData.status == Sm_Building.Status.build)
+			if (mSMData.status == Sm_Building.Status.BUILDING)
 			{
 				mState = BUILDSTATE.BUILDING;
 			}

@@ -1,4 +1,3 @@
-using QHToolUtils;
 using UnityEngine;
 
 public class CityMoveObject : PlayObjectBase

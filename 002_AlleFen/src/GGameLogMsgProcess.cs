@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using soldaNia.mProject.gameServer.protos;
-using galvebex.lib.gTcpClient;
-using galvebex.lib.logger;
 
 
 /// <summary>
@@ -34,7 +32,7 @@ public class GGameLogMsgProcess : GTCPMsgProcess
         NSMItemChangeLog msg = message as NSMItemChangeLog;
 
         // 收益 则记录日志
-        if (msg.msg.type == Sm_ItemChangeLog.ChangeType.change_type_income)
+        if (msg.msg.type == Sm_ItemChangeLog.ChangeType.ADD)
         {
             for (int i = 0; i < msg.msg.items.Count; i++)
             {
@@ -51,7 +49,7 @@ public class GGameLogMsgProcess : GTCPMsgProcess
                 }
             }
         }
-        else if (msg.msg.type == Sm_ItemChangeLog.ChangeType.change_type_cost)
+        else if (msg.msg.type == Sm_ItemChangeLog.ChangeType.REDUCE)
         {
             for (int i = 0; i < msg.msg.items.Count; i++)
             {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using soldaNia.mProject.ChatServer.protos;
+using soldaNia.mProject.chatServer.protos;
 /// <summary>
 /// 游戏主对象
 /// </summary>

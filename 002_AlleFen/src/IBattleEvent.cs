@@ -181,6 +181,21 @@ public enum BUILDINGTYPE
     /// 建筑类型数量
     /// </summary>
     COUNT,
+    FORGE = BLACKSMITH,
+    HERO_ROAT = PORTAL,
+    NewBarracks = BARRACKS,
+    TRAILTOWER = TRIALTOWER,
+    CHESSBOARDPOOL = POOL,
+    COUNTRYSCENE = COUNTRYWAR,
+    LEAGUEHALL = LEAGUE,
+    LUMBER = WOOD,
+    MAIL = MAILBOX,
+    PVE = GATE,
+    PVP_HOME = PVP,
+    SILVER_STOREHOUSE = STOREHOUSE,
+    GOLDMINE = 24,
+    FOODBANK = 25,
+    WOODBANK = 26,
 
 }
 
@@ -682,6 +697,7 @@ public enum SKILL_TARGET_TYPE
     ENEMY_ALL,      //敌方所有人
     ENEMY_SOLDIER,  //敌方小兵
     ENEMY_HERO,     //敌方英雄
+    ENEMY,          //敌方
     SELF_ALL = 11,  // 己方所有
     SELF_SOLDIER,   // 己方士兵
     SELF_HERO,      // 己方英雄
@@ -714,6 +730,8 @@ public enum SKILL_TYPE
     PASSIVE = 2,    //被动技能
     ACTIVE = 3,     //主动技能-RM绝招
     ACTIVE_SMALL = 4,//主动技能-RM小绝招
+    DAMAGE_ATTACK = 5,//伤害攻击
+    ATTACK = 6,     //攻击
 };
 
 public enum TCPCONNECT_ERROR
@@ -982,6 +1000,42 @@ public enum UITYPE
     CountryReward, //国王之战领取界面
 
     CountryWarBattle,
+
+    /// <summary>
+    /// Windows UIManager registers that had no value; numbered from 200 so none meets an earlier one.
+    /// </summary>
+    ACTIVITY = 200,
+    ACTIVITY2015,
+    ACTIVITYLEAGUEBOSS,
+    ACTIVITYPOSTWAR,
+    ACTIVITYSTATEWEL,
+    ACTIVITYTOWER,
+    ACTIVITYWORSHIP,
+    ALTAR,
+    COUNTERWAR,
+    CountryBattle,
+    CountryBattleDeclare,
+    CountryBattleHistory,
+    CountryBattleJoin,
+    CountryBattleList,
+    CountryBattleTeam,
+    DailyIncome,
+    HEROPANEL,
+    HEROTEAMALL,
+    ITEMPANEL,
+    MAIN,
+    MAINBAG_EX,
+    MainPower,
+    MISSION_ACTIVITY,
+    OFFICERINFLUENCE,
+    OFFICERINFLUENCEGAIN,
+    OFFICERINFLUENCERANK,
+    OFFICERRANKREWARD,
+    PoolRefresh,
+    PresentNotification,
+    PvpOfficer,
+    PvpOfficerReward,
+    WORSHIP,
 
     COUNT
 }
@@ -1346,6 +1400,8 @@ public enum CountryWarState
     Prepare = 1,
     Battle = 2,
     Exit = 3,
+    Main = 4,
+    Unopened = 5,
 }
 
 public enum DAY_TYPE

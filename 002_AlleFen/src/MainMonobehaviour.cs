@@ -1,6 +1,6 @@
 using UnityEngine;
 using AlleFen;
-using soldaNia.mProject.ChatServer.protos;
+using soldaNia.mProject.chatServer.protos;
 using System.Collections.Generic;
 using System;
 /// <summary>

@@ -2,7 +2,6 @@ using AlleFen;
 using UnityEngine;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
-using enums;
 
 public class QHUI_Activity : UIBase
 {

@@ -49,15 +49,15 @@ public class QHUI_AntiqueRiseStar : UIBase
 	
 	public override void OnEnable()
 	{
-		GGameMsgProcess.Instance.AddMsgNotify(MSG_ID.SMITEMBAGINFO, OnReceiveItem);
-		GGameMsgProcess.Instance.AddMsgNotify(MSG_ID.SM_ANTIQUERISESASTRAL, OnReceiveRiseStarInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItem);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
 		base.OnEnable();
 	}
 	
 	public override void OnDisable()
 	{
-		GGameMsgProcess.Instance.DeleteMsgNotify(MSG_ID.SMITEMBAGINFO, OnReceiveItem);
-		GGameMsgProcess.Instance.DeleteMsgNotify(MSG_ID.SM_ANTIQUERISESASTRAL, OnReceiveRiseStarInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItem);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
 		base.OnDisable();
 	}
 	#endregion

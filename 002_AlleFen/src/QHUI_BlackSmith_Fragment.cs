@@ -34,7 +34,7 @@ public class QHUI_BlackSmith_Fragment : UIBase
 	public override void OnEnable()
 	{
 		GGameMsgProcess.Instance.AddMsgNotify(
-			MSG_ID.SMITEMBAGINFO,
+			(int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG,
 			OnReceiveItemBagInfo);
 		base.OnEnable();
 	}
@@ -42,7 +42,7 @@ public class QHUI_BlackSmith_Fragment : UIBase
 	public override void OnDisable()
 	{
 		GGameMsgProcess.Instance.DeleteMsgNotify(
-			MSG_ID.SMITEMBAGINFO,
+			(int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG,
 			OnReceiveItemBagInfo);
 		if(mSelectIndex != -1)
 		{

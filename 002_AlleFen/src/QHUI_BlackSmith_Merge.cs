@@ -6,8 +6,6 @@ using soldaNia.mProject.gameServer.protos;
 using System.Security.Cryptography;
 using AlleFen.Formula;
 using System.Net.Mime;
-using soldaNia.mProject.gameServer.protos.Tradable.TradableEquipment;
-using QhProtosLib.CSharp.protos.Tradable.TradableEquipment;
 using UnityEngine;
 /// <summary>
 /// Screen for feeding spare antiques into one chosen antique (mItem). selectItemList holds the

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using AlleFen;
-using soldaNia.mProject.gameServer.protos.Tradable.TradableEquipment;
 using System.Net.Mime;
 using soldaNia.mProject.gameServer.protos;
-using QhProtosLib.CSharp.protos.Tradable.TradableEquipment;
 using AlleFen.Formula;
 using UnityEngine;
 public class QHUI_BlackSmith_Reinforce : UIBase

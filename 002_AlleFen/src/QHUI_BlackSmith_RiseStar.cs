@@ -41,13 +41,13 @@ public class QHUI_BlackSmith_RiseStar : UIBase
     {
         // Registered on enable and removed on disable so a hidden panel never reacts to rise-star
         // replies.
-        GGameMsgProcess.Instance.AddMsgNotify(GTCPCmdDef.SC_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify(GTCPCmdDef.SC_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, OnReceiveRiseStarInfo);
         base.OnDisable();
     }
 
@@ -221,7 +221,7 @@ public class QHUI_BlackSmith_RiseStar : UIBase
 
         // Only a confirmed, successful reply plays the effect; failures and other actions stay
         // silent.
-        if (msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_AntiqueRisesAstral.Action.CONFIRM &&
+        if (msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_AntiqueRisesAstral.Action.RISE &&
             msg.msg.resultCode == 0)
         {
             PlayRiseStarEffect();

@@ -43,13 +43,13 @@ public class QHUI_BlackSmith_Wash : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify(GTCPCmdDef.SC_WASH, OnReceiveWashResult);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_WASH, OnReceiveWashResult);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify(GTCPCmdDef.SC_WASH, OnReceiveWashResult);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_WASH, OnReceiveWashResult);
         base.OnDisable();
     }
 

@@ -33,13 +33,13 @@ public class QHUI_Blacksmith : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify(GTCPCmdDef.SC_BUILDING_INFO, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify(GTCPCmdDef.SC_BUILDING_INFO, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
         base.OnDisable();
     }
 

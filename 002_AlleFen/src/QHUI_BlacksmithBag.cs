@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using soldaNia.mProject.gameServer.protos;
-using PlayerGuideConst;
-using qhClient.mProject.si;
 using AlleFen;
 
 /// <summary>

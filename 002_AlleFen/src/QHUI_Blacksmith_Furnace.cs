@@ -60,15 +60,15 @@ public class QHUI_Blacksmith_Furnace : UIBase
 
 	public override void OnEnable ()
 	{
-		GGameMsgProcess.Instance.AddMsgNotify((int)_MsgID.Sm_ITEM, OnReceiveItemInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)_MsgID.Sm_BLACKSMITH, OnReceiveBlacksmithInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BLACKSMITH, OnReceiveBlacksmithInfo);
 		base.OnEnable();
 	}
 
 	public override void OnDisable ()
 	{
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)_MsgID.Sm_ITEM, OnReceiveItemInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)_MsgID.Sm_BLACKSMITH, OnReceiveBlacksmithInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BLACKSMITH, OnReceiveBlacksmithInfo);
 		base.OnDisable();
 	}
 

@@ -765,7 +765,7 @@ public class QHUI_Chat : UIBase
     {
         var mes = message as NSM_Chat_Info;
 
-        if (mes.msg.action == Sm_Chat.Action.RECEIVE)
+        if (mes.msg.action == Sm_Chat.Action.A_INIT)
         {
             // Only RECEIVE actions add items. addNum is how many of the newest entries at the end
             // of the current channel's list have not been shown yet; they are added in order,

@@ -49,15 +49,15 @@ public class QHUI_CityBuildingLevelUp : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.AddMsgNotify((ushort)OpCode.PLAYER_RESOURCE, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.AddMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)OpCode.PLAYER_RESOURCE, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
         base.OnDisable();
     }
 

@@ -30,13 +30,13 @@ public class QHUI_CityBuildingStoreHouse : UIBase {
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.AddMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
         base.OnDisable();
     }
 

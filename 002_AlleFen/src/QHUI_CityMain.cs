@@ -155,19 +155,19 @@ public class QHUI_CityMain : UIBase
         NotifyManager.instance.AddNotify(NOTIYFY_TYPE.SCENE_CHANGE_AFTER, OnSm_EnergyRuleCalculate, false);
 
         //监听聊天消息
-        ChatServerMsgProcess.Instance.AddMsgNotify((int)Proto.Csp_Chat, OnReceiveChatMessage);
+        ChatServerMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeChat.SM_CHAT, OnReceiveChatMessage);
 
-        GGameMsgProcess.Instance.AddMsgNotify((int)Proto.MP_HPS, OnReceivePlayerResource);
-        GGameMsgProcess.Instance.AddMsgNotify((int)Proto.S_STOREHOUSE, OnReceiveStoreHouse);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_STOREHOUSE, OnReceiveStoreHouse);
 
         // 监听英雄添加
-        GGameMsgProcess.Instance.AddMsgNotify((int)Proto.MP_Heros, OnReceiveHeroInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
 
         // 监听player信息变化
-        GGameMsgProcess.Instance.AddMsgNotify((int)Proto.S_User, OnReceivePlayerInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
 
         //监听物品信息
-        GGameMsgProcess.Instance.AddMsgNotify((int)Proto.S_Item, OnReceiItemInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiItemInfo);
 
         //监听任务状态变化
         EventManager.Instance.OnNotifyMissionState += InitMissionState;
@@ -178,10 +178,10 @@ public class QHUI_CityMain : UIBase
     public override void OnDisable()
     {
         //remove协议监听已方便处理逻辑
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Proto.MP_HPS, OnReceivePlayerResource);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Proto.S_STOREHOUSE, OnReceiveStoreHouse);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Proto.MP_Heros, OnReceiveHeroInfo);
-        ChatServerMsgProcess.Instance.DeleteMsgNotify((int)Proto.Csp_Chat, OnReceiveChatMessage);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_STOREHOUSE, OnReceiveStoreHouse);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
+        ChatServerMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeChat.SM_CHAT, OnReceiveChatMessage);
 
         //remove 体力监听
         NotifyManager.instance.DeleteNotify(NOTIYFY_TYPE.ON_MESSAGE_PROCESS, OnSm_EnergyRuleReturn, false);
@@ -189,10 +189,10 @@ public class QHUI_CityMain : UIBase
         NotifyManager.instance.DeleteNotify(NOTIYFY_TYPE.SCENE_CHANGE_AFTER, OnSm_EnergyRuleCalculate, false);
 
         //remove player信息监听
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Proto.S_User, OnReceivePlayerInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
 
         //remove物品信息
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Proto.S_Item, OnReceiItemInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiItemInfo);
 
         //remove任务状态变化
         EventManager.Instance.OnNotifyMissionState -= InitMissionState;
@@ -1056,10 +1056,10 @@ public class QHUI_CityMain : UIBase
         GTCPMessage msg = objs[0] as GTCPMessage;
         // These messages can change the energy rule, the player level or the stamina, so each one
         // triggers a recalculation of the refill.
-        if (msg.msgId == (int)Proto.Sm_EnergyRule
+        if (msg.msgId == (int)GMessageDefine.MsgTypeGameServer.SM_ENERGY_RULE
 
-            || msg.msgId == (int)Proto.S_User
-            || msg.msgId == (int)Proto.MP_HPS)
+            || msg.msgId == (int)GMessageDefine.MsgTypeGameServer.SM_PLAYER
+            || msg.msgId == (int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT)
         {
             OnSm_EnergyRuleCalculate();
         }
@@ -1191,7 +1191,7 @@ public class QHUI_CityMain : UIBase
 
         Sm_Chat chat = chatInfo.msg as Sm_Chat;
         // Only newly added chat messages count, and no dot is shown while the chat window is open.
-        if (chat == null || chat.action != Sm_Chat.Action.ADD)
+        if (chat == null || chat.action != Sm_Chat.Action.A_INIT)
         {
             return;
         }

@@ -28,13 +28,13 @@ public class QHUI_CityMainBuildingConstruct : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildingInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildingInfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)OpCode.PLAYER_BUILDING_INFO, OnReceiveBuildingInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((ushort)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildingInfo);
         base.OnDisable();
     }
 

@@ -799,7 +799,7 @@ public class QHUI_CountryBattleMain : UIBase
 	public void OnReceiveChatMessage(GTCPMessage message)
 	{
 		NSM_Chat_Info nSM_Chat_Info = message as NSM_Chat_Info;
-		if (nSM_Chat_Info.msg.action == Sm_Chat.Action.SYNC_INFO)
+		if (nSM_Chat_Info.msg.action == Sm_Chat.Action.A_INIT)
 		{
 			// While the chat window is open the dot is left unchanged.
 			if (!UIManager.Instance.IsOpen(UITYPE.CHAT))

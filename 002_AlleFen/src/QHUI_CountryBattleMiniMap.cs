@@ -1,5 +1,4 @@
 using UnityEngine;
-using QhProtosLib;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using QhProtosLib;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
@@ -58,12 +57,12 @@ public class QHUI_CountryBattlePost : UIBase
 	
 	void OnEnable()
 	{
-		GGameMsgProcess.Instance.AddMsgNotify((int)MsgId.NS2CCountrywarPost, OnReceivePostInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR_POST, OnReceivePostInfo);
 	}
 
 	void OnDisable()
 	{
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)MsgId.NS2CCountrywarPost, OnReceivePostInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR_POST, OnReceivePostInfo);
 	}
 
 	void RefreshLabel()

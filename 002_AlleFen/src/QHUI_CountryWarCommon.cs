@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Qh.Net.Sfs2x.Core;
-using Qh.Net.Sfs2x.Requests;
 using soldaNia.mProject.gameServer.protos;
 using AlleFen;
 using System.Collections.Generic;

@@ -383,7 +383,7 @@ public class QHUI_EquipReinforce : UIBase {
 			return;
 		}
 		
-		if(nsm.msg.action == Sm_EquipmentReinforce.Action.Reinforce && nsm.msg.resultCode == 0)
+		if(nsm.msg.action == Sm_EquipmentReinforce.Action.EQUIPMENTREINFORCE && nsm.msg.resultCode == 0)
 		{
 			PlayReinforceEffect();
 			PlayReinforceSound();

@@ -1,3 +1,5 @@
+using __x__QhProfiler__x__ = QhProfiler;
+using _____QhProfiler_____ = QhProfiler;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

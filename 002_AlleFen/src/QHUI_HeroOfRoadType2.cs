@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
-using qhBaseLib;
 using AlleFen;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using qhBaseLib;
 
 /// <summary>
 /// Entry tile for one hero challenge function, showing its country, seal and either remaining

@@ -80,8 +80,8 @@ public class QHUI_LeagueContribute : UIBase
 	{
 		// The handlers are added here and removed in OnDisable, so a hidden window gets no
 		// consortia or resource updates and never subscribes twice.
-		GGameMsgProcess.Instance.AddMsgNotify((int)ServerMessageID.SM_CONSORTIA, OnReceiveLeagueInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ServerMessageID.SM_RESOURCE, OnReceiveResourceInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveLeagueInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
 	}
 
 	/// <summary>
@@ -89,8 +89,8 @@ public class QHUI_LeagueContribute : UIBase
 	/// </summary>
 	void OnDisable()
 	{
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ServerMessageID.SM_CONSORTIA, OnReceiveLeagueInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ServerMessageID.SM_RESOURCE, OnReceiveResourceInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveLeagueInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
 	}
 
 	/// <summary>

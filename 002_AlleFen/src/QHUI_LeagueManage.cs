@@ -142,12 +142,12 @@ public class QHUI_LeagueManage : UIBase
 
 	public override void OnEnable()
 	{
-		GGameMsgProcess.Instance.AddMsgNotify((int)ServerMessageID.SM_CONSORTIA, OnReceiveLeagueInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveLeagueInfo);
 		base.OnEnable();
 	}
 	public override void OnDisable()
 	{
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ServerMessageID.SM_CONSORTIA, OnReceiveLeagueInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveLeagueInfo);
 		base.OnDisable();
 	}
 

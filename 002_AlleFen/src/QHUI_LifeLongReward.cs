@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Vectrosity;
 
 /// <summary>
 /// Dialog listing one chest's rewards with a received, claim or unavailable button.

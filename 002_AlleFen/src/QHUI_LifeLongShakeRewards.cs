@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Vectrosity;
 
 /// <summary>
 /// Shows the results of one shake lottery roll.

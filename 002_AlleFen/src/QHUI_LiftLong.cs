@@ -1,6 +1,3 @@
-using Network;
-using Protocol;
-using Protocol.Model;
 using UnityEngine;
 
 public class QHUI_LiftLong : UIBase

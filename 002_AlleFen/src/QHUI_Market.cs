@@ -78,12 +78,12 @@ public class QHUI_Market : UIBase
 
     public override void OnEnable()
     {        
-		GGameMsgProcess.Instance.AddMsgNotify(GAME_MSG_TYPE.MSG_TYPE_S2C_BUILDING_INFO, OnReceiveBuildinginfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
     }
 
     public override void OnDisable()
     {        
-		GGameMsgProcess.Instance.DeleteMsgNotify(GAME_MSG_TYPE.MSG_TYPE_S2C_BUILDING_INFO, OnReceiveBuildinginfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
     }
 
 	public void RequestSynsAll()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AlleFen;
 using AlleFen.Formula;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class QHUI_PlayerUpgrade : UIBase
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using AlleFen;
 using System.Collections;
-using fogs.proto.msg;
-using fogs.proto.config;
 using System;
 
 using soldaNia.mProject.gameServer.protos;
@@ -140,7 +138,7 @@ public class QHUI_Pve : UIBase
     {
         // This registration is paired with the removal in OnDisable, so a hidden window neither
         // receives PVE messages nor mission-state events.
-        GGameMsgProcess.Instance.AddMsgNotify((int)Qsmy_ProtoID.PveMsg, OnReceivePve);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PVE, OnReceivePve);
         EventManager.Instance.OnNotifyMissionState += InitMissionState;
 
         base.OnEnable();
@@ -148,7 +146,7 @@ public class QHUI_Pve : UIBase
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)Qsmy_ProtoID.PveMsg, OnReceivePve);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PVE, OnReceivePve);
         EventManager.Instance.OnNotifyMissionState -= InitMissionState;
         base.OnDisable();
     }

@@ -1,6 +1,4 @@
 using System.Collections;
-using Framework.Data;
-using LogUtils;
 using UnityEngine;
 
 /// <summary>

@@ -1,3 +1,4 @@
+using AlleFen;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

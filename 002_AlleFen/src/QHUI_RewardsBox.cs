@@ -1,12 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using socket;
-using qyLib;
-using soldaNia.Tables;
-using Vectrosity;
-using Assets.Scripts.Common.qyLib;
-using Assets.Scripts.Message.qyLib;
 using AlleFen;
 
 public class QHUI_RewardsBox : UIBase

@@ -1,3 +1,4 @@
+using AlleFen;
 using UnityEngine;
 
 /// <summary>

@@ -1,13 +1,7 @@
 using UnityEngine;
-using Vectrosity;
-using qyLib;
-using Assets.Scripts.Common.qyLib;
-using Assets.Scripts.Message.qyLib;
 using soldaNia.mProject.gameServer.protos;
 using System.Collections.Generic;
 using AlleFen;
-using socket;
-using soldaNia.Tables;
 using System;
 
 public class QHUI_StageContent : UIBase

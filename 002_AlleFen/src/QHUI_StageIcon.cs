@@ -1,6 +1,4 @@
 using UnityEngine;
-using qyLib;
-using Assets.Scripts.Common.qyLib;
 
 public class QHUI_StageIcon : UIBase
 {

@@ -32,18 +32,18 @@ public class QHUI_Tavern : UIBase
     /// </summary>
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.SMBUILDINGINFO, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.TAVERN, OnReceiveTavernInfo);
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.REFRESHRESOURCE, OnReceivePlayerResource);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource);
 
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.SMBUILDINGINFO, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.TAVERN, OnReceiveTavernInfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.REFRESHRESOURCE, OnReceivePlayerResource);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource);
         base.OnDisable();
     }
 

@@ -56,17 +56,17 @@ public class QHUI_TavernGain : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.TAVERN, OnReceiveTavernInfo);
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.REFRESHRESOURCE, OnReceiveResourceInfo);
-        GGameMsgProcess.Instance.AddMsgNotify((int)MESSAGEID.SMITEMMSG, OnReceiveItemInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.TAVERN, OnReceiveTavernInfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.REFRESHRESOURCE, OnReceiveResourceInfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)MESSAGEID.SMITEMMSG, OnReceiveItemInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
         base.OnDisable();
     }
 

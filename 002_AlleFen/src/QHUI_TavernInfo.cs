@@ -59,8 +59,8 @@ public class QHUI_TavernInfo : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((int)SendMsgSpace.SID.STavern, new OnMsgProcess(OnReceiveTavernInfo));
-        GGameMsgProcess.Instance.AddMsgNotify((int)SendMsgSpace.SID.SResource, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, new OnMsgProcess(OnReceiveTavernInfo));
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
         base.OnEnable();
     }
 
@@ -72,8 +72,8 @@ public class QHUI_TavernInfo : UIBase
 
         // Remove the same handlers that OnEnable added, so a closed panel no longer reacts to
         // tavern or resource messages.
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)SendMsgSpace.SID.STavern, new OnMsgProcess(OnReceiveTavernInfo));
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)SendMsgSpace.SID.SResource, OnReceiveResourceInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, new OnMsgProcess(OnReceiveTavernInfo));
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
         base.OnDisable();
     }
 

@@ -37,18 +37,18 @@ public class QHUI_TavernNew : UIBase
 
     public override void OnEnable()
     {
-        GGameMsgProcess.Instance.AddMsgNotify((int)SendMsgSpace.SID.SBuilding, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.AddMsgNotify((int)SendMsgSpace.SID.STavern, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
 
-        GGameMsgProcess.Instance.AddMsgNotify((int)SendMsgSpace.SID.SResource, OnReceivePlayerResource); 
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource); 
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)SendMsgSpace.SID.SBuilding, OnReceiveBuildinginfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)SendMsgSpace.SID.STavern, OnReceiveTavernInfo);
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)SendMsgSpace.SID.SResource, OnReceivePlayerResource);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, OnReceiveBuildinginfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, OnReceiveTavernInfo);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceivePlayerResource);
         base.OnDisable();
     }
 

@@ -1,3 +1,4 @@
+using AlleFen;
 using System;
 using UnityEngine;
 using soldaNia.mProject.gameServer.protos;
@@ -47,13 +48,13 @@ public class QHUI_TeamCall : UIBase {
 
     public override void OnEnable() {
         GGameMsgProcess.Instance.AddMsgNotify(
-                        (int)MSGId.CountryBattleCityAck,
+                        (int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR,
                         OnReceiveCountryWar);
     }
 
     public override void OnDisable() {
         GGameMsgProcess.Instance.DeleteMsgNotify(
-                        (int)MSGId.CountryBattleCityAck,
+                        (int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR,
                         OnReceiveCountryWar);
         uiMain.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
         isClose = false;

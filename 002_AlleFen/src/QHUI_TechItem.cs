@@ -1,8 +1,4 @@
 using UnityEngine;
-using Network;
-using Protocol;
-using Protocol.Model;
-using LITJson;
 
 /// <summary>
 ///  公会科技项

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Welnodor.Yunying;
 
 /// <summary>
 /// tips单例界面
@@ -123,7 +122,7 @@ public class QHUI_Tips : UIBase
                 //Quality\n 
                 attrStr += string.Format(LanguageManager.GetValue("Common.Item_Grade"), item.Quality) + "\n\n";
                 // Each entry pairs an attribute type id (field1) with its value (field2).
-                AlleFen.QHList<AlleFen.Int2> frontAttrs = item.GetItemBaseAttr();
+                AlleFen.QHList<Int2> frontAttrs = item.GetItemBaseAttr();
                 int length = frontAttrs.Count;
                 for (int i = 0; i < length; i++)
                 {

@@ -508,13 +508,13 @@ public class QHUI_TrialTower : UIBase
     {
         // The handlers are added in OnEnable and removed in OnDisable, so a hidden window receives
         // no tower messages or bag events.
-        GGameMsgProcess.Instance.AddMsgNotify((int)GAME_MESSAGE_MSGTYPE.CONTROLLER_TRIALTOWER, OnReponseMsg);
+        GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TRIAL_TOWER, OnReponseMsg);
         EventManager.Instance.OnOpenMainBag += OpenCloseHint1;
     }
 
     public override void OnDisable()
     {
-        GGameMsgProcess.Instance.DeleteMsgNotify((int)GAME_MESSAGE_MSGTYPE.CONTROLLER_TRIALTOWER, OnReponseMsg);
+        GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_TRIAL_TOWER, OnReponseMsg);
         EventManager.Instance.OnOpenMainBag -= OpenCloseHint1;
     }
 

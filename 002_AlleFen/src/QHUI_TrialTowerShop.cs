@@ -4,7 +4,6 @@ using System;
 using soldaNia.mProject.gameServer.protos;
 using AlleFen;
 using UnityEngine;
-using QH_GameClient.Data;
 
 #endregion
 

@@ -2,7 +2,6 @@
 
 using System;
 using UnityEngine;
-using QH_GameClient.Data;
 
 #endregion
 

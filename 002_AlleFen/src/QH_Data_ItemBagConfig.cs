@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using AlleFen;
 using ProtoBuf;
-using QhProtosLib;
-using GameFramework;
 
 /// <summary>
 /// The layout matches QH_Data_HeroOfRoadConfig; the file must store an int ID followed by three

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Happy;
 
 /// <summary>
 /// One arena config row: ID, then config, type and description strings.

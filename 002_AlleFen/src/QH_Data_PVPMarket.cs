@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using Happy;
 
 /// <summary>
 /// One arena shop row. Its three lists are each stored as a count followed by that many entries.

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using Happy;
 
 /// <summary>
 /// One arena goods row, holding a fixed-drop list of triples, a drop list of quadruples and a drop

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
-using Happy;
 using UnityEngine;
 using System.Security.Cryptography;
 

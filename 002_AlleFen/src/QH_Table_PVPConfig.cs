@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using System.Security.Cryptography;
-using Happy;
 
 /// <summary>
 /// Arena config table, keyed by record ID.

@@ -1,3 +1,4 @@
+using __x__QhProfiler__x__ = QhProfiler;
 using UnityEngine;
 using System.IO;
 using AlleFen;

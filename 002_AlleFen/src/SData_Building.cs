@@ -39,7 +39,7 @@ public class SData_Building
         status = smdata.status;
         // The timer restarts only when the status is building. Otherwise the old cooldown fields
         // are kept as they were.
-        if (status == Sm_Building.Status.BUIlDING)
+        if (status == Sm_Building.Status.BUILDING)
         {
             buildTime = smdata.timeNeed;
             setTime = Time.realtimeSinceStartup;
@@ -64,7 +64,7 @@ public class SData_Building
         {
             return;
         }
-        if (status == Sm_Building.Status.BUIlDING)
+        if (status == Sm_Building.Status.BUILDING)
         {
             lastTime = Mathf.FloorToInt(buildTime - (Time.realtimeSinceStartup - setTime));
             if (lastTime <= 0)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using qhCommonU3D;
 using soldaNia.mProject.gameServer.protos;
 using AlleFen;
 

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using soldaNia.mProject.gameServer;
 using AlleFen;
-using AlleFen.Manager;
-using AlleFen.Networking;
 using ProtoBuf;
 
 public class SceneCityMain : SceneAIBase
@@ -43,15 +41,15 @@ public class SceneCityMain : SceneAIBase
 		}
 			
 		// 消息订阅
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_GET_RESIDENCE_INFORESPONSE, OnReceiveResidenceInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_GET_RESOURCE_RESPONSE, OnReceiveResourceInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_PLAYER_INFO_RESPONSE, OnReceivePlayerInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_ROAD_INFORESPONSE, OnReceiveHeroRoadInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_ROAD_SWEEPRESPONSE, OnReceiveHeroRoadInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_EQUIPMENT_INFORESPONSE, OnReceiveItemInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_UPGRADE_HEROESRESPONSE, OnReceiveHeroInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_ADD_HERO_RESPONSE, OnReceiveHeroInfo);
-		GGameMsgProcess.Instance.AddMsgNotify((int)ClientMsg.CG_League_RESPONSE, OnReceiveConsortiaInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, OnReceiveResidenceInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveConsortiaInfo);
 
 		isInitialized = true;
 		
@@ -61,15 +59,15 @@ public class SceneCityMain : SceneAIBase
 	void OnDestroy()
 	{
 		// 取消订阅
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_GET_RESIDENCE_INFORESPONSE, OnReceiveResidenceInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_GET_RESOURCE_RESPONSE, OnReceiveResourceInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_PLAYER_INFO_RESPONSE, OnReceivePlayerInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_ROAD_INFORESPONSE, OnReceiveHeroRoadInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_ROAD_SWEEPRESPONSE, OnReceiveHeroRoadInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_EQUIPMENT_INFORESPONSE, OnReceiveItemInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_UPGRADE_HEROESRESPONSE, OnReceiveHeroInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_ADD_HERO_RESPONSE, OnReceiveHeroInfo);
-		GGameMsgProcess.Instance.DeleteMsgNotify((int)ClientMsg.CG_League_RESPONSE, OnReceiveConsortiaInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, OnReceiveResidenceInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, OnReceiveItemInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, OnReceiveHeroInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, OnReceiveConsortiaInfo);
 	}
 
 	/// <summary>

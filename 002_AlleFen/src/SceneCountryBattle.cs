@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using enums;
 using soldaNia.mProject.gameServer.protos;
 using AlleFen;
 using UnityEngine;

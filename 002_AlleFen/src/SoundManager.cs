@@ -1,11 +1,7 @@
-using QH_Network;
-using QhProtos.Common;
 using AlleFen;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol.SEND;
-using Protocol.RECEIVE;
 
 /// <summary>
 /// サウンドマネージャー

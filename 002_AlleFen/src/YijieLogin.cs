@@ -5,11 +5,8 @@ using System.Text.RegularExpressions;
 
 using UnityEngine;
 using JsonFx.Json;
-using QHNetwork;
-using QHProtocols;
 
 using soldaNia.mProject.centerServer.protos;
-using soldaNia.mProject.GameMainServer.Package;
 using System;
 
 [AddComponentMenu("YijieSdk/Login UI")]

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using AlleFen;
 using ProtoBuf;
-using QhProtosLib;
-using GameFramework;
 
 //羁绊特效
 

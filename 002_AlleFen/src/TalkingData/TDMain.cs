@@ -46,8 +46,8 @@ namespace TalkingData
         void Start()
         {
             // Values from the Android plugin win. The current ids are passed as fallbacks.
-            APP_ID = AndroidPlugin.GetInstance().GetFieldValue(FIELDNAME_TDAPPID, APP_ID);
-            CHANNEL_ID = AndroidPlugin.GetInstance().GetFieldValue(FIELDNAME_TDCHANNELID, CHANNEL_ID);
+            APP_ID = YijieSdkPlugin.GetInstance().GetFieldValue(FIELDNAME_TDAPPID, APP_ID);
+            CHANNEL_ID = YijieSdkPlugin.GetInstance().GetFieldValue(FIELDNAME_TDCHANNELID, CHANNEL_ID);
 
             RuntimeCommon.Log(string.Format("[TalkingData] OnStart. APP_ID:{0}, CHANNEL_ID:{1}", APP_ID, CHANNEL_ID));
             TalkingDataGA.OnStart(APP_ID, CHANNEL_ID);

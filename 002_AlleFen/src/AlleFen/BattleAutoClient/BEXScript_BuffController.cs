@@ -45,11 +45,20 @@ namespace AlleFen.BattleAutoClient
 
         protected float _shield = 0;
         public SceneAI_BattleAuto mSceneAI = null;
+        public AlleFen.BattleScriptMaker.BEX_ScriptMaker mMaker = null;
+        public AlleFen.BattleScriptMaker.BEXScript_Character mScriptCharacter = null;
 
         public BEXScript_BuffController(SceneAI_BattleAuto sceneAI, BattleExCharacter character)
         {
             mCharacter = character;
             mSceneAI = sceneAI;
+            Initialize();
+        }
+
+        public BEXScript_BuffController(AlleFen.BattleScriptMaker.BEX_ScriptMaker maker, AlleFen.BattleScriptMaker.BEXScript_Character character)
+        {
+            mMaker = maker;
+            mScriptCharacter = character;
             Initialize();
         }
 
@@ -120,7 +129,7 @@ namespace AlleFen.BattleAutoClient
 
         public void OnUpdate(float deltaTime)
         {
-            if (mCharacter == null)
+            if (mCharacter == null && mScriptCharacter == null)
             {
                 return;
             }
@@ -197,7 +206,7 @@ namespace AlleFen.BattleAutoClient
         /// </summary>
         public BattleExBuff AddBuff(int buffId, int level)
         {
-            BattleExBuff wBuff = new BattleExBuff(mSceneAI, mCharacter, buffId, level);
+            BattleExBuff wBuff = mScriptCharacter != null ? new BattleExBuff(mScriptCharacter.mData, buffId, level) : new BattleExBuff(mSceneAI, mCharacter, buffId, level);
             if (wBuff.IsFinished() || wBuff.groupId == 0)
             {
                 return null;

@@ -45,6 +45,26 @@ namespace AlleFen.BattleAutoClient
 		/// 当前的攻击范围.
 		/// </summary>
 		public float currentAttackRange = 10;
+
+		/// <summary>
+		/// How far (in steps) the character searches a way to an enemy.
+		/// </summary>
+		public float aiRange = 0;
+
+		/// <summary>
+		/// The script maker this character belongs to; null on the playback side.
+		/// </summary>
+		public BEX_ScriptMaker mMaker;
+
+		protected TableManager tables
+		{
+			get
+			{
+				if (mMaker != null && mMaker.mTableManager != null)
+					return mMaker.mTableManager;
+				return TableManager.Instance;
+			}
+		}
 		
 		/// <summary>
 		/// Gets the name string.
@@ -340,7 +360,7 @@ namespace AlleFen.BattleAutoClient
 		/// <param name="attrType">Attribute type.</param>
 		public QH_Data_HeroAttrType GetAttrData(HERO_ATTR attrType)
 		{
-			return TableManager.Instance.TableHeroAttrType.GetElement((int)attrType);
+			return tables.TableHeroAttrType.GetElement((int)attrType);
 		}
 		
 		/// <summary>
@@ -498,6 +518,10 @@ namespace AlleFen.BattleAutoClient
 		/// <value>The m buff controller.</value>
 		public BEXScript_BuffController mBuffController{
 			get{
+				if (mMaker != null)
+				{
+					return mMaker.mBuffManager.GetController(charID);
+				}
 				if (mSceneAI != null)
 				{
 					return mSceneAI.mBuffManager.GetController(charID);

@@ -1,12 +1,14 @@
 using UnityEngine;
 using AlleFen;
+using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
 
 namespace AlleFen.BattleAutoClient
 {
 	[System.Serializable]
 	public class BEXScript_HeroData : BEXScript_CharacterData
 	{
-		public AlleFen.BattleScriptMaker.Sm_Common_Battle_Hero 	mData;
+		public Sm_Common_Battle_Hero 	mData;
 		public QH_Data_HeroBase							mTableData;
 		public int 										soldierCount;
 		public QHList<BEXScript_SoldierData>			mSoldierList = new QHList<BEXScript_SoldierData> ();
@@ -20,8 +22,13 @@ namespace AlleFen.BattleAutoClient
 		/// Builds a hero from its battle record. On a null record or a missing HeroBase row it logs
 		/// and returns early, leaving the object only partly filled.
 		/// </summary>
-		public BEXScript_HeroData(AlleFen.BattleScriptMaker.Sm_Common_Battle_Hero heroData,BATTLE_SIDE side)
+		public BEXScript_HeroData(Sm_Common_Battle_Hero heroData,BATTLE_SIDE side) : this(null, heroData, side)
 		{
+		}
+
+		public BEXScript_HeroData(BEX_ScriptMaker maker, Sm_Common_Battle_Hero heroData, BATTLE_SIDE side)
+		{
+			mMaker = maker;
 			Clear();
 			if(heroData == null) {
 				LogManager.Instance.LogError("Initialize Error Sm_Common_Battle_Hero is null!!");
@@ -33,7 +40,7 @@ namespace AlleFen.BattleAutoClient
 			level			= heroData.level;
 			starLevel		= heroData.starLevel;
 			initHp			= heroData.hpInit;
-			mTableData 		= TableManager.Instance.TableHeroBase.GetElement(tableID);
+			mTableData 		= tables.TableHeroBase.GetElement(tableID);
 			
 			if(mTableData == null) {
 				LogManager.Instance.LogError("BEXScript_HeroData Initialize Error, Table HeroBase does not contain ID = {0}",tableID);
@@ -46,14 +53,14 @@ namespace AlleFen.BattleAutoClient
 
 			// 技能
 			for(int i = 0;i < mData.skills.Count;i ++) {
-				AlleFen.BattleScriptMaker.Sm_Common_Battle_Skill skill = mData.skills[i];
+				Sm_Common_Battle_Skill skill = mData.skills[i];
 				// If a skill id appears twice, only its first level is kept for lookups, but a
 				// skill object is still built for each entry.
 				if(!skillLevelList.ContainsKey(skill.id)) {
 					skillLevelList.Add(skill.id,skill.level);
 				}
 				
-				BEXScript_SkillData skilldata = new BEXScript_SkillData(skill.id,skill.level);
+				BEXScript_SkillData skilldata = new BEXScript_SkillData(tables, skill.id,skill.level);
 				if(skilldata.isInitialized) {
 					// Trigger skills are grouped by trigger type; if there are several active
 					// skills, the last one wins as the super skill.
@@ -79,13 +86,13 @@ namespace AlleFen.BattleAutoClient
 					// A skill the hero does not own is kept at level 1 only if it is a normal
 					// attack; any other type is dropped.
 					if(skillLv == -1) {
-						skilldata = new BEXScript_SkillData(attackorder[i],1);
+						skilldata = new BEXScript_SkillData(tables, attackorder[i],1);
 						if(skilldata.mType != SKILL_TYPE.NORMAL) {
 							continue;
 						}
 					}
 					else {
-						skilldata = new BEXScript_SkillData(attackorder[i],skillLv);
+						skilldata = new BEXScript_SkillData(tables, attackorder[i],skillLv);
 					}
 					mAttackOrderList.Add(skilldata);
 				}
@@ -102,7 +109,7 @@ namespace AlleFen.BattleAutoClient
 					if(skillLevel == -1) {
 						continue;			
 					}
-					BEXScript_SkillData skilldata 	= new BEXScript_SkillData(skill,skillLevel);
+					BEXScript_SkillData skilldata 	= new BEXScript_SkillData(tables, skill,skillLevel);
 					mFirstSkillOrderList.Add(skilldata);
 					mFirstSkillTimePoint.Add(date);
 				}
@@ -149,6 +156,17 @@ namespace AlleFen.BattleAutoClient
 					return mTableData.ModelScale;
 				}
 				return base.modelScale;
+			}
+		}
+
+		/// <summary>
+		/// The script maker's start: full HP, or hpInit when one was sent.
+		/// </summary>
+		public void Initialize(int inithp)
+		{
+			hp = GetAttr(HERO_ATTR.MAXHP);
+			if(inithp > 0) {
+				hp = inithp;
 			}
 		}
 

@@ -28,13 +28,17 @@ namespace AlleFen.BattleAutoClient
 		public float			hpCondition;
 		public float			hpConditionPercent;
 
-		public BEXScript_SkillData (int id,int level)
+		public BEXScript_SkillData (int id,int level) : this(TableManager.Instance, id, level)
+		{
+		}
+
+		public BEXScript_SkillData (TableManager tables, int id, int level)
 		{
 			tableID 	= id;
 			skillLevel 	= level;
 			isInitialized = false;
 			
-			mTableData = TableManager.Instance.TableSkillBase.GetElement(id);
+			mTableData = tables.TableSkillBase.GetElement(id);
 			if(mTableData == null) {
 				return;
 			}

@@ -4,6 +4,7 @@ using AlleFen;
 using AlleFen.Formula;
 using AlleFen.BattleAutoClient;
 using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
 
 namespace AlleFen.BattleAutoClient
 {
@@ -17,8 +18,13 @@ namespace AlleFen.BattleAutoClient
 		/// Builds a soldier from its battle record and the barracks table row; throws if either is
 		/// missing, so a caller never gets a half-built soldier.
 		/// </summary>
-		public BEXScript_SoldierData (AlleFen.BattleScriptMaker.Sm_Common_Battle_NewSolider soldierData,BATTLE_SIDE side)
+		public BEXScript_SoldierData (Sm_Common_Battle_NewSolider soldierData,BATTLE_SIDE side) : this(null, soldierData, side)
 		{
+		}
+
+		public BEXScript_SoldierData (BEX_ScriptMaker maker, Sm_Common_Battle_NewSolider soldierData, BATTLE_SIDE side)
+		{
+			mMaker = maker;
 			// Clear runs first so the fields set below start from the base defaults.
 			Clear ();
 			if(soldierData == null) {
@@ -29,7 +35,7 @@ namespace AlleFen.BattleAutoClient
 			level 		= soldierData.soliderLevel;
 			tableID		= soldierData.soliderId;
 			
-			mTableDataNewBarrracks = TableManager.Instance.TableNewBarrracks.GetElement(soldierData.soliderId);
+			mTableDataNewBarrracks = tables.TableNewBarrracks.GetElement(soldierData.soliderId);
 			if(mTableDataNewBarrracks == null) {
 				throw new System.Exception ("Initialize Error SoldierBase is null!!");
 			}
@@ -39,7 +45,7 @@ namespace AlleFen.BattleAutoClient
 				for(int i = 0;i < attackorder.Count;i ++) {
 					// Soldier attack-order skills are always built at level 1; soldiers carry no
 					// per-skill levels.
-					BEXScript_SkillData skilldata = new BEXScript_SkillData(attackorder[i],1);
+					BEXScript_SkillData skilldata = new BEXScript_SkillData(tables, attackorder[i],1);
 					mAttackOrderList.Add(skilldata);
 				}
 			}
@@ -47,6 +53,14 @@ namespace AlleFen.BattleAutoClient
 			// Must run after the table row is loaded, because the attribute formulas read its
 			// properties by name.
 			CreateAttrList ();
+		}
+
+		/// <summary>
+		/// The script maker's start: full HP.
+		/// </summary>
+		public void Initialize()
+		{
+			hp = GetAttr(HERO_ATTR.MAXHP);
 		}
 
 		/// <summary>
@@ -89,7 +103,7 @@ namespace AlleFen.BattleAutoClient
 			Dictionary<string,float> table = new Dictionary<string, float>();
 			// Formulas see the soldier level under the name "hero_lv".
 			table.Add("hero_lv",(int)level);
-			QHDictionary<int,QH_Data_HeroAttrType> tableData = TableManager.Instance.TableHeroAttrType.Datas();
+			QHDictionary<int,QH_Data_HeroAttrType> tableData = tables.TableHeroAttrType.Datas();
 
 			// 算出基本屬性
 			System.Type tableType = typeof(QH_Data_NewBarrracks);
@@ -131,7 +145,7 @@ namespace AlleFen.BattleAutoClient
 			HERO_ATTR[] initializeList = {HERO_ATTR.MAXHP,HERO_ATTR.HPREC,HERO_ATTR.MPINI,
 				HERO_ATTR.PHYATK,HERO_ATTR.PHYDEF,HERO_ATTR.MAGATK,HERO_ATTR.MAGDEF};
 			for(int i = 0; i < initializeList.Length; i ++) {
-				QH_Data_HeroAttrType attrData = TableManager.Instance.TableHeroAttrType.GetElement((int)initializeList[i]);
+				QH_Data_HeroAttrType attrData = tables.TableHeroAttrType.GetElement((int)initializeList[i]);
 				string valueStr = attrData.AttrConversion;
 				AlleFen.Formula.FormulaStringFx formula = new AlleFen.Formula.FormulaStringFx(valueStr);
 				// Added to any value already set by the first pass, not put in its place.

@@ -113,6 +113,11 @@ namespace AlleFen.BattleAutoClient
 			return b;
 		}
 		
+		public bool RemoveValue (Int2 grid)
+		{
+			return SetValue(grid,-1);
+		}
+
 		public bool RemoveValue (QHList<Int2> grids)
 		{
 			if(grids == null || grids.Count <= 0)  return false;
@@ -130,6 +135,17 @@ namespace AlleFen.BattleAutoClient
 				if(v != -1 && v != id) return false;
 			}
 			return true;
+		}
+
+		public bool CanSetValue(Int2 grid,int id)
+		{
+			int v = GetValue(grid);
+			return v == -1 || v == id;
+		}
+
+		public static float GetGridDistance(Int2 gridA,Int2 gridB)
+		{
+			return Int2.GetDistance(gridA,gridB);
 		}
 
 		public static float GetGridDistance(QHList<Int2> gridsA,QHList<Int2> gridsB)

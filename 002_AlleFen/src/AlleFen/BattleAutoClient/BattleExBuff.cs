@@ -22,6 +22,7 @@ namespace AlleFen.BattleAutoClient
 		public int              priority = 0;
 		public int				groupId = -1;
 		public BattleExCharacter	mCharacter;
+		public BEXScript_CharacterData	mCharData;
 		public STATE			mState = STATE.NONE;
 		public int				actionLimit = 0;
 		public int				immuneLimit = 0;
@@ -47,12 +48,23 @@ namespace AlleFen.BattleAutoClient
 		
 		//! 构造函数。
 		public BattleExBuff(SceneAI_BattleAuto sceneAI, BattleExCharacter character, int tableid, int level)
+			: this(sceneAI, character, character != null ? character.mCharData : null, tableid, level)
 		{
+		}
+
+		//! 脚本生成器(BEX_ScriptMaker)的角色的Buff。
+		public BattleExBuff(BEXScript_CharacterData data, int tableid, int level) : this(null, null, data, tableid, level)
+		{
+		}
+
+		protected BattleExBuff(SceneAI_BattleAuto sceneAI, BattleExCharacter character, BEXScript_CharacterData data, int tableid, int level)
+		{
+			this.mCharData = data;
 			this.tableId = tableid;
 			this.level = level;
 			this.mCharacter = character;
 			mSceneAI = sceneAI;
-			tableData = TableManager.Instance.TableBuff.GetElement(tableid);
+			tableData = (data != null && data.mMaker != null ? data.mMaker.mTableManager : TableManager.Instance).TableBuff.GetElement(tableid);
 			if (tableData == null)
 			{
 				this.mState = STATE.FINISH;
@@ -152,9 +164,9 @@ namespace AlleFen.BattleAutoClient
 			if (!TABLE.IsInvalid(hpPerSec))
 			{
 				this.hpPerSecond = GetFormulaData(hpPerSec, new KeyValuePair<string, float>("hero_skill_lv", level), 
-					new KeyValuePair<string, float>(HERO_ATTR.PHYATK.ToString(), mCharacter.mCharData.GetAttr(HERO_ATTR.PHYATK)),
-					new KeyValuePair<string, float>(HERO_ATTR.MAGATK.ToString(), mCharacter.mCharData.GetAttr(HERO_ATTR.MAGATK)),
-					new KeyValuePair<string, float>(HERO_ATTR.MAXHP.ToString(), mCharacter.mCharData.GetAttr(HERO_ATTR.MAXHP)));
+					new KeyValuePair<string, float>(HERO_ATTR.PHYATK.ToString(), mCharData.GetAttr(HERO_ATTR.PHYATK)),
+					new KeyValuePair<string, float>(HERO_ATTR.MAGATK.ToString(), mCharData.GetAttr(HERO_ATTR.MAGATK)),
+					new KeyValuePair<string, float>(HERO_ATTR.MAXHP.ToString(), mCharData.GetAttr(HERO_ATTR.MAXHP)));
 				this.hpPerSecond *= addCount;
 			}
 			
@@ -202,7 +214,7 @@ namespace AlleFen.BattleAutoClient
 				if (TABLE.IsInvalid(paramStrs[1])) continue;
 				List<KeyValuePair<string, float>> array = new List<KeyValuePair<string, float>>();
 				array.Add(new KeyValuePair<string, float>("hero_skill_lv", level));
-				array.Add(new KeyValuePair<string, float>("hero_lv", mCharacter.mCharData.level));
+				array.Add(new KeyValuePair<string, float>("hero_lv", mCharData.level));
 				// Add throws if two entries name the same attribute, since the dictionary is
 				// cleared only once above.
 				paramChange.Add((HERO_ATTR)paramType, GetFormulaData(paramStrs[1], array.ToArray()));

@@ -67,7 +67,7 @@ namespace AlleFen.BattleAutoClient
 			}
 			// Once the battle phase reaches FAIL or beyond, only the idle animation plays; status
 			// effects are ignored.
-			if (mCharacter.sceneAI.phase >= BATTLE_PHASE_TYPE.FAIL)
+			if (mCharacter.sceneAI.phase >= SceneAI_BattleAuto.BATTLE_PHASE.FINISH)
 			{
 				if (!mCharacter.mAnimationController.IsPlaying(ANIMATION_ACTION_TYPE.IDLE1))
 				{

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Collections.Generic;
 using UnityEngine;
 using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
 
 #region GALVEBEX.BattleAutoClient
 

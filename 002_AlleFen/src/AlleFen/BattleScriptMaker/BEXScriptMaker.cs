@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using AlleFen.Zip;
 using AlleFen.Tab;
+using AlleFen.BattleAutoClient;
+using soldaNia.mProject.gameServer.protos;
 
 namespace AlleFen.BattleScriptMaker
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using AlleFen.Algorithm;
+using AlleFen.BattleAutoClient;
 
 namespace AlleFen.BattleScriptMaker
 {

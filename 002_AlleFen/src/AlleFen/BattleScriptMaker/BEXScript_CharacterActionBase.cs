@@ -1,4 +1,5 @@
 using UnityEngine;
+using AlleFen.BattleAutoClient;
 namespace AlleFen.BattleScriptMaker
 {
         /// <summary>

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using AlleFen.Algorithm;
+using AlleFen.BattleAutoClient;
 
 namespace AlleFen.BattleScriptMaker
 {

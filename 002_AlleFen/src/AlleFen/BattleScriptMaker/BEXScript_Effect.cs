@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using QHProtos;
 using ICSharpCode.SharpZipLib.GZip;
-using QHFileIO;
 using AlleFen.Algorithm;
 using AlleFen.Formula;
 

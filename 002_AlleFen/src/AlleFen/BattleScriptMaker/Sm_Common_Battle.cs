@@ -1,6 +1,7 @@
 using UnityEngine;
 using AlleFen;
 using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
 namespace  AlleFen.BattleScriptMaker
 {
 	/// <summary>
@@ -9,17 +10,17 @@ namespace  AlleFen.BattleScriptMaker
 	/// </summary>
 	public class Sm_Common_Battle_SkillEx : Sm_Common_Battle_Skill
 	{
-		public override int level{ get; set;}
+		public new int level{ get { return base.level; } set { base.level = value; } }
 	}
 	public class Sm_Common_Battle_AttrEx : Sm_Common_Battle_Attr
 	{
-		public override int value { get; set;}
+		public new int value { get { return base.value; } set { base.value = value; } }
 	}
 	public class Sm_Common_Battle_NewSoliderEx : Sm_Common_Battle_NewSolider
 	{
-		public override int soliderLevel { get; set;}
-		public override int soliderNum{ get; set;}
-		public override int addSoliderCount{ get; set;}
+		public new int soliderLevel { get { return base.soliderLevel; } set { base.soliderLevel = value; } }
+		public new int soliderNum { get { return base.soliderNum; } set { base.soliderNum = value; } }
+		public new int addSoliderCount { get { return base.addSoliderCount; } set { base.addSoliderCount = value; } }
 	}
 }
 /// <summary>

@@ -372,6 +372,96 @@ namespace soldaNia.mProject.centerServer.protos
 		/// must be above 410 or must come from a gap that is checked against the list.
 		/// </summary>
 		[global::ProtoBuf.ProtoEnum(Name = @"IosReserved_10", Value = 410)]
-		IosReserved_10 = 410
+		IosReserved_10 = 410,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_QH", Value = 411)]
+		PLATFORM_QH = 411,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_QH_IOS_SHENHAO", Value = 412)]
+		PLATFORM_QH_IOS_SHENHAO = 412,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_QH_IOS_PPZS", Value = 413)]
+		PLATFORM_QH_IOS_PPZS = 413,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_TORNEVEX", Value = 414)]
+		PLATFORM_TORNEVEX = 414,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_YIJIE", Value = 415)]
+		PLATFORM_YIJIE = 415,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_360", Value = 416)]
+		PLATFORM_360 = 416,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_IOS_360", Value = 417)]
+		PLATFORM_IOS_360 = 417,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_BINGYONGHUI_DIANXIN", Value = 418)]
+		PLATFORM_BINGYONGHUI_DIANXIN = 418,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_BINGYONGHUI_LIANTONG", Value = 419)]
+		PLATFORM_BINGYONGHUI_LIANTONG = 419,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_BINGYONGHUI_YIDONG", Value = 420)]
+		PLATFORM_BINGYONGHUI_YIDONG = 420,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_BINGYONGHUI_WOJIA", Value = 421)]
+		PLATFORM_BINGYONGHUI_WOJIA = 421,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_MI", Value = 422)]
+		PLATFORM_MI = 422,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_MI_BINGYONGHUI", Value = 423)]
+		PLATFORM_MI_BINGYONGHUI = 423,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_UC", Value = 424)]
+		PLATFORM_UC = 424,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_PPZS", Value = 425)]
+		PLATFORM_PPZS = 425,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_IOS_ZHONGSHUWANGU", Value = 426)]
+		PLATFORM_IOS_ZHONGSHUWANGU = 426,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_LUNKU_IOS_91", Value = 427)]
+		PLATFORM_LUNKU_IOS_91 = 427,
+		[global::ProtoBuf.ProtoEnum(Name = @"PLATFORM_YINGYONGBAO", Value = 428)]
+		PLATFORM_YINGYONGBAO = 428,
+		[global::ProtoBuf.ProtoEnum(Name = @"DEBUG", Value = 429)]
+		DEBUG = 429,
+		[global::ProtoBuf.ProtoEnum(Name = @"Tornevex", Value = 430)]
+		Tornevex = 430,
+		[global::ProtoBuf.ProtoEnum(Name = @"YIJIE", Value = 431)]
+		YIJIE = 431,
+		[global::ProtoBuf.ProtoEnum(Name = @"PT_YIJIE", Value = 432)]
+		PT_YIJIE = 432,
+		[global::ProtoBuf.ProtoEnum(Name = @"YYB", Value = 433)]
+		YYB = 433,
+		[global::ProtoBuf.ProtoEnum(Name = @"WECHAT", Value = 434)]
+		WECHAT = 434,
+		[global::ProtoBuf.ProtoEnum(Name = @"FACEBOOK", Value = 435)]
+		FACEBOOK = 435,
+		[global::ProtoBuf.ProtoEnum(Name = @"SINABLOG", Value = 436)]
+		SINABLOG = 436,
+		[global::ProtoBuf.ProtoEnum(Name = @"NETEASE", Value = 437)]
+		NETEASE = 437,
+		[global::ProtoBuf.ProtoEnum(Name = @"MOBIL", Value = 438)]
+		MOBIL = 438,
+		[global::ProtoBuf.ProtoEnum(Name = @"KWAI", Value = 439)]
+		KWAI = 439,
+		[global::ProtoBuf.ProtoEnum(Name = @"IFEEL", Value = 440)]
+		IFEEL = 440,
+		[global::ProtoBuf.ProtoEnum(Name = @"FS_SELF", Value = 441)]
+		FS_SELF = 441,
+		[global::ProtoBuf.ProtoEnum(Name = @"DISNEY", Value = 442)]
+		DISNEY = 442,
+		[global::ProtoBuf.ProtoEnum(Name = @"ASIA_IOS", Value = 443)]
+		ASIA_IOS = 443,
+		[global::ProtoBuf.ProtoEnum(Name = @"ALWIN_IOS", Value = 444)]
+		ALWIN_IOS = 444,
+		[global::ProtoBuf.ProtoEnum(Name = @"STEAM", Value = 445)]
+		STEAM = 445,
+		[global::ProtoBuf.ProtoEnum(Name = @"Xiaomi", Value = 446)]
+		Xiaomi = 446,
+		[global::ProtoBuf.ProtoEnum(Name = @"XiaomiKr", Value = 447)]
+		XiaomiKr = 447,
+		[global::ProtoBuf.ProtoEnum(Name = @"KuPai", Value = 448)]
+		KuPai = 448,
+		[global::ProtoBuf.ProtoEnum(Name = @"u360", Value = 449)]
+		u360 = 449,
+		[global::ProtoBuf.ProtoEnum(Name = @"ZHISHANG", Value = 450)]
+		ZHISHANG = 450,
+		[global::ProtoBuf.ProtoEnum(Name = @"Zhifubao", Value = 451)]
+		Zhifubao = 451,
+		[global::ProtoBuf.ProtoEnum(Name = @"PPS_Android", Value = 452)]
+		PPS_Android = 452,
+		[global::ProtoBuf.ProtoEnum(Name = @"AnQuIosHaiWai", Value = 453)]
+		AnQuIosHaiWai = 453,
+		[global::ProtoBuf.ProtoEnum(Name = @"AnQuIosHaiWai1", Value = 454)]
+		AnQuIosHaiWai1 = 454,
+		[global::ProtoBuf.ProtoEnum(Name = @"IPHONE_AN_QU_TW9", Value = 455)]
+		IPHONE_AN_QU_TW9 = 455
 	}
 }

@@ -100,7 +100,7 @@ namespace soldaNia.mProject.gameServer.protos
 			msgId = 121;
 			// READ is only a default. msg is public, so a caller may set another action before
 			// sending.
-			msg.action = Cm_Player.Action.READ;
+			msg.action = Cm_Player.Action.QUERY;
 		}
 		
 		public override void  WriteToStream(Stream stream)
@@ -233,7 +233,7 @@ namespace soldaNia.mProject.gameServer.protos
 			msgId = 161;
 			// This shares id 161 and Cm_ItemBag with NCM_ItemOperation, but fixes the action to
 			// INCREASEMAINBAG. Bag data is read under 160 by NSMItemBag.
-			msg.action = Cm_ItemBag.Action.INCREASEMAINBAG;
+			msg.action = Cm_ItemBag.Action.EXTEND;
 		}
 		
 		public override void  WriteToStream(Stream stream)

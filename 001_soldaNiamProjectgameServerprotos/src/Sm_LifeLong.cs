@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+namespace soldaNia.mProject.gameServer.protos
+
+{
+    [Serializable, ProtoContract(Name=@"Sm_LifeLong")]
+    public class Sm_LifeLong : IExtensible
+    {
+    
+        private int _resultCode = default(int);
+        [DefaultValue(default(int))]
+        [ProtoMember(1, IsRequired = false, Name=@"resultCode", DataFormat = DataFormat.TwosComplement)]
+        public int resultCode
+        {get { return _resultCode; }set { _resultCode = value; }
+        }
+        private IExtension extensionObject;
+        
+            
+        IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+          { return ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace AlleFen
+{
+	public class FormulaFxException : Exception
+	{
+		public FormulaFxException (string message) : base (message)
+		{
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public enum EnumResType
+{
+    OfficialWorthPoint = 105,
+}

@@ -1,0 +1,4 @@
+public enum EquipType
+{
+    EQUIP_TYPE_ANTIQUE = 5,
+}

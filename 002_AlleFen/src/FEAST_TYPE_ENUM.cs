@@ -1,0 +1,4 @@
+public enum FEAST_TYPE_ENUM
+{
+    JIU = 1,
+}

@@ -1,0 +1,949 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using soldaNia.mProject.gameServer.protos;
+
+/// <summary>
+/// Game-server side of the protocol, like ChatServerMsgProcess: one handler per server message,
+/// a heartbeat while connected, and the requests sent through GameClient. Handlers put what
+/// arrives into DataManager; the AddMsgNotify listeners hear each message after its handler.
+/// </summary>
+public class GGameMsgProcess : GTCPMsgProcess
+{
+    protected float lastTime;
+
+    /// <summary>
+    /// Seconds between heartbeats, on Time.realtimeSinceStartup as for the chat link.
+    /// </summary>
+    protected float timeRate = 15;
+
+    /// <summary>
+    /// Set by a successful login reply; the first player data after it enters the game.
+    /// </summary>
+    protected bool waitingPlayerData = false;
+
+    public Net_ConsortiaBossCtrl consortiaBossCtrl = new Net_ConsortiaBossCtrl();
+
+    protected static GGameMsgProcess _instance = null;
+    public static GGameMsgProcess Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new GGameMsgProcess();
+            }
+            return _instance;
+        }
+    }
+
+    protected override void Initialize_impl()
+    {
+        RegMsgProcess((int)GMessageDefine.MsgTypeCenter.SM_RECONNECT, typeof(NSM_Reconnect), OnSMReconnect);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LOGIN, typeof(NSMLogin), OnSMLogin);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, typeof(NSMPlayer), OnSMPlayer);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, typeof(NSMResourcePoint), OnSMResourcePoint);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_BUILDINGS, typeof(NSMBuildings), OnSMBuildings);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, typeof(NSMResidence), OnSMResidence);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SAWMILLS, typeof(NSMWoodMaker), OnSMWoodMaker);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_STOREHOUSE, typeof(NSMStoreHouse), OnSMStoreHouse);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, typeof(NSMItemBag), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_REINFORCE, typeof(NSMReinforce), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_WASH, typeof(NSMWash), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, typeof(NSMAntiqueRiseStar), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_UPGRADE, typeof(NSMAntiqueMerge), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MISSION, typeof(NSMMission), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SERVER_TIME, typeof(NSMServerTime), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NOTICE, typeof(NSMNotice), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MARKET, typeof(NSMMarket), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MARQUEE_PACK, typeof(NSMMarqueePack), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, typeof(NSMHeros), OnSMHeros);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVE, typeof(NSMPve), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DEBUG, typeof(NSMDebug), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, typeof(NSMTavern), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_BLACKSMITH, typeof(NSMBlacksmith), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ENERGY_RULE, typeof(NSMEnergyRule), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_CITY_HALL_AFFAIRS, typeof(NSMCityHallAffairs), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MAIL, typeof(NSMMail), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER_UPGRADE, typeof(NSMPlayerUpgrade), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVP, typeof(NSMPvp), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, typeof(NSMHeroOfRoad), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_BARRACKS, typeof(NSMBarracks), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TRIAL_TOWER, typeof(NSMTrialTower), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_PLAYER_GUIDES, typeof(NSMNewPlayerGuide), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SIGNIN, typeof(NSMSignIn), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_BUY, typeof(NSMResourceBuy), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ONLINE_REWARDS, typeof(NSMOnlineRewards), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, typeof(NSMLeague), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ACTIVITIES, typeof(NSMActivities), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PRESENT, typeof(NSMExchangePackage), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR, typeof(NSMCountryBattle), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_BARRACKS, typeof(NSMNewBarracks), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_AUTO_BATTLE_SCRIPT, typeof(NSMAutoBattleScript), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR_POST, typeof(NSMPost), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_FUNCTION_SWITCH, typeof(NSMFunctionSwitch), OnSMFunctionSwitch);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PAYMENT, typeof(NSMPayment), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ORDER, typeof(NSMOrder), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_CITY_HALL_AFFAIRS, typeof(NSMNewCityHallAffairs), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_GRAB, typeof(NSMNGrab), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_CAVERN, typeof(NSMMysteryCavern), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIEUTENANT, typeof(NSMLieutenant), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIMIT_GOD_HERO, typeof(NSMLimitGodHero), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DISCOUNT_AND_LIMIT_BUY, typeof(NSMDiscountAndLimitBuy), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MILITARY_RANK, typeof(NSMMilitaryRank), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIFE_LONG, typeof(NSMLifeLong), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RANK, typeof(NSMSanguoRank), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LUCK, typeof(NSMRoulette), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_MARKET, typeof(NSMMysteryMarket), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MAGIC, typeof(NSMMagicEquip), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_KINGDOM, typeof(NSMKingdom), OnSMNotifyOnly);
+
+        lastTime = Time.realtimeSinceStartup;
+    }
+
+    public void Update(float deltaTime)
+    {
+        if (GameClient.Instance.state != CONNECTION_STATE.CONNECTED)
+        {
+            return;
+        }
+        if ((Time.realtimeSinceStartup - lastTime) >= timeRate)
+        {
+            lastTime = Time.realtimeSinceStartup;
+            SendHeartBeat();
+        }
+    }
+
+    public void SendHeartBeat()
+    {
+        GameClient.Instance.SendMessage(new NCM_HeartBeat());
+    }
+
+    public void RequestLogin(string playerId, string securityCode)
+    {
+        NCMLogin m = new NCMLogin();
+        m.msg.playerId = RuntimeCommon.GetBytesFromString(playerId);
+        m.msg.securityCode = RuntimeCommon.GetBytesFromString(securityCode);
+        m.msg.centerServerAddress = RuntimeCommon.GetBytesFromString(
+            CenterServerMsgProcess.Instance.localHostAddress + ":" + CenterClient.Instance.port.ToString()
+            );
+        LogManager.Instance.Log(string.Format("GameClient.RequestLogin({0})", playerId));
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLogout()
+    {
+        GameClient.Instance.SendMessage(new NCMLogout());
+    }
+
+    public void RequestReconnect()
+    {
+        NCM_Reconnect m = new NCM_Reconnect();
+        m.msg.action = galvebex.lib.network.protos.Cm_Reconnect.Action.RECONNECT;
+        m.msg.playerId = RuntimeCommon.GetBytesFromString(CenterClient.Instance.gamePlayerId);
+        m.msg.securityCode = RuntimeCommon.GetBytesFromString(CenterClient.Instance.securityCode);
+        m.msg.centerServerAddress = RuntimeCommon.GetBytesFromString(
+            CenterServerMsgProcess.Instance.localHostAddress + ":" + CenterClient.Instance.port.ToString()
+            );
+        GameClient.Instance.SendMessage(m);
+    }
+
+    /// <summary>
+    /// After a login the player's state is asked for; the server answers each in its own message.
+    /// </summary>
+    public void RequestPlayerData()
+    {
+        GameClient.Instance.SendMessage(new NCM_Player());
+        GameClient.Instance.SendMessage(new NCM_Buildings());
+        NCM_Hero heros = new NCM_Hero();
+        heros.msg.action = Cm_Heros.Action.SYNC_ALL;
+        GameClient.Instance.SendMessage(heros);
+        GameClient.Instance.SendMessage(new NCM_ItemOperation(Cm_ItemBag.Action.SYNC_ALL));
+    }
+
+    public void RequestGMCommand(string command)
+    {
+        GameClient.Instance.SendMessage(new NCM_GMCommand(RuntimeCommon.GetBytesFromString(command)));
+    }
+
+    public void RequestIncreaseMainBag(object param)
+    {
+        GameClient.Instance.SendMessage(new NCM_IncreaseMainBag());
+    }
+
+    public void RequestGainBuildingResource(int buildingId, int buildingType)
+    {
+        if (buildingType == (int)BUILDINGTYPE.LUMBER)
+        {
+            GameClient.Instance.SendMessage(new NCM_WoodMaker(buildingId, Cm_Sawmills.Action.REVENUE));
+        }
+        else
+        {
+            GameClient.Instance.SendMessage(new NCM_ResidenceResource(buildingId, Cm_Residences.Action.REVENUE));
+        }
+    }
+
+    public void RequestRankInfo(int page)
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = page < DataManager.Instance.data_Post.currentPage ? Cm_CountryWarPost.Action.SEARCH_PAGE_LEFT : Cm_CountryWarPost.Action.SEARCH_RIGHT;
+        m.msg.page = page;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUpGradeBuilding(int buildingId)
+    {
+        GameClient.Instance.SendMessage(new NCM_BuildingsOperation(buildingId, Cm_Buildings.Action.UPGRADE));
+    }
+
+    public void RequestClearBuildCd(int buildingId)
+    {
+        GameClient.Instance.SendMessage(new NCM_BuildingsOperation(buildingId, Cm_Buildings.Action.CLEAR_CD));
+    }
+
+    public void RequestCompleteBuilding(int buildingId)
+    {
+        GameClient.Instance.SendMessage(new NCM_BuildingsOperation(buildingId, Cm_Buildings.Action.COMPLETE));
+    }
+
+    public void RequestBuildCdOver(int buildingId)
+    {
+        GameClient.Instance.SendMessage(new NCM_BuildingsOperation(buildingId, Cm_Buildings.Action.CD_OVER));
+    }
+
+    public void RequestSyncMail()
+    {
+        NCMMail m = new NCMMail();
+        m.msg.action = Cm_Mail.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestReadMail(long id)
+    {
+        NCMMail m = new NCMMail();
+        m.msg.action = Cm_Mail.Action.READ;
+        m.msg.id = id;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGetAttachment(long id)
+    {
+        NCMMail m = new NCMMail();
+        m.msg.action = Cm_Mail.Action.GET_ATTACHMENT;
+        m.msg.id = id;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLuckSync()
+    {
+        NCMRoulette m = new NCMRoulette();
+        m.meg.action = Cm_Luck.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLuckRoll()
+    {
+        NCMRoulette m = new NCMRoulette();
+        m.meg.action = Cm_Luck.Action.ROLL;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOnlineAward(int id)
+    {
+        NCMOnlineRewards m = new NCMOnlineRewards();
+        m.msg.action = Cm_OnlineRewards.Action.GET_REWARD;
+        m.msg.id = id;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestReinforce(long sid)
+    {
+        NCM_EquipReinforce m = new NCM_EquipReinforce();
+        m.msg.action = Cm_EquipmentReinforce.Action.EQUIPMENTREINFORCE;
+        m.msg.sid = sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOneKeyReinforce(long sid)
+    {
+        NCM_EquipReinforce m = new NCM_EquipReinforce();
+        m.msg.action = Cm_EquipmentReinforce.Action.ONE_CLICK_REINFORCE;
+        m.msg.sid = sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestClearReinforceCd(object param)
+    {
+        NCM_EquipReinforce m = new NCM_EquipReinforce();
+        m.msg.action = Cm_EquipmentReinforce.Action.ClearCd;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestWashEquip(long sid)
+    {
+        NCM_EquipWash m = new NCM_EquipWash();
+        m.msg.action = Cm_EquipmentWash.Action.WASH_EQUIPMENT;
+        m.msg.itemId = (int)sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestTenWash(long sid)
+    {
+        NCM_EquipWash m = new NCM_EquipWash();
+        m.msg.action = Cm_EquipmentWash.Action.ONE_KEY_WASH_EQUIPMENT;
+        m.msg.itemId = (int)sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestReplaceWashAttr(long sid)
+    {
+        NCM_EquipWash m = new NCM_EquipWash();
+        m.msg.action = Cm_EquipmentWash.Action.REPLACE_WASH_ATTRS;
+        m.msg.itemId = (int)sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRiseStar(long sid)
+    {
+        NCM_RiseStar m = new NCM_RiseStar();
+        m.msg.action = Cm_AntiqueRisesAstral.Action.RISE;
+        m.msg.sid = sid;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestMerge(long sid, IEnumerable materials)
+    {
+        NCM_Merge m = new NCM_Merge();
+        m.msg.action = Cm_AntiqueUpgrade.Action.ANTIQUEUPGRADE;
+        m.msg.sid = sid;
+        foreach (object id in materials)
+        {
+            m.msg.materialSids.Add(Convert.ToInt64(id));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestForge(int itemId)
+    {
+        NCM_Blacksmith m = new NCM_Blacksmith();
+        m.msg.action = Cm_Blacksmith.Action.FORGE_ITEM;
+        m.msg.itemId = itemId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestExplain(IEnumerable sids)
+    {
+        NCM_Blacksmith m = new NCM_Blacksmith();
+        m.msg.action = Cm_Blacksmith.Action.Decompose;
+        foreach (object sid in sids)
+        {
+            m.msg.sids.Add(Convert.ToInt64(sid));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestFeastOnce(int feastId)
+    {
+        NCM_Tavern m = new NCM_Tavern();
+        m.msg.action = Cm_Tavern.Action.DROP;
+        m.msg.feastId = feastId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestFeastTen(int feastId)
+    {
+        NCM_Tavern m = new NCM_Tavern();
+        m.msg.action = Cm_Tavern.Action.TEN_LOTTERY_DROP;
+        m.msg.feastId = feastId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLevelUpHero(int heroId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.MANUAL_UPGRADE;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUpGradeHero(int heroId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.UPGRADE_HERO_CLASS;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestExchangeHero(int heroId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.EXCHANGE;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUnLockHeroSkill(int heroId, int skillId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.UNLOCK_SKILL;
+        m.msg.heroId = heroId;
+        m.msg.skillId = skillId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUpSkill(int heroId, int skillId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.UPGRADE_SKILL;
+        m.msg.heroId = heroId;
+        m.msg.skillId = skillId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestEquipItem(int heroId, long sid, object equipType)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.EQUIP;
+        m.msg.heroId = heroId;
+        m.msg.equipmentId = (int)sid;
+        m.msg.equipmentType = Convert.ToInt32(equipType);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUnEquipItem(int heroId, object equipType)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.UNEQUIP;
+        m.msg.heroId = heroId;
+        m.msg.equipmentType = Convert.ToInt32(equipType);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOneKeyDrop(int heroId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.ONE_KEY_UNEQUIP;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOneKeyEquip(int heroId, IEnumerable equipmentIds)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.ONE_KEY_EQUIP;
+        m.msg.heroId = heroId;
+        foreach (object id in equipmentIds)
+        {
+            m.msg.equipmentIds.Add(Convert.ToInt32(id));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestPlayerInfo(object playerId)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.SYNC_OTHER;
+        m.msg.playerId = playerId as byte[] ?? RuntimeCommon.GetBytesFromString(Convert.ToString(playerId));
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCompleteNewPlayerGuide(int guideId)
+    {
+        NCMNewPlayerGuide m = new NCMNewPlayerGuide();
+        m.msg.action = Cm_NewPlayerGuides.Action.COMPLETE;
+        m.msg.guideId = guideId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestAllActivityData()
+    {
+        NCMActivities m = new NCMActivities();
+        m.msg.action = Cm_Activities.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestPartActivityData()
+    {
+        NCMActivities m = new NCMActivities();
+        m.msg.action = Cm_Activities.Action.SYNC_PART;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestActivityAward(int activityId)
+    {
+        NCMActivities m = new NCMActivities();
+        m.msg.action = Cm_Activities.Action.GET_REWARDS;
+        m.msg.activityId = activityId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSyncData_DiscountAndLimitBuy()
+    {
+        NCMDiscountAndLimitBuy m = new NCMDiscountAndLimitBuy();
+        m.msg.action = Cm_DiscountAndLimitBuy.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuy_DiscountAndLimitBuy(int activityId)
+    {
+        NCMDiscountAndLimitBuy m = new NCMDiscountAndLimitBuy();
+        m.msg.action = Cm_DiscountAndLimitBuy.Action.BUY;
+        m.msg.activityId = activityId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSyncLimitGodHeroInfo()
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.SYNC_ALL;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLimitGodHeroDropOnce()
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.DROP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLimitGodHeroDropTen()
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.TEN_LOTTERY_DROP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestEnterLimitGodHero()
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.IN_GOD_HERO;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestExitLimitGodHero()
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.EXIT_GOD_HERO;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGetScoreAward(int awardsId)
+    {
+        NCMLimitGodHero m = new NCMLimitGodHero();
+        m.msg.action = Cm_LimitGodHero.Action.GET_AWARDS;
+        m.msg.awardsId = awardsId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLifeLongRoll()
+    {
+        NCMLifeLong m = new NCMLifeLong();
+        m.msg.action = Cm_LifeLong.Action.ROLL;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void requestLifeLongGetReward(int rewardId)
+    {
+        NCMLifeLong m = new NCMLifeLong();
+        m.msg.action = Cm_LifeLong.Action.REWARD;
+        m.msg.rewardId = rewardId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSignIn()
+    {
+        NCMSignIn m = new NCMSignIn();
+        m.msg.action = Cm_Signin.Action.SINGIN;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSync_NewBarrack()
+    {
+        NCMNewBarracks m = new NCMNewBarracks();
+        m.msg.action = Cm_NewBarracks.Action.SYNC_ALL;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestAddSoldier(int heroId)
+    {
+        NCMNewBarracks m = new NCMNewBarracks();
+        m.msg.action = Cm_NewBarracks.Action.ADD_SOLDIER;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUpgradeSoldier(int heroId)
+    {
+        NCMNewBarracks m = new NCMNewBarracks();
+        m.msg.action = Cm_NewBarracks.Action.UP_SOLDIER_LEVEL;
+        m.msg.heroId = heroId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyUpgradePoint_NewBarrack()
+    {
+        NCMNewBarracks m = new NCMNewBarracks();
+        m.msg.action = Cm_NewBarracks.Action.BUY_TIMES;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRank_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.TOTALS;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyChallengeTimes_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.BUY_CHALLENGE_TIMES;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyResetTimes_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.BUY_REST_TIMES;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestReset_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.RESET;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestMopUp_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.SWEEP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestFinishMopUp_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.FINISH_SWEEP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestStopMopUp_Cave()
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.STOP_SWEEP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestStartFight_Cave(int stageId, int[] heroIds)
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.START_FIGHT;
+        m.msg.stageId = stageId;
+        m.msg.heroId.AddRange(heroIds);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestEndFight_Cave(int stageId, bool isWin, int dieNumber, int usedTime, IEnumerable deadHeroesId)
+    {
+        NCMMysteryCavern m = new NCMMysteryCavern();
+        m.msg.action = Cm_MysteryCavern.Action.END_FIGHT;
+        m.msg.stageId = stageId;
+        m.msg.isWin = isWin;
+        m.msg.dieNumber = dieNumber;
+        m.msg.usedTime = usedTime;
+        foreach (object id in deadHeroesId)
+        {
+            m.msg.deadHeroesId.Add(Convert.ToInt32(id));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSync_FindTreasure()
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSearchPlayer_FindTreasure(int chipId)
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.SEARCH_PLAYER;
+        m.msg.chipId = chipId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRefreshPlayer_FindTreasure(int chipId)
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.SEARCH_AGAIN;
+        m.msg.chipId = chipId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCompound_FindTreasure(int treasureId)
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.SYNTHESIS;
+        m.msg.treasureId = treasureId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyGarrisonTime_FindTreasure()
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.BUY_GARRISON;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyGrabTimes_FindTreasure()
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.BUY_GRAB_TIMES;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCountryReward()
+    {
+        NCMKingdom m = new NCMKingdom();
+        m.meg.action = Cm_Kingdom.Action.REWARD_COUNTRY;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCountryWarReward()
+    {
+        NCMKingdom m = new NCMKingdom();
+        m.meg.action = Cm_Kingdom.Action.REWARD;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestByForage(int foodId)
+    {
+        NCMKingdom m = new NCMKingdom();
+        m.meg.action = Cm_Kingdom.Action.BUY_FOOD;
+        m.meg.foodId = foodId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGetMilitaryRank_Goods()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.SYNC_GOODS;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGetMilitaryRank_Match()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.MATCH;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGetOfficerSalary()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.MONEY;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOfficerRank()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.RANK_LIST;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRefeshOfficerGoods()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.FRESH_SHOP;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOfficerAddBuy()
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.BUY;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestAllPostInfo()
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.SYNC_ALL;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyChance()
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.BUY_BATTLE_TIMES;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSyncPostShop()
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.SYNC_GOODS;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRefreshPostShop()
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.REFRESH_GOODS;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestTopRankHeroInfo(int postId)
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.SEARCH_HERO;
+        m.msg.postId = postId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestPvpRank()
+    {
+        NCMPvp m = new NCMPvp();
+        m.msg.action = Cm_Pvp.Action.SYNC_RANK_INFO;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOrder_NewPayment(int goodId)
+    {
+        NCMOrder m = new NCMOrder();
+        m.msg.action = Cm_Order.Action.CREATE_INNER_ORDER_ID;
+        m.msg.goodId = goodId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGooglePlay()
+    {
+        NCM_Player m = new NCM_Player();
+        m.msg.action = Cm_Player.Action.OPENGOOGLEPLAY;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLevelUpLieutenant(int itemId, IEnumerable consumeItemIds)
+    {
+        NCMLieutenant m = new NCMLieutenant();
+        m.msg.action = Cm_Lieutenant.Action.UPGRADE;
+        m.msg.itemId = itemId;
+        foreach (object id in consumeItemIds)
+        {
+            m.msg.consumeItemId.Add(Convert.ToInt32(id));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestHeroOfRoadFight(int chapterChildId, int hardLevel, IEnumerable heroIds)
+    {
+        NCMHeroOfRoad m = new NCMHeroOfRoad();
+        m.msg.action = Cm_HeroOfRoad.Action.GET_RESULT;
+        m.msg.chapterChildId = chapterChildId;
+        m.msg.hardLevel = hardLevel;
+        foreach (object id in heroIds)
+        {
+            m.msg.heroId.Add(Convert.ToInt32(id));
+        }
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestMarquee(string content)
+    {
+        NCM_Marquee m = new NCM_Marquee();
+        m.msg.action = Cm_Marquee.Action.SEND;
+        m.msg.outerRealmId = CenterClient.Instance.areaNumber;
+        m.msg.content = RuntimeCommon.GetBytesFromString(content);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void OnSMReconnect(GTCPMessage message)
+    {
+        NSM_Reconnect msg = message as NSM_Reconnect;
+        if (msg.msg.resultCode == 0)
+        {
+            LogManager.Instance.Log("GameServer Reconnect Succed");
+        }
+        else
+        {
+            LogManager.Instance.LogError("GameServer Reconnect Failed ErrorCode = {0}", msg.msg.resultCode);
+        }
+    }
+
+    public void OnSMLogin(GTCPMessage message)
+    {
+        NSMLogin msg = message as NSMLogin;
+        NetPromptManager.Instance.RemoveConnectingPrompt("GameServer.InitConnect");
+        if (msg.msg.resultCode != 0)
+        {
+            LogManager.Instance.LogError("GameServer login failed ErrorCode = {0}", msg.msg.resultCode);
+            return;
+        }
+        waitingPlayerData = true;
+        RequestPlayerData();
+    }
+
+    public void OnSMPlayer(GTCPMessage message)
+    {
+        NSMPlayer msg = message as NSMPlayer;
+        DataManager.Instance.data_player.SetData(msg.msg);
+        if (waitingPlayerData)
+        {
+            waitingPlayerData = false;
+            GameMain.OnLoginSucced();
+        }
+    }
+
+    public void OnSMResourcePoint(GTCPMessage message)
+    {
+        NSMResourcePoint msg = message as NSMResourcePoint;
+        DataManager.Instance.data_playerResource.SetData(msg.msg);
+    }
+
+    public void OnSMBuildings(GTCPMessage message)
+    {
+        NSMBuildings msg = message as NSMBuildings;
+        DataManager.Instance.data_buildings.Set(msg.msg);
+    }
+
+    public void OnSMResidence(GTCPMessage message)
+    {
+        NSMResidence msg = message as NSMResidence;
+        DataManager.Instance.data_buildingResource.OnReceiveResourceInfo(msg.msg);
+    }
+
+    public void OnSMWoodMaker(GTCPMessage message)
+    {
+        NSMWoodMaker msg = message as NSMWoodMaker;
+        DataManager.Instance.data_buildingResource.OnReceiveResourceInfo(msg.msg);
+    }
+
+    public void OnSMStoreHouse(GTCPMessage message)
+    {
+        NSMStoreHouse msg = message as NSMStoreHouse;
+        DataManager.Instance.data_buildingStoreHouse.SetData(msg.msg);
+    }
+
+    public void OnSMHeros(GTCPMessage message)
+    {
+        NSMHeros msg = message as NSMHeros;
+        DataManager.Instance.data_HeroTeam.SetData(msg.msg);
+    }
+
+    public void OnSMFunctionSwitch(GTCPMessage message)
+    {
+        NSMFunctionSwitch msg = message as NSMFunctionSwitch;
+        DataManager.Instance.data_FunctionSwitch.SetData(msg.msg);
+    }
+
+    /// <summary>
+    /// Messages whose readers are the windows listening for them.
+    /// </summary>
+    public void OnSMNotifyOnly(GTCPMessage message)
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public enum ITEM_CLASS
+{
+    ITEM_CLASS_HOLY_LIGHT = 9,
+}

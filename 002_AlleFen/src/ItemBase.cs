@@ -1,0 +1,7 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+
+public class ItemBase
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// One goods slot of the post shop; state 0 is still on sale.
+/// </summary>
+public class PostShopItem
+{
+    public int num;
+    public int state;
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// One row of table GMCommand; ReadMemory reads the fields in the order they stand in the file.
+/// </summary>
+public class QH_Data_GMCommand : QH_Data_Base
+{
+	private int m_nId;
+	private string m_Name;
+	private string m_CommandStr;
+	private string m_BaseCommand;
+
+	public void ReadMemory(BinaryReader reader)
+	{
+		m_nId = reader.ReadInt32();
+		m_Name = RuntimeCommon.ReadString(reader);
+		m_CommandStr = RuntimeCommon.ReadString(reader);
+		m_BaseCommand = RuntimeCommon.ReadString(reader);
+	}
+
+	public int ID { get { return m_nId; } }
+	public int Id { get { return m_nId; } }
+	public string Name { get { return m_Name; } }
+	public string CommandStr { get { return m_CommandStr; } }
+	public string BaseCommand { get { return m_BaseCommand; } }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using AlleFen;
+
+public class QH_Table_Feast : QH_Table_Base
+{
+	private const string FILE_MD5_CODE = "3B6439EFB30558B7E6265785DB1C1DC7";
+	private string fileName = string.Empty;
+	private QHDictionary<int, QH_Data_Feast> m_dataArray = new QHDictionary<int, QH_Data_Feast>();
+
+	public QH_Table_Feast(string fileName)
+	{
+		this.fileName = fileName;
+	}
+
+	public void CheckVersion()
+	{
+		byte[] buffer = RuntimeCommon.GetZipBuffer(fileName);
+		BinaryReader reader = new BinaryReader(new MemoryStream(buffer));
+		reader.ReadInt32();
+		reader.ReadInt32();
+		if (RuntimeCommon.ReadString(reader) != FILE_MD5_CODE)
+		{
+			throw new Exception("文件" + fileName + "版本验证失败");
+		}
+	}
+
+	/// <summary>
+	/// Header: row count, index count, version code; then the index pairs, then the rows.
+	/// A wrong code or a repeated ID throws and leaves the table empty.
+	/// </summary>
+	public void Initialize()
+	{
+		m_dataArray.Clear();
+		byte[] buffer = RuntimeCommon.GetZipBuffer(fileName);
+		BinaryReader reader = new BinaryReader(new MemoryStream(buffer));
+		int count = reader.ReadInt32();
+		int indexCount = reader.ReadInt32();
+		if (RuntimeCommon.ReadString(reader) != FILE_MD5_CODE)
+		{
+			throw new Exception("文件" + fileName + "版本验证失败");
+		}
+		for (int i = 0; i < indexCount; ++i)
+		{
+			reader.ReadInt32();
+			reader.ReadInt32();
+		}
+		Dictionary<int, QH_Data_Feast> temp = new Dictionary<int, QH_Data_Feast>();
+		for (int i = 0; i < count; ++i)
+		{
+			QH_Data_Feast data = new QH_Data_Feast();
+			data.ReadMemory(reader);
+			if (temp.ContainsKey(data.ID))
+			{
+				throw new Exception("文件" + fileName + "有重复项 ID : " + data.ID);
+			}
+			temp.Add(data.ID, data);
+		}
+		m_dataArray = new QHDictionary<int, QH_Data_Feast>(temp);
+		isInitialized = true;
+	}
+
+	public bool Contains(int ID)
+	{
+		return m_dataArray.ContainsKey(ID);
+	}
+
+	public QH_Data_Feast GetElement(int ID)
+	{
+		if (m_dataArray.ContainsKey(ID))
+		{
+			return m_dataArray[ID];
+		}
+		return null;
+	}
+
+	public int Count()
+	{
+		return m_dataArray.Count;
+	}
+
+	public QHDictionary<int, QH_Data_Feast> Datas()
+	{
+		return m_dataArray;
+	}
+}

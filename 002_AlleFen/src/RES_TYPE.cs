@@ -1,0 +1,4 @@
+public enum RES_TYPE
+{
+    VIP_MONEY = 2,
+}

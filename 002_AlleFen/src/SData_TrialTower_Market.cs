@@ -1,0 +1,6 @@
+using AlleFen;
+using soldaNia.mProject.gameServer.protos;
+
+public class SData_TrialTower_Market
+{
+}

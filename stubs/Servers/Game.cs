@@ -1,0 +1,250 @@
+// Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
+// logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
+// after the login reply: player 121 -> 120, buildings 131 -> 130, heroes 260 -> 261, item bag 161 -> 160.
+// Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+using System.Collections.Generic;
+using galvebex.lib.network.protos;
+using soldaNia.mProject.gameServer.protos;
+
+namespace Servers
+{
+	public static class Game
+	{
+		public static void Register(TcpServer server)
+		{
+			State state = server.state;
+			server.On(1, (s, body) => { });
+			server.On(2, (s, body) => Reconnect(state, s, body));
+			server.On(110, (s, body) => Login(state, s, TcpServer.Parse<Cm_Login_GameServer>(body)));
+			server.On(111, (s, body) => { Log.Line("game", "<- 111 logout " + (s.player != null ? s.player.name : "")); s.player = null; });
+			server.On(121, (s, body) => { if (Online(s, 121)) PlayerInfo(state, s, TcpServer.Parse<Cm_Player>(body)); });
+			server.On(131, (s, body) => { if (Online(s, 131)) Buildings(s, TcpServer.Parse<Cm_Buildings>(body)); });
+			server.On(260, (s, body) => { if (Online(s, 260)) Heros(s, TcpServer.Parse<Cm_Heros>(body)); });
+			server.On(161, (s, body) => { if (Online(s, 161)) ItemBag(s, TcpServer.Parse<Cm_ItemBag>(body)); });
+			server.On(520, (s, body) => { if (Online(s, 520)) Payment(s, TcpServer.Parse<Cm_Payment>(body)); });
+			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
+		}
+
+		static bool Online(Session s, int msgId)
+		{
+			if (s.player == null)
+			{
+				Log.Line("game", "<- " + msgId + " before login, not answered");
+			}
+			return s.player != null;
+		}
+
+		/// <summary>
+		/// One link per player: a new login or reconnect closes the old one.
+		/// </summary>
+		public static void Take(Session s, Player player)
+		{
+			foreach (Session other in s.server.sessions.ToArray())
+			{
+				if (other != s && other.player == player)
+				{
+					other.player = null;
+					other.client.Close();
+				}
+			}
+			s.player = player;
+		}
+
+		static void Login(State state, Session s, Cm_Login_GameServer req)
+		{
+			Sm_Login_GameServer reply = new Sm_Login_GameServer();
+			string playerId = TcpServer.Str(req.playerId);
+			Ticket ticket = state.FindTicket(playerId, TcpServer.Str(req.securityCode));
+			if (ticket == null)
+			{
+				reply.resultCode = state.playersById.ContainsKey(playerId) ? 2 : 1;
+				Log.Line("game", "<- 110 login " + playerId + ": refused (" + reply.resultCode + ")");
+				s.Send(112, reply);
+				return;
+			}
+			Player player = state.playersById[playerId];
+			Take(s, player);
+			Log.Line("game", "<- 110 login " + player.name);
+			s.Send(112, reply);
+			SendResources(s, player);
+			SendTime(s);
+		}
+
+		/// <summary>
+		/// The same on the game and the chat link.
+		/// </summary>
+		public static void Reconnect(State state, Session s, byte[] body)
+		{
+			Cm_Reconnect req = TcpServer.Parse<Cm_Reconnect>(body);
+			Sm_Reconnect reply = new Sm_Reconnect();
+			reply.action = Sm_Reconnect.Action.RSEP_RECONNECT;
+			string playerId = TcpServer.Str(req.playerId);
+			if (state.FindTicket(playerId, TcpServer.Str(req.securityCode)) == null)
+			{
+				reply.resultCode = 1;
+			}
+			else
+			{
+				Take(s, state.playersById[playerId]);
+			}
+			Log.Line(s.server.name, "<- 2 reconnect " + playerId + ": " + reply.resultCode);
+			s.Send(3, reply);
+		}
+
+		static void SendResources(Session s, Player player)
+		{
+			Sm_ResourcePoint msg = new Sm_ResourcePoint();
+			msg.action = Sm_ResourcePoint.Action.QUERY;
+			foreach (KeyValuePair<int, long> r in player.resources)
+			{
+				Sm_ResourcePointItem item = new Sm_ResourcePointItem();
+				item.itemId = r.Key;
+				item.count = r.Value;
+				msg.items.Add(item);
+			}
+			s.Send(171, msg);
+		}
+
+		static void SendTime(Session s)
+		{
+			Sm_ServerTime msg = new Sm_ServerTime();
+			msg.action = Sm_ServerTime.Action.SYNC;
+			msg.currentTimeMillis = State.Now();
+			s.Send(150, msg);
+		}
+
+		static void PlayerInfo(State state, Session s, Cm_Player req)
+		{
+			Sm_Player reply = new Sm_Player();
+			Player player = s.player;
+			if (req.action == Cm_Player.Action.QUERY)
+			{
+				reply.action = Sm_Player.Action.SYNC;
+				string other = TcpServer.Str(req.playerId);
+				if (other.Length > 0 && !state.playersById.TryGetValue(other, out player))
+				{
+					reply.resultCode = 1;
+					s.Send(120, reply);
+					return;
+				}
+			}
+			else if (req.action == Cm_Player.Action.RENAME)
+			{
+				reply.action = Sm_Player.Action.RSEP_RENAME;
+				string name = TcpServer.Str(req.newName).Trim();
+				if (name.Length == 0 || state.NameTaken(name))
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.name = name;
+				}
+			}
+			else if (req.action == Cm_Player.Action.REICON)
+			{
+				reply.action = Sm_Player.Action.RSEP_REICON;
+				player.iconId = req.newIcon;
+			}
+			else
+			{
+				Log.Line("game", "<- 121 " + req.action + " not answered");
+				return;
+			}
+			reply.id = TcpServer.Bytes(player.id);
+			reply.name = TcpServer.Bytes(player.name);
+			reply.iconId = player.iconId;
+			reply.level = player.level;
+			reply.exp = player.exp;
+			reply.vipLevel = player.vipLevel;
+			reply.country = TcpServer.Bytes(player.country);
+			reply.createAt = TcpServer.Bytes(player.createdAt.ToString("yyyy-MM-dd HH:mm:ss"));
+			s.Send(120, reply);
+		}
+
+		static void Buildings(Session s, Cm_Buildings req)
+		{
+			if (req.action != Cm_Buildings.Action.READ)
+			{
+				Log.Line("game", "<- 131 " + req.action + " not answered");
+				return;
+			}
+			Sm_Buildings reply = new Sm_Buildings();
+			foreach (KeyValuePair<int, int> b in s.player.buildings)
+			{
+				Sm_Building building = new Sm_Building();
+				building.id = b.Key;
+				building.level = b.Value;
+				building.status = Sm_Building.Status.NORMAL;
+				reply.building.Add(building);
+			}
+			s.Send(130, reply);
+		}
+
+		static void Heros(Session s, Cm_Heros req)
+		{
+			if (req.action != Cm_Heros.Action.SYNC_ALL)
+			{
+				Log.Line("game", "<- 260 " + req.action + " not answered");
+				return;
+			}
+			Sm_Heros reply = new Sm_Heros();
+			reply.action = Sm_Heros.Action.RSEP_SYNC_ALL;
+			s.Send(261, reply);
+		}
+
+		static void ItemBag(Session s, Cm_ItemBag req)
+		{
+			if (req.action != Cm_ItemBag.Action.SYNC_ALL)
+			{
+				Log.Line("game", "<- 161 " + req.action + " not answered");
+				return;
+			}
+			Sm_ItemBag reply = new Sm_ItemBag();
+			reply.action = Sm_ItemBag.Action.SYNC_ALL;
+			reply.maxCellCount = s.player.bagCells;
+			s.Send(160, reply);
+		}
+
+		static void Payment(Session s, Cm_Payment req)
+		{
+			Sm_Payment reply = new Sm_Payment();
+			reply.vipLevel = s.player.vipLevel;
+			if (req.action == Cm_Payment.Action.BUY_CARD)
+			{
+				reply.action = Sm_Payment.Action.RESP_BUY_CARD;
+				reply.cardId = req.cardId;
+				reply.resultCode = 1;
+			}
+			else
+			{
+				reply.action = Sm_Payment.Action.RESP_SYNC;
+			}
+			reply.result = false;
+			Log.Line("game", "<- 520 " + req.action + ": unpaid");
+			s.Send(521, reply);
+		}
+
+		static void Order(Session s, Cm_Order req)
+		{
+			Sm_Order reply = new Sm_Order();
+			if (req.action == Cm_Order.Action.CREATE_INNER_ORDER_ID)
+			{
+				reply.action = Sm_Order.Action.RESP_CREATE_INNER_ORDER_ID;
+				reply.resultCode = 1;
+			}
+			else
+			{
+				reply.action = Sm_Order.Action.RESP_SYNC_ORDER;
+				reply.orderDetails = new Sm_Order_Details();
+				reply.orderDetails.status = Sm_Order_Details.Status.NON_EXIST;
+				if (req.uncompletedOrderDetails != null)
+				{
+					reply.orderDetails.innerOrderId = req.uncompletedOrderDetails.innerOrderId;
+				}
+			}
+			Log.Line("game", "<- 530 " + req.action + ": unpaid");
+			s.Send(531, reply);
+		}
+	}
+}
