@@ -83,7 +83,10 @@ namespace soldaNia.mProject.gameServer.protos {
     SYNC_CITY_KILL_OCCUPIED_REWARDS = 25,
     
 		[ProtoEnum(Name=@"GET_CITY_REWARDS", Value=26)]
-    GET_CITY_REWARDS = 26
+    GET_CITY_REWARDS = 26,
+    
+		[ProtoEnum(Name=@"GET_MASS_REWARD", Value=27)]
+    GET_MASS_REWARD = 27
 		
 
   }

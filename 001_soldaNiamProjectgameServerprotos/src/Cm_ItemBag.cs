@@ -205,7 +205,13 @@ namespace soldaNia.mProject.gameServer.protos
 			[global::ProtoBuf.ProtoEnum(Name=@"RESP_USE_SPECIAL_ITEM", Value=5)]
 			RESP_USE_SPECIAL_ITEM = 5,
 			[global::ProtoBuf.ProtoEnum(Name=@"RESP_EXTEND", Value=6)]
-			RESP_EXTEND = 6
+			RESP_EXTEND = 6,
+			[global::ProtoBuf.ProtoEnum(Name=@"ADD", Value=7)]
+			ADD = 7,
+			[global::ProtoBuf.ProtoEnum(Name=@"SPLIT", Value=8)]
+			SPLIT = 8,
+			[global::ProtoBuf.ProtoEnum(Name=@"GOT_BACK", Value=9)]
+			GOT_BACK = 9
 		}
 		
 		ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

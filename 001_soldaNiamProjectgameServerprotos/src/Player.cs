@@ -88,6 +88,8 @@ namespace soldaNia.mProject.gameServer.protos {
       RSEP_RENAME = 0x0002,
       [global::ProtoBuf.ProtoEnum(Name="RSEP_REICON")]
       RSEP_REICON = 0x0003,
+      [global::ProtoBuf.ProtoEnum(Name="Action_ResetPlayerInfo")]
+      Action_ResetPlayerInfo = 0x0004,
     }
     
     private Sm_Player.Action _action;

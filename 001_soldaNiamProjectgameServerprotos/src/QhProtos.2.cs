@@ -146,6 +146,8 @@ namespace soldaNia.mProject.gameServer.protos {
             /// </summary>
             [global::ProtoBuf.ProtoEnum(Name=@"RESP_RECEIVE", Value=3)]
             RESP_RECEIVE = 3,
+            [global::ProtoBuf.ProtoEnum(Name=@"SIGIN_NORMAL_BACKUP", Value=4)]
+            SIGIN_NORMAL_BACKUP = 4,
         }
         
     }
@@ -518,6 +520,8 @@ namespace soldaNia.mProject.gameServer.protos {
             /// </summary>
             [global::ProtoBuf.ProtoEnum(Name=@"RSEP_REFRESH_GOODS", Value=9)]
             RSEP_REFRESH_GOODS = 9,
+            [global::ProtoBuf.ProtoEnum(Name=@"ON_BUY_TIMES", Value=10)]
+            ON_BUY_TIMES = 10,
         }
         
     }

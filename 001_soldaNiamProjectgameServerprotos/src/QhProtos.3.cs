@@ -566,7 +566,37 @@ namespace soldaNia.mProject.gameServer.protos
             RSEP_RESOLVE = 18,
             
             [global::ProtoBuf.ProtoEnum(Name=@"USE_DAN", Value=19)]
-            USE_DAN = 19
+            USE_DAN = 19,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"ADD", Value=20)]
+            ADD = 20,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"CLASS_UP_SYNC", Value=21)]
+            CLASS_UP_SYNC = 21,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"HERO_SYNC", Value=22)]
+            HERO_SYNC = 22,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"EQUIPCHANGED", Value=23)]
+            EQUIPCHANGED = 23,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"REFLESH_ATTR", Value=24)]
+            REFLESH_ATTR = 24,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"LVRESTORE", Value=25)]
+            LVRESTORE = 25,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"LEVERESTORE", Value=26)]
+            LEVERESTORE = 26,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"SYNC_FUNC_REFRESH", Value=27)]
+            SYNC_FUNC_REFRESH = 27,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"SYNC_TEAM", Value=28)]
+            SYNC_TEAM = 28,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"calculate", Value=29)]
+            calculate = 29
         }
         
         /// <summary>

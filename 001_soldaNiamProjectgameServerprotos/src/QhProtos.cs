@@ -616,6 +616,22 @@ namespace soldaNia.mProject.gameServer.protos {
       RESP_REFRESH_GOODS = 32,
       [global::ProtoBuf.ProtoEnum(Name = @"RESP_BOSS", Value = 40)]
       RESP_BOSS = 40,
+      [global::ProtoBuf.ProtoEnum(Name = @"SM_APPILY_LIST", Value = 15)]
+      SM_APPILY_LIST = 15,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_SEARCH_RESP", Value = 16)]
+      ACTION_SEARCH_RESP = 16,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_INVITE_RESP1", Value = 17)]
+      ACTION_INVITE_RESP1 = 17,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_INVITE_RESP2", Value = 18)]
+      ACTION_INVITE_RESP2 = 18,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_LEVELCHANGE", Value = 24)]
+      ACTION_LEVELCHANGE = 24,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_TECH_LEVELUP", Value = 25)]
+      ACTION_TECH_LEVELUP = 25,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_BUILD_CHANGE", Value = 26)]
+      ACTION_BUILD_CHANGE = 26,
+      [global::ProtoBuf.ProtoEnum(Name = @"ACTION_BUILD_CONTRIBUTE", Value = 27)]
+      ACTION_BUILD_CONTRIBUTE = 27,
     }
 
     /// <summary>

@@ -188,7 +188,15 @@ namespace soldaNia.mProject.gameServer.protos
       [global::ProtoBuf.ProtoEnum(Name=@"TELL_HAS_Complete", Value=5)]
       TELL_HAS_Complete = 5,
       [global::ProtoBuf.ProtoEnum(Name=@"NEED_SYNC", Value=6)]
-      NEED_SYNC = 6
+      NEED_SYNC = 6,
+      [global::ProtoBuf.ProtoEnum(Name=@"NotReach", Value=7)]
+      NotReach = 7,
+      [global::ProtoBuf.ProtoEnum(Name=@"Rewards", Value=8)]
+      Rewards = 8,
+      [global::ProtoBuf.ProtoEnum(Name=@"updataAward", Value=9)]
+      updataAward = 9,
+      [global::ProtoBuf.ProtoEnum(Name=@"updataInfo", Value=10)]
+      updataInfo = 10
     }
   
   }

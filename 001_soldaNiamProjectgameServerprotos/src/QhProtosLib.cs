@@ -73,7 +73,31 @@ namespace soldaNia.mProject.gameServer.protos
             [global::ProtoBuf.ProtoEnum(Name = @"RESP_SYNC_BOSS_LIST", Value = 48)]
             RESP_SYNC_BOSS_LIST = 48,
             [global::ProtoBuf.ProtoEnum(Name = @"SYNC_HINT_POINT", Value = 49)]
-            SYNC_HINT_POINT = 49
+            SYNC_HINT_POINT = 49,
+            [global::ProtoBuf.ProtoEnum(Name = @"SYNC", Value = 40)]
+            SYNC = 40,
+            [global::ProtoBuf.ProtoEnum(Name = @"OPEN", Value = 41)]
+            OPEN = 41,
+            [global::ProtoBuf.ProtoEnum(Name = @"SYNC_WEEK_RANK", Value = 42)]
+            SYNC_WEEK_RANK = 42,
+            [global::ProtoBuf.ProtoEnum(Name = @"REVIVE", Value = 43)]
+            REVIVE = 43,
+            [global::ProtoBuf.ProtoEnum(Name = @"REVIVE_BY_VIP_MONEY", Value = 44)]
+            REVIVE_BY_VIP_MONEY = 44,
+            [global::ProtoBuf.ProtoEnum(Name = @"RECEIVE_BONUS", Value = 45)]
+            RECEIVE_BONUS = 45,
+            [global::ProtoBuf.ProtoEnum(Name = @"FIGHT_START", Value = 46)]
+            FIGHT_START = 46,
+            [global::ProtoBuf.ProtoEnum(Name = @"FIGHT_RESULT", Value = 47)]
+            FIGHT_RESULT = 47,
+            [global::ProtoBuf.ProtoEnum(Name = @"SYNC_BOSS_LIST", Value = 48)]
+            SYNC_BOSS_LIST = 48,
+            [global::ProtoBuf.ProtoEnum(Name = @"recruit", Value = 50)]
+            recruit = 50,
+            [global::ProtoBuf.ProtoEnum(Name = @"cancelrecruit", Value = 51)]
+            cancelrecruit = 51,
+            [global::ProtoBuf.ProtoEnum(Name = @"CaptainBoss", Value = 52)]
+            CaptainBoss = 52
         }
 
         /// <summary>
@@ -573,7 +597,9 @@ namespace soldaNia.mProject.gameServer.protos
             [global::ProtoBuf.ProtoEnum(Name = @"OPEN", Value = 1)]
             OPEN = 1,
             [global::ProtoBuf.ProtoEnum(Name = @"CLOSE", Value = 2)]
-            CLOSE = 2
+            CLOSE = 2,
+            [global::ProtoBuf.ProtoEnum(Name = @"Open", Value = 1)]
+            Open = 1
         }
 
         /// <summary>

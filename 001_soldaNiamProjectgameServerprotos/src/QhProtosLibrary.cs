@@ -251,7 +251,16 @@ namespace soldaNia.mProject.gameServer.protos {
       RSEP_GET_REWARDS = 6,
             
       [global::ProtoBuf.ProtoEnum(Name=@"RSEP_MOPUP_TENTIMES_PVE", Value=7)]
-      RSEP_MOPUP_TENTIMES_PVE = 7
+      RSEP_MOPUP_TENTIMES_PVE = 7,
+            
+      [global::ProtoBuf.ProtoEnum(Name=@"NOTIFY_PASS_STAGE", Value=8)]
+      NOTIFY_PASS_STAGE = 8,
+            
+      [global::ProtoBuf.ProtoEnum(Name=@"SWEEP_STAGE", Value=9)]
+      SWEEP_STAGE = 9,
+            
+      [global::ProtoBuf.ProtoEnum(Name=@"PVE_NEXT_SYNC_INFO", Value=10)]
+      PVE_NEXT_SYNC_INFO = 10
     }
   
   }
@@ -550,7 +559,10 @@ namespace soldaNia.mProject.gameServer.protos {
       TO_PLUNDER = 1,
             
       [global::ProtoBuf.ProtoEnum(Name=@"TO_REVENGE", Value=2)]
-      TO_REVENGE = 2
+      TO_REVENGE = 2,
+            
+      [global::ProtoBuf.ProtoEnum(Name=@"BT_CHALLENGE", Value=3)]
+      BT_CHALLENGE = 3
     }
   
   }

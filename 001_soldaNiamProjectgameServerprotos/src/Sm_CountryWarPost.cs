@@ -81,7 +81,16 @@ namespace soldaNia.mProject.gameServer.protos {
 			RESP_POINTEXCHANGE = 21,
 			
 			[ProtoEnum(Name = @"RESP_REFRESH_GOODS", Value = 22)]
-			RESP_REFRESH_GOODS = 22
+			RESP_REFRESH_GOODS = 22,
+			
+			[ProtoEnum(Name = @"updateLimit", Value = 8)]
+			updateLimit = 8,
+			
+			[ProtoEnum(Name = @"S_replyMsg", Value = 23)]
+			S_replyMsg = 23,
+			
+			[ProtoEnum(Name = @"S_refreshMagicPostMarket", Value = 24)]
+			S_refreshMagicPostMarket = 24
 		}
 		
 		/// <summary>

@@ -80,7 +80,10 @@ public class Sm_Residences : global::ProtoBuf.IExtensible
             REVENUE = 3,
             
             [global::ProtoBuf.ProtoEnum(Name=@"UPGRADE_REVENUE", Value=4)]
-            UPGRADE_REVENUE = 4
+            UPGRADE_REVENUE = 4,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"gainResourceSmall", Value=5)]
+            gainResourceSmall = 5
         }
 
         [global::ProtoBuf.ProtoContract(Name=@"Action_Res")]

@@ -15,6 +15,8 @@ namespace soldaNia.mProject.gameServer.protos
         {
             [ProtoEnum(Name = @"QUERY", Value = 1)]
             QUERY = 1,
+            [ProtoEnum(Name = @"SM_ACTION_UPDATE", Value = 2)]
+            SM_ACTION_UPDATE = 2,
         }
 
         private Sm_ResourcePoint.Action _action;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using soldaNia.mProject.gameServer.protos;
 
@@ -47,56 +48,56 @@ public class GGameMsgProcess : GTCPMsgProcess
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, typeof(NSMResidence), OnSMResidence);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SAWMILLS, typeof(NSMWoodMaker), OnSMWoodMaker);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_STOREHOUSE, typeof(NSMStoreHouse), OnSMStoreHouse);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, typeof(NSMItemBag), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_REINFORCE, typeof(NSMReinforce), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ITEM_BAG, typeof(NSMItemBag), OnSMItemBag);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_REINFORCE, typeof(NSMReinforce), OnSMReinforce);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_EQUIPMENT_WASH, typeof(NSMWash), OnSMNotifyOnly);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_RISES_ASTRAL, typeof(NSMAntiqueRiseStar), OnSMNotifyOnly);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ANTIQUE_UPGRADE, typeof(NSMAntiqueMerge), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MISSION, typeof(NSMMission), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SERVER_TIME, typeof(NSMServerTime), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NOTICE, typeof(NSMNotice), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MARKET, typeof(NSMMarket), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MISSION, typeof(NSMMission), OnSMMission);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SERVER_TIME, typeof(NSMServerTime), OnSMServerTime);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NOTICE, typeof(NSMNotice), OnSMNotice);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MARKET, typeof(NSMMarket), OnSMMarket);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MARQUEE_PACK, typeof(NSMMarqueePack), OnSMNotifyOnly);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_HEROS, typeof(NSMHeros), OnSMHeros);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVE, typeof(NSMPve), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DEBUG, typeof(NSMDebug), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, typeof(NSMTavern), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVE, typeof(NSMPve), OnSMPve);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DEBUG, typeof(NSMDebug), OnSMDebug);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TAVERN, typeof(NSMTavern), OnSMTavern);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_BLACKSMITH, typeof(NSMBlacksmith), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ENERGY_RULE, typeof(NSMEnergyRule), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ENERGY_RULE, typeof(NSMEnergyRule), OnSMEnergyRule);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_CITY_HALL_AFFAIRS, typeof(NSMCityHallAffairs), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MAIL, typeof(NSMMail), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MAIL, typeof(NSMMail), OnSMMail);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER_UPGRADE, typeof(NSMPlayerUpgrade), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVP, typeof(NSMPvp), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, typeof(NSMHeroOfRoad), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PVP, typeof(NSMPvp), OnSMPvp);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, typeof(NSMHeroOfRoad), OnSMHeroOfRoad);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_BARRACKS, typeof(NSMBarracks), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TRIAL_TOWER, typeof(NSMTrialTower), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_PLAYER_GUIDES, typeof(NSMNewPlayerGuide), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SIGNIN, typeof(NSMSignIn), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_TRIAL_TOWER, typeof(NSMTrialTower), OnSMTrialTower);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_PLAYER_GUIDES, typeof(NSMNewPlayerGuide), OnSMNewPlayerGuide);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_SIGNIN, typeof(NSMSignIn), OnSMSignIn);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_BUY, typeof(NSMResourceBuy), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ONLINE_REWARDS, typeof(NSMOnlineRewards), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, typeof(NSMLeague), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ACTIVITIES, typeof(NSMActivities), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ONLINE_REWARDS, typeof(NSMOnlineRewards), OnSMOnlineRewards);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_CONSORTIA, typeof(NSMLeague), OnSMLeague);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ACTIVITIES, typeof(NSMActivities), OnSMActivities);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PRESENT, typeof(NSMExchangePackage), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR, typeof(NSMCountryBattle), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_BARRACKS, typeof(NSMNewBarracks), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR, typeof(NSMCountryBattle), OnSMCountryBattle);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_BARRACKS, typeof(NSMNewBarracks), OnSMNewBarracks);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_AUTO_BATTLE_SCRIPT, typeof(NSMAutoBattleScript), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR_POST, typeof(NSMPost), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_COUNTRY_WAR_POST, typeof(NSMPost), OnSMPost);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_FUNCTION_SWITCH, typeof(NSMFunctionSwitch), OnSMFunctionSwitch);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PAYMENT, typeof(NSMPayment), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ORDER, typeof(NSMOrder), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_CITY_HALL_AFFAIRS, typeof(NSMNewCityHallAffairs), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_GRAB, typeof(NSMNGrab), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_CAVERN, typeof(NSMMysteryCavern), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_PAYMENT, typeof(NSMPayment), OnSMPayment);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_ORDER, typeof(NSMOrder), OnSMOrder);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_NEW_CITY_HALL_AFFAIRS, typeof(NSMNewCityHallAffairs), OnSMNewCityHallAffairs);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_GRAB, typeof(NSMNGrab), OnSMGrab);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_CAVERN, typeof(NSMMysteryCavern), OnSMMysteryCavern);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIEUTENANT, typeof(NSMLieutenant), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIMIT_GOD_HERO, typeof(NSMLimitGodHero), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DISCOUNT_AND_LIMIT_BUY, typeof(NSMDiscountAndLimitBuy), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MILITARY_RANK, typeof(NSMMilitaryRank), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIFE_LONG, typeof(NSMLifeLong), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIMIT_GOD_HERO, typeof(NSMLimitGodHero), OnSMLimitGodHero);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DISCOUNT_AND_LIMIT_BUY, typeof(NSMDiscountAndLimitBuy), OnSMDiscountAndLimitBuy);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MILITARY_RANK, typeof(NSMMilitaryRank), OnSMMilitaryRank);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIFE_LONG, typeof(NSMLifeLong), OnSMLifeLong);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RANK, typeof(NSMSanguoRank), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LUCK, typeof(NSMRoulette), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_MARKET, typeof(NSMMysteryMarket), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LUCK, typeof(NSMRoulette), OnSMRoulette);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_MARKET, typeof(NSMMysteryMarket), OnSMMysteryMarket);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MAGIC, typeof(NSMMagicEquip), OnSMNotifyOnly);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_KINGDOM, typeof(NSMKingdom), OnSMNotifyOnly);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_KINGDOM, typeof(NSMKingdom), OnSMKingdom);
 
         lastTime = Time.realtimeSinceStartup;
     }
@@ -859,6 +860,286 @@ public class GGameMsgProcess : GTCPMsgProcess
         m.msg.outerRealmId = CenterClient.Instance.areaNumber;
         m.msg.content = RuntimeCommon.GetBytesFromString(content);
         GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestLeagueList()
+    {
+        SendLeague(Cm_Consortia.Action.REFRESH);
+    }
+
+    public void RequestFindLeague(int leagueId)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.FIND);
+        m.msg.consortiaSimpleId = leagueId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCreateLeague(string name, int headId, string desc)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.CREATE_CONSORTIA);
+        m.msg.consortiaName = RuntimeCommon.GetBytesFromString(name);
+        m.msg.consortiaIconId = headId;
+        m.msg.consortiaManifesto = RuntimeCommon.GetBytesFromString(desc);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestApplyLeague(string leagueId)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.JOIN_CONSORTIA);
+        m.msg.consortiaId = RuntimeCommon.GetBytesFromString(leagueId);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestDestroyLeague(string leagueId)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.DISSOLVE);
+        m.msg.consortiaId = RuntimeCommon.GetBytesFromString(leagueId);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestQuitLeague()
+    {
+        SendLeague(Cm_Consortia.Action.QUIT_CONSORTIA);
+    }
+
+    public void RequestLevelUpLeague()
+    {
+        SendLeague(Cm_Consortia.Action.UPGRADE_CONSORTIA);
+    }
+
+    public void RequestUpdateLeagueDesc(string outDesc, string insideDesc)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.UPDATE_NOTIC);
+        m.msg.consortiaManifesto = RuntimeCommon.GetBytesFromString(outDesc);
+        m.msg.insideNoitc = RuntimeCommon.GetBytesFromString(insideDesc);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestApplyPlayerList()
+    {
+        SendLeague(Cm_Consortia.Action.SYNC_APPLY_LIST);
+    }
+
+    public void RequestPassPlayer(string playerId, byte[] serverRole)
+    {
+        SendLeaguePlayer(Cm_Consortia.Action.AGREE, playerId, serverRole);
+    }
+
+    public void RequestRefusePlayer(string playerId, byte[] serverRole)
+    {
+        SendLeaguePlayer(Cm_Consortia.Action.REFUSE, playerId, serverRole);
+    }
+
+    public void RequestKickPlayer(string playerId, byte[] serverRole)
+    {
+        SendLeaguePlayer(Cm_Consortia.Action.KICK, playerId, serverRole);
+    }
+
+    public void RequestWorshipPlayer(string playerId, byte[] serverRole)
+    {
+        SendLeaguePlayer(Cm_Consortia.Action.WORSHIP, playerId, serverRole);
+    }
+
+    public void RequestGetWorship()
+    {
+        SendLeague(Cm_Consortia.Action.DO_GET_BE_WORSHIP_GIFT);
+    }
+
+    public void RequestSyncContributeInfo()
+    {
+        SendLeague(Cm_Consortia.Action.SYNC_CONTRIBUTE);
+    }
+
+    public void RequestContribute(int contributeId)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.CONTRIBUTE);
+        m.msg.contributeId = contributeId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUpGradeTech(int techId)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.UPGRADE_TECH);
+        m.msg.techId = techId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSyncLeagueShop()
+    {
+        SendLeague(Cm_Consortia.Action.SYNC_GOODS);
+    }
+
+    public void RequestRefreshLeagueShop()
+    {
+        SendLeague(Cm_Consortia.Action.REFRESH_GOODS);
+    }
+
+    public void RequestBuyLeagueShopItem(LeagueShopItem item)
+    {
+        NCMLeague m = NewLeague(Cm_Consortia.Action.POINTEXCHANGE);
+        m.msg.buyGood = new Sm_Consortia_Goods();
+        m.msg.buyGood.idx = item.idx;
+        m.msg.buyGood.count = item.num;
+        m.msg.buyGood.status = item.state;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    private NCMLeague NewLeague(Cm_Consortia.Action action)
+    {
+        NCMLeague m = new NCMLeague();
+        m.msg.action = action;
+        return m;
+    }
+
+    private void SendLeague(Cm_Consortia.Action action)
+    {
+        GameClient.Instance.SendMessage(NewLeague(action));
+    }
+
+    private void SendLeaguePlayer(Cm_Consortia.Action action, string playerId, byte[] serverRole)
+    {
+        NCMLeague m = NewLeague(action);
+        m.msg.playerId = RuntimeCommon.GetBytesFromString(playerId);
+        m.msg.serverRole = serverRole;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestMysteryShopInfo()
+    {
+        NCMMysteryShop m = new NCMMysteryShop();
+        m.meg.action = Cm_MysteryMarket.Action.SYNC;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestRefreshMysteryShopInfo()
+    {
+        NCMMysteryShop m = new NCMMysteryShop();
+        m.meg.action = Cm_MysteryMarket.Action.REFRESH;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyMysteryGoods(Sm_MysteryMarketGoods goods)
+    {
+        NCMMysteryShop m = new NCMMysteryShop();
+        m.meg.action = Cm_MysteryMarket.Action.BUY;
+        m.meg.buyGoodsIndex = goods.idx;
+        m.meg.buyGood = goods;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestBuyPostShopItem(PostShopItem item)
+    {
+        NCMPost m = new NCMPost();
+        m.msg.action = Cm_CountryWarPost.Action.POINTEXCHANGE;
+        m.msg.buyGood = new Sm_CountryWarPost_Goods();
+        m.msg.buyGood.id = item.id;
+        m.msg.buyGood.idx = item.idx;
+        m.msg.buyGood.count = item.num;
+        m.msg.buyGood.status = item.state;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOfficerBuy(Sm_MilitaryRank_Goods goods)
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.BUY_GOODS;
+        m.msg.goodsId = goods.idx;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestStoreDefend(List<Sm_MilitaryRank_HeroIdAndLoc> heros)
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = Cm_MilitaryRank.Action.STOREDEFEND;
+        m.msg.defendHeros.AddRange(heros);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestPvpStoreDefend(List<Sm_Pvp_HeroIdAndLoc> heros)
+    {
+        NCMPvp m = new NCMPvp();
+        m.msg.action = Cm_Pvp.Action.STOREDEFEND;
+        m.msg.defendHeros.AddRange(heros);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestPvpGoToBattle(byte[] targetId, List<Sm_Pvp_HeroIdAndLoc> heros, Cm_Pvp.BattleType battleType)
+    {
+        NCMPvp m = new NCMPvp();
+        m.msg.action = Cm_Pvp.Action.GO_TO_BATTLE_2;
+        m.msg.bePlunderId = targetId;
+        m.msg.plunderHeros.AddRange(heros);
+        m.msg.battleType = battleType;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestCountryWarArray(List<Kingdom_Hero_And_Loc> heros)
+    {
+        NCMKingdom m = new NCMKingdom();
+        m.meg.action = Cm_Kingdom.Action.STOREDEFEND;
+        m.meg.heroAndLocs.AddRange(heros);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestGoToBattle_FindTreasure(byte[] enemyId, List<Cm_Grab_myHeroInfo> heros)
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.GO_TO_BATTLE;
+        m.msg.enemyId = enemyId;
+        m.msg.myHeroInfo.AddRange(heros);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestMopUp_FindTreasure(byte[] enemyId, int chipId)
+    {
+        NCMGrab m = new NCMGrab();
+        m.msg.action = Cm_Grab.Action.MOPUP;
+        m.msg.enemyId = enemyId;
+        m.msg.chipId = chipId;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestOrder_Receipt(Cm_Order_Details details)
+    {
+        NCMOrder m = new NCMOrder();
+        m.msg.action = Cm_Order.Action.APPSTORE_RECEIPT;
+        m.msg.uncompletedOrderDetails = details;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUseDdn(int heroId, List<Cm_ItemBundle> items)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.USE_DAN;
+        m.msg.heroId = heroId;
+        m.msg.usedItem.AddRange(items);
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestUseItem(ItemBase item, int count)
+    {
+        NCM_ItemOperation m = new NCM_ItemOperation(item is SpecialItem ? Cm_ItemBag.Action.USE_SPECIAL_ITEM : Cm_ItemBag.Action.USE_PLAIN_ITEM);
+        SetBagItem(m.msg, item);
+        m.msg.useCount = count;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    public void RequestSaleItem(ItemBase item, int count)
+    {
+        NCM_ItemOperation m = new NCM_ItemOperation(item is SpecialItem ? Cm_ItemBag.Action.SELL_SPECIAL_ITEM : Cm_ItemBag.Action.SELL_PLAIN_ITEM);
+        SetBagItem(m.msg, item);
+        m.msg.sellCount = count;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    private void SetBagItem(Cm_ItemBag msg, ItemBase item)
+    {
+        msg.itemTemplateId = item.tableId;
+        SpecialItem special = item as SpecialItem;
+        if (special != null)
+        {
+            msg.itemId = special.sId;
+        }
     }
 
     public void OnSMReconnect(GTCPMessage message)

@@ -21,7 +21,7 @@ public class MarqueeTest : MonoBehaviour
             // Assumes NCM_Marquee builds its msg body, since the fields below are written without
             // a null check.
             var m = new NCM_Marquee();
-            m.msg.action = Cm_Marquee.Action.ADD;
+            m.msg.action = Cm_Marquee.Action.SEND;
             m.msg.outerRealmId = 2;
             // The content is sent as bytes, not as a string, so any text change goes through
             // GetBytesFromString.

@@ -35,80 +35,80 @@ public class QHUICtr_CountryBattle
         if (msg.msg.resultCode == 0)
         {
             //匹配成功，设置当前匹配状态
-            if (msg.msg.action == Sm_CountryWar.Action.GET_MATCHING_STATE)
+            if (msg.msg.action == Sm_CountryWar.Action.RESP_IN_MATCHING_DAY)
             {
                 // The matching flag is taken from matchingDay as sent by the server.
                 DataManager.Instance.data_CountryBattle.isMatching = msg.msg.matchingDay;
             }
 
-            if (msg.msg.action == Sm_CountryWar.Action.SYNC_ALL)
+            if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC)
             {
                 // State is stored before the scene change so the country battle scene finds the
                 // synced data when it loads.
                 DataManager.Instance.data_CountryBattle.SetSyncAction(msg.msg);
                 SceneManager.Instance.ChangeScene(LocalGameConfig.GetIntValue("CountryBattle.SceneID"));
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.GET_MEMBERS)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITY_INFO_IN_BATTLE_MEMBER_PAGE)
             {
                 DataManager.Instance.data_CountryBattle.SetMemberPageAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.GET_THIS_CITY_INFO)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITY_INFO_IN_BATTLE_INFO)
             {
                 DataManager.Instance.data_CountryBattle.SetInBattleCityInfoAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.UPDATE_NEWS)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_CHAT)
             {
                 DataManager.Instance.data_CountryBattle.SetUpdateChatMsgsAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.SYNC_GOOD)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_GOODS)
             {
                 // Syncing the goods opens the shop, buying refreshes the open shop, and a goods
                 // refresh raises its own shop event.
                 DataManager.Instance.data_CountryBattle.SetSyncGoodsAction(msg.msg);
                 EventManager.DoShowCountryBattleShop();
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.BUY)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_POINTEXCHANGE)
             {
                 DataManager.Instance.data_CountryBattle.SetPointExchangeAction(msg.msg);
                 EventManager.DoCountryBattleShop_Update();
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.GOOD_EFRESH)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_REFRESH_GOODS)
             {
                 DataManager.Instance.data_CountryBattle.SetRefreshGoodsAction(msg.msg);
                 EventManager.DoCountryBattleShop();
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.SYNC_CITY_INFO)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITIES_SATUS)
             {
                 DataManager.Instance.data_CountryBattle.SetCitiesAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.EIDTOR_TEAM)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_EDITORIAL_ARMY)
             {
                 DataManager.Instance.data_CountryBattle.SetEidtorTeamAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.DISMISS_TEAM)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_DISMISSED_ARMY)
             {
                 if (msg.msg.resultCode == 0)
                 {
                     DataManager.Instance.data_CountryBattle.SetDismissedArmyAction(msg.msg);
                 }
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.MARCH)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_MARCH)
             {
                 DataManager.Instance.data_CountryBattle.SetMarchAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.ARRIVE)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_ARRIVE)
             {
                 DataManager.Instance.data_CountryBattle.SetArrive(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.RESET_DEAD_CD)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_CLEAR_DEADCD)
             {
                 DataManager.Instance.data_CountryBattle.SetClearDeadCDAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.DART)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_BREAKTHROUGH)
             {
                 DataManager.Instance.data_CountryBattle.SetBreakThroughAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.RETREAT)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_RETIRE)
             {
                 DataManager.Instance.data_CountryBattle.SetRetireAction(msg.msg);
                 if (msg.msg.resultCode != 0)
@@ -116,11 +116,11 @@ public class QHUICtr_CountryBattle
                     UIManager.Instance.PushPrompt(LanguageManager.GetValue("CountryBattle_RetreatFail"));
                 }
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.SYNC_ARMY_INFO)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_ARMIES)
             {
                 DataManager.Instance.data_CountryBattle.SetTeamInfo(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.CHECK_DART)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_CHECK_CAN_BREAKTHROUGH)
             {
                 // The check reply is the first half of a two-step flow. Only checkRs 0 starts the
                 // break-through in the scene and closes the fight panel. Other codes only show a
@@ -145,7 +145,7 @@ public class QHUICtr_CountryBattle
                 }
 
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.CHECK_RETREAT)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_CHECK_CAN_RETIRE)
             {
                 if (msg.msg.checkRs == 0)
                 {
@@ -170,11 +170,11 @@ public class QHUICtr_CountryBattle
                 DataManager.Instance.data_CountryBattle.SetGetRewardAction(msg.msg);
                 EventManager.DoGetCountryBattleAward(msg.msg.rewardsId);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.KILL_PLAYERS_AND_CITY)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITY_KILL_OCCUPIED_REWARDS)
             {
                 DataManager.Instance.data_CountryBattle.SetKillOccupiedAction(msg.msg);
             }
-            else if (msg.msg.action == Sm_CountryWar.Action.GET_KILL_NPC_CITY_REWARD)
+            else if (msg.msg.action == Sm_CountryWar.Action.RESP_GET_CITY_REWARDS)
             {
                 // The city reward data is stored before the army award event fires.
                 DataManager.Instance.data_CountryBattle.SetCityRewardAction(msg.msg);
@@ -191,7 +191,7 @@ public class QHUICtr_CountryBattle
     public void RequestCheckBreakThrough(int targetCityId)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.CHECK_DART;
+        msg.msg.action = Cm_CountryWar.Action.CHECK_CAN_BREAKTHROUGH;
         msg.msg.targetCityId = targetCityId;
         GameClient.Instance.SendMessage(msg);
 
@@ -203,7 +203,7 @@ public class QHUICtr_CountryBattle
     public void RequestBreakThrough(List<int> armyIds, int startCityId, int targetCityId)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.DART;
+        msg.msg.action = Cm_CountryWar.Action.BREAKTHROUGH;
         msg.msg.armyIds.AddRange(armyIds);
         msg.msg.startCityId = startCityId;
         msg.msg.targetCityId = targetCityId;
@@ -216,14 +216,14 @@ public class QHUICtr_CountryBattle
     public void RequestCheckGiveUp(int targetCityId)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.CHECK_RETREAT;
+        msg.msg.action = Cm_CountryWar.Action.CHECK_CAN_RETIRE;
         msg.msg.targetCityId = targetCityId;
         GameClient.Instance.SendMessage(msg);
     }
     public void RequestGiveUp(List<int> armyIds, int startCityId, int targetCityId)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.RETREAT;
+        msg.msg.action = Cm_CountryWar.Action.RETIRE;
         msg.msg.armyIds.AddRange(armyIds);
         msg.msg.startCityId = startCityId;
         msg.msg.targetCityId = targetCityId;
@@ -239,7 +239,7 @@ public class QHUICtr_CountryBattle
         NCMCountryBattle msg = new NCMCountryBattle();
         msg.msg.msgContent = content;
         msg.msg.targetCityId = cityId;
-        msg.msg.action = Cm_CountryWar.Action.SEND_NEWS;
+        msg.msg.action = Cm_CountryWar.Action.CHAT;
         GameClient.Instance.SendMessage(msg);
     }
 
@@ -252,14 +252,14 @@ public class QHUICtr_CountryBattle
         msg.msg.memberSide = side;
         msg.msg.targetCityId = cityId;
         msg.msg.syncPageNum = pageNum;
-        msg.msg.action = Cm_CountryWar.Action.GET_MEMBERS;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_CITY_INFO_IN_BATTLE_MEMBER_PAGE;
         GameClient.Instance.SendMessage(msg);
     }
 
     public void RequestInBattleCityInfo(int curCityId, bool isOpenCity)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.GET_THIS_CITY_INFO;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_CITY_INFO_IN_BATTLE_INFO;
         msg.msg.targetCityId = curCityId;
         msg.msg.isOpenCity = isOpenCity;
         GameClient.Instance.SendMessage(msg);
@@ -268,14 +268,14 @@ public class QHUICtr_CountryBattle
     public void RequestRefreshGoods()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.GOOD_EFRESH;
+        msg.msg.action = Cm_CountryWar.Action.REFRESH_GOODS;
         GameClient.Instance.SendMessage(msg);
     }
 
     public void RequestSyncGoods()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.SYNC_GOOD;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_GOODS;
         GameClient.Instance.SendMessage(msg);
     }
 
@@ -283,7 +283,7 @@ public class QHUICtr_CountryBattle
     {
         NCMCountryBattle msg = new NCMCountryBattle();
         msg.msg.buyGood = goods;
-        msg.msg.action = Cm_CountryWar.Action.BUY;
+        msg.msg.action = Cm_CountryWar.Action.POINTEXCHANGE;
         GameClient.Instance.SendMessage(msg);
     }
 
@@ -294,7 +294,7 @@ public class QHUICtr_CountryBattle
     {
         NCMCountryBattle msg = new NCMCountryBattle();
         msg.msg.armyId = id;
-        msg.msg.action = Cm_CountryWar.Action.DISMISS_TEAM;
+        msg.msg.action = Cm_CountryWar.Action.DISMISSED_ARMY;
         GameClient.Instance.SendMessage(msg);
     }
 
@@ -306,7 +306,7 @@ public class QHUICtr_CountryBattle
     {
         NCMCountryBattle msg = new NCMCountryBattle();
         msg.msg.armyId = teamId;
-        msg.msg.action = Cm_CountryWar.Action.EIDTOR_TEAM;
+        msg.msg.action = Cm_CountryWar.Action.EDITORIAL_ARMY;
 
         for (int i = 0; i < idAndLoc.Count; ++i)
         {
@@ -344,7 +344,7 @@ public class QHUICtr_CountryBattle
     public void RequestClearCd(int teamId)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.RESET_DEAD_CD;
+        msg.msg.action = Cm_CountryWar.Action.CLEAR_DEADCD;
         msg.msg.armyId = teamId;
         GameClient.Instance.SendMessage(msg);
     }
@@ -368,7 +368,7 @@ public class QHUICtr_CountryBattle
     public void RequestDart(QHList<int> team, int start, int target)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.DART;
+        msg.msg.action = Cm_CountryWar.Action.BREAKTHROUGH;
         for (int i = 0; i < team.Count; ++i)
         {
             msg.msg.armyIds.Add(team[i]);
@@ -383,7 +383,7 @@ public class QHUICtr_CountryBattle
     public void RequestRetreat(QHList<int> team, int start, int target)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.RETREAT;
+        msg.msg.action = Cm_CountryWar.Action.RETIRE;
         for (int i = 0; i < team.Count; ++i)
         {
             msg.msg.armyIds.Add(team[i]);
@@ -400,7 +400,7 @@ public class QHUICtr_CountryBattle
     public void RequestSyncTeamInfo(QHList<int> team)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.SYNC_ARMY_INFO;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_ARMIES;
         for (int i = 0; i < team.Count; ++i)
         {
             msg.msg.armyIds.Add(team[i]);
@@ -412,14 +412,14 @@ public class QHUICtr_CountryBattle
     public void RequestSyncAll()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.SYNC_ALL;
+        msg.msg.action = Cm_CountryWar.Action.SYNC;
         GameClient.Instance.SendMessage(msg);
     }
     //所有的城池信息
     public void RequestSyncCityInfo()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.SYNC_CITY_INFO;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_CITIES_SATUS;
         GameClient.Instance.SendMessage(msg);
     }
     //请求领取小区域战斗奖励
@@ -433,7 +433,7 @@ public class QHUICtr_CountryBattle
     public void RequestGetKillAndOccupiedAward(int rewardId, Sm_CountryWar_KillPlayerAndOccupiedCity.RewardsType type)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.GET_KILL_PLAYERS_AND_CITY_REWARD;
+        msg.msg.action = Cm_CountryWar.Action.GET_KILL_OCCUPIED_REWARDS;
         msg.msg.rewardsId = rewardId;
         msg.msg.rewardsType = type;
         GameClient.Instance.SendMessage(msg);
@@ -443,14 +443,14 @@ public class QHUICtr_CountryBattle
     public void RequestCountryBattleAward()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.KILL_PLAYERS_AND_CITY;
+        msg.msg.action = Cm_CountryWar.Action.SYNC_CITY_KILL_OCCUPIED_REWARDS;
         GameClient.Instance.SendMessage(msg);
     }
     //领取境界对应的击杀npc城池领取奖励
     public void RequestGetArmyAward()
     {
         NCMCountryBattle msg = new NCMCountryBattle();
-        msg.msg.action = Cm_CountryWar.Action.GET_KILL_NPC_CITY_REWARD;
+        msg.msg.action = Cm_CountryWar.Action.GET_CITY_REWARDS;
         GameClient.Instance.SendMessage(msg);
     }
 

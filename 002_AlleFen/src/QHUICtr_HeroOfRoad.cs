@@ -26,14 +26,14 @@ public class QHUICtr_HeroOfRoad
 
     public UnityEngine.Coroutine OpenHeroOfRoad(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.HEROOFROAD);
+        UIManager.Instance.OpenUIWindow(UITYPE.HEROOFROAD, SHOW_EFFECT.NONE);
         return null;
     }
 
     public UnityEngine.Coroutine OpenHeroOfRoad_MysteriousCave(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.HEROOFROAD);
-        UIManager.Instance.OpenUIWindow(UITYPE.MysteriousCave);
+        UIManager.Instance.OpenUIWindow(UITYPE.HEROOFROAD, SHOW_EFFECT.NONE);
+        UIManager.Instance.OpenUIWindow(UITYPE.MysteriousCave, SHOW_EFFECT.NONE);
         return null;
     }
 

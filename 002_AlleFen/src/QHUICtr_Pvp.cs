@@ -30,19 +30,19 @@ public class QHUICtr_Pvp
 
     public UnityEngine.Coroutine OpenPvp(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.PvpNew);
+        UIManager.Instance.OpenUIWindow(UITYPE.PvpNew, SHOW_EFFECT.NONE);
         return null;
     }
 
     public UnityEngine.Coroutine OpenOfficerUp(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp);
+        UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp, SHOW_EFFECT.NONE);
         return null;
     }
 
     public UnityEngine.Coroutine OpenOfficerLoseUp(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp);
+        UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp, SHOW_EFFECT.NONE);
         return null;
     }
 

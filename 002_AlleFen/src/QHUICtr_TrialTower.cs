@@ -22,7 +22,7 @@ public class QHUICtr_TrialTower
 
     public UnityEngine.Coroutine OpenTrialTower(params object[] args)
     {
-        UIManager.Instance.OpenUIWindow(UITYPE.TRIALTOWER);
+        UIManager.Instance.OpenUIWindow(UITYPE.TRIALTOWER, SHOW_EFFECT.NONE);
         return null;
     }
 
@@ -45,7 +45,7 @@ public class QHUICtr_TrialTower
         Send(msg);
     }
 
-    public void RequestEnemyInfo(int layerNum, int enemyId, int layerEnemyIdx)
+    public void RequestEnemyInfo(int layerNum, byte[] enemyId, int layerEnemyIdx)
     {
         NCMTrialTower msg = new NCMTrialTower();
         msg.msg.action = Cm_TrialTower.Action.GET_ENEMY_INFO;
@@ -55,7 +55,7 @@ public class QHUICtr_TrialTower
         Send(msg);
     }
 
-    public void RequestGoToBattle(int layerNum, int enemyId, int layerEnemyIdx, List<int> heroIds)
+    public void RequestGoToBattle(int layerNum, byte[] enemyId, int layerEnemyIdx, List<int> heroIds)
     {
         NCMTrialTower msg = new NCMTrialTower();
         msg.msg.action = Cm_TrialTower.Action.GO_TO_BATTLE;

@@ -218,7 +218,7 @@ public class QHUI_Activity_Templete1 : UIBase
 
         NSMActivities mo0 = msg as NSMActivities;
         // A success both redraws and plays the chest sound; NotReach and Rewards only redraw.
-        if (mo0.msg.action == Sm_Activities.Action.DrawSuccess)
+        if (mo0.msg.action == Sm_Activities.Action.RESP_GET_REWARDS)
         {
             Refresh();
             SoundManager.StaticPlaySE("Sound/SE/UISE_LingQuBaoXiang01");

@@ -485,17 +485,17 @@ public class QHUI_AddOrCreateLeague : UIBase
         NSMLeague msg = message as NSMLeague;
 
         ///更换公会列表
-        if (msg.msg.action == Sm_Consortia.Action.ACTION_LIST_RESP)
+        if (msg.msg.action == Sm_Consortia.Action.RESP_REFRESH)
         {
             RefreshLeagueList();
         }
 
         ///创建公会（该自己接的协议）
-        if (msg.msg.action == Sm_Consortia.Action.ACTION_CREATE && msg.msg.resultCode == 0)
+        if (msg.msg.action == Sm_Consortia.Action.RESP_CREATE_CONSORTIA && msg.msg.resultCode == 0)
         {
             OpenMyLeague();
         }
-        if (msg.msg.action == Sm_Consortia.Action.ACTION_APPLY_RESP)
+        if (msg.msg.action == Sm_Consortia.Action.RESP_JOIN_CONSORTIA)
         {
             if (msg.msg.resultCode == 0)
             {
@@ -514,7 +514,7 @@ public class QHUI_AddOrCreateLeague : UIBase
             ResetPanelPosition();
         }
 
-        if (msg.msg.action == Sm_Consortia.Action.ACTION_FIND_RESP)
+        if (msg.msg.action == Sm_Consortia.Action.RESP_FIND)
         {
             QHList<LeagueSimpleInfo> temp = DataManager.Instance.data_League.leagueList;
             if (temp.Count == 0)

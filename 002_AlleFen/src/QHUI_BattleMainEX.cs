@@ -951,7 +951,7 @@ public class QHUI_BattleMainEX : UIBase
     {
         NSMPve rs = message as NSMPve;
         if (rs == null || rs.msg == null) return;
-        if (rs.msg.action == Sm_Pve.Action.Action_End)
+        if (rs.msg.action == Sm_Pve.Action.RSEP_END_PVE)
         {
             // Only the Action_End message counts. Other PVE messages on the same channel are
             // ignored and the listener stays attached.
@@ -1061,7 +1061,7 @@ public class QHUI_BattleMainEX : UIBase
     public void EndNotifyNSMTower(GTCPMessage message)
     {
         NSMTrialTower rs = message as NSMTrialTower;
-        if (rs.msg.action == Sm_TrialTower.Action.Action_BattleResult)
+        if (rs.msg.action == Sm_TrialTower.Action.RSEP_CLIENT_BATTLE_RESULT)
         {
             ProcessResultTrialTower(rs.msg.layerEnemyIdx, rs.msg.battleResult);
         }
@@ -1099,7 +1099,7 @@ public class QHUI_BattleMainEX : UIBase
     public void EndNotifyNSMHeroOfRoad(GTCPMessage message)
     {
         NSMHeroOfRoad rs = message as NSMHeroOfRoad;
-        if (rs.msg.action == Sm_HeroOfRoad.Action.Action_End)
+        if (rs.msg.action == Sm_HeroOfRoad.Action.RESP_SEND_FIGHT_RESULT)
         {
             ProcessResultHeroOfRoad(rs.msg.fightResult);
         }
@@ -1154,7 +1154,7 @@ public class QHUI_BattleMainEX : UIBase
     public void EndNotifyNSMMysteriousCave(GTCPMessage message)
     {
         NSMMysteryCavern rs = message as NSMMysteryCavern;
-        if (rs.msg.action == Sm_MysteryCavern.Action.Action_EndFight)
+        if (rs.msg.action == Sm_MysteryCavern.Action.RESP_END_FIGHT)
         {
             ProcessResultMysteriousCave(rs.msg.isWin);
         }

@@ -354,7 +354,7 @@ public class QHUI_BlackSmith_Wash : UIBase
         NSMWash msg = message as NSMWash;
         Sm_WashResult wahsedResult = msg.msg.washResult;
 
-        if (msg.msg.action == Sm_EquipmentWash.Action.CONFIRM)
+        if (msg.msg.action == Sm_EquipmentWash.Action.RSEP_WASH_EQUIPMENT)
         {
             if (msg.msg.resultCode == 0)
             {
@@ -383,7 +383,7 @@ public class QHUI_BlackSmith_Wash : UIBase
             }
         }
 
-        if (msg.msg.action == Sm_EquipmentWash.Action.TENTIMES_CONFIRM)
+        if (msg.msg.action == Sm_EquipmentWash.Action.RSEP_ONE_KEY_WASH_EQUIPMENT)
         {
             if (msg.msg.resultCode == 0)
             {

@@ -483,12 +483,12 @@ public class QHUI_BlacksmithBag : UIBase
 	{
 		NSMItemBag mItemBagInfo = msg as NSMItemBag;
 		
-        if (mItemBagInfo.msg.action == Sm_ItemBag.Action.CHANGE)
+        if (mItemBagInfo.msg.action == Sm_ItemBag.Action.SYNC_PART)
         {
             Refresh(mCurrentTab);
         }
 		
-        if (mItemBagInfo.msg.action == Sm_ItemBag.Action.REMOVE)
+        if (mItemBagInfo.msg.action == Sm_ItemBag.Action.SYNC_PART_DELETE)
         {
             Refresh(mCurrentTab);
         }

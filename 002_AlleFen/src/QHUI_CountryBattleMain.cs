@@ -785,7 +785,7 @@ public class QHUI_CountryBattleMain : UIBase
 	public void OnReceiveHeroInfo(GTCPMessage message)
 	{
 		NSMHeros nSMHeros = message as NSMHeros;
-		if (nSMHeros.msg.action == Sm_Heros.Action.SYNC_ALL || nSMHeros.msg.action == Sm_Heros.Action.SYNC_FUNC_REFRESH || nSMHeros.msg.action == Sm_Heros.Action.SYNC_TEAM)
+		if (nSMHeros.msg.action == Sm_Heros.Action.RSEP_SYNC_ALL || nSMHeros.msg.action == Sm_Heros.Action.SYNC_FUNC_REFRESH || nSMHeros.msg.action == Sm_Heros.Action.SYNC_TEAM)
 		{
 			this.CheckCanActiveHero();
 			this.RefreshTeamList();

@@ -319,15 +319,15 @@ public class QHUI_CountryBattlePost : UIBase
 			RefreshRight();
 			labelLastChance.text = string.Format(LanguageManager.GetValue("Official.Main_AttackFrequency_Txt"), DataManager.Instance.data_Post.lastChance) + "/" + maxChance.ToString();
 		}
-		else if (post.msg.action == Sm_CountryWarPost.Action.refreshLeft)
+		else if (post.msg.action == Sm_CountryWarPost.Action.RESP_SEARCH_PAGE_LEFT)
 		{
 			RefreshLeft();
 		}
-		else if (post.msg.action == Sm_CountryWarPost.Action.refreshRight)
+		else if (post.msg.action == Sm_CountryWarPost.Action.RESP_SEARCH_RIGHT)
 		{
 			RefreshRight();
 		}
-		else if (post.msg.action == Sm_CountryWarPost.Action.heroInfo)
+		else if (post.msg.action == Sm_CountryWarPost.Action.RESP_SEARCH_HERO)
 		{
 			// A non-zero resultCode means the challenge was rejected, so the hero picker stays
 			// closed.
@@ -341,7 +341,7 @@ public class QHUI_CountryBattlePost : UIBase
 				QHUI_Pve_SelectHero script = UIManager.Instance.GetWindowScript<QHUI_Pve_SelectHero>(UITYPE.PVE_SELECTHERO);
 			}
 		}
-		else if(post.msg.action == Sm_CountryWarPost.Action.buyChance)
+		else if(post.msg.action == Sm_CountryWarPost.Action.RESP_BUY_BATTLE_TIMES)
 		{
 			labelLastChance.text = string.Format(LanguageManager.GetValue("Official.Main_AttackFrequency_Txt"), DataManager.Instance.data_Post.lastChance) + "/" + maxChance.ToString();
 		}

@@ -410,12 +410,12 @@ public class QHUI_CountryBattlePostShop : UIBase
 	  soldaNia.mProject.gameServer.protos.NSMPost stream = message as soldaNia.mProject.gameServer.protos.NSMPost;
 
 	  if(stream.msg.action == Sm_CountryWarPost.Action.S_replyMsg || 
-		 stream.msg.action == Sm_CountryWarPost.Action.S_refreshPostMarket || 
+		 stream.msg.action == Sm_CountryWarPost.Action.RESP_REFRESH_GOODS || 
 		 stream.msg.action == Sm_CountryWarPost.Action.S_refreshMagicPostMarket)
 	  {
 	    this.RefreshShopContainer();
 		
-		if(stream.msg.action == Sm_CountryWarPost.Action.S_refreshPostMarket && stream.msg.resultCode == 0)
+		if(stream.msg.action == Sm_CountryWarPost.Action.RESP_REFRESH_GOODS && stream.msg.resultCode == 0)
 		{
 			UIScrollView sView = this.shopGrid.transform.parent.GetComponent<UIScrollView>();
 			sView.verticalScrollBar.value = 0f;

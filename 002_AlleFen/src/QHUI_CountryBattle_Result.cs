@@ -32,9 +32,9 @@ public class QHUI_CountryBattle_Result : UIBase
         string sToCityNameID = TableManager.Instance.TableCountryBattle_City.GetElement(curCityId).CityName;
         // The player wins only when the winning country matches their own. The two country enums
         // differ and are compared case by case, so a new country needs a branch here.
-        if (data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.Shu &&
-            data.myCountry == CountryType.SHU || data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.Wei && data.myCountry == CountryType.WEI ||
-            data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.Wu && data.myCountry == CountryType.WU)
+        if (data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.SHU &&
+            data.myCountry == CountryType.SHU || data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.WEI && data.myCountry == CountryType.WEI ||
+            data.battleWinCountry == Sm_CountryWar_City_Info_In_Battle_Member_Page.Country.WU && data.myCountry == CountryType.WU)
         {
             SoundManager.StaticPlaySE("Sound/SE/UISE_chengzhanshengli");
             isSuccess = true;

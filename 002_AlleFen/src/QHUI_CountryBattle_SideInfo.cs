@@ -40,11 +40,11 @@ public class QHUI_CountryBattle_SideInfo : UIBase
         this.battleingMember = cityInBattleInfo.baseInfo.GetBattleingMember(memberSide);
         this.pageData = cityInBattleInfo.GetMembersPerPage(memberSide);
         string str = string.Empty;
-        if (memberSide == Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide.Attack)
+        if (memberSide == Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide.ATTACK)
         {
             str = LanguageManager.GetValue("CountryBattle_Attack");
         }
-        else if (memberSide == Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide.Defend)
+        else if (memberSide == Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide.DEFEND)
         {
             str = LanguageManager.GetValue("CountryBattle_Defend");
         }

@@ -302,7 +302,7 @@ public class QHUI_FirstCharge : UIBase
     public void OnReponseMsg(GTCPMessage msg)
     {
         NSMActivities msgAct = msg as NSMActivities;
-        if (msgAct.msg.action == Sm_Activities.Action.GET_REWARD)
+        if (msgAct.msg.action == Sm_Activities.Action.RESP_GET_REWARDS)
         {
             //请求获取物品
             //弹出tost

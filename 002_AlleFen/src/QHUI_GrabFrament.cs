@@ -113,7 +113,7 @@ public class QHUI_GrabFrament : UIBase
             QHUI_GrabFragment_Item uiItem = Common.GetNewItemObj<QHUI_GrabFragment_Item>(itemObjList, grid.gameObject, copyItem);
             // Zero-padded names such as "0003" keep the grid's name-based ordering equal to the
             // server's list order.
-            uiItem.name = string.Format("{0:D4}",i);
+            uiItem.gameObject.name = string.Format("{0:D4}",i);
 
             uiItem.SetUIData(grabPlayerInfo, fragmentId);
         }

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum UI_HeroHead_Type
-{
-	Simple = 0,
-	Normal = 1,
-}
-
 /// <summary>
 /// Portrait tile for one hero. Either SetData(SData_Hero) fills it from live hero data, or
 /// SetData(int) fills it from the table row alone. Every SetData path ends in ResetEffect, so

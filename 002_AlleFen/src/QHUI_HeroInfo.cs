@@ -1860,7 +1860,7 @@ public class QHUI_HeroInfo : UIBase
     {
         NSMHeros data = msg as NSMHeros;
         // Successful level-up: sound, label pulse and particles, then the exp bar tween.
-        if (data.msg.action == Sm_Heros.Action.LEVELUP && data.msg.resultCode == 0)
+        if (data.msg.action == Sm_Heros.Action.RSEP_MANUAL_UPGRADE && data.msg.resultCode == 0)
         {
             PlayLevelUpSound();
             PlayHeroLevelUpEffect();
@@ -1877,7 +1877,7 @@ public class QHUI_HeroInfo : UIBase
             }
         }
 
-        if (data.msg.action == Sm_Heros.Action.SKILLLEVELUP)
+        if (data.msg.action == Sm_Heros.Action.RSEP_UPGRADE_SKILL)
         {
             if (data.msg.resultCode == 0)
             {
@@ -1932,7 +1932,7 @@ public class QHUI_HeroInfo : UIBase
             script.AddAttrToster(sData.GetHeroAttrBecome());
         }
 
-        if (data.msg.action == Sm_Heros.Action.CLASSLEVELUP && data.msg.resultCode == 0)
+        if (data.msg.action == Sm_Heros.Action.RSEP_UPGRADE_HERO_CLASS && data.msg.resultCode == 0)
         {
             // Only the first hero in the reply is used for the class rise window.
             int classLevelresult = data.msg.hero[0].calssLevel;
@@ -1967,7 +1967,7 @@ public class QHUI_HeroInfo : UIBase
             script2.Play(true);
         }
         //添加了装备
-        if (data.msg.action == Sm_Heros.Action.EQUIP)
+        if (data.msg.action == Sm_Heros.Action.RSEP_EQUIP)
         {
             InitLieutenantUnLock();
             UpdateCurrentHero();

@@ -593,16 +593,16 @@ public class QHUI_HeroTeam : UIBase
 		
 		// Any change to hero stats or the hero set re-sorts and re-lays out the whole list.
 		if(entity.msg.action == Sm_Heros.Action.calculate
-			||entity.msg.action == Sm_Heros.Action.updateStar 
-			||entity.msg.action == Sm_Heros.Action.updateLevel 
-			||entity.msg.action == Sm_Heros.Action.updateStage
-			||entity.msg.action == Sm_Heros.Action.updateHeros)
+			||entity.msg.action == Sm_Heros.Action.RSEP_RISES_ASTRAL 
+			||entity.msg.action == Sm_Heros.Action.RSEP_MANUAL_UPGRADE 
+			||entity.msg.action == Sm_Heros.Action.RSEP_UPGRADE_HERO_CLASS
+			||entity.msg.action == Sm_Heros.Action.RSEP_REFRESH_HEROS)
 		{
 			Refresh();
 		}
 		
 		// Only a successful exchange (resultCode 0) shows the obtained-hero window.
-		if(entity.msg.action == Sm_Heros.Action.exchange 
+		if(entity.msg.action == Sm_Heros.Action.RSEP_EXCHANGE 
 			&& entity.msg.resultCode == 0)
 		{
 			int heroId = entity.msg.exchangeHeroId;

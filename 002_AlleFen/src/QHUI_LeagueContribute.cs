@@ -329,12 +329,12 @@ public class QHUI_LeagueContribute : UIBase
 	{
         // If the message is not an NSMLeague, sm is null and the next line throws.
         NSMLeague sm = message as NSMLeague;
-        if (sm.msg.action == Sm_Consortia.Action.SM_SYNC_CONTRIBUTE_DATA)
+        if (sm.msg.action == Sm_Consortia.Action.RESP_SYNC_CONTRIBUTE)
         {
             //刷新捐献
             Refresh();//自动刷新界面
         }
-        else if (sm.msg.action == Sm_Consortia.Action.SM_CONTRIBUTE)
+        else if (sm.msg.action == Sm_Consortia.Action.RESP_CONTRIBUTE)
         {
             Refresh();
         }

@@ -2,17 +2,6 @@ using UnityEngine;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
-/// <summary>
-///为公会管理功能 管理公会类型的枚举
-/// </summary>
-public enum LeagueManageTab
-{
-	LeagueDesc,
-	ApplyList,
-	DestroyLeague,
-	LeagueInfo,
-}
-
 public class QHUI_LeagueManage : UIBase
 {
 	/// <summary>
@@ -540,7 +529,7 @@ public class QHUI_LeagueManage : UIBase
 		{
 			RefreshApplyTab();
 		}
-		if (sm.msg.action == Sm_Consortia.Action.SM_AGREE_REQUEST)
+		if (sm.msg.action == Sm_Consortia.Action.RESP_AGREE)
 		{
 			if(sm.msg.resultCode == 0)
 			{
@@ -552,23 +541,23 @@ public class QHUI_LeagueManage : UIBase
 			}
 			RefreshApplyTab();
 		}
-		if (sm.msg.action == Sm_Consortia.Action.SM_DENIED_REQUEST)
+		if (sm.msg.action == Sm_Consortia.Action.RESP_REFUSE)
 		{
 			RefreshApplyTab();
 		}
-		if (sm.msg.action == Sm_Consortia.Action.SM_SYNC_APPLY_DATA)
+		if (sm.msg.action == Sm_Consortia.Action.RESP_SYNC_APPLY_LIST)
 		{
 			RefreshApplyTab();
 		}
-		if(sm.msg.action == Sm_Consortia.Action.SM_MODIFY_BRIEF && sm.msg.resultCode == 0)
+		if(sm.msg.action == Sm_Consortia.Action.RESP_UPDATE_NOTIC && sm.msg.resultCode == 0)
 		{
 			UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia.Annoncement_Saved"));
 		}
-		if(sm.msg.action == Sm_Consortia.Action.SM_DISMIS && sm.msg.resultCode == 0)
+		if(sm.msg.action == Sm_Consortia.Action.RESP_DISSOLVE && sm.msg.resultCode == 0)
 		{
 			UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia.AlreadyDissolve_Txt"));
 		}
-		if(sm.msg.action == Sm_Consortia.Action.SM_LEVEL_UP && sm.msg.resultCode == 0)
+		if(sm.msg.action == Sm_Consortia.Action.RESP_UPGRADE_CONSORTIA && sm.msg.resultCode == 0)
 		{
 			QHList<string> strList = new QHList<string>();
 			string[] levels = TableManager.Instance.TableConsortiaConfig.GetElement(2).Config.Split(',');

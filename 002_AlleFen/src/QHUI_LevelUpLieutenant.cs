@@ -541,7 +541,7 @@ public class QHUI_LevelUpLieutenant : UIBase
 		// cleared after any bag message.
 		if(recvMsg.msg.action == Sm_ItemBag.Action.SPLIT || 
 		   recvMsg.msg.action == Sm_ItemBag.Action.GOT_BACK ||
-		   recvMsg.msg.action == Sm_ItemBag.Action.REMOVE)
+		   recvMsg.msg.action == Sm_ItemBag.Action.SYNC_PART_DELETE)
 		{
 			RefreshItemList();
 		}
@@ -552,7 +552,7 @@ public class QHUI_LevelUpLieutenant : UIBase
 	public void OnReceiveLieutenantInfo(GTCPMessage message)
 	{
 		NSMLieutenant recvMsg = message as NSMLieutenant;
-		if(recvMsg.msg.action == Sm_Lieutenant.Action.UPGRADE && recvMsg.msg.resultCode == SMsg.SMsgResultCode.OK)
+		if(recvMsg.msg.action == Sm_Lieutenant.Action.RSEP_UPGRADE && recvMsg.msg.resultCode == SMsg.SMsgResultCode.OK)
 		{
 			UIScrollView mScrollView = this.mGrid.transform.parent.GetComponent<UIScrollView > ();
 			mScrollView.verticalScrollBar.value = 0;

@@ -237,7 +237,7 @@ public class QHUI_LieutenantBag : UIBase
 	public void OnReceiveItemInfo(GTCPMessage message)
 	{
 		NSMItemBag recvMsg = message as NSMItemBag;
-		if(recvMsg.msg.action == Sm_ItemBag.Action.REMOVE || 
+		if(recvMsg.msg.action == Sm_ItemBag.Action.SYNC_PART_DELETE || 
 		   recvMsg.msg.action == Sm_ItemBag.Action.SPLIT ||
 		   recvMsg.msg.action == Sm_ItemBag.Action.GOT_BACK)
 		{
@@ -248,7 +248,7 @@ public class QHUI_LieutenantBag : UIBase
 	public void OnReceiveLieutenantInfo(GTCPMessage message)
 	{
 		NSMLieutenant recvMsg = message as NSMLieutenant;
-		if(recvMsg.msg.action == Sm_Lieutenant.Action.UPGRADE && recvMsg.msg.resultCode == SMsg.SMsgResultCode.OK)
+		if(recvMsg.msg.action == Sm_Lieutenant.Action.RSEP_UPGRADE && recvMsg.msg.resultCode == SMsg.SMsgResultCode.OK)
 		{
 			RefreshItemList ();
 		}

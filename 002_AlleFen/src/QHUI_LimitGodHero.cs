@@ -577,7 +577,7 @@ public class QHUI_LimitGodHero : UIBase
 	public void OnReceiveLimitGodHeroInfo(GTCPMessage message)
 	{
 		NSMLimitGodHero nSMLimitGodHero = message as NSMLimitGodHero;
-		if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.Query)
+		if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.RESP_SYNC_ALL)
 		{
 			// Table data, rank rewards, cost labels and models are rebuilt only when the event id
 			// changes. Later queries for the same event just refresh timers, ranks and score.
@@ -605,11 +605,11 @@ public class QHUI_LimitGodHero : UIBase
 			this.RefreshMyInfo();
 			this.RefreshScoreAwardState();
 		}
-		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.QueryRank)
+		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.RESP_RANK_INFO)
 		{
 			this.RefreshRankInfo();
 		}
-		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.DropOne)
+		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.RESP_DROP)
 		{
 			// A failed draw leaves the screen unchanged. The results window opens only if it is
 			// not already showing, so repeated replies do not stack windows.
@@ -627,7 +627,7 @@ public class QHUI_LimitGodHero : UIBase
 			this.RefreshMyInfo();
 			this.RefreshScoreAwardState();
 		}
-		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.DropTen)
+		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.RESP_TEN_LOTTERY_DROP)
 		{
 			if (nSMLimitGodHero.msg.resultCode != 0)
 			{
@@ -643,7 +643,7 @@ public class QHUI_LimitGodHero : UIBase
 			this.RefreshMyInfo();
 			this.RefreshScoreAwardState();
 		}
-		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.GetTotalsAward)
+		else if (nSMLimitGodHero.msg.action == Sm_LimitGodHero.Action.RESP_GET_AWARDS)
 		{
 			if (nSMLimitGodHero.msg.resultCode != 0)
 			{

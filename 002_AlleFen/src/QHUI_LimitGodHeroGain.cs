@@ -3,12 +3,6 @@ using soldaNia.mProject.gameServer.protos;
 using System.Collections;
 using AlleFen;
 
-public enum LimitGodHeroGain_Type
-{
-    Once,        // 单次
-    Ten,         // 10次
-}
-
 /// <summary>
 /// Shows the rewards of one limited-time hero draw one at a time, pausing on each hero or hero
 /// fragment until Continue is called, then shows the repeat and confirm buttons.
@@ -401,12 +395,12 @@ public class QHUI_LimitGodHeroGain : UIBase
 
         // Ignores results for the other draw type, for example a single-draw result while the
         // ten-draw view is open.
-        if (mType == LimitGodHeroGain_Type.Once && recv.msg.action == Sm_LimitGodHero.Action.DROPONCE)
+        if (mType == LimitGodHeroGain_Type.Once && recv.msg.action == Sm_LimitGodHero.Action.RESP_DROP)
         {
             RefreshGetItem();
         }
 
-        if (mType == LimitGodHeroGain_Type.Ten && recv.msg.action == Sm_LimitGodHero.Action.DROPTEN)
+        if (mType == LimitGodHeroGain_Type.Ten && recv.msg.action == Sm_LimitGodHero.Action.RESP_TEN_LOTTERY_DROP)
         {
             RefreshGetItem();
         }

@@ -1,21 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The target object, method name and argument that a click forwards through SendMessage.
-/// </summary>
-public class EventRecieverData
-{
-    public GameObject   reciever;
-    public string       function;
-    public object       message;
-
-    public EventRecieverData(GameObject go, string strFunc)
-    {
-        reciever = go;
-        function = strFunc;
-    }
-}
-
 public class QHUI_LimitGodHero_ScoreItem : UIBase 
 {
     public UILabel labelScore;

@@ -336,11 +336,11 @@ public class QHUI_Mission : UIBase
 			return;
 		}
 		NSMMission nSMMission = msg as NSMMission;
-		if (nSMMission.msg.action == Sm_Mission.Action.KRequestMissionRefresh)
+		if (nSMMission.msg.action == Sm_Mission.Action.TELL_HAS_CHANGE)
 		{
 			QHUICtrl_Mission.Instance.RequestSysnPartData();
 		}
-		else if (nSMMission.msg.action == Sm_Mission.Action.KResponseGetMissionReward)
+		else if (nSMMission.msg.action == Sm_Mission.Action.GET_MISSION_REWARDS)
 		{
 			ShowToaster();
 		}

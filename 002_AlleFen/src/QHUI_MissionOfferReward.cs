@@ -275,11 +275,11 @@ public class QHUI_MissionOfferReward : UIBase {
         NSMMission mMsg = msg as NSMMission;
         // After a refresh, only part of the mission data is requested again. A finished mission
         // shows the toaster for the last clicked task.
-        if (mMsg.msg.action == Sm_Mission.Action.RANDOMREFRESH)
+        if (mMsg.msg.action == Sm_Mission.Action.RESP_RANDOM_FRESH)
         {
             QHUICtrl_Mission.Instance.RequestSysnPartData();
         }
-        else if (mMsg.msg.action == Sm_Mission.Action.FINISHMISSION)
+        else if (mMsg.msg.action == Sm_Mission.Action.RESP_RANDOM_REWADS)
         {
             ShowToaster();
         }

@@ -1335,7 +1335,7 @@ public class QHUI_MyLeague : UIBase
         this.RefreshLeaguePoint();
         // Each handled action redraws only the panels it affects. Sync returns early if the league
         // is gone, for example after leaving.
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_SYNC)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_SYNC)
         {
             if (DataManager.Instance.data_League.myLeague == null)
             {
@@ -1346,7 +1346,7 @@ public class QHUI_MyLeague : UIBase
             DataManager.Instance.data_League.CheckIsBeWorship();
         }
 
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_KICK)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_KICK)
         {
             // An empty id on a kick message means this player was the one removed, so every window
             // closes. A non-empty id means someone else left, and only the list and header
@@ -1368,13 +1368,13 @@ public class QHUI_MyLeague : UIBase
         {
             this.RefreshLeagueInfo();
         }
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_DONATE)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_CONTRIBUTE)
         {
             this.RefreshMemberInfo();
             this.RefreshLeagueInfo();
             this.RefreshPageInfo();
         }
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_DISMISS)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_DISSOLVE)
         {
             UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia.Worship_Dissolve"));//解散军团
 
@@ -1382,7 +1382,7 @@ public class QHUI_MyLeague : UIBase
         }
         // A successful exit also closes any confirm dialog still open, so it cannot act on a
         // league the player is no longer in.
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_EXIT && proto.msg.resultCode == 0)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_QUIT_CONSORTIA && proto.msg.resultCode == 0)
         {
             UIManager.Instance.CloseAllUIWindow();
             if (UIManager.Instance.mSystemOperation.mSecondConfirm.gameObject.activeSelf)
@@ -1391,7 +1391,7 @@ public class QHUI_MyLeague : UIBase
             }
         }
         // The honour action returns early, so the checks below are skipped for this message.
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_WORSHIP)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_WORSHIP)
         {
             this.RefreshMemberInfo();
             this.optionContainer.SetActive(false);
@@ -1401,13 +1401,13 @@ public class QHUI_MyLeague : UIBase
         {
             this.RefreshTechContainer();
         }
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_TECH_LEVELUP_RESPONS)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_UPGRADE_TECH)
         {
             this.RefreshTechContainer();
             this.RefreshLeagueInfo();
         }
         //商店
-        if (proto.msg.action == Sm_Consortia.Action.ACTION_TICK || proto.msg.action == Sm_Consortia.Action.ACTION_BUY || proto.msg.action == Sm_Consortia.Action.ACTION_REFRESH)
+        if (proto.msg.action == Sm_Consortia.Action.RESP_SYNC_GOODS || proto.msg.action == Sm_Consortia.Action.RESP_POINTEXCHANGE || proto.msg.action == Sm_Consortia.Action.RESP_REFRESH_GOODS)
         {
             this.RefreshShopContainer();
         }

@@ -176,14 +176,14 @@ public class QHUI_PlayerInfo:UIBase
     void OnReceivePlayerInfo(GTCPMessage message)
     {
         NSMPlayer nSMPlayer = message as NSMPlayer;
-        if (nSMPlayer.msg.action == Sm_Player.Action.RENAME)
+        if (nSMPlayer.msg.action == Sm_Player.Action.RSEP_RENAME)
         {
             if (nSMPlayer.msg.resultCode == 0)
             {
                 labelPlayerName.text = DataManager.Instance.data_player.name;
             }
         }
-        else if(nSMPlayer.msg.action == Sm_Player.Action.CHANGEHEAD)
+        else if(nSMPlayer.msg.action == Sm_Player.Action.RSEP_REICON)
         {
             spritePlayerHead.spriteName = GameCommon.GetPlayerHeadById(DataManager.Instance.data_player.headId);
         }

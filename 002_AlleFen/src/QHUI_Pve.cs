@@ -821,12 +821,12 @@ public class QHUI_Pve : UIBase
         NSMPve msg = message as NSMPve;
         // Claiming a star reward only redraws the chests, LIST rebuilds the whole chapter, and
         // passing or sweeping a stage only updates the existing icons.
-        if (msg.msg.action == Sm_Pve.Action.GET_STAR_REWARD)
+        if (msg.msg.action == Sm_Pve.Action.RSEP_GET_REWARDS)
         {
             RefreshRwardBox();
             ShowToaster();
         }
-        else if (msg.msg.action == Sm_Pve.Action.LIST)
+        else if (msg.msg.action == Sm_Pve.Action.RSEP_SYNC)
         {
             Refresh();
         }

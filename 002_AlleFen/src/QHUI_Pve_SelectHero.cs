@@ -591,7 +591,7 @@ public class QHUI_Pve_SelectHero : UIBase
 			{
 				info = DataManager.Instance.data_Pvp.pvpInfo.enemys[id];
 			}
-			else if(this.mBattleType == Cm_Pvp.BattleType.BT_PLUNDER)
+			else if(this.mBattleType == Cm_Pvp.BattleType.TO_PLUNDER)
 			{
 				info = DataManager.Instance.data_Pvp.pvpInfo.records[id].plunderInfo;
 			}

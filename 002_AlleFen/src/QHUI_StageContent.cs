@@ -223,11 +223,11 @@ public class QHUI_StageContent : UIBase
             }
 
 
-            if (mm.action == Sm_Pve.Action.PVE_ONE_SWEEP)
+            if (mm.action == Sm_Pve.Action.RSEP_MOPUP_ONETIME_PVE)
             {
                 HndleOpenMopUpInf(1);
             }
-            else if (mm.action == Sm_Pve.Action.PVE_TEN_SWEEP)
+            else if (mm.action == Sm_Pve.Action.RSEP_MOPUP_TENTIMES_PVE)
             {
                 HndleOpenMopUpInf(10);
             }
@@ -599,7 +599,7 @@ public class QHUI_StageContent : UIBase
         Sm_Pve m = msg.msg;
         // After a sweep or sync, the stage is fetched again from the chapter map by the bound
         // stage id, because the stored reference may be outdated.
-        if (m.action == Sm_Pve.Action.PVE_ONE_SWEEP || m.action == Sm_Pve.Action.PVE_TEN_SWEEP)
+        if (m.action == Sm_Pve.Action.RSEP_MOPUP_ONETIME_PVE || m.action == Sm_Pve.Action.RSEP_MOPUP_TENTIMES_PVE)
         {
            
             int chapterid = Convert.ToInt32(curStageId.ToString().Substring(0, 3));

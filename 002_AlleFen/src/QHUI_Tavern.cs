@@ -225,17 +225,17 @@ public class QHUI_Tavern : UIBase
     public void OnReceiveTavernInfo(GTCPMessage msg)
     {
         soldaNia.mProject.gameServer.protos.NSMTavern _msg = msg as soldaNia.mProject.gameServer.protos.NSMTavern;
-        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.ACTION_INFO)
+        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.RESP_SYNC_ALL)
         {
             Refresh();
         }
         // Results open only for a reply to a request made here with resultCode 0, not for pushes
         // triggered elsewhere.
-        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.ACTION_ONCE && isRequestServer && _msg.msg.resultCode == 0)
+        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.RESP_DROP && isRequestServer && _msg.msg.resultCode == 0)
         {
             OpenTavernGain(TavernGain_Type.Once);
         }
-        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.ACTION_TEN && isRequestServer && _msg.msg.resultCode == 0)
+        if (_msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.RESP_TEN_LOTTERY_DROP && isRequestServer && _msg.msg.resultCode == 0)
         {
             OpenTavernGain(TavernGain_Type.Ten);
         }

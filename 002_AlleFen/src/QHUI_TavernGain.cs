@@ -410,11 +410,11 @@ public class QHUI_TavernGain : UIBase
             return;
         }
         // Only replies matching this window's draw type rebuild the results.
-        if (mType == TavernGain_Type.Once && _msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.ACTION_ONCE)
+        if (mType == TavernGain_Type.Once && _msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.RESP_DROP)
         {
             RefreshGetItem();
         }
-        if (mType == TavernGain_Type.Ten && _msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.ACTION_TEN)
+        if (mType == TavernGain_Type.Ten && _msg.msg.action == soldaNia.mProject.gameServer.protos.Sm_Tavern.Action.RESP_TEN_LOTTERY_DROP)
         {
             RefreshGetItem();
         }

@@ -446,14 +446,14 @@ public class QHUI_TavernInfo : UIBase
     public void OnReceiveTavernInfo(GTCPMessage message)
     {
         SendMsgSpace.NSMTavern Net = message as SendMsgSpace.NSMTavern;
-        if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.action_only_feast)
+        if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.RESP_DROP)
         {
             if (Net.msg.resultCode == 0)
             {
                 OpenTavernGain(TavernGain_Type.Once);
             }
         }
-        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.action_feast_ten)
+        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.RESP_TEN_LOTTERY_DROP)
         {
             if (Net.msg.resultCode == 0)
             {

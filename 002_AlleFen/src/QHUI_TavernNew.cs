@@ -265,11 +265,11 @@ public class QHUI_TavernNew : UIBase
     public void OnReceiveTavernInfo(GTCPMessage msg)
     {
         SendMsgSpace.NSMTavern Net = msg as SendMsgSpace.NSMTavern;
-        if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.action_check_info)
+        if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.RESP_SYNC_ALL)
         {
             Refresh();
         }
-        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.action_only_feast)
+        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.RESP_DROP)
         {
             // Replies are handled only when this screen sent the request, so requests from the
             // info panel do not open a second window here.
@@ -281,7 +281,7 @@ public class QHUI_TavernNew : UIBase
                 }
             }
         }
-        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.action_feast_ten)
+        else if (Net.msg.action == SendMsgSpace.Sm_Tavern.Action.RESP_TEN_LOTTERY_DROP)
         {
             if (isRequestServer)
             {

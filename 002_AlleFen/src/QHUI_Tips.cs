@@ -115,8 +115,8 @@ public class QHUI_Tips : UIBase
             // The trailing newline separates the description from the attribute block that may
             // follow.
             labelContent.text = LanguageManager.GetValue(item.Descripe) + "\n";
-            if (item.mTableType == AlleFen.ITEM_TABLE_TYPE.ANTIQUE || item.mTableType == AlleFen.ITEM_TABLE_TYPE.EQUIPMENT
-                      || item.mTableType == AlleFen.ITEM_TABLE_TYPE.Lieutenant)
+            if (item.mTableType == ITEM_TABLE_TYPE.ANTIQUE || item.mTableType == ITEM_TABLE_TYPE.EQUIPMENT
+                      || item.mTableType == ITEM_TABLE_TYPE.Lieutenant)
             {
                 string attrStr = string.Empty;
                 //Quality\n 

@@ -523,20 +523,20 @@ public class QHUI_TrialTower : UIBase
         // This assumes every CONTROLLER_TRIALTOWER message is an NSMTrialTower. Any other type
         // makes m null.
         var m = msg as NSMTrialTower;
-        if (m.msg.action == Sm_TrialTower.Action.ON_GET_REWARD)
+        if (m.msg.action == Sm_TrialTower.Action.RSEP_GET_REWARDS)
         {
             // 获取奖励
             RefreshAll();
         }
-        else if (m.msg.action == Sm_TrialTower.Action.ON_GET_ALLLAYERS)
+        else if (m.msg.action == Sm_TrialTower.Action.RSEP_SYNC)
         {
             RefreshAll();
         }
-        else if (m.msg.action == Sm_TrialTower.Action.ON_GET_ENEMY)
+        else if (m.msg.action == Sm_TrialTower.Action.RSEP_GET_ENEMY_INFO)
         {
             OpenSelectUI();
         }
-        else if (m.msg.action == Sm_TrialTower.Action.ON_FIGHT)
+        else if (m.msg.action == Sm_TrialTower.Action.RSEP_CLIENT_BATTLE_RESULT)
         {
             // A fight result closes any reward window that is still open before the floors are
             // rebuilt.
@@ -553,7 +553,7 @@ public class QHUI_TrialTower : UIBase
             }
             UIManager.Instance.PushPrompt(LanguageManager.GetValue("Tower_OpenNextMission_Prompt"));
         }
-        else if (m.msg.action == Sm_TrialTower.Action.ON_GET_SHOP_INFO)
+        else if (m.msg.action == Sm_TrialTower.Action.RSEP_SYNC_GOODS)
         {
             if (UIManager.Instance.IsOpen(UITYPE.TRIALTOWERSHOP))
             {
@@ -565,7 +565,7 @@ public class QHUI_TrialTower : UIBase
                 scripts.UpdateData();
             }
         }
-        else if (m.msg.action == Sm_TrialTower.Action.ON_EXCHANGE)
+        else if (m.msg.action == Sm_TrialTower.Action.RSEP_POINTEXCHANGE)
         {
             if (UIManager.Instance.IsOpen(UITYPE.TRIALTOWERSHOP))
             {

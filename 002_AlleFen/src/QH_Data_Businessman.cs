@@ -12,6 +12,8 @@ public class QH_Data_Businessman : QH_Data_Base
 	private int m_nVipLevel;
 	private int m_nMallFlag;
 	private List<Int2> m_arrayDailyRestockTime = new List<Int2>();
+	private List<int> m_arrayDailyRestockMaxCount = new List<int>();
+	private List<int> m_arrayRestockConsume = new List<int>();
 
 	public void ReadMemory(BinaryReader reader)
 	{
@@ -24,6 +26,16 @@ public class QH_Data_Businessman : QH_Data_Base
 		{
 			m_arrayDailyRestockTime.Add(new Int2(reader.ReadInt32(), reader.ReadInt32()));
 		}
+		int nDailyRestockMaxCountsize = reader.ReadInt32();
+		for (int n = 0; n < nDailyRestockMaxCountsize; ++n)
+		{
+			m_arrayDailyRestockMaxCount.Add(reader.ReadInt32());
+		}
+		int nRestockConsumesize = reader.ReadInt32();
+		for (int n = 0; n < nRestockConsumesize; ++n)
+		{
+			m_arrayRestockConsume.Add(reader.ReadInt32());
+		}
 	}
 
 	public int ID { get { return m_nId; } }
@@ -32,4 +44,6 @@ public class QH_Data_Businessman : QH_Data_Base
 	public int VipLevel { get { return m_nVipLevel; } }
 	public int MallFlag { get { return m_nMallFlag; } }
 	public List<Int2> DailyRestockTime { get { return m_arrayDailyRestockTime; } }
+	public List<int> DailyRestockMaxCount { get { return m_arrayDailyRestockMaxCount; } }
+	public List<int> RestockConsume { get { return m_arrayRestockConsume; } }
 }

@@ -12,6 +12,7 @@ public class QH_Data_ConsortiaBoss : QH_Data_Base
 	private List<Int2> m_arrayExpend = new List<Int2>();
 	private List<string> m_arrayBossHead = new List<string>();
 	private List<Int2> m_arrayBattlePosition = new List<Int2>();
+	private int m_nBattleSceneId;
 
 	public void ReadMemory(BinaryReader reader)
 	{
@@ -32,6 +33,7 @@ public class QH_Data_ConsortiaBoss : QH_Data_Base
 		{
 			m_arrayBattlePosition.Add(new Int2(reader.ReadInt32(), reader.ReadInt32()));
 		}
+		m_nBattleSceneId = reader.ReadInt32();
 	}
 
 	public int ID { get { return m_nID; } }
@@ -40,4 +42,5 @@ public class QH_Data_ConsortiaBoss : QH_Data_Base
 	public List<Int2> Expend { get { return m_arrayExpend; } }
 	public List<string> BossHead { get { return m_arrayBossHead; } }
 	public List<Int2> BattlePosition { get { return m_arrayBattlePosition; } }
+	public int BattleSceneId { get { return m_nBattleSceneId; } }
 }

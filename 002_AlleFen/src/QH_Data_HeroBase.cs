@@ -36,6 +36,7 @@ public class QH_Data_HeroBase : QH_Data_Base
 	private int m_nHeroFragmentCount;
 	private int m_nEr_FragmentCount;
 	private List<Int2> m_arrayAddSoliderResource = new List<Int2>();
+	private List<string> m_arraySkillHead = new List<string>();
 
 	public void ReadMemory(BinaryReader reader)
 	{
@@ -100,6 +101,11 @@ public class QH_Data_HeroBase : QH_Data_Base
 		{
 			m_arrayAddSoliderResource.Add(new Int2(reader.ReadInt32(), reader.ReadInt32()));
 		}
+		int nSkillHeadsize = reader.ReadInt32();
+		for (int n = 0; n < nSkillHeadsize; ++n)
+		{
+			m_arraySkillHead.Add(RuntimeCommon.ReadString(reader));
+		}
 	}
 
 	public int ID { get { return m_nId; } }
@@ -132,4 +138,5 @@ public class QH_Data_HeroBase : QH_Data_Base
 	public int HeroFragmentCount { get { return m_nHeroFragmentCount; } }
 	public int Er_FragmentCount { get { return m_nEr_FragmentCount; } }
 	public List<Int2> AddSoliderResource { get { return m_arrayAddSoliderResource; } }
+	public List<string> SkillHead { get { return m_arraySkillHead; } }
 }

@@ -21,7 +21,7 @@ public class QH_Data_ItemTemplate_Antique : QH_Data_Base
 	private int m_nEquipmentType;
 	private List<Int2> m_arrayBaseAttrs = new List<Int2>();
 	private List<Int2> m_arrayUpgradeAttrIncrementsPerLevel = new List<Int2>();
-	private List<string> m_arrayAdditionAttrs = new List<string>();
+	private List<Int3> m_arrayAdditionAttrs = new List<Int3>();
 	private int m_nBaseExp;
 	private string m_UpgradeExp;
 	private List<string> m_arrayRisesAstralConsume = new List<string>();
@@ -54,7 +54,7 @@ public class QH_Data_ItemTemplate_Antique : QH_Data_Base
 		int nAdditionAttrssize = reader.ReadInt32();
 		for (int n = 0; n < nAdditionAttrssize; ++n)
 		{
-			m_arrayAdditionAttrs.Add(RuntimeCommon.ReadString(reader));
+			m_arrayAdditionAttrs.Add(new Int3(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32()));
 		}
 		m_nBaseExp = reader.ReadInt32();
 		m_UpgradeExp = RuntimeCommon.ReadString(reader);
@@ -85,7 +85,7 @@ public class QH_Data_ItemTemplate_Antique : QH_Data_Base
 	public int EquipmentType { get { return m_nEquipmentType; } }
 	public List<Int2> BaseAttrs { get { return m_arrayBaseAttrs; } }
 	public List<Int2> UpgradeAttrIncrementsPerLevel { get { return m_arrayUpgradeAttrIncrementsPerLevel; } }
-	public List<string> AdditionAttrs { get { return m_arrayAdditionAttrs; } }
+	public List<Int3> AdditionAttrs { get { return m_arrayAdditionAttrs; } }
 	public int BaseExp { get { return m_nBaseExp; } }
 	public string UpgradeExp { get { return m_UpgradeExp; } }
 	public List<string> RisesAstralConsume { get { return m_arrayRisesAstralConsume; } }

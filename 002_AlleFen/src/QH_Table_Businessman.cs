@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_Businessman : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "1E76BB3600B6D17BE85F8F9FBD63B708";
+	private const string FILE_MD5_CODE = "A646EFB9646A481D8A95D1AAA5835E78";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_Businessman> m_dataArray = new QHDictionary<int, QH_Data_Businessman>();
 

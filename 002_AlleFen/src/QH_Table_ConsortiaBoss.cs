@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_ConsortiaBoss : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "A5BB9BFCAF32FF0A10F196BDDD0D3901";
+	private const string FILE_MD5_CODE = "0AC083F2CE767EAEBF717DF73A5AFC76";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_ConsortiaBoss> m_dataArray = new QHDictionary<int, QH_Data_ConsortiaBoss>();
 

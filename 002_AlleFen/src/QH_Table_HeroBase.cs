@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_HeroBase : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "01B41800BA492DA0753DDB89B280C7FA";
+	private const string FILE_MD5_CODE = "9896B75E8EFAF8EF309B5042CBF93C0F";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_HeroBase> m_dataArray = new QHDictionary<int, QH_Data_HeroBase>();
 

@@ -7,6 +7,7 @@ public class QH_Table_ItemBagConfig : QH_Table_Base
 {
 	public const int DECOMPOSE_ANTIQUE_EXP_FORMULA = 201;
 	public const int DECOMPOSE_EQUIPMENT_WASH_FORMULA = 202;
+	public const int MAX_CELL_COUNT = 203;
 
 	private const string FILE_MD5_CODE = "97FD83615EEAF854931C6AC00F5DB427";
 	private string fileName = string.Empty;

@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_ItemTemplate_Antique : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "BB7102377DD46E06ACC113F088556EA5";
+	private const string FILE_MD5_CODE = "7C221E21EDB33B44B8445C763EB40AA0";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_ItemTemplate_Antique> m_dataArray = new QHDictionary<int, QH_Data_ItemTemplate_Antique>();
 

@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_LifeLongVipMoney : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "42A099AF953FB96C6310072A19A30775";
+	private const string FILE_MD5_CODE = "1448A1665BF97EE30E9B06AAB82B5F8C";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_LifeLongVipMoney> m_dataArray = new QHDictionary<int, QH_Data_LifeLongVipMoney>();
 

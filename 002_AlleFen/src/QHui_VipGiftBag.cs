@@ -177,7 +177,7 @@ public class QHUI_VipGiftBag : UIBase
     {
         NSMActivities _msg = msg as NSMActivities;
         // A claim triggers a refresh, a sound and toasts. Data updates trigger only a refresh.
-        if (_msg.msg.action == Sm_Activities.Action.receiving)
+        if (_msg.msg.action == Sm_Activities.Action.RESP_GET_REWARDS)
         {
             Refresh();
             SoundManager.StaticPlaySE("Sound/SE/UISE_LingQuBaoXiang01");

@@ -1,6 +1,71 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// Activities the server reports: groups by id, rewards to show, completed groups.
+/// </summary>
 public class SData_Activities
 {
+    public bool isInitialize = false;
+    public bool hasChange = false;
+    public bool needSync = false;
+    public int curGroupId = 0;
+    public QHDictionary<int, SData_ActivitiesGroup> activitiesGroups = new QHDictionary<int, SData_ActivitiesGroup>();
+    public List<Sm_Activities_IdAndCount> awardList = new List<Sm_Activities_IdAndCount>();
+    public List<int> completeGroupsId = new List<int>();
+
+    public QHDictionary<int, QH_Data_ActivityGroups> TableActivityGroups
+    {
+        get { return TableManager.Instance.TableActivityGroups.Datas(); }
+    }
+
+    /// <summary>
+    /// The open group with the lowest tab order, 0 when none is open.
+    /// </summary>
+    public int FirstActivityId()
+    {
+        int first = 0;
+        int sort = int.MaxValue;
+        for (int i = 0; i < activitiesGroups.keyList.Count; i++)
+        {
+            int id = activitiesGroups.keyList[i];
+            QH_Data_ActivityGroups table = TableManager.Instance.TableActivityGroups.GetElement(id);
+            int tabSort = table == null ? int.MaxValue - 1 : table.TabSort;
+            if (tabSort < sort)
+            {
+                sort = tabSort;
+                first = id;
+            }
+        }
+        return first;
+    }
+
+    public bool IsOpenActivity(int groupId)
+    {
+        return activitiesGroups.ContainsKey(groupId);
+    }
+
+    public bool HasOpenActivity()
+    {
+        return activitiesGroups.Count > 0;
+    }
+
+    public bool IsCompleteActivity(ActivityType type)
+    {
+        return completeGroupsId.Contains((int)type);
+    }
+
+    public bool HasCompleteActivity()
+    {
+        for (int i = 0; i < completeGroupsId.Count; i++)
+        {
+            if (activitiesGroups.ContainsKey(completeGroupsId[i]))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
 }

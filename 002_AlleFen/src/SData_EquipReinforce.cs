@@ -1,6 +1,30 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// Equipment reinforce cooldown.
+/// </summary>
 public class SData_EquipReinforce
 {
+    public bool canReinforce = true;
+    public long reinforceCdTime;
+    private float setTime;
+
+    public void SetCd(long seconds, bool canReinforce)
+    {
+        reinforceCdTime = seconds;
+        this.canReinforce = canReinforce;
+        setTime = UnityEngine.Time.realtimeSinceStartup;
+    }
+
+    /// <summary>
+    /// Seconds of cooldown left, never below 0.
+    /// </summary>
+    public long GetReinforceCdTime()
+    {
+        long left = reinforceCdTime - (long)(UnityEngine.Time.realtimeSinceStartup - setTime);
+        return left < 0 ? 0 : left;
+    }
 }

@@ -30,19 +30,19 @@ public class SData_FunctionSwitch
         {
             Sm_FuncionStatus data = info.funcionStatus[i];
 
-            if (data.funcionName == Sm_FuncionStatus.FuncionName.Recharge)
+            if (data.funcionName == Sm_FuncionStatus.FuncionName.CHARGE)
             {//充值开关
                 functionStatueList[functionSwitchType.Recharge] = (data.status == Sm_FuncionStatus.Status.Open);
             }
-            else if (data.funcionName == Sm_FuncionStatus.FuncionName.MonthCard)
+            else if (data.funcionName == Sm_FuncionStatus.FuncionName.MONTH_CARD)
             {//月卡开关
                 functionStatueList[functionSwitchType.MonthCard] = (data.status == Sm_FuncionStatus.Status.Open);
             }
-            else if (data.funcionName == Sm_FuncionStatus.FuncionName.VIPFuncion)
+            else if (data.funcionName == Sm_FuncionStatus.FuncionName.VIP)
             {//VIP开关
                 functionStatueList[functionSwitchType.VIP] = (data.status == Sm_FuncionStatus.Status.Open);
             }
-            else if (data.funcionName == Sm_FuncionStatus.FuncionName.Package)
+            else if (data.funcionName == Sm_FuncionStatus.FuncionName.PRESENT)
             {//礼包开关
                 functionStatueList[functionSwitchType.Package] = (data.status == Sm_FuncionStatus.Status.Open);
             }

@@ -1,6 +1,13 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// Life-long card roll: rolls left and what the last roll gave.
+/// </summary>
 public class SData_LifeLongRoll
 {
+    public int rollTimes;
+    public List<Sm_ResourcePointItem> resource = new List<Sm_ResourcePointItem>();
 }

@@ -1,6 +1,22 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// Military rank (officer) state.
+/// </summary>
 public class SData_MilitaryRank
 {
+    public Sm_MilitaryRank_PlayerInfo myInfo = new Sm_MilitaryRank_PlayerInfo();
+    public List<Sm_MilitaryRankList> rankList = new List<Sm_MilitaryRankList>();
+    public List<Sm_MilitaryRank_PlayerInfo> rankInfo = new List<Sm_MilitaryRank_PlayerInfo>();
+    public int freeTime;
+    public int hasBuytime;
+    public int vipBuyTime;
+    public int vipBuyCost;
+    public bool isMoney = false;
+    public int changeScore;
+    public int oldScore;
+    public SData_MilitaryRank_Market goods = new SData_MilitaryRank_Market();
 }

@@ -55,8 +55,11 @@ public class SData_PlayerResource
         return GetResourceNum((RESOURCE_DATA_ID)id);
     }
 
-    public long GetResourceNum(RESOURCE_TYPE type)
+    /// <summary>
+    /// Any of the resource enums (RESOURCE_TYPE, PlayerResourceType, EnumResType, RES_TYPE) by its number.
+    /// </summary>
+    public long GetResourceNum(System.Enum type)
     {
-        return GetResourceNum((RESOURCE_DATA_ID)(int)type);
+        return GetResourceNum((RESOURCE_DATA_ID)System.Convert.ToInt32(type));
     }
 }

@@ -1,6 +1,15 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// One campaign chapter: its stages and the star rewards taken.
+/// </summary>
 public class SData_Pve_Chapter
 {
+    public int Id;
+    public int SumStarLevl;
+    public QHDictionary<int, SData_Pve_Stage> StageMap = new QHDictionary<int, SData_Pve_Stage>();
+    public List<int> StarLevelGetRewards = new List<int>();
 }

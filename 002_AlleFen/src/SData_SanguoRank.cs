@@ -1,6 +1,13 @@
+using System;
+using System.Collections.Generic;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
+/// <summary>
+/// The PVP ranking page.
+/// </summary>
 public class SData_SanguoRank
 {
+    public List<Sm_Pvp_PlayerInfo> rankPvp = new List<Sm_Pvp_PlayerInfo>();
+    public Sm_Pvp_PlayerInfo myPvpInfo = new Sm_Pvp_PlayerInfo();
 }

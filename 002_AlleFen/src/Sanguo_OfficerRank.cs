@@ -848,14 +848,14 @@ public class QHUI_SignIn : UIBase
     public void OnReponseMsg(GTCPMessage msg)
     {
         NSMSignIn msgSignIn = msg as NSMSignIn;
-        if (msgSignIn.msg.action == Sm_Sigin.Action.QUERY)
+        if (msgSignIn.msg.action == Sm_Sigin.Action.RESP_SYNC)
         {
             if (msgSignIn.msg.resultCode == 0)
             {
                 InitUIData();
             }
         }
-        else if (msgSignIn.msg.action == Sm_Sigin.Action.SIGIN_NORMAL)
+        else if (msgSignIn.msg.action == Sm_Sigin.Action.RESP_SIGINRESULT)
         {
             if (msgSignIn.msg.resultCode == 0)
             {

@@ -684,7 +684,7 @@ public class SceneCityMain : SceneAIBase
 		// The cast is not checked, so this handler expects only NSMResidence messages.
 		var nsmResidence = message as NSMResidence;
 
-		if (nsmResidence.msg.action == Sm_Residences.Action.gainResource)
+		if (nsmResidence.msg.action == Sm_Residences.Action.REVENUE)
 		{
 			// A failed normal gain is dropped here. The small gain below passes isSuccess through
 			// even when it is false.
@@ -760,14 +760,14 @@ public class SceneCityMain : SceneAIBase
 			return;
 
 		var nsmLeague = message as NSMLeague;
-		if(nsmLeague.msg.action != soldaNia.mProject.gameServer.protos.Sm_Consortia.Action.BOSS)
+		if(nsmLeague.msg.action != soldaNia.mProject.gameServer.protos.Sm_Consortia.Action.RESP_BOSS)
 		{
 			return;
         }
 		switch (nsmLeague.msg.bossInfo.action)
 		{
 			//获取Boss信息
-			case soldaNia.mProject.gameServer.protos.Sm_Consortia_Boss.Action.gethintPoint:
+			case soldaNia.mProject.gameServer.protos.Sm_Consortia_Boss.Action.SYNC_HINT_POINT:
 			{
 				// The hint point is stored before the refresh, so the league hall bubble draws
 				// from the new value.

@@ -612,7 +612,7 @@ public class SceneCountryBattle : SceneAIBase
     {
         var msg = message as NSMCountryBattle;
         // 刷新城市状态
-        if (msg.msg.action == Sm_CountryWar.Action.CITY_UPDATE)
+        if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITIES_SATUS)
         {
             for (int i = 0; i < msg.msg.cities.Count; ++i)
             {
@@ -723,7 +723,7 @@ public class SceneCountryBattle : SceneAIBase
             }
         }
         //刷新军队状态 13
-        else if (msg.msg.action == Sm_CountryWar.Action.REFRESH_ARMYS)
+        else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_ARMIES)
         {
             for (int i = 0; i < msg.msg.armies.Count; ++i)
             {

@@ -1740,7 +1740,7 @@ public class UIManager
         }
     }
 
-    public bool OpenUIWindow(UITYPE type, SHOW_EFFECT effect)
+    public bool OpenUIWindow(UITYPE type, SHOW_EFFECT effect = SHOW_EFFECT.NONE)
     {
         return OpenUIWindow(type, false, effect);
     }
@@ -2309,7 +2309,7 @@ public class UIManager
     /// The effect argument is not used. The dialog is shown by the system layer outside the window
     /// stack, so it does not change depths or the backdrop.
     /// </summary>
-    public void OpenSecondConfirmWindow(SecondConfirmData data, SHOW_EFFECT effect)
+    public void OpenSecondConfirmWindow(SecondConfirmData data, SHOW_EFFECT effect = SHOW_EFFECT.NONE)
     {
         if (mSystemOperation != null)
         {

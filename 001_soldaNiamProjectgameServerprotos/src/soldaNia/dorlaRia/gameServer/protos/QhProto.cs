@@ -288,7 +288,73 @@ namespace soldaNia.mProject.gameServer.protos {
             RESP_SYNC_CITY_KILL_OCCUPIED_REWARDS = 25,
             
             [global::ProtoBuf.ProtoEnum(Name=@"RESP_GET_CITY_REWARDS", Value=26)]
-            RESP_GET_CITY_REWARDS = 26
+            RESP_GET_CITY_REWARDS = 26,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_ARMY_STATUS_ONLY_SHOW", Value=6)]
+            UPDATE_ARMY_STATUS_ONLY_SHOW = 6,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"CAMERA_POSITION", Value=10)]
+            CAMERA_POSITION = 10,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"GET_MASS_REWARD", Value=27)]
+            GET_MASS_REWARD = 27,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"ACTION_JOIN_SUCC", Value=28)]
+            ACTION_JOIN_SUCC = 28,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"BROADCAST_B", Value=29)]
+            BROADCAST_B = 29,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"BROADCAST_L", Value=30)]
+            BROADCAST_L = 30,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"BROADCAST_S", Value=31)]
+            BROADCAST_S = 31,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"BROADCAST_N", Value=32)]
+            BROADCAST_N = 32,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"BROADCAST_D", Value=33)]
+            BROADCAST_D = 33,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"FORCE_REMOVE_ARMY", Value=34)]
+            FORCE_REMOVE_ARMY = 34,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_ARMY_CLOSE_CITY", Value=35)]
+            UPDATE_ARMY_CLOSE_CITY = 35,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_ARMY_ENTER_STOP", Value=36)]
+            UPDATE_ARMY_ENTER_STOP = 36,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"UPDATE_ARMY_STATUS_CAN_HANDLE", Value=37)]
+            UPDATE_ARMY_STATUS_CAN_HANDLE = 37,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"LINE_GLITTER", Value=38)]
+            LINE_GLITTER = 38,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"UPDATETEAMLIST", Value=39)]
+            UPDATETEAMLIST = 39,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"SYNCMYTEAM", Value=40)]
+            SYNCMYTEAM = 40,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"SYNCDRIVECD", Value=41)]
+            SYNCDRIVECD = 41,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"HIRECN", Value=42)]
+            HIRECN = 42,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"HIRECNRESULT", Value=43)]
+            HIRECNRESULT = 43,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"TEAMBACK", Value=44)]
+            TEAMBACK = 44,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"NEWPLAYERTEAMBACK", Value=45)]
+            NEWPLAYERTEAMBACK = 45,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"POSTWARATTACK", Value=46)]
+            POSTWARATTACK = 46
         }
         
     }
@@ -433,7 +499,10 @@ namespace soldaNia.mProject.gameServer.protos {
             IN_BATTLE = 3,
             
             [global::ProtoBuf.ProtoEnum(Name=@"DEAD", Value=4)]
-            DEAD = 4
+            DEAD = 4,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"DISMISED", Value=5)]
+            DISMISED = 5
         }
         
     }
@@ -583,7 +652,16 @@ namespace soldaNia.mProject.gameServer.protos {
             SHU = 2,
             
             [global::ProtoBuf.ProtoEnum(Name=@"WU", Value=3)]
-            WU = 3
+            WU = 3,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"NORMAL", Value=4)]
+            NORMAL = 4,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"FISH", Value=5)]
+            FISH = 5,
+            
+            [global::ProtoBuf.ProtoEnum(Name=@"MEAT", Value=6)]
+            MEAT = 6
         }
         
         /// <summary>

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum UI_HeroHead_Type
+{
+	Simple = 0,
+	Normal = 1,
+}
