@@ -76,6 +76,21 @@ namespace soldaNia.mProject.gameServer.protos
         public int loc
         {get { return _loc; }set { _loc = value; }
         }
+        /// <summary>
+        /// HP to start a battle with; 0 or less (default -1) starts at full HP.
+        /// </summary>
+        private int _hpInit = -1;
+        [DefaultValue(-1)]
+        [ProtoMember(9, IsRequired = false, Name=@"hpInit", DataFormat = DataFormat.TwosComplement)]
+        public int hpInit
+        {get { return _hpInit; }set { _hpInit = value; }
+        }
+        private int _yokeCount = default(int);
+        [DefaultValue(default(int))]
+        [ProtoMember(10, IsRequired = false, Name=@"yokeCount", DataFormat = DataFormat.TwosComplement)]
+        public int yokeCount
+        {get { return _yokeCount; }set { _yokeCount = value; }
+        }
         private IExtension extensionObject;
         
             

@@ -92,7 +92,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIMIT_GOD_HERO, typeof(NSMLimitGodHero), OnSMLimitGodHero);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_DISCOUNT_AND_LIMIT_BUY, typeof(NSMDiscountAndLimitBuy), OnSMDiscountAndLimitBuy);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MILITARY_RANK, typeof(NSMMilitaryRank), OnSMMilitaryRank);
-        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIFE_LONG, typeof(NSMLifeLong), OnSMLifeLong);
+        RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LIFE_LONG, typeof(NSMLifeLong), OnSMNotifyOnly);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_RANK, typeof(NSMSanguoRank), OnSMNotifyOnly);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_LUCK, typeof(NSMRoulette), OnSMRoulette);
         RegMsgProcess((int)GMessageDefine.MsgTypeGameServer.SM_MYSTERY_MARKET, typeof(NSMMysteryMarket), OnSMMysteryMarket);
@@ -1086,7 +1086,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         NCMGrab m = new NCMGrab();
         m.msg.action = Cm_Grab.Action.GO_TO_BATTLE;
         m.msg.enemyId = enemyId;
-        m.msg.myHeroInfo.AddRange(heros);
+        m.msg.heroInfo.AddRange(heros);
         GameClient.Instance.SendMessage(m);
     }
 
@@ -1212,9 +1212,429 @@ public class GGameMsgProcess : GTCPMsgProcess
     public void OnSMHeros(GTCPMessage message)
     {
         NSMHeros msg = message as NSMHeros;
-        DataManager.Instance.data_HeroTeam.SetData(msg.msg);
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        SData_HeroTeam team = DataManager.Instance.data_HeroTeam;
+        switch (msg.msg.action)
+        {
+            case Sm_Heros.Action.RSEP_SYNC_ALL:
+                team.SetData(msg.msg);
+                break;
+            case Sm_Heros.Action.RSEP_DELETE_ONE_HERO:
+                team.DeleteHero(msg.msg.deleHeroId);
+                break;
+            case Sm_Heros.Action.RSEP_DELETE_ONE_HERO_FRAGMENT:
+                team.DeleteHeroFragment(msg.msg.deleFragmentId);
+                break;
+            case Sm_Heros.Action.RSEP_SYNC_OTHER:
+                SetOtherPlayerItems(msg.msg);
+                break;
+            default:
+                if (msg.msg.hero.Count > 0)
+                {
+                    team.UpdateHero(msg.msg);
+                }
+                if (msg.msg.heroFragment.Count > 0)
+                {
+                    team.UpdataHeroFragment(msg.msg);
+                }
+                break;
+        }
     }
 
+    /// <summary>
+    /// Another player's equipment, read by the equipment view of that player's heroes.
+    /// </summary>
+    private void SetOtherPlayerItems(Sm_Heros data)
+    {
+        SData_Hero other = DataManager.Instance.data_HeroInfo;
+        other.specialItemList.Clear();
+        for (int i = 0; i < data.specialCell.Count; i++)
+        {
+            Sm_SpecialCell cell = data.specialCell[i];
+            SpecialItem item = new SpecialItem(cell.itemTemplateId, cell.specialItem);
+            other.specialItemList[item.sId] = item;
+        }
+    }
+
+
+    public void OnSMItemBag(GTCPMessage message)
+    {
+        NSMItemBag msg = message as NSMItemBag;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_itemBag.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMReinforce(GTCPMessage message)
+    {
+        NSMReinforce msg = message as NSMReinforce;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_equipReinforce.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMMission(GTCPMessage message)
+    {
+        QHUICtrl_Mission.Instance.OnSMMsg(message);
+    }
+
+    public void OnSMServerTime(GTCPMessage message)
+    {
+        NSMServerTime msg = message as NSMServerTime;
+        DataManager.Instance.serverTime = msg.msg.currentTimeMillis;
+    }
+
+    /// <summary>
+    /// A server notice names a language key; its args fill the key's placeholders.
+    /// </summary>
+    public void OnSMNotice(GTCPMessage message)
+    {
+        NSMNotice msg = message as NSMNotice;
+        string text = LanguageManager.GetValue(RuntimeCommon.GetStringByBuffer(msg.msg.key));
+        if (msg.msg.arg.Count > 0)
+        {
+            object[] args = new object[msg.msg.arg.Count];
+            for (int i = 0; i < args.Length; i++)
+            {
+                args[i] = RuntimeCommon.GetStringByBuffer(msg.msg.arg[i]);
+            }
+            text = string.Format(text, args);
+        }
+        UIManager.Instance.PushPrompt(text);
+    }
+
+    public void OnSMMarket(GTCPMessage message)
+    {
+        QHUICtrl_Market.Instance.OnSMMsg(message);
+    }
+
+    public void OnSMPve(GTCPMessage message)
+    {
+        NSMPve msg = message as NSMPve;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.sData_Pve.SetData(msg.msg);
+        }
+        QHUICtrl_Pve.Instance.OnSMMsg(message);
+    }
+
+    public void OnSMDebug(GTCPMessage message)
+    {
+        NSMDebug msg = message as NSMDebug;
+        LogManager.Instance.Log(RuntimeCommon.GetStringByBuffer(msg.msg.text));
+    }
+
+    public void OnSMTavern(GTCPMessage message)
+    {
+        NSMTavern msg = message as NSMTavern;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Tavern.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMEnergyRule(GTCPMessage message)
+    {
+        NSMEnergyRule msg = message as NSMEnergyRule;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_EnergyRule.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMMail(GTCPMessage message)
+    {
+        NSMMail msg = message as NSMMail;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Mail.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMPvp(GTCPMessage message)
+    {
+        NSMPvp msg = message as NSMPvp;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Pvp.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMHeroOfRoad(GTCPMessage message)
+    {
+        NSMHeroOfRoad msg = message as NSMHeroOfRoad;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_HeroOfRoad.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMTrialTower(GTCPMessage message)
+    {
+        NSMTrialTower msg = message as NSMTrialTower;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_TrialTower.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMNewPlayerGuide(GTCPMessage message)
+    {
+        NSMNewPlayerGuide msg = message as NSMNewPlayerGuide;
+        if (msg.msg.resultCode == 0 && msg.msg.action == Sm_NewPlayerGuides.Action.RESP_SYNC_ALL)
+        {
+            NewPlayerGuideManager.Instance.SetGuideId(msg.msg.guideId);
+        }
+    }
+
+    public void OnSMSignIn(GTCPMessage message)
+    {
+        NSMSignIn msg = message as NSMSignIn;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_SignIn.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMOnlineRewards(GTCPMessage message)
+    {
+        NSMOnlineRewards msg = message as NSMOnlineRewards;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_OnlineAward.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMLeague(GTCPMessage message)
+    {
+        NSMLeague msg = message as NSMLeague;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_League.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMActivities(GTCPMessage message)
+    {
+        NSMActivities msg = message as NSMActivities;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Activities.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMCountryBattle(GTCPMessage message)
+    {
+        QHUICtr_CountryBattle.Instance.OnSMMsg(message);
+    }
+
+    public void OnSMNewBarracks(GTCPMessage message)
+    {
+        NSMNewBarracks msg = message as NSMNewBarracks;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_NewBarracks.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMPost(GTCPMessage message)
+    {
+        NSMPost msg = message as NSMPost;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Post.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMPayment(GTCPMessage message)
+    {
+        NSMPayment msg = message as NSMPayment;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_Payment.SetData(msg.msg);
+        }
+    }
+
+    /// <summary>
+    /// A new inner order id goes on to the platform's payment; a receipt reply settles the order
+    /// whatever its result code.
+    /// </summary>
+    public void OnSMOrder(GTCPMessage message)
+    {
+        NSMOrder msg = message as NSMOrder;
+        if (msg.msg.action == Sm_Order.Action.RESP_CREATE_INNER_ORDER_ID)
+        {
+            if (msg.msg.resultCode == 0)
+            {
+                DataManager.Instance.data_Order.OnGetNewOrder(msg.msg.newOrder);
+            }
+        }
+        else if (msg.msg.action == Sm_Order.Action.RESP_SYNC_ORDER)
+        {
+            DataManager.Instance.data_Order.OnCompletedOrders(msg.msg.resultCode, msg.msg.orderDetails);
+        }
+    }
+
+    public void OnSMNewCityHallAffairs(GTCPMessage message)
+    {
+        NSMNewCityHallAffairs msg = message as NSMNewCityHallAffairs;
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        if (msg.msg.affairsInfo != null)
+        {
+            DataManager.Instance.data_CityHallAffairs.SetAffairsInfo(msg.msg);
+        }
+        if (msg.msg.rewardsInfo != null)
+        {
+            DataManager.Instance.data_CityHallAffairs.SetRewardsInfo(msg.msg);
+        }
+    }
+
+    public void OnSMGrab(GTCPMessage message)
+    {
+        NSMNGrab msg = message as NSMNGrab;
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        SData_FindTreasure data = DataManager.Instance.data_FindTreasure;
+        switch (msg.msg.action)
+        {
+            case Sm_Grab.Action.RESP_SYNC:
+                data.garrisonTime = msg.msg.garrison;
+                data.surplusTimes = msg.msg.surplusTimes;
+                data.hasBuyGrabTimes = msg.msg.hasBuyGrabTimes;
+                data.nextAddSuplusTimes = msg.msg.nextAddSuplusTimes;
+                break;
+            case Sm_Grab.Action.RESP_SEARCH_PLAYER:
+            case Sm_Grab.Action.RESP_SEARCH_AGAIN:
+                data.SyncSearchPlayer(msg.msg);
+                break;
+            case Sm_Grab.Action.RESP_GO_TO_BATTLE:
+                data.SyncGoToBattle(msg.msg);
+                break;
+            case Sm_Grab.Action.RESP_MOPUP:
+                data.fragmentId = msg.msg.chipId;
+                data.surplusTimes = msg.msg.surplusTimes;
+                data.nextAddSuplusTimes = msg.msg.nextAddSuplusTimes;
+                data.tenGrabGoods.Clear();
+                data.tenGrabGoods.AddRange(msg.msg.battleGoods);
+                break;
+            case Sm_Grab.Action.RESP_SYNTHESIS:
+                data.treasureId = msg.msg.treasureId;
+                break;
+            case Sm_Grab.Action.RESP_GARRISON:
+                data.garrisonTime = msg.msg.garrison;
+                break;
+            case Sm_Grab.Action.RESP_BUY_GRAB_TIMES:
+                data.surplusTimes = msg.msg.surplusTimes;
+                data.hasBuyGrabTimes = msg.msg.hasBuyGrabTimes;
+                break;
+        }
+    }
+
+    public void OnSMMysteryCavern(GTCPMessage message)
+    {
+        NSMMysteryCavern msg = message as NSMMysteryCavern;
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        if (msg.msg.action == Sm_MysteryCavern.Action.RESP_START_FIGHT)
+        {
+            DataManager.Instance.data_BattleHeroAttrList.Clear();
+            DataManager.Instance.data_BattleHeroAttrList.AddRange(msg.msg.heroAttrList);
+        }
+        DataManager.Instance.data_MysteriousCave.SetData(msg.msg);
+    }
+
+    public void OnSMLimitGodHero(GTCPMessage message)
+    {
+        NSMLimitGodHero msg = message as NSMLimitGodHero;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_LimitGodHero.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMDiscountAndLimitBuy(GTCPMessage message)
+    {
+        NSMDiscountAndLimitBuy msg = message as NSMDiscountAndLimitBuy;
+        if (msg.msg.resultCode == 0)
+        {
+            DataManager.Instance.data_DiscountAndLimitBuy.SetData(msg.msg);
+        }
+    }
+
+    public void OnSMMilitaryRank(GTCPMessage message)
+    {
+        NSMMilitaryRank msg = message as NSMMilitaryRank;
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        DataManager.Instance.data_MilitaryRank.SetData(msg.msg);
+        if (msg.msg.marketInfo != null)
+        {
+            DataManager.Instance.data_MilitaryRank_Market.SetData(msg.msg.marketInfo);
+        }
+    }
+
+    public void OnSMMysteryMarket(GTCPMessage message)
+    {
+        QHUICtrl_MysteryShop.Instance.OnSMMsg(message);
+    }
+
+    public void OnSMKingdom(GTCPMessage message)
+    {
+        NSMKingdom msg = message as NSMKingdom;
+        if (msg.msg.resultCode != 0)
+        {
+            return;
+        }
+        QHUICtr_CountryWar ctrl = QHUICtr_CountryWar.Instacne;
+        if (msg.msg.team != null)
+        {
+            ctrl.teamList = msg.msg.team;
+        }
+        if (msg.msg.enemies.Count > 0)
+        {
+            ctrl.enemyList = msg.msg.enemies;
+            ctrl.kingdom_Enemy = msg.msg.enemies;
+        }
+        if (msg.msg.countryScores.Count > 0)
+        {
+            ctrl.countryScore = msg.msg.countryScores;
+        }
+    }
+
+    /// <summary>
+    /// The wheel window shows the layout on a roll sync and spins on a result.
+    /// </summary>
+    public void OnSMRoulette(GTCPMessage message)
+    {
+        NSMRoulette msg = message as NSMRoulette;
+        QHUI_Roulette window = UIManager.Instance.GetWindowScript<QHUI_Roulette>(UITYPE.Luck);
+        if (window == null)
+        {
+            return;
+        }
+        if (msg.msg.action == Sm_Luck.Action._Roll)
+        {
+            window.SetData(msg.msg);
+        }
+        else if (msg.msg.action == Sm_Luck.Action._Result)
+        {
+            window.StartRoulette(msg.msg);
+        }
+    }
     public void OnSMFunctionSwitch(GTCPMessage message)
     {
         NSMFunctionSwitch msg = message as NSMFunctionSwitch;

@@ -205,6 +205,8 @@ public enum BUILDSTATE
     BUILDING = 1,
     NORMAL = 2,
     GAIN = 3,
+    UPGRADE = 4,
+    NONE = NOTBUILD,
 }
 
 public enum CHARACTER_CLASS
@@ -1358,6 +1360,8 @@ public enum CityState
 {
     Battle = 0,
     Normal = 1,
+    Dead = 2,
+    NoWar = 3,
 }
 
 public enum Classtype

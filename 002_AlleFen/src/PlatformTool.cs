@@ -255,7 +255,7 @@ public class PlatformTool : MonoBehaviour
         // "time=140509", and the date is eight digits in yyyyMMdd form.
         string data = string.Format("?uid={0}&publisher={1}&channel={2}&adPlatform={3}&adPlan={4}&date={5}&time={6}&did={7}", accountId, publisher, channel, adPlatform, adPlan, nowDate, nowTime, deviceId);
         RuntimeCommon.Log("SendLoginStatus Request " + loginLogUrl + data);
-        RuntimeHttpRequestWithBody request = RuntimeHttpRequestWithBody.StartRequest(RuntimeHttpRequestWithBody.HTTPREQUEST_TYPE.GET, loginLogUrl, null, data);
+        HttpRequestWithBody request = HttpRequestWithBody.StartRequest(HttpRequestWithBody.HTTPREQUEST_TYPE.GET, loginLogUrl, null, data);
         //等待请求返回
         request.Update();
     }

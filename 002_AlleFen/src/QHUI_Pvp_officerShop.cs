@@ -267,7 +267,7 @@ public class QHUI_Pvp_officerShop : UIBase
 			{
 				attributeLabel1.gameObject.SetActive(true);
 				Int2 attr 				= itemData.BaseAttrs[0] ;
-				QH_Data_Hero_AttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
+				QH_Data_HeroAttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
 				string attributeString  = attrData.LanguageKey ;
 				string valueString  	= GameCommon.GetAttrValueStr(attr);
 				// NGUI color tags: the name uses one color and the value another, and "[-]" closes
@@ -278,7 +278,7 @@ public class QHUI_Pvp_officerShop : UIBase
 			{
 				attributeLabel2.gameObject.SetActive(true);
 				Int2 attr 				= itemData.BaseAttrs[1] ;
-				QH_Data_Hero_AttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
+				QH_Data_HeroAttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
 				string attributeString 		= attrData.LanguageKey ;
 				string valueString  		= GameCommon.GetAttrValueStr(attr);
 				this.attributeLabel2.text = "[9c856c]" + LanguageManager.GetValue(attributeString) + ":[-][fdf8cf]" + valueString + "[-]";
@@ -291,7 +291,7 @@ public class QHUI_Pvp_officerShop : UIBase
 			{
 				attributeLabel1.gameObject.SetActive(true);
 				Int2 attr 				= itemData.BaseAttrs[0] ;
-				QH_Data_Hero_AttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
+				QH_Data_HeroAttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
 				string attributeString  = attrData.LanguageKey ;
 				string valueString  	= GameCommon.GetAttrValueStr(attr);
 				this.attributeLabel1.text = "[9c856c]" + LanguageManager.GetValue(attributeString) + ":[-][fdf8cf]" + valueString + "[-]";
@@ -300,7 +300,7 @@ public class QHUI_Pvp_officerShop : UIBase
 			{
 				attributeLabel2.gameObject.SetActive(true);
 				Int2 attr 				= itemData.BaseAttrs[1] ;
-				QH_Data_Hero_AttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
+				QH_Data_HeroAttrType attrData 	= TableManager.Instance.TableHeroAttrType.GetElement(attr.field1) ;
 				string attributeString 		= attrData.LanguageKey ;
 				string valueString  		= GameCommon.GetAttrValueStr(attr);
 				this.attributeLabel2.text = "[9c856c]" + LanguageManager.GetValue(attributeString) + ":[-][fdf8cf]" + valueString + "[-]";

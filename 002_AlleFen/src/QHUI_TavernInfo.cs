@@ -359,7 +359,7 @@ public class QHUI_TavernInfo : UIBase
         // A full item bag or full lieutenant bag blocks the recruit before cost is checked.
         if(DataManager.Instance.data_itemBag.IsFull())
         {
-             UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, UIBase.SHOW_EFFECT.NONE);
+             UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, SHOW_EFFECT.NONE);
              return;
         }
         if (DataManager.Instance.data_itemBag.IsLieutenanFull())
@@ -409,7 +409,7 @@ public class QHUI_TavernInfo : UIBase
 
         if (DataManager.Instance.data_itemBag.IsFull())
         {
-            UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, UIBase.SHOW_EFFECT.NONE);
+            UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, SHOW_EFFECT.NONE);
             return;
         }
 
@@ -503,7 +503,7 @@ public class QHUI_TavernInfo : UIBase
     /// </summary>
     public void OpenTavernGain(TavernGain_Type type)
     {
-        if (UIManager.Instance.OpenUIWindow(UITYPE.TAVERNGAIN, UIBase.SHOW_EFFECT.NONE))
+        if (UIManager.Instance.OpenUIWindow(UITYPE.TAVERNGAIN, SHOW_EFFECT.NONE))
         {
             QHUI_TavernGain script = UIManager.Instance.GetWindowScript<QHUI_TavernGain>(UITYPE.TAVERNGAIN);
             script.SetData(tableData, type);

@@ -165,7 +165,7 @@ public class QHUI_TavernNew : UIBase
 
     public void OnClickLevelUp()
     {
-        if (UIManager.Instance.OpenUIWindow(UITYPE.BUILDINGLEVELUP, UIBase.SHOW_EFFECT.NONE))
+        if (UIManager.Instance.OpenUIWindow(UITYPE.BUILDINGLEVELUP, SHOW_EFFECT.NONE))
         {
             QHUI_CityBuildingLevelUp script = UIManager.Instance.GetWindowScript<QHUI_CityBuildingLevelUp>(UITYPE.BUILDINGLEVELUP);
             script.SetData(sData, UITYPE.TAVERN);
@@ -229,7 +229,7 @@ public class QHUI_TavernNew : UIBase
     {
         if (DataManager.Instance.data_itemBag.IsFull())
         {
-            UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, UIBase.SHOW_EFFECT.NONE);
+            UIManager.Instance.OpenUIWindow(UITYPE.MAINBAGFULL, SHOW_EFFECT.NONE);
             return;
         }
         Int2 nextCost = data.Price;
@@ -305,7 +305,7 @@ public class QHUI_TavernNew : UIBase
             return;
         }
 
-        if (UIManager.Instance.OpenUIWindow(UITYPE.TAVERNGAIN, UIBase.SHOW_EFFECT.NONE))
+        if (UIManager.Instance.OpenUIWindow(UITYPE.TAVERNGAIN, SHOW_EFFECT.NONE))
         {
             QHUI_TavernGain script = UIManager.Instance.GetWindowScript<QHUI_TavernGain>(UITYPE.TAVERNGAIN);
             script.SetData(requestData, type);

@@ -10,7 +10,7 @@ public class QH_Data_BattleGuide : QH_Data_Base
 	private int m_nId;
 	private string m_ConditionParam;
 	private int m_nTimes;
-	private int m_nIsConstraint;
+	private bool m_bIsConstraint;
 	private string m_GuideContentKey;
 	private int m_nStoryID;
 
@@ -19,7 +19,7 @@ public class QH_Data_BattleGuide : QH_Data_Base
 		m_nId = reader.ReadInt32();
 		m_ConditionParam = RuntimeCommon.ReadString(reader);
 		m_nTimes = reader.ReadInt32();
-		m_nIsConstraint = reader.ReadInt32();
+		m_bIsConstraint = reader.ReadBoolean();
 		m_GuideContentKey = RuntimeCommon.ReadString(reader);
 		m_nStoryID = reader.ReadInt32();
 	}
@@ -28,7 +28,7 @@ public class QH_Data_BattleGuide : QH_Data_Base
 	public int Id { get { return m_nId; } }
 	public string ConditionParam { get { return m_ConditionParam; } }
 	public int Times { get { return m_nTimes; } }
-	public int IsConstraint { get { return m_nIsConstraint; } }
+	public bool IsConstraint { get { return m_bIsConstraint; } }
 	public string GuideContentKey { get { return m_GuideContentKey; } }
 	public int StoryID { get { return m_nStoryID; } }
 }

@@ -23,7 +23,7 @@ public class QH_Data_Buff : QH_Data_Base
 	private List<string> m_arrayParamChange = new List<string>();
 	private Float4 m_f4ModelColor;
 	private Float3 m_f3ModelScale;
-	private Float3 m_f3FlyParam;
+	private float m_fFlyParam;
 	private string m_EffectResource;
 	private string m_EffectSlot;
 	private List<string> m_arrayBuffTextUpKey = new List<string>();
@@ -59,7 +59,7 @@ public class QH_Data_Buff : QH_Data_Base
 		}
 		m_f4ModelColor = new Float4(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
 		m_f3ModelScale = new Float3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
-		m_f3FlyParam = new Float3(reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle());
+		m_fFlyParam = reader.ReadSingle();
 		m_EffectResource = RuntimeCommon.ReadString(reader);
 		m_EffectSlot = RuntimeCommon.ReadString(reader);
 		int nBuffTextUpKeysize = reader.ReadInt32();
@@ -91,7 +91,7 @@ public class QH_Data_Buff : QH_Data_Base
 	public List<string> ParamChange { get { return m_arrayParamChange; } }
 	public Float4 ModelColor { get { return m_f4ModelColor; } }
 	public Float3 ModelScale { get { return m_f3ModelScale; } }
-	public Float3 FlyParam { get { return m_f3FlyParam; } }
+	public float FlyParam { get { return m_fFlyParam; } }
 	public string EffectResource { get { return m_EffectResource; } }
 	public string EffectSlot { get { return m_EffectSlot; } }
 	public List<string> BuffTextUpKey { get { return m_arrayBuffTextUpKey; } }

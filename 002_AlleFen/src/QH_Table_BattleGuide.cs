@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_BattleGuide : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "61A84DF5841579D0A773EA826A3D1DAC";
+	private const string FILE_MD5_CODE = "B8705B4A44F5B9CC32D9B1CADEB444DF";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_BattleGuide> m_dataArray = new QHDictionary<int, QH_Data_BattleGuide>();
 

@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_Buff : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "FC4392C134C658FDB0C7C3780A6D13A3";
+	private const string FILE_MD5_CODE = "07339EBD99DC516FF8BFB7D8103C0213";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_Buff> m_dataArray = new QHDictionary<int, QH_Data_Buff>();
 

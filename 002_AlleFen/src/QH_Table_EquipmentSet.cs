@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_EquipmentSet : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "531DEA049352A6806C2C022C8832F82F";
+	private const string FILE_MD5_CODE = "B922A103A8461735CAC7DB8458DC5E64";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_EquipmentSet> m_dataArray = new QHDictionary<int, QH_Data_EquipmentSet>();
 

@@ -5,7 +5,7 @@ using AlleFen;
 
 public class QH_Table_GMCommand : QH_Table_Base
 {
-	private const string FILE_MD5_CODE = "D2132241A4B149CCB734F491AA3EBB60";
+	private const string FILE_MD5_CODE = "FE10B22125DB8CA094CE0507782FDC74";
 	private string fileName = string.Empty;
 	private QHDictionary<int, QH_Data_GMCommand> m_dataArray = new QHDictionary<int, QH_Data_GMCommand>();
 

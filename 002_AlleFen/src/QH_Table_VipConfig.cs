@@ -171,4 +171,9 @@ public class QH_Table_VipConfig : QH_Table_Base
         return m_dataArray;
     }
 
+
+    public T Parse<T, E>(int id)
+    {
+        return ConfigLoaderUtils.Parse<T, E>(this, id);
+    }
 }

@@ -74,7 +74,7 @@ public class RuntimeLogger
             query = string.Format("{0}:{1}", query, requestBody);
         }
         RuntimeCommon.Log(string.Format("CheckLog ID = {2} {0}{1}", url, query, (LogCode)code));
-        RuntimeHttpRequestWithBody request = RuntimeHttpRequestWithBody.StartRequest(RuntimeHttpRequestWithBody.HTTPREQUEST_TYPE.GET, url, null, query);
+        HttpRequestWithBody request = HttpRequestWithBody.StartRequest(HttpRequestWithBody.HTTPREQUEST_TYPE.GET, url, null, query);
         request.Update();
     }
 }

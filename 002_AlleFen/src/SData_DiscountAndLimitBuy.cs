@@ -9,5 +9,21 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_DiscountAndLimitBuy
 {
     public QHDictionary<int, Sm_DiscountAndLimitBuy_OnePojo> datas = new QHDictionary<int, Sm_DiscountAndLimitBuy_OnePojo>();
-    public List<Int2> items = new List<Int2>();
+    public QHList<Int2> items = new QHList<Int2>();
+
+    /// <summary>
+    /// Offers are keyed by their activity id; idAndCounts are the items just bought.
+    /// </summary>
+    public void SetData(Sm_DiscountAndLimitBuy data)
+    {
+        for (int i = 0; i < data.pojos.Count; i++)
+        {
+            datas[data.pojos[i].activityId] = data.pojos[i];
+        }
+        items.Clear();
+        for (int i = 0; i < data.idAndCounts.Count; i++)
+        {
+            items.Add(new Int2(data.idAndCounts[i].id, data.idAndCounts[i].count));
+        }
+    }
 }

@@ -9,7 +9,18 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_EnergyRule
 {
     public int DailyHasBuyTimes;
-    public long RemainderTime = -1;
+    public int RemainderTime = -1;
     public int TimeAlreadyAdd;
     public float ReceiveRealtime;
+
+    /// <summary>
+    /// The countdown to the next point restarts from the moment the message arrives.
+    /// </summary>
+    public void SetData(Sm_EnergyRule data)
+    {
+        RemainderTime = data.remainderTime;
+        DailyHasBuyTimes = data.dailyHasBuyTimes;
+        ReceiveRealtime = UnityEngine.Time.realtimeSinceStartup;
+        TimeAlreadyAdd = 0;
+    }
 }

@@ -9,10 +9,10 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_EquipReinforce
 {
     public bool canReinforce = true;
-    public long reinforceCdTime;
+    public int reinforceCdTime;
     private float setTime;
 
-    public void SetCd(long seconds, bool canReinforce)
+    public void SetCd(int seconds, bool canReinforce)
     {
         reinforceCdTime = seconds;
         this.canReinforce = canReinforce;
@@ -22,9 +22,9 @@ public class SData_EquipReinforce
     /// <summary>
     /// Seconds of cooldown left, never below 0.
     /// </summary>
-    public long GetReinforceCdTime()
+    public int GetReinforceCdTime()
     {
-        long left = reinforceCdTime - (long)(UnityEngine.Time.realtimeSinceStartup - setTime);
+        int left = reinforceCdTime - (int)(UnityEngine.Time.realtimeSinceStartup - setTime);
         return left < 0 ? 0 : left;
     }
 }

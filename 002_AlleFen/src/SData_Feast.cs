@@ -9,13 +9,13 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_Feast
 {
     public int id;
-    public long mFreeTime;
+    public int mFreeTime;
     public bool isFreeTimeExsit = false;
     public bool isFirst = false;
     public int remainCount;
     private float setTime;
 
-    public void SetFreeTime(long seconds)
+    public void SetFreeTime(int seconds)
     {
         mFreeTime = seconds;
         setTime = UnityEngine.Time.realtimeSinceStartup;
@@ -27,7 +27,7 @@ public class SData_Feast
         {
             return;
         }
-        long passed = (long)(UnityEngine.Time.realtimeSinceStartup - setTime);
+        int passed = (int)(UnityEngine.Time.realtimeSinceStartup - setTime);
         if (passed > 0)
         {
             mFreeTime = Math.Max(0, mFreeTime - passed);

@@ -9,5 +9,11 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_LifeLongRoll
 {
     public int rollTimes;
-    public List<Sm_ResourcePointItem> resource = new List<Sm_ResourcePointItem>();
+    public class Resource
+    {
+        public int itemId;
+        public int count;
+    }
+
+    public List<Resource> resource = new List<Resource>();
 }

@@ -12,6 +12,12 @@ public class SData_Mail
     public bool doDeleteAfterRead = false;
     private QHList<Sm_Mail_Pojo> mailList = new QHList<Sm_Mail_Pojo>();
 
+    public void SetData(Sm_Mail data)
+    {
+        mailList = new QHList<Sm_Mail_Pojo>(data.mails);
+        Notice();
+    }
+
     public QHList<Sm_Mail_Pojo> GetMailListData()
     {
         return mailList;

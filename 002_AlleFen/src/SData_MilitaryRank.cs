@@ -18,5 +18,27 @@ public class SData_MilitaryRank
     public bool isMoney = false;
     public int changeScore;
     public int oldScore;
-    public SData_MilitaryRank_Market goods = new SData_MilitaryRank_Market();
+    public Sm_MilitaryRank_Market goods = new Sm_MilitaryRank_Market();
+
+    /// <summary>
+    /// A message carries only the parts of the rank state its action concerns.
+    /// </summary>
+    public void SetData(Sm_MilitaryRank data)
+    {
+        if (data.myInfo != null)
+        {
+            if (myInfo != null)
+            {
+                oldScore = myInfo.score;
+            }
+            myInfo = data.myInfo;
+            changeScore = myInfo.score - oldScore;
+        }
+        hasBuytime = data.hasBuyTime;
+        isMoney = data.isMoney;
+        if (data.marketInfo != null)
+        {
+            goods = data.marketInfo;
+        }
+    }
 }

@@ -12,8 +12,16 @@ public class SData_MilitaryRank_Market
     public long lastRefreshTime;
     public List<Sm_MilitaryRank_Goods> pvpGoods = new List<Sm_MilitaryRank_Goods>();
 
-    public SData_MilitaryRank_Market goods
+    public Sm_MilitaryRank_Market goods = new Sm_MilitaryRank_Market();
+
+    public void SetData(Sm_MilitaryRank_Market data)
     {
-        get { return this; }
+        if (data == null)
+        {
+            return;
+        }
+        goods = data;
+        hasRefreshTimes = data.hasRefreshTimes;
+        lastRefreshTime = data.lastRefreshTime;
     }
 }

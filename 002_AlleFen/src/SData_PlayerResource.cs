@@ -41,16 +41,16 @@ public class SData_PlayerResource
         isInitialize = true;
     }
 
-    public long GetResourceNum(RESOURCE_DATA_ID id)
+    public int GetResourceNum(RESOURCE_DATA_ID id)
     {
         if (resourceList.ContainsKey(id))
         {
-            return resourceList[id];
+            return (int)resourceList[id];
         }
         return 0;
     }
 
-    public long GetResourceNum(int id)
+    public int GetResourceNum(int id)
     {
         return GetResourceNum((RESOURCE_DATA_ID)id);
     }
@@ -58,7 +58,7 @@ public class SData_PlayerResource
     /// <summary>
     /// Any of the resource enums (RESOURCE_TYPE, PlayerResourceType, EnumResType, RES_TYPE) by its number.
     /// </summary>
-    public long GetResourceNum(System.Enum type)
+    public int GetResourceNum(System.Enum type)
     {
         return GetResourceNum((RESOURCE_DATA_ID)System.Convert.ToInt32(type));
     }

@@ -10,6 +10,6 @@ public class SData_Pve_Chapter
 {
     public int Id;
     public int SumStarLevl;
-    public QHDictionary<int, SData_Pve_Stage> StageMap = new QHDictionary<int, SData_Pve_Stage>();
+    public QHDictionaryEx<int, SData_Pve_Stage> StageMap = new QHDictionaryEx<int, SData_Pve_Stage>();
     public List<int> StarLevelGetRewards = new List<int>();
 }

@@ -6,12 +6,12 @@ using System.Collections.Generic;
 /// </summary>
 public static class TABLE
 {
-    public static bool IsInvalid(string value)
+    public static bool IsInvalid(this string value)
     {
         return string.IsNullOrEmpty(value) || value == "0" || value == "-1";
     }
 
-    public static bool IsInvalid(int value)
+    public static bool IsInvalid(this int value)
     {
         return value == 0 || value == -1;
     }

@@ -1527,12 +1527,12 @@ public class UIManager
         }
 
         UIData temp = new UIData(
-            type: type,
+            uiType: type,
             priority: priority,
             resID: resId,
             needPreLoad: needPreload,
             canStayInBack: canStayInBack,
-            showFuzzyBack: isShowFuzzyBack,
+            isShowFuzzy: isShowFuzzyBack,
             resourceList: resourceList
         );
 
