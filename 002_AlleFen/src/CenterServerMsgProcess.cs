@@ -460,7 +460,7 @@ public class CenterServerMsgProcess : GTCPMsgProcess
     /// </summary>
     public static void MessageBoxOne(string title, string message, string ok, SecondConfirmData.ButtonDele callOk, SecondConfirmData.ButtonDele callCancel)
     {
-        SecondConfirmData.ButtonData yes = new SecondConfirmData.ButtonData(RESOURCE_TYPE.NONE, ok, FONT_SIZE_ENUM.lv_0, callOk);
+        SecondConfirmData.ButtonData yes = new SecondConfirmData.ButtonData(RESOURCE_TYPE.NONE, ok, 0, callOk);
         SecondConfirmData data = new SecondConfirmData(title, message, yes);
         data.finishEvent = callCancel;
         UIManager.Instance.OpenSecondConfirmWindow(data, SHOW_EFFECT.ZOOM);

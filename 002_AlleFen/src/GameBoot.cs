@@ -3,7 +3,8 @@ using System.IO;
 
 /// <summary>
 /// Boot script of scene "Main": loads the start-up settings and language texts from streaming
-/// assets, then starts the version check and the game with the center server named there.
+/// assets and the game assembly, then starts the version check and the game with the center server
+/// named in the settings.
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -11,6 +12,8 @@ public class GameBoot : MonoBehaviour
     {
         RuntimeConfig.Initialize(ReadConfig(MainConfig.configFile));
         RuntimeLanguageConfig.Initialize(ReadConfig(MainConfig.languageFile));
+        RuntimeCommon.Initialize();
+        CodeDynamicManager.Instance.LoadGameAssembly();
         GameMain.CheckAndDownload(RuntimeConfig.GetString(RuntimeConfig.CenterIP, string.Empty), RuntimeConfig.GetInt(RuntimeConfig.CenterPort, 0));
     }
 

@@ -1564,6 +1564,8 @@ public enum RESOURCE_TYPE
     MAGIC_STONE = 107,
     COUNT = 108,
     Max = 13,
+    COIN = MONEY,
+    VIP_MONEY = VIPMONEY,
 }
 
 public enum RunType
@@ -1572,6 +1574,7 @@ public enum RunType
     PingPong = 1,
     Loop = 2,
     PingPongLoop = 3,
+    OnceTime = Once,
 }
 
 public enum ServerDataType

@@ -41,7 +41,7 @@ public class NetPromptManager
         AddConnectingPrompt(key, 0, errorEventWhenFaild);
     }
 
-    public void AddConnectingPrompt(string key, float timeLimit, NetPromptManager.NetWorkHintMessage errorEventWhenFaild)
+    public void AddConnectingPrompt(string key, float timeLimit, NetPromptManager.NetWorkHintMessage errorEventWhenFaild = null)
     {
         // An empty or null key is logged and ignored, so no prompt is added.
         if (string.IsNullOrEmpty(key))

@@ -37,7 +37,7 @@ public class NotifyManager
     /// A null handler is ignored. The same handler added twice is invoked twice, because delegates
     /// are combined with +=.
     /// </summary>
-    public void AddNotify(NOTIYFY_TYPE ntype, NotifyEvent notify, bool onlyOnce)
+    public void AddNotify(NOTIYFY_TYPE ntype, NotifyEvent notify, bool onlyOnce = false)
     {
         if (notify == null)
         {
@@ -71,7 +71,7 @@ public class NotifyManager
     /// Removing a handler that was never added leaves the list unchanged. Removing the last handler
     /// leaves a null entry under the key, which OnTrigger later removes.
     /// </summary>
-    public void DeleteNotify(NOTIYFY_TYPE ntype, NotifyEvent notify, bool onlyOnce)
+    public void DeleteNotify(NOTIYFY_TYPE ntype, NotifyEvent notify, bool onlyOnce = false)
     {
         if (notify == null)
         {

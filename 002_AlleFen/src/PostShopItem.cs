@@ -3,6 +3,8 @@
 /// </summary>
 public class PostShopItem
 {
+    public int id;
+    public int idx;
     public int num;
     public int state;
 }

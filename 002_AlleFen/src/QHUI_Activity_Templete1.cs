@@ -22,6 +22,7 @@ public class Activity_ItemCommon
         AlreadyGet,
         CanGet,
         NotGet,
+        HasEnd,
     };
     public CurState state;
 }

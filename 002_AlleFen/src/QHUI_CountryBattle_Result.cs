@@ -28,7 +28,7 @@ public class QHUI_CountryBattle_Result : UIBase
     {
         this.curCityId = curCityId;
         bool isSuccess = false;
-        string sNationState = GameCommon.GetCountryName(data.battleWinCountry);
+        string sNationState = GameCommon.GetCountryName((CountryType)data.battleWinCountry);
         string sToCityNameID = TableManager.Instance.TableCountryBattle_City.GetElement(curCityId).CityName;
         // The player wins only when the winning country matches their own. The two country enums
         // differ and are compared case by case, so a new country needs a branch here.

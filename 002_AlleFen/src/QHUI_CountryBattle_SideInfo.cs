@@ -94,7 +94,7 @@ public class QHUI_CountryBattle_SideInfo : UIBase
 
         QHUI_CountryBattle_MemberItem item = obj.GetComponent<QHUI_CountryBattle_MemberItem>();
 
-        string str1 = QHUICtr_CountryBattle.GetFormtatStr(member.memberCountry, GameCommon.GetCountryName(member.memberCountry));
+        string str1 = QHUICtr_CountryBattle.GetFormtatStr(member.memberCountry, GameCommon.GetCountryName((CountryType)member.memberCountry));
         string memberName = member.npc ? QHUICtr_CountryBattle.GetNpcName(member.npcId) : RuntimeCommon.GetStringByBuffer(member.memberName);
         string haste = string.Format(LanguageManager.GetValue("CountryBattle_TeamInfo2"), armyId);
         string str2 = memberName + haste;
@@ -109,7 +109,7 @@ public class QHUI_CountryBattle_SideInfo : UIBase
         obj.name = string.Format("{0:D4}", i);
         Common.AddChildToGameObject(grid.gameObject, obj);
         QHUI_CountryBattle_MemberItem item = obj.GetComponent<QHUI_CountryBattle_MemberItem>();
-        string str1 = QHUICtr_CountryBattle.GetFormtatStr(battlingMember.memberBaseInfo.country, GameCommon.GetCountryName(battlingMember.memberBaseInfo.country));
+        string str1 = QHUICtr_CountryBattle.GetFormtatStr(battlingMember.memberBaseInfo.country, GameCommon.GetCountryName((CountryType)battlingMember.memberBaseInfo.country));
         string memberName = battlingMember.memberBaseInfo.npc ? QHUICtr_CountryBattle.GetNpcName(battlingMember.memberBaseInfo.npcId) : RuntimeCommon.GetStringByBuffer(battlingMember.memberBaseInfo.memberName);
         string haste = string.Format(LanguageManager.GetValue("CountryBattle_TeamInfo2"), battlingMember.memberBaseInfo.armyId);
         string str2 = memberName + haste;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
+using Country = soldaNia.mProject.gameServer.protos.Sm_HeroOfRoad_ChapterInfo.Country;
 using AlleFen;
 
 /// <summary>

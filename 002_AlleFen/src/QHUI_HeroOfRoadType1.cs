@@ -42,13 +42,13 @@ public class QHUI_HeroOfRoadType1 : UIBase
 		string countryStr = string.Empty;
 		switch(countryNum)
 		{
-		case (int)RoadCountry.Wei:
+		case (int)Sm_HeroOfRoad_ChapterInfo.Country.WEI:
 			countryStr = LanguageManager.GetValue("CountryBattle_Wei");
 			break;
-		case (int)RoadCountry.Shu:
+		case (int)Sm_HeroOfRoad_ChapterInfo.Country.SHU:
 			countryStr = LanguageManager.GetValue("CountryBattle_Shu");
 			break;
-		case (int)RoadCountry.Wu:
+		case (int)Sm_HeroOfRoad_ChapterInfo.Country.WU:
 			countryStr = LanguageManager.GetValue("CountryBattle_Wu");
 			break;
 		}

@@ -120,7 +120,7 @@ public class QHUI_MarketItemDetail : UIBase
 
 		// The VIP requirement is checked for coin purchases here, and for VIP-money purchases
 		// inside _IsHaveEnoughVipMoney.
-		if (currencyType == RESOURCE_TYPE.COIN)
+		if (currencyType == (int)RESOURCE_TYPE.COIN)
 		{
 			if (DataManager.Instance.data_player.vipLevel < curBusiTableData.VipLevel)
 			{
@@ -132,7 +132,7 @@ public class QHUI_MarketItemDetail : UIBase
 				return;
 			}
 		}
-		else if (currencyType == RESOURCE_TYPE.VIPMONEY)
+		else if (currencyType == (int)RESOURCE_TYPE.VIPMONEY)
 		{
 			if (!_IsHaveEnoughVipMoney(currencyNum))
 			{

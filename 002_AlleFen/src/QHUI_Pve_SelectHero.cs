@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
+using Countries = soldaNia.mProject.gameServer.protos.Sm_HeroOfRoad_ChapterInfo.Country;
 using ProtoBuf;
 using AlleFen;
 

@@ -461,7 +461,7 @@ public class QHUI_Pvp_officerShop : UIBase
 	{
 		if(DataManager.Instance.data_playerResource.GetResourceNum(EnumResType.OfficialWorthPoint) < needCost)
 		{
-			GameCommon.PushPromptResourceNotEnough(EnumResType.OfficialWorthPoint);
+			GameCommon.PushPromptResourceNotEnough((int)EnumResType.OfficialWorthPoint);
 			return false;
 		}
 

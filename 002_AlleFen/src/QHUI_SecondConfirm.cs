@@ -45,7 +45,7 @@ public class SecondConfirmData
         /// The button shows a resource icon and amount unless type is RESOURCE_TYPE.NONE; only then
         /// is buttonName the text shown.
         /// </summary>
-        public ButtonData(RESOURCE_TYPE type, string buttonName, int resourcenum, ButtonDele dele, params object[] param)
+        public ButtonData(RESOURCE_TYPE type, string buttonName, int resourcenum, ButtonDele dele = null, params object[] param)
         {
             this.resourceType = type;
             this.buttonName = buttonName;

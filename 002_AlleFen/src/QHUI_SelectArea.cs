@@ -157,7 +157,7 @@ public class QHUI_SelectArea : UIBase
         blackListObject.SetActive(false);
 
         // The return button stays only on that one platform type; it is hidden on all others.
-        if ((int)PlatformTool.instance.GetPlatform() != (int)PlatformTool.PlatformType.NOTEYUOU)
+        if ((int)PlatformTool.instance.GetPlatform() != (int)soldaNia.mProject.centerServer.protos.PlatformType.NOTEYUOU)
         {
             returnButton.SetActive(false);
         }

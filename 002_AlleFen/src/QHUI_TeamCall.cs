@@ -93,7 +93,7 @@ public class QHUI_TeamCall : UIBase {
 
     public void SetData(CountryBattleCity city) {
         targetCity = city;
-        if (city.sData.mState == CountryBattle_State.Battle) {
+        if (city.sData.mState == CityState.Battle) {
             buttonCheck.SetActive(true);
         } else {
             buttonCheck.SetActive(false);
@@ -139,7 +139,7 @@ public class QHUI_TeamCall : UIBase {
     }
 
     void OnClickCheck() {
-        if (targetCity.sData.mState != CountryBattle_State.Battle) {
+        if (targetCity.sData.mState != CityState.Battle) {
             UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia.PageOverTime_Txt"));
             return;
         }

@@ -393,7 +393,7 @@ public class ResourceManager
         }
     }
 
-    public Coroutine LoadResource(string resourceName, CoroutineParam param, bool isStatic)
+    public Coroutine LoadResource(string resourceName, CoroutineParam param, bool isStatic = false)
     {
         if (isStatic)
         {

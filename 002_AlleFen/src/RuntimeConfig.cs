@@ -96,7 +96,7 @@ public class RuntimeConfig
     /// A missing key returns def. The typed getters pass through an empty string, which sends them
     /// to their own default.
     /// </summary>
-    public static string GetString(string key, string def)
+    public static string GetString(string key, string def = "")
     {
         if (mData != null && mData.ContainsKey(key))
         {

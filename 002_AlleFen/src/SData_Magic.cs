@@ -8,9 +8,9 @@ using soldaNia.mProject.gameServer.protos;
 /// </summary>
 public class SData_Magic
 {
-    private List<Int2> magicAttrList = new List<Int2>();
+    private List<List<Int2>> magicAttrList = new List<List<Int2>>();
 
-    public List<Int2> MagicAttrList()
+    public List<List<Int2>> MagicAttrList()
     {
         return magicAttrList;
     }

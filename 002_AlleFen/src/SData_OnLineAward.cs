@@ -18,11 +18,11 @@ public class SData_OnLineAward
     }
 
     /// <summary>
-    /// Time left until the reward can be taken, never negative.
+    /// Seconds left until the reward can be taken, never negative.
     /// </summary>
-    public TimeSpan GetSpan()
+    public long GetSpan()
     {
         TimeSpan span = TimeUtils.GetDateTime(time.ToString()) - TimeUtils.GetDateTime(DataManager.Instance.serverTime.ToString());
-        return span.Ticks < 0 ? TimeSpan.Zero : span;
+        return span.Ticks < 0 ? 0 : (long)span.TotalSeconds;
     }
 }

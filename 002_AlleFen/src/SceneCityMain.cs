@@ -772,7 +772,7 @@ public class SceneCityMain : SceneAIBase
 				// The hint point is stored before the refresh, so the league hall bubble draws
 				// from the new value.
 				DataManager.Instance.data_League.boss.hintPoint = nsmLeague.msg.bossInfo.hintPoint;
-				CityBuilding.buildingList[(int) soldaNia.mProject.gameServer.protos.BUILDINGTYPE.
+				CityBuilding.buildingList[(int) BUILDINGTYPE.
 					LEAGUEHALL].StartRefreshBubble(AlleFen.ResourceID.NONE);
 				break;
 			}
@@ -782,7 +782,7 @@ public class SceneCityMain : SceneAIBase
 			//参加boss活动的时候刷新
 			case soldaNia.mProject.gameServer.protos.Sm_Consortia_Boss.Action.CaptainBoss:
 			{
-				CityBuilding.buildingList[(int) soldaNia.mProject.gameServer.protos.BUILDINGTYPE.
+				CityBuilding.buildingList[(int) BUILDINGTYPE.
 					LEAGUEHALL].StartRefreshBubble(AlleFen.ResourceID.NONE);
 				break;
 			}

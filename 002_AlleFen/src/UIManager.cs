@@ -1810,6 +1810,7 @@ public class UIManager
             {
                 temp.SetObject(uiobj);
                 AddUIObject(uiobj);
+                uiobj.BroadcastMessage("OnStart", SendMessageOptions.DontRequireReceiver);
             }
             else
             {

@@ -462,6 +462,8 @@ namespace soldaNia.mProject.centerServer.protos
 		[global::ProtoBuf.ProtoEnum(Name = @"AnQuIosHaiWai1", Value = 454)]
 		AnQuIosHaiWai1 = 454,
 		[global::ProtoBuf.ProtoEnum(Name = @"IPHONE_AN_QU_TW9", Value = 455)]
-		IPHONE_AN_QU_TW9 = 455
+		IPHONE_AN_QU_TW9 = 455,
+		[global::ProtoBuf.ProtoEnum(Name = @"NOTEYUOU", Value = 456)]
+		NOTEYUOU = 456
 	}
 }
