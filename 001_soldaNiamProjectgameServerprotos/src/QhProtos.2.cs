@@ -467,6 +467,13 @@ namespace soldaNia.mProject.gameServer.protos {
             get { return _marketInfo; }
             set { _marketInfo = value; }
         }
+        private int _maxResetTimes = default(int);
+        [global::ProtoBuf.ProtoMember(12, IsRequired = false, Name=@"maxResetTimes", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int maxResetTimes {
+            get { return _maxResetTimes; }
+            set { _maxResetTimes = value; }
+        }
         private global::ProtoBuf.IExtension extensionObject;
         /// <summary>
         /// This is the same extension mechanism as on the other messages; it preserves unrecognised
@@ -625,6 +632,13 @@ namespace soldaNia.mProject.gameServer.protos {
         public byte[] enemyName {
             get { return _enemyName; }
             set { _enemyName = value; }
+        }
+        private int _headId = default(int);
+        [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"headId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+        [global::System.ComponentModel.DefaultValue(default(int))]
+        public int headId {
+            get { return _headId; }
+            set { _headId = value; }
         }
         private global::ProtoBuf.IExtension extensionObject;
         global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) {

@@ -24,6 +24,14 @@ namespace soldaNia.mProject.gameServer.protos
       get { return _count; }
       set { _count = value; }
     }
+    private bool _isFragment = default(bool);
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"isFragment", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool isFragment
+    {
+      get { return _isFragment; }
+      set { _isFragment = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -8,6 +8,7 @@ public static class JsonHelper
 {
 	private static readonly JsonSerializerOptions options = new JsonSerializerOptions {
 		IncludeFields = true,
+		PreferredObjectCreationHandling = System.Text.Json.Serialization.JsonObjectCreationHandling.Populate,
 	};
 
 	public static string SerializeObject (object value)

@@ -58,7 +58,7 @@ public class SData_Hero
     /// 战斗Demo将使用的词条
     /// </summary>
     /// <param name="herodata"></param>
-    public SData_Hero(AlleFen.BattleScriptMaker.Sm_Common_Battle_Hero herodata)
+    public SData_Hero(Sm_Common_Battle_Hero herodata)
     {
         this.level = herodata.level;
         this.tableID = herodata.heroId;
@@ -74,8 +74,7 @@ public class SData_Hero
         skillList.Clear();
         for (int a = 0; a < herodata.skills.Count; a++)
         {
-            // Skill experience is not carried here, so the second field is set to 0.
-            skillList.Add(herodata.skills[a].id, new Int2(herodata.skills[a].level, 0));
+            skillList.Add(herodata.skills[a].id, new Int2(herodata.skills[a].level, herodata.skills[a].exp));
         }
 
         attrList.Clear();
@@ -84,33 +83,6 @@ public class SData_Hero
             attrList.Add((HERO_ATTR)herodata.attrs[a].id, herodata.attrs[a].value);
         }
     }
-
-	/// <summary>
-	/// 竞技场 Demo将使用的词条
-	/// </summary>
-	/// <param name="herodata"></param>
-	public SData_Hero(Sm_Common_Battle_Hero herodata)
-	{
-		this.level = herodata.level;
-		this.tableID = herodata.heroId;
-		tableData = TableManager.Instance.TableHeroBase.GetElement(tableID);
-		heroId = herodata.heroId;
-
-		this.soldierId = herodata.solider.soliderId;
-		this.soldierLevel = herodata.solider.soliderLevel;
-		this.soldierNum = herodata.solider.soliderNum;
-		this.increaseSoldierTime = herodata.solider.addSoliderCount;
-		skillList.Clear();
-		for (int a = 0; a < herodata.skills.Count; a++)
-		{
-			skillList.Add(herodata.skills[a].id, new Int2(herodata.skills[a].level, herodata.skills[a].exp));
-		}
-		attrList.Clear();
-		for (int a = 0; a < herodata.attrs.Count; a++)
-		{
-			attrList.Add((HERO_ATTR)herodata.attrs[a].id, herodata.attrs[a].value);
-		}
-	}
 
     /// <summary>
     /// 用于传奇竞技场敌人信息

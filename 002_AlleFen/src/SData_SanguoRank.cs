@@ -8,6 +8,6 @@ using soldaNia.mProject.gameServer.protos;
 /// </summary>
 public class SData_SanguoRank
 {
-    public List<Sm_Pvp_PlayerInfo> rankPvp = new List<Sm_Pvp_PlayerInfo>();
+    public List<Sm_Pvp_RankInfo> rankPvp = new List<Sm_Pvp_RankInfo>();
     public Sm_Pvp_PlayerInfo myPvpInfo = new Sm_Pvp_PlayerInfo();
 }

@@ -1810,7 +1810,6 @@ public class UIManager
             {
                 temp.SetObject(uiobj);
                 AddUIObject(uiobj);
-                uiobj.BroadcastMessage("OnStart", SendMessageOptions.DontRequireReceiver);
             }
             else
             {

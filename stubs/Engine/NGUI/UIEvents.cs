@@ -4,21 +4,25 @@
 // UICamera.onPress/onClick fire, then OnPress(true), OnPress(false), OnClick go to the object by SendMessage,
 // so UIEventListener.onClick, UIButton.onClick, UIButtonMessage and UIToggle react as they do in NGUI.
 // The host "types" by setting UIInput.value (onChange fires) and may call UIInput.Submit() (onSubmit fires).
+// UIPopupList also keeps NGUI's legacy eventReceiver/functionName (SendMessage), the by-name wiring a prefab can give a script it only gets on Awake.
+// EventDelegate is serializable as in NGUI: target and method name survive Instantiate; the method is looked up on first use.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
+	[Serializable]
 	public class Parameter
 	{
 		public UnityEngine.Object obj;
 		public string field;
-		object mValue;
-		public Type expectedType = typeof(void);
+		[NonSerialized] object mValue;
+		[NonSerialized] public Type expectedType = typeof(void);
 
 		public Parameter() { }
 		public Parameter(UnityEngine.Object obj, string field) { this.obj = obj; this.field = field; }
@@ -44,8 +48,8 @@ public class EventDelegate
 
 	object mTarget;
 	string mMethodName;
-	MethodInfo mMethod;
-	Callback mCallback;
+	[NonSerialized] MethodInfo mMethod;
+	[NonSerialized] Callback mCallback;
 	Parameter[] mParameters;
 	public bool oneShot;
 
@@ -60,7 +64,7 @@ public class EventDelegate
 	{
 		get
 		{
-			if (mParameters == null && mMethod != null && mCallback == null)
+			if (mParameters == null && Method != null && mCallback == null)
 			{
 				ParameterInfo[] info = mMethod.GetParameters();
 				mParameters = new Parameter[info.Length];
@@ -74,8 +78,8 @@ public class EventDelegate
 	{
 		get
 		{
-			if (mTarget is UnityEngine.Object o) return o != null && mMethod != null;
-			return mCallback != null || mMethod != null;
+			if (mTarget is UnityEngine.Object o) return o != null && Method != null;
+			return mCallback != null || Method != null;
 		}
 	}
 
@@ -96,11 +100,19 @@ public class EventDelegate
 		Clear();
 		mTarget = target;
 		mMethodName = methodName;
-		if ((object)target == null || string.IsNullOrEmpty(methodName)) return;
-		for (Type t = target.GetType(); t != null && mMethod == null; t = t.BaseType)
-			foreach (MethodInfo m in t.GetMethods(MethodFlags | BindingFlags.DeclaredOnly))
-				if (m.Name == methodName && m.ReturnType == typeof(void)) { mMethod = m; break; }
-		if (mMethod == null) Debug.LogError("Could not find method '" + methodName + "' on " + target.GetType());
+	}
+
+	MethodInfo Method
+	{
+		get
+		{
+			if (mMethod != null || mCallback != null || !(mTarget is MonoBehaviour target) || target == null || string.IsNullOrEmpty(mMethodName)) return mMethod;
+			for (Type t = target.GetType(); t != null && mMethod == null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(MethodFlags | BindingFlags.DeclaredOnly))
+					if (m.Name == mMethodName && m.ReturnType == typeof(void)) { mMethod = m; break; }
+			if (mMethod == null) Debug.LogError("Could not find method '" + mMethodName + "' on " + target.GetType());
+			return mMethod;
+		}
 	}
 
 	public void Clear()
@@ -509,6 +521,8 @@ public class UIPopupList : MonoBehaviour
 	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public UILabel textLabel;
+	public GameObject eventReceiver;
+	public string functionName = "OnSelectionChange";
 	string mSelectedItem;
 
 	public string value
@@ -521,7 +535,11 @@ public class UIPopupList : MonoBehaviour
 			if (textLabel != null) textLabel.text = value;
 			UIPopupList prev = current;
 			current = this;
-			try { EventDelegate.Execute(onChange); }
+			try
+			{
+				if (EventDelegate.IsValid(onChange)) EventDelegate.Execute(onChange);
+				else if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, mSelectedItem, SendMessageOptions.DontRequireReceiver);
+			}
 			finally { current = prev; }
 		}
 	}
