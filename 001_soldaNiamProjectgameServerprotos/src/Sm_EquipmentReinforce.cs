@@ -27,6 +27,18 @@ namespace soldaNia.mProject.gameServer.protos
         public Sm_EquipmentReinforce_OneClick oneClickInfo
         {get { return _oneClickInfo; }set { _oneClickInfo = value; }
         }
+        private int _cdTime = default(int);
+        [DefaultValue(default(int))]
+        [ProtoMember(4, IsRequired = false, Name=@"cdTime", DataFormat = DataFormat.TwosComplement)]
+        public int cdTime
+        {get { return _cdTime; }set { _cdTime = value; }
+        }
+        private bool _canReinforce = true;
+        [DefaultValue(true)]
+        [ProtoMember(5, IsRequired = false, Name=@"canReinforce", DataFormat = DataFormat.Default)]
+        public bool canReinforce
+        {get { return _canReinforce; }set { _canReinforce = value; }
+        }
         private IExtension extensionObject;
         
             

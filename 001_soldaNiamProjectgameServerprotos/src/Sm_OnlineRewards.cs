@@ -21,6 +21,18 @@ namespace soldaNia.mProject.gameServer.protos
         public int resultCode
         {get { return _resultCode; }set { _resultCode = value; }
         }
+        private int _id = default(int);
+        [DefaultValue(default(int))]
+        [ProtoMember(3, IsRequired = false, Name=@"id", DataFormat = DataFormat.TwosComplement)]
+        public int id
+        {get { return _id; }set { _id = value; }
+        }
+        private long _time = default(long);
+        [DefaultValue(default(long))]
+        [ProtoMember(4, IsRequired = false, Name=@"time", DataFormat = DataFormat.TwosComplement)]
+        public long time
+        {get { return _time; }set { _time = value; }
+        }
         private IExtension extensionObject;
         
             

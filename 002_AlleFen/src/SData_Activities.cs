@@ -68,4 +68,46 @@ public class SData_Activities
         }
         return false;
     }
+
+    public void SetData(Sm_Activities data)
+    {
+        switch (data.action)
+        {
+            case Sm_Activities.Action.TELL_HAS_CHANGE:
+                hasChange = true;
+                break;
+            case Sm_Activities.Action.NEED_SYNC:
+                needSync = true;
+                break;
+            case Sm_Activities.Action.RESP_SYNC:
+                isInitialize = true;
+                activitiesGroups.Clear();
+                break;
+        }
+        for (int i = 0; i < data.groups.Count; i++)
+        {
+            Sm_Activities_Group groupData = data.groups[i];
+            SData_ActivitiesGroup group = new SData_ActivitiesGroup();
+            group.groupId = groupData.groupId;
+            group.remainTime = groupData.remainTime;
+            group.isCheapActivity = groupData.isEffective;
+            for (int j = 0; j < groupData.pojos.Count; j++)
+            {
+                group.activities[groupData.pojos[j].activityId] = groupData.pojos[j];
+            }
+            activitiesGroups[group.groupId] = group;
+        }
+        for (int i = 0; i < data.delGroups.Count; i++)
+        {
+            activitiesGroups.Remove(data.delGroups[i]);
+        }
+        if (data.completePojos != null)
+        {
+            completeGroupsId = new List<int>(data.completePojos.groupId);
+        }
+        if (data.idAndCounts.Count > 0)
+        {
+            awardList = new List<Sm_Activities_IdAndCount>(data.idAndCounts);
+        }
+    }
 }

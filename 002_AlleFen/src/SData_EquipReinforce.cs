@@ -27,4 +27,12 @@ public class SData_EquipReinforce
         int left = reinforceCdTime - (int)(UnityEngine.Time.realtimeSinceStartup - setTime);
         return left < 0 ? 0 : left;
     }
+
+    public void SetData(Sm_EquipmentReinforce data)
+    {
+        if (data.action == Sm_EquipmentReinforce.Action.QueryCd || data.action == Sm_EquipmentReinforce.Action.ClearCd || data.action == Sm_EquipmentReinforce.Action.EQUIPMENTREINFORCE)
+        {
+            SetCd(data.cdTime, data.canReinforce);
+        }
+    }
 }

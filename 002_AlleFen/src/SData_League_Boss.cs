@@ -26,6 +26,7 @@ public class SData_League_Boss
     }
 
     public int bossLevelId = 0;
+    public int damageMoney;
     public bool hintPoint = false;
     public BossInfo[] bossList = new BossInfo[0];
     public RankInfo[] curRankList = new RankInfo[0];

@@ -12,9 +12,12 @@ public class SData_OnLineAward
     public long time;
     public bool complete = false;
 
+    /// <summary>
+    /// Complete once the next reward is none of the table's, all having been taken.
+    /// </summary>
     public void SetComplete()
     {
-        complete = true;
+        complete = !TableManager.Instance.TableOnlineRewards.Contains(tableId);
     }
 
     /// <summary>
@@ -24,5 +27,12 @@ public class SData_OnLineAward
     {
         TimeSpan span = TimeUtils.GetDateTime(time.ToString()) - TimeUtils.GetDateTime(DataManager.Instance.serverTime.ToString());
         return span.Ticks < 0 ? 0 : (long)span.TotalSeconds;
+    }
+
+    public void SetData(Sm_OnlineRewards data)
+    {
+        tableId = data.id;
+        time = data.time;
+        SetComplete();
     }
 }

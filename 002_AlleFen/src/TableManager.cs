@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using AlleFen;
+using AlleFen.Tab;
 
 /// <summary>
 /// Every fixed-data table of the game. Each QH_Table_* is read by its Initialize from
@@ -51,12 +53,61 @@ public class TableManager
 	}
 
 	/// <summary>
-	/// The battle maker hands over the tables that came with a battle. Their rows are the same as the
-	/// table files, which are read when a table is first asked for.
+	/// The battle maker hands over the tables that came with a battle as text. Each row fills the
+	/// fields of the table's row class whose names match the columns (m_Name, m_nName, m_n2Name,
+	/// m_fName, m_bName, m_arrayName); a repeated id throws as a table file's does. Tables not
+	/// handed over are read from their files when first asked for.
 	/// </summary>
 	public void Initialize(QHDictionary<string, QHTabTable> tabTables)
 	{
+		for (int i = 0; i < tabTables.keyList.Count; i++)
+		{
+			string property = PropertyOf(tabTables.keyList[i]);
+			if (property != null)
+			{
+				LoadTab(GetType().GetProperty(property).PropertyType, tabTables[tabTables.keyList[i]]);
+			}
+		}
 		isInitialize = true;
+	}
+
+	private void LoadTab(Type tableType, QHTabTable tab)
+	{
+		QH_Table_Base table = (QH_Table_Base)Activator.CreateInstance(tableType, tab.name);
+		FieldInfo arrayField = tableType.GetField("m_dataArray", BindingFlags.NonPublic | BindingFlags.Instance);
+		object rows = arrayField.GetValue(table);
+		Type dataType = arrayField.FieldType.GetGenericArguments()[1];
+		FieldInfo[] dataFields = dataType.GetFields(BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo[] columnFields = new FieldInfo[tab.columns.Count];
+		QHList<Type> columnTypes = new QHList<Type>();
+		for (int c = 0; c < tab.columns.Count; c++)
+		{
+			Regex pattern = new Regex("^m_(n\\d?|f\\d?|b|array)?" + Regex.Escape(tab.columns[c]) + "$", RegexOptions.IgnoreCase);
+			columnFields[c] = Array.Find(dataFields, f => pattern.IsMatch(f.Name));
+			columnTypes.Add(columnFields[c] == null ? typeof(string) : columnFields[c].FieldType);
+		}
+		MethodInfo add = rows.GetType().GetMethod("Add");
+		for (int r = 0; r < tab.rows.Count; r++)
+		{
+			int id = tab.GetId(tab.rows[r]);
+			QHTabData row = new QHTabData(id, tab.columns, columnTypes, tab.rows[r]);
+			object data = Activator.CreateInstance(dataType);
+			for (int c = 0; c < columnFields.Length; c++)
+			{
+				object value = columnFields[c] == null ? null : row.GetData(tab.columns[c]);
+				if (value != null)
+				{
+					columnFields[c].SetValue(data, value);
+				}
+			}
+			if ((bool)rows.GetType().GetMethod("ContainsKey").Invoke(rows, new object[] { id }))
+			{
+				throw new TabErrorException("table " + tab.name + " has a repeated id: " + id);
+			}
+			add.Invoke(rows, new object[] { id, data });
+		}
+		table.isInitialized = true;
+		tables[tab.name] = table;
 	}
 
 	private static string PropertyOf(string name)

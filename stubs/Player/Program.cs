@@ -1,7 +1,7 @@
 // Stands in for the Unity player, the host's part: sets the Application paths, creates the boot
 // object of scene "Main" as Unity would, pumps frames, and reads the user's input from stdin:
 //   click PATH        a tap on the object at PATH (GameObject.Find)
-//   type PATH TEXT    types TEXT into the UIInput at PATH
+//   type PATH TEXT    types TEXT (one word) into the UIInput at PATH
 //   screen            prints the active objects with their label texts and sprite names
 //   wait SECONDS      lets the game run that long
 //   quit              ends the player
@@ -57,10 +57,12 @@ public static class Player
 					else UICamera.Click(target);
 					break;
 				case "type":
-					GameObject field = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+					int gap = line.LastIndexOf(' ');
+					string path = gap > 4 ? line.Substring(5, gap - 5).Trim() : string.Empty;
+					GameObject field = path.Length > 0 ? GameObject.Find(path) : null;
 					UIInput uiInput = field != null ? field.GetComponent<UIInput>() : null;
-					if (uiInput == null) Console.WriteLine("no input at " + (parts.Length > 1 ? parts[1] : ""));
-					else uiInput.value = parts.Length > 2 ? parts[2] : string.Empty;
+					if (uiInput == null) Console.WriteLine("no input at " + path);
+					else uiInput.value = line.Substring(gap + 1);
 					break;
 				default:
 					Console.WriteLine("commands: click PATH, type PATH TEXT, screen, wait SECONDS, quit");
