@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Login window. The accounts used on this device are kept under localAccountInfoKey as
-/// "account,password,visitor|..." (visitor 1 for a guest). Entering logs in through the center
-/// server with the account as user id and the password as session.
+/// "account,password,visitor|..." (visitor 1 for a guest). The account server (LoginAddress,
+/// RegisterAddress) gives the session that the center server login then checks.
 /// </summary>
 public class QHUI_QHSDK : UIBase
 {
@@ -118,7 +118,20 @@ public class QHUI_QHSDK : UIBase
     }
 
     /// <summary>
-    /// A guest keeps one generated account on this device.
+    /// A new account is registered with the account server, then logged in.
+    /// </summary>
+    public void OnClickRegister()
+    {
+        string account = inputAccount.value == null ? string.Empty : inputAccount.value.Trim();
+        string password = inputPassword == null || inputPassword.value == null ? string.Empty : inputPassword.value;
+        AccountInfo info = new AccountInfo();
+        info.account = account;
+        info.password = password;
+        Register(info);
+    }
+
+    /// <summary>
+    /// A guest keeps one generated account on this device; the first time it is registered.
     /// </summary>
     public void OnClickGuest()
     {
@@ -133,15 +146,64 @@ public class QHUI_QHSDK : UIBase
         AccountInfo guest = new AccountInfo();
         guest.isVisitor = true;
         guest.account = "guest" + System.Guid.NewGuid().ToString("N").Substring(0, 12);
-        guest.password = System.Guid.NewGuid().ToString("N");
-        Login(guest);
+        guest.password = System.Guid.NewGuid().ToString("N").Substring(0, 12);
+        Register(guest);
+    }
+
+    private AccountInfo pending;
+    private HttpRequestWithBody mRequest;
+
+    public void Register(AccountInfo info)
+    {
+        if (mRequest != null)
+        {
+            return;
+        }
+        pending = info;
+        string query = string.Format("?newAccount={0}&password={1}", System.Uri.EscapeDataString(info.account), System.Uri.EscapeDataString(info.password));
+        mRequest = HttpRequestWithBody.StartRequest(HttpRequestWithBody.HTTPREQUEST_TYPE.GET, RuntimeConfig.GetString(RuntimeConfig.RegisterAddress, string.Empty), RegisterResult, query);
+        NetPromptManager.Instance.AddConnectingPrompt("QHSDK.Register");
+    }
+
+    public void RegisterResult(bool succeed, string jsonstring, string error)
+    {
+        NetPromptManager.Instance.RemoveConnectingPrompt("QHSDK.Register");
+        EndRequest();
+        RegisterResultData data = succeed && string.IsNullOrEmpty(error) ? Read<RegisterResultData>(jsonstring) : null;
+        if (data == null || !data._success)
+        {
+            UIManager.Instance.PushPrompt(LanguageManager.GetValue("SDK.Message_RegisterFailed"));
+            return;
+        }
+        Login(pending);
     }
 
     /// <summary>
-    /// Puts the account first in the stored list and hands it to the center server login.
+    /// Asks the account server for a session; on success the account goes first in the stored
+    /// list and the session is handed to the center server login.
     /// </summary>
     public void Login(AccountInfo info)
     {
+        if (mRequest != null)
+        {
+            return;
+        }
+        pending = info;
+        string query = string.Format("?account={0}&password={1}", System.Uri.EscapeDataString(info.account), System.Uri.EscapeDataString(info.password));
+        mRequest = HttpRequestWithBody.StartRequest(HttpRequestWithBody.HTTPREQUEST_TYPE.GET, RuntimeConfig.GetString(RuntimeConfig.LoginAddress, string.Empty), LoginResult, query);
+        NetPromptManager.Instance.AddConnectingPrompt("QHSDK.Login");
+    }
+
+    public void LoginResult(bool succeed, string jsonstring, string error)
+    {
+        EndRequest();
+        LoginResultData data = succeed && string.IsNullOrEmpty(error) ? Read<LoginResultData>(jsonstring) : null;
+        if (data == null || !data._success)
+        {
+            StandalonePlugin.Instance.LoginFailed();
+            return;
+        }
+        AccountInfo info = pending;
         string value = info.account + "," + info.password + "," + (info.isVisitor ? "1" : "0");
         for (int i = 0; i < accountInfoList.keyList.Count; i++)
         {
@@ -156,7 +218,27 @@ public class QHUI_QHSDK : UIBase
 
         LocalPrefManager.SetStringValue(LocalPrefManager.playerID, info.account);
         LocalPrefManager.SetStringValue(LocalPrefManager.loginType, info.isVisitor ? LocalPrefManager.loginType_visitor : LocalPrefManager.loginType_none);
-        StandalonePlugin.Instance.SetLoginData(info.account, info.password, info.isVisitor);
+        StandalonePlugin.Instance.SetLoginData(data.accountId, data.sessionId, info.isVisitor);
         StandalonePlugin.Instance.LoginSuccess();
+    }
+
+    private void EndRequest()
+    {
+        if (mRequest != null)
+        {
+            mRequest.Destroy();
+            mRequest = null;
+        }
+    }
+
+    private static T Read<T>(string jsonstring)
+    {
+        if (string.IsNullOrEmpty(jsonstring))
+        {
+            return default(T);
+        }
+        JsonFx.Json.JsonReaderSettings settings = new JsonFx.Json.JsonReaderSettings();
+        settings.AllowNullValueTypes = true;
+        return (T)new JsonFx.Json.JsonReader(jsonstring, settings).Deserialize(typeof(T));
     }
 }
