@@ -5,7 +5,7 @@
 //   screen            prints the active objects with their label texts and sprite names
 //   wait SECONDS      lets the game run that long
 //   quit              ends the player
-// Usage: dotnet run --project stubs/Player [persistent folder]
+// Usage: dotnet run --project stubs/Player [persistent folder] [StreamingAssets folder]
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -25,7 +25,7 @@ public static class Player
 	{
 		string root = FindRoot();
 		Application.dataPath = Path.Combine(root, "002_AlleFen");
-		Application.streamingAssetsPath = Path.Combine(root, "002_AlleFen", "StreamingAssets");
+		Application.streamingAssetsPath = args.Length > 1 ? Path.GetFullPath(args[1]) : Path.Combine(root, "002_AlleFen", "StreamingAssets");
 		Application.persistentDataPath = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(Path.GetTempPath(), "AlleFen-player");
 		Directory.CreateDirectory(Application.persistentDataPath);
 
