@@ -18,6 +18,6 @@ public static class JsonHelper
 
 	public static object DeserializeObject (string json, Type type)
 	{
-		return JsonSerializer.Deserialize (json, type, options);
+		return string.IsNullOrEmpty (json) ? null : JsonSerializer.Deserialize (json, type, options);
 	}
 }

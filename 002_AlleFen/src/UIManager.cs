@@ -141,6 +141,15 @@ public class UIManager
         );
 
         RegisterUIWindow(
+            type: UITYPE.BUILDINGLEVELUP,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_BuildingLevelUp,
+            needPreload: false,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+            );
+
+        RegisterUIWindow(
             type: UITYPE.CHAT,
             priority: UI_PRIORITY.FUNCTION,
             resId: ResourceID.UI_CHAT,

@@ -1,6 +1,6 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
-// after the login reply: player 121 -> 120, buildings 131 -> 130, heroes 260 -> 261, item bag 161 -> 160.
+// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261, item bag 161 -> 160.
 // Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
@@ -164,6 +164,11 @@ namespace Servers
 
 		static void Buildings(Session s, Cm_Buildings req)
 		{
+			if (req.action == Cm_Buildings.Action.UPGRADE || req.action == Cm_Buildings.Action.CD_OVER)
+			{
+				Upgrade(s.server.state, s, req);
+				return;
+			}
 			if (req.action != Cm_Buildings.Action.READ)
 			{
 				Log.Line("game", "<- 131 " + req.action + " not answered");
@@ -176,8 +181,69 @@ namespace Servers
 				building.id = b.Key;
 				building.level = b.Value;
 				building.status = Sm_Building.Status.NORMAL;
+				long done;
+				if (s.player.upgradesDone.TryGetValue(b.Key, out done))
+				{
+					building.status = Sm_Building.Status.BUILDING;
+					building.timeNeed = (int)System.Math.Max(0, (done - State.Now() + 999) / 1000);
+				}
 				reply.building.Add(building);
 			}
+			s.Send(130, reply);
+		}
+
+		/// <summary>
+		/// UPGRADE takes the money of the next level (the state's upgrade rules) and starts the work;
+		/// CD_OVER raises the level once the work's time has passed, else answers the time left.
+		/// Refused: an unknown or busy building, the last level, too little money (not answered).
+		/// </summary>
+		static void Upgrade(State state, Session s, Cm_Buildings req)
+		{
+			Player player = s.player;
+			int level;
+			int[] money, seconds;
+			long done;
+			bool busy = player.upgradesDone.TryGetValue(req.buildingId, out done);
+			if (!player.buildings.TryGetValue(req.buildingId, out level) || !state.upgradeMoney.TryGetValue(req.buildingId, out money)
+				|| !state.upgradeSeconds.TryGetValue(req.buildingId, out seconds) || busy != (req.action == Cm_Buildings.Action.CD_OVER))
+			{
+				Log.Line("game", "<- 131 " + req.action + " " + req.buildingId + ": refused");
+				return;
+			}
+			if (req.action == Cm_Buildings.Action.UPGRADE)
+			{
+				long have;
+				player.resources.TryGetValue(1, out have);
+				if (level >= money.Length || have < money[level])
+				{
+					Log.Line("game", "<- 131 UPGRADE " + req.buildingId + ": refused, level " + level + ", money " + have);
+					return;
+				}
+				player.resources[1] = have - money[level];
+				done = State.Now() + seconds[level] * 1000L;
+				player.upgradesDone[req.buildingId] = done;
+				Sm_ResourcePoint spent = new Sm_ResourcePoint();
+				spent.action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE;
+				spent.items.Add(new Sm_ResourcePointItem { itemId = 1, count = player.resources[1] });
+				s.Send(171, spent);
+			}
+			Sm_Building building = new Sm_Building();
+			building.id = req.buildingId;
+			long left = done - State.Now();
+			if (left > 0)
+			{
+				building.status = Sm_Building.Status.BUILDING;
+				building.timeNeed = (int)((left + 999) / 1000);
+			}
+			else
+			{
+				player.upgradesDone.Remove(req.buildingId);
+				player.buildings[req.buildingId] = ++level;
+			}
+			building.level = level;
+			Log.Line("game", "<- 131 " + req.action + " " + req.buildingId + ": level " + level + ", " + building.status);
+			Sm_Buildings reply = new Sm_Buildings();
+			reply.building.Add(building);
 			s.Send(130, reply);
 		}
 
