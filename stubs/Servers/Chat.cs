@@ -1,7 +1,8 @@
 // Stands in for the chat server: login 751 -> 752, logout 753, chat 754 -> 755, reconnect 2 -> 3,
-// heartbeat 1. A_INIT answers the recent lines the player may see; A_SEND goes, as an A_INIT with
-// that one line, to everyone logged in to the same channel (world: same area, country: same area
-// and country, private: sender and target), the sender included.
+// heartbeat 1. A_INIT answers the lines the player may see that this link has not had yet (the
+// client adds each A_INIT's lines to what it keeps); A_SEND hands, as such an A_INIT, the new line to
+// everyone logged in to the same channel (world: same area, country: same area and country,
+// private: sender and target), the sender included.
 using System.Collections.Generic;
 using soldaNia.mProject.chatServer.protos;
 
@@ -13,6 +14,7 @@ namespace Servers
 		{
 			public Player from, to;
 			public Sm_Chat_Pojo pojo;
+			public int seq;
 		}
 
 		const int Keep = 50;
@@ -74,17 +76,9 @@ namespace Servers
 		static void Talk(State state, Session s, Cm_Chat req)
 		{
 			Player me = s.player;
-			Sm_Chat reply = new Sm_Chat();
-			reply.action = Sm_Chat.Action.A_INIT;
 			if (req.action == Cm_Chat.Action.A_INIT)
 			{
-				reply.countryFreeChatNum = me.countryFreeChats;
-				foreach (Line line in state.chats)
-				{
-					if (Sees(line, me)) reply.chats.Add(line.pojo);
-				}
-				Log.Line("chat", "<- 754 init " + me.name + ": " + reply.chats.Count + " lines");
-				s.Send(755, reply);
+				Deliver(s);
 				return;
 			}
 			Line said = new Line { from = me };
@@ -93,6 +87,7 @@ namespace Servers
 				string target = TcpServer.Str(req.chatTargetId);
 				if (!state.playersById.TryGetValue(target, out said.to) || Find(s.server, said.to) == null)
 				{
+					Sm_Chat reply = new Sm_Chat();
 					reply.action = Sm_Chat.Action.A_NOTFOUND_TARGET;
 					reply.resultCode = -1;
 					Log.Line("chat", "<- 754 private to " + target + ": not online");
@@ -119,23 +114,41 @@ namespace Servers
 			said.pojo.sendTime = TcpServer.Bytes(State.Now().ToString());
 			said.pojo.recvName = TcpServer.Bytes(said.to != null ? said.to.name : string.Empty);
 			said.pojo.serverId = me.area;
+			said.seq = state.chats.Count > 0 ? state.chats[state.chats.Count - 1].seq + 1 : 1;
 			state.chats.Add(said);
 			if (state.chats.Count > Keep)
 			{
 				state.chats.RemoveAt(0);
 			}
-			reply.countryFreeChatNum = me.countryFreeChats;
-			reply.chats.Add(said.pojo);
 			int heard = 0;
 			foreach (Session other in s.server.sessions)
 			{
 				if (other.player != null && Sees(said, other.player))
 				{
-					other.Send(755, reply);
+					Deliver(other);
 					heard++;
 				}
 			}
 			Log.Line("chat", "<- 754 " + req.type + " from " + me.name + ": to " + heard);
+		}
+
+		// a link's data is the seq of the last line it was sent
+		static void Deliver(Session s)
+		{
+			int seen = s.data is int ? (int)s.data : 0;
+			Sm_Chat reply = new Sm_Chat();
+			reply.action = Sm_Chat.Action.A_INIT;
+			reply.countryFreeChatNum = s.player.countryFreeChats;
+			foreach (Line line in s.server.state.chats)
+			{
+				if (line.seq > seen && Sees(line, s.player)) reply.chats.Add(line.pojo);
+			}
+			if (s.server.state.chats.Count > 0)
+			{
+				s.data = s.server.state.chats[s.server.state.chats.Count - 1].seq;
+			}
+			Log.Line("chat", "  " + s.player.name + ": " + reply.chats.Count + " new lines");
+			s.Send(755, reply);
 		}
 
 		static Session Find(TcpServer server, Player p)

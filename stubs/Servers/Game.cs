@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
 // after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261, item bag 161 -> 160.
-// Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// Mail 320 -> 321 and the mail list after login: Mail.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -23,6 +23,7 @@ namespace Servers
 			server.On(161, (s, body) => { if (Online(s, 161)) ItemBag(s, TcpServer.Parse<Cm_ItemBag>(body)); });
 			server.On(520, (s, body) => { if (Online(s, 520)) Payment(s, TcpServer.Parse<Cm_Payment>(body)); });
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
+			Mail.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -68,6 +69,7 @@ namespace Servers
 			s.Send(112, reply);
 			SendResources(s, player);
 			SendTime(s);
+			Mail.Sync(s);
 		}
 
 		/// <summary>
@@ -269,6 +271,10 @@ namespace Servers
 			Sm_ItemBag reply = new Sm_ItemBag();
 			reply.action = Sm_ItemBag.Action.SYNC_ALL;
 			reply.maxCellCount = s.player.bagCells;
+			foreach (KeyValuePair<int, int> item in s.player.items)
+			{
+				reply.plainCell.Add(new Sm_PlainCell { itemTemplateId = item.Key, currentStackSize = item.Value });
+			}
 			s.Send(160, reply);
 		}
 

@@ -280,6 +280,9 @@ namespace Servers
 		public readonly Dictionary<int, long> upgradesDone = new Dictionary<int, long>();
 		public DateTime createdAt;
 		public readonly Dictionary<int, long> resources = new Dictionary<int, long>();
+		// plain items: template id -> count
+		public readonly Dictionary<int, int> items = new Dictionary<int, int>();
+		public readonly List<Letter> mails = new List<Letter>();
 	}
 
 	public class Area
@@ -358,6 +361,7 @@ namespace Servers
 			player.resources[6] = 5000;
 			player.buildings[1] = 1;
 			player.buildings[2] = 1;
+			Mail.Welcome(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;
