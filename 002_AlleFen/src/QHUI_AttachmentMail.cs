@@ -62,6 +62,8 @@ public class QHUI_AttachmentMail : UIBase
         {
             return;
         }
+        resGrid = resGridObj.GetComponent<QH_Grid>();
+        mtrGrid = mtrGridObj.GetComponent<QH_Grid>();
 
         string sender = string.Empty;
         string title = string.Empty;

@@ -530,6 +530,7 @@ public class QHUI_Chat : UIBase
                     }
 
                     ChatServerMsgProcess.Instance.RequestSendCountryChat(content);
+                    currentChatCd = GetCurrentCdTime();
                 }
             }
 
@@ -803,6 +804,7 @@ public class QHUI_Chat : UIBase
                 return;
             }
 
+            addNum = Mathf.Min(addNum, chatList.Count);
             for (; addNum > 0; addNum--)
             {
                 AddChatInfo(chatList[chatList.Count - addNum]);

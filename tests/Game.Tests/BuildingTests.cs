@@ -32,6 +32,9 @@ public class BuildingTests
 			Click("QH UI Root/Camera/QHUI_SelectArea(Clone)/CurArea/ButtonEnterGame");
 			Assert.True(RunUntil(() => DataManager.Instance.data_player.name == "Bea" && DataManager.Instance.data_buildings.buildingList.ContainsKey(1) && DataManager.Instance.data_playerResource.GetResourceNum(1) == 10000, 20), "no buildings or money from the game server");
 
+			// the city preloads its windows behind the loading screen
+			Assert.True(RunUntil(() => GameObject.Find("QHUI_CityMain(Clone)") != null && GameObject.Find("QHUI_Loading(Clone)") == null, 20), "the city did not finish loading");
+
 			// the window as the city opens it for a building
 			SData_Building hall = DataManager.Instance.data_buildings.buildingList[1];
 			Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.BUILDINGLEVELUP), 10));

@@ -38,7 +38,7 @@ public class ChatTests
 			Assert.True(RunUntil(() => lines.Count > 0 && lines[lines.Count - 1].content == "hello from Cai", 10), "the line did not come back");
 			Assert.Equal("Cai", lines[lines.Count - 1].name);
 			Assert.Equal(Cm_Chat.ChatType.WORLD, lines[lines.Count - 1].mType);
-			Assert.Equal(1, lines.FindAll(l => l.content == "hello from Cai").Count);
+			Assert.Single(lines.FindAll(l => l.content == "hello from Cai"));
 			Transform container = GameObject.Find(Window + "/ScrollView/Container").transform;
 			QHUI_ChatItem listed = container.GetChild(container.childCount - 1).GetComponent<QHUI_ChatItem>();
 			Assert.True(listed.gameObject.activeInHierarchy);

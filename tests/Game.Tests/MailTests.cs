@@ -12,6 +12,12 @@ public class MailTests
 	const string Camera = "QH UI Root/Camera/";
 	const string List = Camera + "QHUI_Mail(Clone)/ScrollView/Grid/";
 
+	// the language table's texts come with ideographic spaces
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
 	[Fact]
 	public void TheMailWindowListsReadsAndTakesTheWelcomeAttachment()
 	{
@@ -28,30 +34,31 @@ public class MailTests
 			Click(Camera + "QHUI_QHSDK(Clone)/ButtonLogin");
 			Assert.True(RunUntil(() => { GameObject area = GameObject.Find(Camera + "QHUI_SelectArea(Clone)/CurArea/LabelCurrentArea"); return area != null && area.GetComponent<UILabel>().text.Length > 0; }, 10));
 			Click(Camera + "QHUI_SelectArea(Clone)/CurArea/ButtonEnterGame");
-			SData_Mail mail = DataManager.Instance.data_Mail;
-			Assert.True(RunUntil(() => DataManager.Instance.data_player.name == "Cid" && DataManager.Instance.data_itemBag.maxCellCount > 0 && mail.GetMailListData().Count == 2, 20), "no mails from the game server");
+			Assert.True(RunUntil(() => DataManager.Instance.data_player.name == "Cid" && DataManager.Instance.data_itemBag.maxCellCount > 0 && DataManager.Instance.data_Mail.GetMailListData().Count == 2, 20), "no mails from the game server");
 
-			// the window as the city's mailbox opens it
+			// the window as the city's mailbox opens it, once the city is loaded
+			Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading(), 20), "no city");
 			Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.MAIL), 10));
 			Assert.True(RunUntil(() => GameObject.Find(List + "MailItem0001") != null, 10), "no mail list");
-			Assert.Equal("Welcome, my lord", GameObject.Find(List + "MailItem0000/LabelTitle").GetComponent<UILabel>().text);
+			Assert.Equal("Welcome, my lord", Text(List + "MailItem0000/LabelTitle"));
 			Assert.Equal("image_Email_02", GameObject.Find(List + "MailItem0000/SpriteIcon").GetComponent<UISprite>().spriteName);
-			Assert.Equal("From: General", GameObject.Find(List + "MailItem0001/LabelSender").GetComponent<UILabel>().text);
+			Assert.Equal("From: General", Text(List + "MailItem0001/LabelSender"));
 
 			Click(List + "MailItem0001");
-			Assert.True(RunUntil(() => mail.GetMailListData().Count == 2 && mail.GetMailListData()[1].hasRead, 10), "the mail was not read");
+			Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 2 && DataManager.Instance.data_Mail.GetMailListData()[1].hasRead, 10), "the mail was not read");
 			lock (host.state) Assert.True(player.mails[1].read);
-			Assert.Equal("Hold the gate.", GameObject.Find(Camera + "QHUI_TextMail(Clone)/ScrollView/LabelContent").GetComponent<UILabel>().text);
+			Assert.Equal("Hold the gate.", Text(Camera + "QHUI_TextMail(Clone)/ScrollView/LabelContent"));
 			Assert.Equal("image_Email_01", GameObject.Find(List + "MailItem0001/SpriteIcon").GetComponent<UISprite>().spriteName);
 			Click(Camera + "QHUI_TextMail(Clone)/ButtonOk");
 
 			Click(List + "MailItem0000");
 			string window = Camera + "QHUI_AttachmentMail(Clone)/";
 			Assert.True(RunUntil(() => GameObject.Find(window + "Attachments/ItemGrid/Item(Clone)") != null, 10), "no attachment window");
-			Assert.Equal("1000", GameObject.Find(window + "Attachments/ResourceGrid/0001/LabelCount").GetComponent<UILabel>().text);
+			Assert.Equal("1000", Text(window + "Attachments/ResourceGrid/0001/LabelCount"));
+			Assert.Equal("5", Text(window + "Attachments/ItemGrid/Item(Clone)/LabelNum"));
 			int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
 			Click(window + "ButtonOk");
-			Assert.True(RunUntil(() => mail.GetMailListData().Count == 1 && DataManager.Instance.data_itemBag.GetNormalItemNum(21001) == 5, 10), "the attachment was not taken");
+			Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 1 && DataManager.Instance.data_itemBag.GetNormalItemNum(21001) == 5, 10), "the attachment was not taken");
 			Assert.Equal(money + 1000, DataManager.Instance.data_playerResource.GetResourceNum(1));
 			Assert.Null(GameObject.Find(List + "MailItem0001"));
 			lock (host.state)
@@ -60,6 +67,8 @@ public class MailTests
 				Assert.Equal(money + 1000, player.resources[1]);
 				Assert.Equal(5, player.items[21001]);
 			}
+			Click(Camera + "QHUI_Mail(Clone)/ButtonClose");
+			Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Mail(Clone)") == null, 5), "the mail window stays");
 		}
 	}
 }
