@@ -30,6 +30,8 @@ public static class Player
 		Directory.CreateDirectory(Application.persistentDataPath);
 
 		new GameObject("Main").AddComponent<GameBoot>();
+		// a log-out loads scene "Main" again, and with it its boot object
+		EngineLoop.LevelLoaded += level => { if (level == "Main") new GameObject("Main").AddComponent<GameBoot>(); };
 
 		new Thread(() => { string l; while ((l = Console.ReadLine()) != null) input.Add(l); input.Add("quit"); }) { IsBackground = true }.Start();
 		while (true)

@@ -7,8 +7,16 @@ using static TestGame;
 /// (the welcome mail a new player is given, and a text mail); reading one marks it read on the
 /// server, taking the welcome mail's attachment adds its money and items to the player.
 /// </summary>
+[Collection("game")]
 public class MailTests
 {
+	readonly GameSession game;
+
+	public MailTests(GameSession game)
+	{
+		this.game = game;
+	}
+
 	const string Camera = "QH UI Root/Camera/";
 	const string List = Camera + "QHUI_Mail(Clone)/ScrollView/Grid/";
 
@@ -21,54 +29,39 @@ public class MailTests
 	[Fact]
 	public void TheMailWindowListsReadsAndTakesTheWelcomeAttachment()
 	{
-		using (Servers.ServerHost host = Servers.ServerHost.Start(Assets()))
+		Servers.ServerHost host = game.host;
+		Servers.Player player = game.player;
+		Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 2, 10), "no mails from the game server");
+		Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.MAIL), 10));
+		Assert.True(RunUntil(() => GameObject.Find(List + "MailItem0001") != null, 10), "no mail list");
+		Assert.Equal("Welcome, my lord", Text(List + "MailItem0000/LabelTitle"));
+		Assert.Equal("image_Email_02", GameObject.Find(List + "MailItem0000/SpriteIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("From: General", Text(List + "MailItem0001/LabelSender"));
+
+		Click(List + "MailItem0001");
+		Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 2 && DataManager.Instance.data_Mail.GetMailListData()[1].hasRead, 10), "the mail was not read");
+		lock (host.state) Assert.True(player.mails[1].read);
+		Assert.Equal("Hold the gate.", Text(Camera + "QHUI_TextMail(Clone)/ScrollView/LabelContent"));
+		Assert.Equal("image_Email_01", GameObject.Find(List + "MailItem0001/SpriteIcon").GetComponent<UISprite>().spriteName);
+		Click(Camera + "QHUI_TextMail(Clone)/ButtonOk");
+
+		Click(List + "MailItem0000");
+		string window = Camera + "QHUI_AttachmentMail(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(window + "Attachments/ItemGrid/Item(Clone)") != null, 10), "no attachment window");
+		Assert.Equal("1000", Text(window + "Attachments/ResourceGrid/0001/LabelCount"));
+		Assert.Equal("5", Text(window + "Attachments/ItemGrid/Item(Clone)/LabelNum"));
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		Click(window + "ButtonOk");
+		Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 1 && DataManager.Instance.data_itemBag.GetNormalItemNum(21001) == 5, 10), "the attachment was not taken");
+		Assert.Equal(money + 1000, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Null(GameObject.Find(List + "MailItem0001"));
+		lock (host.state)
 		{
-			Servers.Account account = host.state.AddAccount("cid", "pw");
-			Servers.Player player = host.state.AddPlayer(account, 3, "Cid", 1, 1, "WU");
-			Servers.Mail.Give(player, new Servers.Letter { title = "Orders", sender = "General", content = "Hold the gate." });
-
-			Boot();
-			Assert.True(RunUntil(() => Tap(Camera + "QHUI_Notice(Clone)/ButtonClose") && GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount") != null, 10));
-			GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount").GetComponent<UIInput>().value = "cid";
-			GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputPassword").GetComponent<UIInput>().value = "pw";
-			Click(Camera + "QHUI_QHSDK(Clone)/ButtonLogin");
-			Assert.True(RunUntil(() => { GameObject area = GameObject.Find(Camera + "QHUI_SelectArea(Clone)/CurArea/LabelCurrentArea"); return area != null && area.GetComponent<UILabel>().text.Length > 0; }, 10));
-			Click(Camera + "QHUI_SelectArea(Clone)/CurArea/ButtonEnterGame");
-			Assert.True(RunUntil(() => DataManager.Instance.data_player.name == "Cid" && DataManager.Instance.data_itemBag.maxCellCount > 0 && DataManager.Instance.data_Mail.GetMailListData().Count == 2, 20), "no mails from the game server");
-
-			// the window as the city's mailbox opens it, once the city is loaded
-			Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading(), 20), "no city");
-			Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.MAIL), 10));
-			Assert.True(RunUntil(() => GameObject.Find(List + "MailItem0001") != null, 10), "no mail list");
-			Assert.Equal("Welcome, my lord", Text(List + "MailItem0000/LabelTitle"));
-			Assert.Equal("image_Email_02", GameObject.Find(List + "MailItem0000/SpriteIcon").GetComponent<UISprite>().spriteName);
-			Assert.Equal("From: General", Text(List + "MailItem0001/LabelSender"));
-
-			Click(List + "MailItem0001");
-			Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 2 && DataManager.Instance.data_Mail.GetMailListData()[1].hasRead, 10), "the mail was not read");
-			lock (host.state) Assert.True(player.mails[1].read);
-			Assert.Equal("Hold the gate.", Text(Camera + "QHUI_TextMail(Clone)/ScrollView/LabelContent"));
-			Assert.Equal("image_Email_01", GameObject.Find(List + "MailItem0001/SpriteIcon").GetComponent<UISprite>().spriteName);
-			Click(Camera + "QHUI_TextMail(Clone)/ButtonOk");
-
-			Click(List + "MailItem0000");
-			string window = Camera + "QHUI_AttachmentMail(Clone)/";
-			Assert.True(RunUntil(() => GameObject.Find(window + "Attachments/ItemGrid/Item(Clone)") != null, 10), "no attachment window");
-			Assert.Equal("1000", Text(window + "Attachments/ResourceGrid/0001/LabelCount"));
-			Assert.Equal("5", Text(window + "Attachments/ItemGrid/Item(Clone)/LabelNum"));
-			int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
-			Click(window + "ButtonOk");
-			Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 1 && DataManager.Instance.data_itemBag.GetNormalItemNum(21001) == 5, 10), "the attachment was not taken");
-			Assert.Equal(money + 1000, DataManager.Instance.data_playerResource.GetResourceNum(1));
-			Assert.Null(GameObject.Find(List + "MailItem0001"));
-			lock (host.state)
-			{
-				Assert.Single(player.mails);
-				Assert.Equal(money + 1000, player.resources[1]);
-				Assert.Equal(5, player.items[21001]);
-			}
-			Click(Camera + "QHUI_Mail(Clone)/ButtonClose");
-			Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Mail(Clone)") == null, 5), "the mail window stays");
+			Assert.Single(player.mails);
+			Assert.Equal(money + 1000, player.resources[1]);
+			Assert.Equal(5, player.items[21001]);
 		}
+		Click(Camera + "QHUI_Mail(Clone)/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Mail(Clone)") == null, 5), "the mail window stays");
 	}
 }

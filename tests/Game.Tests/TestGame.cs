@@ -6,14 +6,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// What the tests that run the game share: the client's statics (GameMain, UIManager, DataManager)
-/// live as long as the test process, so it boots once, and a later test logs the last player out
-/// and boots again as scene "Main" would.
+/// What the tests that run the game share: frames, taps and a fresh StreamingAssets folder. The
+/// client's statics (GameMain, UIManager, DataManager) live as long as the test process, so the
+/// game is booted once, by GameSession.
 /// </summary>
 public static class TestGame
 {
-	static bool booted;
-
 	public static string Root()
 	{
 		string dir = AppContext.BaseDirectory;
@@ -24,9 +22,12 @@ public static class TestGame
 	public static bool RunUntil(Func<bool> done, float seconds)
 	{
 		Stopwatch clock = Stopwatch.StartNew();
+		double last = 0;
 		while (clock.Elapsed.TotalSeconds < seconds)
 		{
-			EngineLoop.Tick(0.05f);
+			double now = clock.Elapsed.TotalSeconds;
+			EngineLoop.Tick((float)(now - last));
+			last = now;
 			if (done()) return true;
 			Thread.Sleep(10);
 		}
@@ -48,6 +49,15 @@ public static class TestGame
 	}
 
 	/// <summary>
+	/// The client reads its settings files once a process, so every test finds them from the start.
+	/// </summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Settings()
+	{
+		Assets();
+	}
+
+	/// <summary>
 	/// A fresh StreamingAssets folder (the config and the tables); returns the config file.
 	/// </summary>
 	public static string Assets()
@@ -63,18 +73,47 @@ public static class TestGame
 		Directory.CreateDirectory(Application.persistentDataPath);
 		return Path.Combine(assets, "Configs", "runtime.config");
 	}
+}
 
-	/// <summary>
-	/// The boot object of scene "Main"; after an earlier test the game's own log-out goes first.
-	/// </summary>
-	public static void Boot()
+/// <summary>
+/// One game for all the tests of the "game" collection: the server stand-ins on loopback, a player
+/// in their state, and the client booted as scene "Main" would, logged in by the user's taps, in
+/// the city.
+/// </summary>
+public class GameSession : IDisposable
+{
+	public const string Camera = "QH UI Root/Camera/";
+	public readonly Servers.ServerHost host;
+	public readonly Servers.Player player;
+
+	public GameSession()
 	{
-		if (booted)
-		{
-			GameMain.LogOut();
-			RunUntil(() => false, 1);
-		}
-		booted = true;
+		host = Servers.ServerHost.Start(TestGame.Assets());
+		player = host.state.AddPlayer(host.state.AddAccount("tess", "pw"), 3, "Tess", 1, 1, "WEI");
+		player.resources[1] = 10000;
+		player.buildings[1] = 1;
+		Servers.Mail.Give(player, new Servers.Letter { title = "Orders", sender = "General", content = "Hold the gate." });
+
 		new GameObject("Main").AddComponent<GameBoot>();
+		// the notice closes once its text has come
+		Assert.True(TestGame.RunUntil(() => TestGame.Tap(Camera + "QHUI_Notice(Clone)/ButtonClose") && GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount") != null, 10));
+		GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount").GetComponent<UIInput>().value = "tess";
+		GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputPassword").GetComponent<UIInput>().value = "pw";
+		TestGame.Click(Camera + "QHUI_QHSDK(Clone)/ButtonLogin");
+		// the area list comes from the account server before the current area is shown
+		Assert.True(TestGame.RunUntil(() => { GameObject area = GameObject.Find(Camera + "QHUI_SelectArea(Clone)/CurArea/LabelCurrentArea"); return area != null && area.GetComponent<UILabel>().text.Length > 0; }, 10));
+		TestGame.Click(Camera + "QHUI_SelectArea(Clone)/CurArea/ButtonEnterGame");
+		bool city = TestGame.RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find("QHUI_Loading(Clone)") == null, 30);
+		Assert.True(city, "no city: scene " + SceneManager.Instance.currentScene + ", loading " + UIManager.Instance.IsLoading() + ", loading screen " + (GameObject.Find("QHUI_Loading(Clone)") != null) + ", player " + DataManager.Instance.data_player.name);
 	}
+
+	public void Dispose()
+	{
+		host.Dispose();
+	}
+}
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<GameSession>
+{
 }
