@@ -32,7 +32,9 @@ namespace Servers
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
 			using (ServerHost host = ServerHost.Start(config))
 			{
-				Console.WriteLine("servers ready (config {0}); Ctrl+C stops them", config);
+				// one account that already has a player in area 3, to go straight to the city
+				host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI");
+				Console.WriteLine("servers ready (config {0}); account demo/demo has a player; Ctrl+C stops them", config);
 				stop.WaitOne();
 			}
 			return 0;
