@@ -3,8 +3,9 @@ using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
-/// Campaign requests and chapter navigation. A chapter whose table row names a parent chapter is an
-/// elite chapter; stage ids carry their chapter in the thousands (stage 101005 is in chapter 101).
+/// Campaign requests and chapter navigation; an accepted BEGIN_PVE starts the stage's battle. A
+/// chapter whose table row names a parent chapter is an elite chapter; stage ids carry their chapter
+/// in the thousands (stage 101005 is in chapter 101).
 /// </summary>
 public class QHUICtrl_Pve
 {
@@ -43,6 +44,10 @@ public class QHUICtrl_Pve
         if (msg != null && msg.msg.resultCode == 0 && msg.msg.action == Sm_Pve.Action.RSEP_SYNC)
         {
             isInitialize = true;
+        }
+        if (msg != null && msg.msg.resultCode == 0 && msg.msg.action == Sm_Pve.Action.RSEP_BEGIN_PVE)
+        {
+            SceneManager.Instance.StartBattle(msg.msg.currentStageId);
         }
     }
 

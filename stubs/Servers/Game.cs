@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
-// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261, item bag 161 -> 160.
-// Mail 320 -> 321 and the mail list after login: Mail.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261 (the player's heroes), item bag 161 -> 160.
+// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -24,6 +24,7 @@ namespace Servers
 			server.On(520, (s, body) => { if (Online(s, 520)) Payment(s, TcpServer.Parse<Cm_Payment>(body)); });
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
+			Pve.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -70,6 +71,7 @@ namespace Servers
 			SendResources(s, player);
 			SendTime(s);
 			Mail.Sync(s);
+			Pve.Sync(s);
 		}
 
 		/// <summary>
@@ -153,6 +155,11 @@ namespace Servers
 				Log.Line("game", "<- 121 " + req.action + " not answered");
 				return;
 			}
+			s.Send(120, Info(player, reply));
+		}
+
+		public static Sm_Player Info(Player player, Sm_Player reply)
+		{
 			reply.id = TcpServer.Bytes(player.id);
 			reply.name = TcpServer.Bytes(player.name);
 			reply.iconId = player.iconId;
@@ -161,7 +168,7 @@ namespace Servers
 			reply.vipLevel = player.vipLevel;
 			reply.country = TcpServer.Bytes(player.country);
 			reply.createAt = TcpServer.Bytes(player.createdAt.ToString("yyyy-MM-dd HH:mm:ss"));
-			s.Send(120, reply);
+			return reply;
 		}
 
 		static void Buildings(Session s, Cm_Buildings req)
@@ -258,6 +265,16 @@ namespace Servers
 			}
 			Sm_Heros reply = new Sm_Heros();
 			reply.action = Sm_Heros.Action.RSEP_SYNC_ALL;
+			foreach (KeyValuePair<int, int> h in s.player.heroes)
+			{
+				Sm_Hero hero = new Sm_Hero { heroId = h.Key, level = h.Value, starLevel = 1, calssLevel = 1, solider = new Sm_Hero_Solider() };
+				int[] skills;
+				if (s.server.state.heroSkills.TryGetValue(h.Key, out skills))
+				{
+					foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = 1 });
+				}
+				reply.hero.Add(hero);
+			}
 			s.Send(261, reply);
 		}
 

@@ -67,6 +67,7 @@ public static class TestGame
 		Directory.CreateDirectory(Path.Combine(assets, "Configs"));
 		File.Copy(Path.Combine(root, "002_AlleFen", "StreamingAssets", "Configs", "runtime.config"), Path.Combine(assets, "Configs", "runtime.config"));
 		File.Copy(Path.Combine(root, "002_AlleFen", "StreamingAssets", "Configs", "game.config"), Path.Combine(assets, "Configs", "game.config"));
+		File.Copy(Path.Combine(root, "002_AlleFen", "StreamingAssets", "Configs", "battle.config"), Path.Combine(assets, "Configs", "battle.config"));
 		TableWriter.WriteAll(Path.Combine(root, "002_AlleFen", "TableData"), Path.Combine(assets, "Tables"));
 		Application.streamingAssetsPath = assets;
 		Application.persistentDataPath = Path.Combine(assets, "persistent");

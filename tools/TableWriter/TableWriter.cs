@@ -2,7 +2,8 @@
 // Input: one text file a table, TableData/<Name>.txt, tab-separated:
 //   line 1: the table's version code (its FILE_MD5_CODE)
 //   line 2: the column types in the order the row's ReadMemory reads them: int, float, bool, string
-//   then one row a line; blank lines and lines starting with # are skipped.
+//   then one row a line; blank lines and lines starting with # are skipped. An empty int, float or bool
+//   cell writes nothing: a list column past its count (count 0, then empty cells) stays out of the row.
 // Output: <Name>.txt, a zip holding one entry: row count, index count (0), the version code, the rows.
 // Usage: dotnet run --project tools/TableWriter [TableData folder] [output folder]
 using System;
@@ -66,6 +67,7 @@ public static class TableWriter
 
 	static void WriteCell(BinaryWriter w, string type, string cell)
 	{
+		if (cell.Length == 0 && type != "string") return;
 		switch (type)
 		{
 			case "int": w.Write(int.Parse(cell)); break;
