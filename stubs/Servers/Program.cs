@@ -77,31 +77,12 @@ namespace Servers
 			Log.Line("http", "listening on " + web.Host + ":" + web.Port);
 		}
 
+		/// <summary>
+		/// runtime.config read as the client reads it (ByteReader.ReadDictionary).
+		/// </summary>
 		public static ServerHost Start(string configFile)
 		{
-			return new ServerHost(ReadConfig(File.ReadAllText(configFile, Encoding.UTF8)));
-		}
-
-		/// <summary>
-		/// runtime.config as the client reads it (ByteReader.ReadDictionary): "Key = Value" lines, "//" comments.
-		/// </summary>
-		public static Dictionary<string, string> ReadConfig(string text)
-		{
-			Dictionary<string, string> result = new Dictionary<string, string>();
-			foreach (string raw in text.Split('\n'))
-			{
-				string line = raw.Trim();
-				if (line.Length == 0 || line.StartsWith("//"))
-				{
-					continue;
-				}
-				int eq = line.IndexOf('=');
-				if (eq > 0)
-				{
-					result[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-				}
-			}
-			return result;
+			return new ServerHost(new ByteReader(File.ReadAllBytes(configFile)).ReadDictionary());
 		}
 
 		public static string FindConfig()
