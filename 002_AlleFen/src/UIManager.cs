@@ -124,6 +124,216 @@ public class UIManager
             );
 
         RegisterUIWindow(
+            type: UITYPE.ADDORCREATELEAGUE,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_AddOrCreateLeague,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.MYLEAGUE,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_MyLeague,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.Activity,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_Activity,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.BLACKSMITH,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_BlackSmith,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.BUILDINGRESOURCE,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_ResouceBuilding,
+            needPreload: true,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.BUILDSTOREHOUSE,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_StoreHouse,
+            needPreload: true,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.CountryBattleTeam_Edit,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_CountryBattleEdit,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.Discount,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_Discount,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.FirstCharge,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_FirstCharge,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.HEROOFROAD,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_HEROOFROAD,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.LifeLong,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_LifeLong,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.Luck,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_Luck,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.MAINBAG,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_MainBag,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.MARKET,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_MARKET,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.MISSION_COMMON,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_MISSION_COMMON,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.MissionOfferReward,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_MissionOfferReard,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.NewBarracks,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_NewBarracks,
+            needPreload: true,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.NewBarracksDetail,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_NewBarracksDetail,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.NewCityHall,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_NewCityHall,
+            needPreload: true,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.NewCityHallAward,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_NewCityHallAward,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.OnLineAward,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_OnLineAward,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.PvpOfficerUp,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_Pvp_OfficerUp,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.VIP,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_VIP,
+            needPreload: true,
+            canStayInBack: false,
+            isShowFuzzyBack: true,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY }
+        );
+
+        RegisterUIWindow(
+            type: UITYPE.VipBag,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_VipBag,
+            needPreload: true,
+            canStayInBack: false
+        );
+
+        RegisterUIWindow(
             type: UITYPE.HEROTEAMALL,
             priority: UI_PRIORITY.FUNCTION,
             resId: ResourceID.UI_HEROTEAMALL,

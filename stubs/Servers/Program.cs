@@ -253,7 +253,7 @@ namespace Servers
 		public readonly Dictionary<int, Player> players = new Dictionary<int, Player>();
 	}
 
-	public class Player
+	public partial class Player
 	{
 		public string id, name, country, accountId;
 		public int area, sex, iconId, level = 1, vipLevel, bagCells = 50, countryFreeChats = 10;
@@ -289,7 +289,7 @@ namespace Servers
 	/// <summary>
 	/// Everything the stand-ins know. Handlers run under lock(state).
 	/// </summary>
-	public class State
+	public partial class State
 	{
 		public string host;
 		public int gamePort, chatPort;
