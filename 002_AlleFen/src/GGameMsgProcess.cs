@@ -1425,6 +1425,15 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_Activities.SetData(msg.msg);
+            // The windows hear a taken award apart from a change of the activities.
+            if (msg.msg.action == Sm_Activities.Action.RESP_GET_REWARDS)
+            {
+                EventManager.DoGetAward_Activities();
+            }
+            else
+            {
+                EventManager.DoRefreshActivities();
+            }
         }
     }
 
@@ -1457,6 +1466,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_Payment.SetData(msg.msg);
+            EventManager.DoRefreshVipCharge();
         }
     }
 
@@ -1570,6 +1580,15 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_DiscountAndLimitBuy.SetData(msg.msg);
+            // A synced list shows the shop template; a purchase shows what was bought.
+            if (msg.msg.action == Sm_DiscountAndLimitBuy.Action.RESP_BUY)
+            {
+                EventManager.DoBuy_DiscountAndLimitBuy();
+            }
+            else
+            {
+                EventManager.DoShowActivityWindow();
+            }
         }
     }
 

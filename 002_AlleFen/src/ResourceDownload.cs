@@ -60,6 +60,8 @@ public static class ResourceDownload
 				RuntimeCommon.CreateFile (localListPath, RuntimeCommon.GetBytesFromString (string.Join ("\n", newList.ToArray ())));
 			}
 		}
+		// the tables are read once they are up to date
+		TableManager.Instance.Initialize ();
 		if (onFinish != null) {
 			onFinish ();
 		}

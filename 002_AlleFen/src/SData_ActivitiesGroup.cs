@@ -13,8 +13,23 @@ public class SData_ActivitiesGroup
     public bool isCheapActivity = false;
     public QHDictionary<int, Sm_Activities_OnePojoOfGroup> activities = new QHDictionary<int, Sm_Activities_OnePojoOfGroup>();
 
+    /// <summary>
+    /// The Activities rows of this group, in table order.
+    /// </summary>
     public QHDictionary<int, QH_Data_Activities> TableActivities
     {
-        get { return TableManager.Instance.TableActivities.Datas(); }
+        get
+        {
+            QHDictionary<int, QH_Data_Activities> rows = new QHDictionary<int, QH_Data_Activities>();
+            QHDictionary<int, QH_Data_Activities> all = TableManager.Instance.TableActivities.Datas();
+            for (int i = 0; i < all.keyList.Count; i++)
+            {
+                if (all[all.keyList[i]].BelongGroupId == groupId)
+                {
+                    rows[all.keyList[i]] = all[all.keyList[i]];
+                }
+            }
+            return rows;
+        }
     }
 }

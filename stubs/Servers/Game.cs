@@ -25,6 +25,7 @@ namespace Servers
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			Activities.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -72,6 +73,7 @@ namespace Servers
 			SendTime(s);
 			Mail.Sync(s);
 			Pve.Sync(s);
+			Activities.Sync(s);
 		}
 
 		/// <summary>

@@ -75,10 +75,19 @@ namespace Servers
 
 		static void Take(Session s, Letter letter)
 		{
+			Reward(s, letter.attachments);
+			s.player.mails.Remove(letter);
+		}
+
+		/// <summary>
+		/// Adds resources (ids below 1000, 171) and items (plain cells, 160) to the player; attachments and other rewards alike.
+		/// </summary>
+		public static void Reward(Session s, IEnumerable<KeyValuePair<int, int>> things)
+		{
 			Player player = s.player;
 			Sm_ResourcePoint resources = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
 			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (KeyValuePair<int, int> a in letter.attachments)
+			foreach (KeyValuePair<int, int> a in things)
 			{
 				if (a.Key < 1000)
 				{
@@ -95,7 +104,6 @@ namespace Servers
 					items.plainCell.Add(new Sm_PlainCell { itemTemplateId = a.Key, currentStackSize = player.items[a.Key] });
 				}
 			}
-			player.mails.Remove(letter);
 			if (resources.items.Count > 0) s.Send(171, resources);
 			if (items.plainCell.Count > 0) s.Send(160, items);
 		}
