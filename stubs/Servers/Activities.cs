@@ -1,8 +1,10 @@
 // Stands in for the game server's activities: sign-in 400 -> 401, online awards 440 -> 441, activities 450 -> 451
-// (SYNC, SYNC_PART, GET_REWARDS), discounts 580 -> 581 (SYNC, BUY), the life-long card 364 -> 365; after login the sign-in,
+// (SYNC, SYNC_PART, GET_REWARDS), discounts 580 -> 581 (SYNC, BUY), the luck wheel 368 -> 369 (SYNC, ROLL), the life-long
+// card 364 -> 365; after login the sign-in,
 // the online award, the activities, the payment state (521) and the discounts are sent. What each gives comes from the
-// client's table rows (Signin, OnlineRewards, Activities, DiscountAndLimitBuy) and goes to the player (Mail.Reward).
-// State: the days signed this month, the next online award and when it can be taken, the activities taken, discounts bought.
+// client's table rows (Signin, OnlineRewards, Activities, DiscountAndLimitBuy, LuckChance) and goes to the player (Mail.Grant).
+// State: the days signed this month, the next online award and when it can be taken, the activities taken, discounts bought,
+// the wheel's rolls.
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
@@ -19,6 +21,7 @@ namespace Servers
 		public readonly List<int> activitiesTaken = new List<int>();
 		// DiscountAndLimitBuy row -> times bought
 		public readonly Dictionary<int, int> discountsBought = new Dictionary<int, int>();
+		public int luckRolls;
 	}
 
 	public static class Activities
@@ -34,6 +37,7 @@ namespace Servers
 			server.On(440, (s, body) => { if (s.player != null) OnlineAward(s, TcpServer.Parse<Cm_OnlineRewards>(body)); });
 			server.On(450, (s, body) => { if (s.player != null) Activity(s, TcpServer.Parse<Cm_Activities>(body)); });
 			server.On(580, (s, body) => { if (s.player != null) Discount(s, TcpServer.Parse<Cm_DiscountAndLimitBuy>(body)); });
+			server.On(368, (s, body) => { if (s.player != null) Luck(s, TcpServer.Parse<Cm_Luck>(body)); });
 			// no life-long card is ever bought (payments answer unpaid), so its rewards and rolls are refused
 			server.On(364, (s, body) => { if (s.player != null) s.Send(365, new Sm_LifeLong { resultCode = 1 }); });
 		}
@@ -55,12 +59,12 @@ namespace Servers
 		/// <summary>
 		/// A list column of a row: its count at cell, then id and count pairs.
 		/// </summary>
-		static List<KeyValuePair<int, int>> Pairs(string[] row, int cell)
+		static Dictionary<int, int> Pairs(string[] row, int cell)
 		{
-			List<KeyValuePair<int, int>> pairs = new List<KeyValuePair<int, int>>();
+			Dictionary<int, int> pairs = new Dictionary<int, int>();
 			for (int i = 0; i < int.Parse(row[cell]); i++)
 			{
-				pairs.Add(new KeyValuePair<int, int>(int.Parse(row[cell + 1 + 2 * i]), int.Parse(row[cell + 2 + 2 * i])));
+				pairs[int.Parse(row[cell + 1 + 2 * i])] = int.Parse(row[cell + 2 + 2 * i]);
 			}
 			return pairs;
 		}
@@ -92,12 +96,14 @@ namespace Servers
 				}
 				else
 				{
-					KeyValuePair<int, int> gift = Pairs(Tables.Rows("Signin")[reply.month], 1)[player.signedDays];
+					// the month's row: its gift list (count, then id and count a day)
+					string[] row = Tables.Rows("Signin")[reply.month];
+					int id = int.Parse(row[2 + 2 * player.signedDays]), count = int.Parse(row[3 + 2 * player.signedDays]);
 					player.lastSignIn = DateTime.Now.Date;
 					player.signedDays++;
 					SignInState(player, reply);
-					reply.idAndCount.Add(new Sm_Sigin_IdAndCount { id = gift.Key, count = gift.Value });
-					Mail.Reward(s, new[] { gift });
+					reply.idAndCount.Add(new Sm_Sigin_IdAndCount { id = id, count = count });
+					Mail.Grant(s, new Dictionary<int, int> { { id, count } });
 				}
 			}
 			Log.Line("game", "<- 400 " + req.action + ": " + reply.resultCode + ", days " + player.signedDays);
@@ -118,7 +124,7 @@ namespace Servers
 			}
 			else
 			{
-				Mail.Reward(s, Pairs(row, 2));
+				Mail.Grant(s, Pairs(row, 2));
 				player.onlineAward++;
 				player.onlineAwardAt = State.Now() + Tables.Number("OnlineRewards", player.onlineAward, 1) * 60000;
 			}
@@ -178,7 +184,7 @@ namespace Servers
 			{
 				player.activitiesTaken.Add(req.activityId);
 				foreach (KeyValuePair<int, int> p in Pairs(row, 4)) reply.idAndCounts.Add(new Sm_Activities_IdAndCount { id = p.Key, count = p.Value });
-				Mail.Reward(s, Pairs(row, 4));
+				Mail.Grant(s, Pairs(row, 4));
 				Groups(player, reply, row);
 			}
 			Log.Line("game", "<- 450 GET_REWARDS " + req.activityId + ": " + reply.resultCode);
@@ -230,12 +236,42 @@ namespace Servers
 				else
 				{
 					player.discountsBought[req.activityId] = bought + 1;
-					Mail.Reward(s, new[] { new KeyValuePair<int, int>(2, -Price(req.activityId)), new KeyValuePair<int, int>(DiscountItem, DiscountCount) });
+					Mail.Grant(s, new Dictionary<int, int> { { 2, -Price(req.activityId) }, { DiscountItem, DiscountCount } });
 					reply.idAndCounts.Add(new Sm_DiscountAndLimitBuy_IdAndCount { id = DiscountItem, count = DiscountCount });
 				}
 				Log.Line("game", "<- 580 BUY " + req.activityId + ": " + reply.resultCode);
 			}
 			s.Send(581, Discounts(player, reply));
+		}
+	
+		/// <summary>
+		/// The wheel of LuckChance row 1: SYNC shows it, ROLL takes its coupons (Expend: item, count) and gives the slots in
+		/// turn. Too few coupons: not answered (the client checks them before it asks).
+		/// </summary>
+		static void Luck(Session s, Cm_Luck req)
+		{
+			Player player = s.player;
+			Sm_Luck reply = new Sm_Luck { id = 1, myServerId = player.area, action = Sm_Luck.Action._Roll };
+			if (req.action == Cm_Luck.Action.ROLL)
+			{
+				int coupon = (int)Tables.Number("LuckChance", 1, 1), cost = (int)Tables.Number("LuckChance", 1, 2), have;
+				player.items.TryGetValue(coupon, out have);
+				if (have < cost)
+				{
+					Log.Line("game", "<- 368 ROLL: refused, coupons " + have);
+					return;
+				}
+				reply.action = Sm_Luck.Action._Result;
+				reply.rewardId = player.luckRolls++ % 12 + 1;
+				int won = (int)Tables.Number("LuckChance", 1, 3 + 3 * reply.rewardId), count = (int)Tables.Number("LuckChance", 1, 4 + 3 * reply.rewardId);
+				Mail.Grant(s, new Dictionary<int, int> { { coupon, -cost } });
+				Mail.Grant(s, new Dictionary<int, int> { { won, count } });
+				reply.lastReward = new LuckHis { serverId = player.area, name = TcpServer.Bytes(player.name) };
+				reply.lastReward.reward.Add(new Sm_Blacksmith_IdAndCount { itemId = won, count = count });
+				reply.luckHis.Add(reply.lastReward);
+				Log.Line("game", "<- 368 ROLL: slot " + reply.rewardId);
+			}
+			s.Send(369, reply);
 		}
 	}
 }
