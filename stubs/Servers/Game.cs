@@ -202,7 +202,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// UPGRADE takes the money of the next level (the state's upgrade rules) and starts the work;
+		/// UPGRADE takes the money of the next level (the Building table's, City.Costs) and starts the work;
 		/// CD_OVER raises the level once the work's time has passed, else answers the time left.
 		/// Refused: an unknown or busy building, the last level, too little money (not answered).
 		/// </summary>
@@ -210,11 +210,10 @@ namespace Servers
 		{
 			Player player = s.player;
 			int level;
-			int[] money, seconds;
 			long done;
 			bool busy = player.upgradesDone.TryGetValue(req.buildingId, out done);
-			if (!player.buildings.TryGetValue(req.buildingId, out level) || !state.upgradeMoney.TryGetValue(req.buildingId, out money)
-				|| !state.upgradeSeconds.TryGetValue(req.buildingId, out seconds) || busy != (req.action == Cm_Buildings.Action.CD_OVER))
+			int[] money = City.Costs(req.buildingId, City.MoneyCell), seconds = City.Costs(req.buildingId, City.SecondsCell);
+			if (!player.buildings.TryGetValue(req.buildingId, out level) || money == null || busy != (req.action == Cm_Buildings.Action.CD_OVER))
 			{
 				Log.Line("game", "<- 131 " + req.action + " " + req.buildingId + ": refused");
 				return;

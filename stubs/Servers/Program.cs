@@ -301,9 +301,6 @@ namespace Servers
 		public readonly List<Area> areas = new List<Area> { new Area { number = 1, state = 4 }, new Area { number = 2, state = 0 }, new Area { number = 3, state = 2 } };
 		public string notice = "Welcome. The servers here are local stand-ins.";
 		public readonly List<Chat.Line> chats = new List<Chat.Line>();
-		// building upgrades as the client's Building table has them (Cost_Money, Cost_Time): building id -> by the level upgraded from
-		public readonly Dictionary<int, int[]> upgradeMoney = new Dictionary<int, int[]> { { 1, new[] { 0, 500, 1500, 3000, 6000 } }, { 2, new[] { 0, 300, 900, 2000, 4000 } } };
-		public readonly Dictionary<int, int[]> upgradeSeconds = new Dictionary<int, int[]> { { 1, new[] { 0, 3, 60, 300, 900 } }, { 2, new[] { 0, 0, 30, 120, 600 } } };
 		// campaign stages as the client's PVEStage table has them (EnterEnergy, SucMoney, SucExp): stage id -> values
 		public readonly Dictionary<int, int[]> stages = new Dictionary<int, int[]> { { 1000, new[] { 0, 0, 0 } }, { 101001, new[] { 6, 100, 10 } }, { 101002, new[] { 6, 120, 12 } } };
 		// hero skills as the client's HeroBase table has them (SkillList): hero id -> skill ids
@@ -345,13 +342,12 @@ namespace Servers
 		public Player AddPlayer(Account account, int area, string name, int sex, int iconId, string country)
 		{
 			Player player = new Player { id = area + "_" + (nextPlayer++), name = name, sex = sex, iconId = iconId, country = country, area = area, accountId = account.id, createdAt = DateTime.UtcNow };
-			// what a new player starts with: money, gold (vip money), stamina, wood; the city hall and the storehouse (building id: level)
+			// what a new player starts with: money, gold (vip money), stamina, wood; the city's buildings
 			player.resources[1] = 20000;
 			player.resources[2] = 100;
 			player.resources[3] = 100;
 			player.resources[6] = 5000;
-			player.buildings[1] = 1;
-			player.buildings[2] = 1;
+			City.Seed(player);
 			player.heroes[101] = 1;
 			Mail.Welcome(player);
 			account.players[area] = player;

@@ -1,4 +1,4 @@
-// Stands in for Unity's message dispatch (SendMessage/BroadcastMessage/Invoke by method name, any access level) and type lookup by name.
+// Stands in for Unity's message dispatch (SendMessage/BroadcastMessage/Invoke by method name, any access level; SendMessage starts a coroutine method) and type lookup by name.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -51,7 +51,8 @@ namespace UnityEngine
 				any = true;
 				object arg = value;
 				if (m.GetParameters().Length == 1 && arg == null && m.GetParameters()[0].ParameterType.IsValueType) arg = Activator.CreateInstance(m.GetParameters()[0].ParameterType);
-				SafeInvoke(c, m, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				// a method that returns IEnumerator runs as a coroutine, as Unity's SendMessage starts it
+				if (SafeInvoke(c, m, m.GetParameters().Length == 1 ? new[] { arg } : null) is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine);
 			}
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
 			return any;
