@@ -1,0 +1,145 @@
+using UnityEngine;
+using Xunit;
+using soldaNia.mProject.gameServer.protos;
+using static TestGame;
+
+/// <summary>
+/// The VIP and activity jobs, from the city main window's buttons: the day's sign-in gift (once a
+/// day), the online award, an activity's award, the VIP window's levels and a recharge the payment
+/// stand-in answers unpaid, and a discount the player's VIP level is too low for.
+/// </summary>
+[Collection("game")]
+public class ActivitiesTests
+{
+	readonly GameSession game;
+
+	public ActivitiesTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string Func = Camera + "QHUI_CityMain(Clone)/ActivityFunc/";
+
+	// the language table's texts come with ideographic spaces
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	// the iron ore the activities give
+	static int Ore()
+	{
+		return DataManager.Instance.data_itemBag.GetNormalItemNum(21001);
+	}
+
+	static void Close(string window, string button)
+	{
+		Click(window + "/" + button);
+		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
+	}
+
+	[Fact]
+	public void SigningInGivesTheDaysGiftOnce()
+	{
+		string window = Camera + "QHUI_SignIn(Clone)", today = window + "/ScrollView/Grid/DayItem0000";
+		int ore = Ore();
+		Click(Func + "V_Grid/SignIn");
+		Assert.True(RunUntil(() => GameObject.Find(today) != null, 10), "no sign-in window");
+		Assert.Equal("Not signed in today", Text(window + "/LabelSignInMark"));
+		Assert.Equal("5", Text(today + "/Item/LabelNum"));
+
+		Click(today);
+		Assert.True(RunUntil(() => Ore() == ore + 5 && Text(window + "/LabelSignInMark") == "Signed in today", 10), "the day's gift did not come");
+		Assert.NotNull(GameObject.Find(today + "/SpriteMark"));
+		// a second try the same day is not sent
+		Click(today);
+		RunUntil(() => false, 1);
+		Assert.Equal(ore + 5, Ore());
+		lock (game.host.state) Assert.Equal(1, game.player.signedDays);
+		Close(window, "ButtonClose");
+	}
+
+	[Fact]
+	public void TheOnlineAwardIsTakenOnceItsTimeHasPassed()
+	{
+		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/";
+		int ore = Ore();
+		Click(Func + "V_Grid/OnlineAward");
+		Assert.True(RunUntil(() => GameObject.Find(list + "DayItem0000/ButtonGet") != null, 10), "no award to take");
+		Assert.Equal("Stay online for 0 minutes", Text(list + "DayItem0000/LabelDes"));
+
+		Click(list + "DayItem0000/ButtonGet");
+		Assert.True(RunUntil(() => Ore() == ore + 5 && GameObject.Find(list + "DayItem0000") == null, 10), "the award was not taken");
+		// the next one counts from now
+		Assert.StartsWith("00:", Text(list + "DayItem0001/LabelTime"));
+		Assert.Null(GameObject.Find(list + "DayItem0001/ButtonGet"));
+		lock (game.host.state) Assert.Equal(2, game.player.onlineAward);
+		Close(window, "ButtonClose");
+	}
+
+	[Fact]
+	public void AnActivitysAwardIsTakenFromTheActivityWindow()
+	{
+		string window = Camera + "QHUI_Activity(Clone)", list = window + "/Templete1/ScrollView/Grid/";
+		int ore = Ore();
+		Click(Func + "V_Grid/CheapActivity");
+		Assert.True(RunUntil(() => GameObject.Find(list + "0000/ButtonGet") != null, 10), "no activity");
+		Assert.True(RunUntil(() => Text(window + "/Tabs/Grid/Tab0001/Label") == "Level gifts", 5), "no tab");
+		Assert.Equal("Reach level 1", Text(list + "0000/LabelDes"));
+
+		Click(list + "0000/ButtonGet");
+		Assert.True(RunUntil(() => Ore() == ore + 10, 10), "the award was not given");
+		Assert.True(RunUntil(() => Text(list + "0001/LabelDes") == "Reach level 5", 5), "the taken award stays listed");
+		Assert.Null(GameObject.Find(list + "0000"));
+		lock (game.host.state) Assert.Contains(1, game.player.activitiesTaken);
+		Close(window, "ButtonClose");
+	}
+
+	[Fact]
+	public void TheVipWindowListsItsLevelsAndARechargeStaysUnpaid()
+	{
+		string window = Camera + "QHUI_VIP(Clone)", offer = window + "/Recharge/ScrollView/Grid/0010";
+		Click(Camera + "QHUI_CityMain(Clone)/Head/Vip");
+		Assert.True(RunUntil(() => GameObject.Find(offer) != null, 10), "no recharge offers");
+		Assert.Equal("60 gold", Text(offer + "/LabelTitle"));
+		Click(window + "/ButtonSwitch");
+		Assert.Equal("1", Text(window + "/Privilege/LabelVip"));
+		Assert.StartsWith("VIP 1: 2 stamina buys", Text(window + "/Privilege/ScrollView/LabelContent"));
+		Click(window + "/Privilege/ButtonRight");
+		Assert.Equal("2", Text(window + "/Privilege/LabelVip"));
+
+		Click(window + "/ButtonSwitch");
+		int answer = -1;
+		OnMsgProcess heard = message => answer = ((NSMOrder)message).msg.resultCode;
+		GGameMsgProcess.Instance.AddMsgNotify(531, heard);
+		Click(offer);
+		bool answered = RunUntil(() => answer != -1, 10);
+		GGameMsgProcess.Instance.DeleteMsgNotify(531, heard);
+		Assert.True(answered, "the order was not answered");
+		Assert.NotEqual(0, answer);
+		RunUntil(() => false, 1);
+		Assert.Equal("0", Text(window + "/Top/LabelVip"));
+		Assert.Null(GameObject.Find(Camera + "QHUI_SecondConfirm(Clone)"));
+		lock (game.host.state) Assert.Equal(0, game.player.vipLevel);
+		Close(window, "ButtonClose");
+	}
+
+	[Fact]
+	public void ADiscountAboveThePlayersVipLevelAsksForARecharge()
+	{
+		string window = Camera + "QHUI_Discount(Clone)", offer = window + "/Templete2/ScrollView/Grid/0002";
+		Click(Func + "H_Grid/Discount");
+		Assert.True(RunUntil(() => GameObject.Find(offer) != null, 10), "no discounts");
+		Assert.Equal("VIP 3", Text(offer + "/LabelVip"));
+		Assert.Equal("150", Text(offer + "/LabelNowPrice"));
+
+		Click(offer + "/ButtonBuy");
+		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
+		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no recharge prompt");
+		Assert.Equal("Recharge to reach a higher VIP level (VIP 3).", Text(prompt + "/LabelDescribe"));
+		Close(prompt, "Grid/Button0001");
+		lock (game.host.state) Assert.Empty(game.player.discountsBought);
+		Close(window, "ButtonClose");
+	}
+}
