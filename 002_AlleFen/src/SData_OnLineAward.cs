@@ -25,7 +25,7 @@ public class SData_OnLineAward
     /// </summary>
     public long GetSpan()
     {
-        TimeSpan span = TimeUtils.GetDateTime(time.ToString()) - TimeUtils.GetDateTime(DataManager.Instance.serverTime.ToString());
+        TimeSpan span = TimeUtils.GetDateTime(time.ToString()) - TimeUtils.GetServerDateTime();
         return span.Ticks < 0 ? 0 : (long)span.TotalSeconds;
     }
 
