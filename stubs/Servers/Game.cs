@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
-// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261 (the player's heroes), item bag 161 -> 160.
-// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), item bag 161 -> 160.
+// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Heroes 260 -> 261 and the tavern 270 -> 271: Heroes.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -19,12 +19,12 @@ namespace Servers
 			server.On(111, (s, body) => { Log.Line("game", "<- 111 logout " + (s.player != null ? s.player.name : "")); s.player = null; });
 			server.On(121, (s, body) => { if (Online(s, 121)) PlayerInfo(state, s, TcpServer.Parse<Cm_Player>(body)); });
 			server.On(131, (s, body) => { if (Online(s, 131)) Buildings(s, TcpServer.Parse<Cm_Buildings>(body)); });
-			server.On(260, (s, body) => { if (Online(s, 260)) Heros(s, TcpServer.Parse<Cm_Heros>(body)); });
 			server.On(161, (s, body) => { if (Online(s, 161)) ItemBag(s, TcpServer.Parse<Cm_ItemBag>(body)); });
 			server.On(520, (s, body) => { if (Online(s, 520)) Payment(s, TcpServer.Parse<Cm_Payment>(body)); });
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			Heroes.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -72,6 +72,7 @@ namespace Servers
 			SendTime(s);
 			Mail.Sync(s);
 			Pve.Sync(s);
+			Heroes.Sync(s);
 		}
 
 		/// <summary>
@@ -254,28 +255,6 @@ namespace Servers
 			Sm_Buildings reply = new Sm_Buildings();
 			reply.building.Add(building);
 			s.Send(130, reply);
-		}
-
-		static void Heros(Session s, Cm_Heros req)
-		{
-			if (req.action != Cm_Heros.Action.SYNC_ALL)
-			{
-				Log.Line("game", "<- 260 " + req.action + " not answered");
-				return;
-			}
-			Sm_Heros reply = new Sm_Heros();
-			reply.action = Sm_Heros.Action.RSEP_SYNC_ALL;
-			foreach (KeyValuePair<int, int> h in s.player.heroes)
-			{
-				Sm_Hero hero = new Sm_Hero { heroId = h.Key, level = h.Value, starLevel = 1, calssLevel = 1, solider = new Sm_Hero_Solider() };
-				int[] skills;
-				if (s.server.state.heroSkills.TryGetValue(h.Key, out skills))
-				{
-					foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = 1 });
-				}
-				reply.hero.Add(hero);
-			}
-			s.Send(261, reply);
 		}
 
 		static void ItemBag(Session s, Cm_ItemBag req)
