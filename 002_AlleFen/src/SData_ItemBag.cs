@@ -67,6 +67,8 @@ public class SData_ItemBag
 
     public int GetNormalItemNum(int tableId)
     {
+        // the callers ask for resources (money 1, gold 2, ...) by the same ids; those are counted by the resource-point message
+        if (tableId < 1000) return DataManager.Instance.data_playerResource.GetResourceNum(tableId);
         int num = 0;
         if (normalItemList.ContainsKey(tableId)) num += normalItemList[tableId].size;
         if (itemNotInBagList.ContainsKey(tableId)) num += itemNotInBagList[tableId].size;
