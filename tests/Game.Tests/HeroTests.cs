@@ -1,0 +1,133 @@
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The hero and tavern jobs, from the city: the hero button's team lists the player's heroes, a hero's
+/// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
+/// its items; a tap on the tavern recruits a hero for its money, and with too little gold the recruit
+/// shows the recharge prompt and nothing changes.
+/// </summary>
+[Collection("game")]
+public class HeroTests
+{
+	readonly GameSession game;
+
+	public HeroTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string Team = Camera + "QHUI_HeroTeam(Clone)";
+	const string Info = Camera + "QHUI_HeroInfo(Clone)";
+	const string Tavern = Camera + "QHUI_Tavern(Clone)";
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	static void OpenHeroInfo()
+	{
+		Click(Camera + "QHUI_CityMain(Clone)/FuncList/GridVertical/ButtonHero");
+		// the team's first card is the first hero row, Liu Bei, the player's hero
+		Assert.True(RunUntil(() => GameObject.Find(Team + "/HeroList/HeroItem(Clone)/Level/Label") != null, 10), "no hero in the team");
+		Click(Team + "/HeroList/HeroItem(Clone)");
+		Assert.True(RunUntil(() => GameObject.Find(Info + "/Model/liubei(Clone)") != null, 10), "no hero info");
+	}
+
+	static void Close(UITYPE type, string path)
+	{
+		UIManager.Instance.CloseUIWindow(type);
+		Assert.True(RunUntil(() => GameObject.Find(path) == null, 5), path + " stays");
+	}
+
+	[Fact]
+	public void AnItemOfTheBagIsEquippedOntoTheHero()
+	{
+		OpenHeroInfo();
+		Assert.Contains("Attack:\n", Text(Info + "/Attr/ScrollView/LabelAttrName"));
+		Assert.Contains("[94cd12]100[-]", Text(Info + "/Attr/ScrollView/LabelAttrValue"));
+		Click(Info + "/Equips/Equip0");
+		Click(Camera + "QHUI_HeroEquipChange(Clone)/ScrollView/EquipChangeItem(Clone)/ButtonChange");
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].equipList.ContainsKey(1), 10), "the sword is not on the hero");
+		Assert.Equal("icon_item_200001", GameObject.Find(Info + "/Equips/Equip0/Item/SpriteIcon").GetComponent<UISprite>().spriteName);
+		// the sword's attack (30, and 5 a level) is added
+		Assert.Contains("[94cd12]135[-]", Text(Info + "/Attr/ScrollView/LabelAttrValue"));
+		Assert.Equal(101, DataManager.Instance.data_itemBag.GetSpecialItem(1).GetEquipHeroId());
+		lock (game.host.state) Assert.Equal(1, game.player.heroEquipment[101][1]);
+		Close(UITYPE.HEROINFO, Info);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void AHeroClassRisesWithItsItems()
+	{
+		OpenHeroInfo();
+		Assert.Equal("10/5", Text(Info + "/UpGrade/Bar/Label"));
+		Click(Info + "/UpGrade/ButtonUpGrade");
+		string done = Camera + "QHUI_UpGradeComplete(Clone)";
+		Assert.True(RunUntil(() => GameObject.Find(done) != null, 10), "no upgrade result");
+		Assert.Equal("com_HeroForm_2", GameObject.Find(done + "/SpriteForm").GetComponent<UISprite>().spriteName);
+		Assert.Equal(2, DataManager.Instance.data_HeroTeam.mHasHeroList[101].classLevel);
+		Assert.Equal(5, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
+		lock (game.host.state) Assert.Equal(5, game.player.items[100001]);
+		Click(done + "/ButtonClose");
+		Close(UITYPE.HEROINFO, Info);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void ATavernRecruitTakesItsMoneyAndJoinsTheTeam()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		Click("CityMainAI(Clone)/gongnengjianzhu/6");
+		Assert.True(RunUntil(() => GameObject.Find(Tavern + "/ScrollView/Grid/Tavern_01") != null, 10), "no tavern");
+		Assert.Equal("2000", Text(Tavern + "/ScrollView/Grid/Tavern_01/Cost/Label"));
+		Click(Tavern + "/ScrollView/Grid/Tavern_01");
+		string hero = Camera + "QHUI_Tavern_GetHero(Clone)";
+		Assert.True(RunUntil(() => GameObject.Find(hero + "/Card") != null, 10), "no new hero shown");
+		Click(hero + "/ButtonConfirm");
+		string gain = Camera + "QHUI_TavernGain(Clone)";
+		Assert.True(RunUntil(() => GameObject.Find(gain + "/Buttons") != null, 10), "no draw result");
+		Assert.Equal("Zhao Yun", Text(gain + "/Items/HeroHead(Clone)/LabelName"));
+		Assert.Equal(money - 2000, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		lock (game.host.state) Assert.True(game.player.heroes.ContainsKey(410001));
+		Click(gain + "/Buttons/ButtonConfirm");
+		Click(Tavern + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
+
+		// the team lists the new hero as the player's
+		Click(Camera + "QHUI_CityMain(Clone)/FuncList/GridVertical/ButtonHero");
+		Assert.True(RunUntil(() => GameObject.Find(Team + "/HeroList/HeroItem(Clone)") != null, 10), "no team");
+		QHUI_HeroItem zhao = null;
+		foreach (QHUI_HeroItem item in GameObject.Find(Team + "/HeroList").GetComponentsInChildren<QHUI_HeroItem>()) if (item.tableData.Id == 410001) zhao = item;
+		Assert.Equal(HeroItemState.Activate, zhao.mState);
+		Assert.Equal("1", zhao.labelHeroLevel.text);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void WithTooLittleGoldTheRecruitShowsTheRechargePromptAndNothingChanges()
+	{
+		int gold = DataManager.Instance.data_playerResource.GetResourceNum(2);
+		int heroes = DataManager.Instance.data_HeroTeam.mHasHeroList.Count;
+		Click("CityMainAI(Clone)/gongnengjianzhu/6");
+		Click(Tavern + "/ScrollView/Grid/Tavern_02");
+		string info = Camera + "QHUI_TavernInfo(Clone)";
+		Assert.Equal("[ff0000]300[-]", Text(info + "/Once/LabelCost"));
+		Click(info + "/Once/ButtonOnce");
+		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
+		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no prompt");
+		Assert.Equal("Not enough gold. Recharge? (VIP 0)", Text(prompt + "/LabelDescribe"));
+		Click(prompt + "/ButtonClose");
+		RunUntil(() => false, 0.5f);
+		Assert.Equal(gold, DataManager.Instance.data_playerResource.GetResourceNum(2));
+		Assert.Equal(heroes, DataManager.Instance.data_HeroTeam.mHasHeroList.Count);
+		lock (game.host.state) Assert.Equal(gold, game.player.resources[2]);
+		Click(info + "/ButtonClose");
+		Click(Tavern + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
+	}
+}
