@@ -25,12 +25,23 @@ public class HeroTests
 
 	static string Text(string path)
 	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
+		// the language table's texts come with ideographic spaces
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	/// <summary>
+	/// The hero button of the city's function list, which the arrow opens.
+	/// </summary>
+	static void OpenTeam()
+	{
+		string list = Camera + "QHUI_CityMain(Clone)/FuncList/";
+		if (GameObject.Find(list + "GridVertical/ButtonHero") == null) Click(list + "ButtonBRArrow");
+		Click(list + "GridVertical/ButtonHero");
 	}
 
 	static void OpenHeroInfo()
 	{
-		Click(Camera + "QHUI_CityMain(Clone)/FuncList/GridVertical/ButtonHero");
+		OpenTeam();
 		// the team's first card is the first hero row, Liu Bei, the player's hero
 		Assert.True(RunUntil(() => GameObject.Find(Team + "/HeroList/HeroItem(Clone)/Level/Label") != null, 10), "no hero in the team");
 		Click(Team + "/HeroList/HeroItem(Clone)");
@@ -99,7 +110,7 @@ public class HeroTests
 		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
 
 		// the team lists the new hero as the player's
-		Click(Camera + "QHUI_CityMain(Clone)/FuncList/GridVertical/ButtonHero");
+		OpenTeam();
 		Assert.True(RunUntil(() => GameObject.Find(Team + "/HeroList/HeroItem(Clone)") != null, 10), "no team");
 		QHUI_HeroItem zhao = null;
 		foreach (QHUI_HeroItem item in GameObject.Find(Team + "/HeroList").GetComponentsInChildren<QHUI_HeroItem>()) if (item.tableData.Id == 410001) zhao = item;
