@@ -21,12 +21,6 @@ public class ActivitiesTests
 	const string Camera = "QH UI Root/Camera/";
 	const string Func = Camera + "QHUI_CityMain(Clone)/ActivityFunc/";
 
-	// the language table's texts come with ideographic spaces
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	// the iron ore the activities give
 	static int Ore()
 	{
@@ -137,7 +131,7 @@ public class ActivitiesTests
 		Click(offer + "/ButtonBuy");
 		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
 		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no recharge prompt");
-		Assert.Equal("Recharge to reach a higher VIP level (VIP 3).", Text(prompt + "/LabelDescribe"));
+		Assert.Equal("Not enough gold. Recharge? (VIP 3)", Text(prompt + "/LabelDescribe"));
 		Close(prompt, "Grid/Button0001");
 		lock (game.host.state) Assert.Empty(game.player.discountsBought);
 		Close(window, "ButtonClose");

@@ -23,12 +23,6 @@ public class HeroTests
 	const string Info = Camera + "QHUI_HeroInfo(Clone)";
 	const string Tavern = Camera + "QHUI_Tavern(Clone)";
 
-	static string Text(string path)
-	{
-		// the language table's texts come with ideographic spaces
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	/// <summary>
 	/// The hero button of the city's function list, which the arrow opens.
 	/// </summary>
