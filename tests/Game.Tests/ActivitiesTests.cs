@@ -20,6 +20,7 @@ public class ActivitiesTests
 
 	const string Camera = "QH UI Root/Camera/";
 	const string Func = Camera + "QHUI_CityMain(Clone)/ActivityFunc/";
+	const string Prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
 
 	// the iron ore the activities give
 	static int Ore()
@@ -114,7 +115,7 @@ public class ActivitiesTests
 		Assert.NotEqual(0, answer);
 		RunUntil(() => false, 1);
 		Assert.Equal("0", Text(window + "/Top/LabelVip"));
-		Assert.Null(GameObject.Find(Camera + "QHUI_SecondConfirm(Clone)"));
+		Assert.Null(GameObject.Find(Prompt));
 		lock (game.host.state) Assert.Equal(0, game.player.vipLevel);
 		Close(window, "ButtonClose");
 	}
@@ -129,10 +130,9 @@ public class ActivitiesTests
 		Assert.Equal("150", Text(offer + "/LabelNowPrice"));
 
 		Click(offer + "/ButtonBuy");
-		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
-		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no recharge prompt");
-		Assert.Equal("Not enough gold. Recharge? (VIP 3)", Text(prompt + "/LabelDescribe"));
-		Close(prompt, "Grid/Button0001");
+		Assert.True(RunUntil(() => GameObject.Find(Prompt) != null, 5), "no recharge prompt");
+		Assert.Equal("Not enough gold. Recharge? (VIP 3)", Text(Prompt + "/LabelDescribe"));
+		Close(Prompt, "Grid/Button0001");
 		lock (game.host.state) Assert.Empty(game.player.discountsBought);
 		Close(window, "ButtonClose");
 	}
