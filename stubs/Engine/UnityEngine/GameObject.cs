@@ -219,8 +219,9 @@ namespace UnityEngine
 		{
 			if (destroyed) return;
 			bool wasActive = activeInHierarchy;
-			foreach (Transform c in tr.children.ToArray()) c.gameObject.DestroyNow();
+			// as in Unity, a component's OnDisable and OnDestroy still find the children
 			foreach (Component c in components.ToArray()) Lifecycle.Destroying(c, wasActive);
+			foreach (Transform c in tr.children.ToArray()) c.gameObject.DestroyNow();
 			if (tr.parentT != null) tr.parentT.children.Remove(tr);
 			destroyed = true;
 			foreach (Component c in components) c.destroyed = true;
