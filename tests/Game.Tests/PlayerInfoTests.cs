@@ -1,0 +1,156 @@
+using UnityEngine;
+using Xunit;
+using soldaNia.mProject.chatServer.protos;
+using static TestGame;
+
+/// <summary>
+/// The player's own windows, from the city: the head button opens the player's info, whose rename
+/// (checked by the client, then answered by the game server), head and gift code change what the
+/// city shows; the chat puts a player on the blacklist.
+/// </summary>
+[Collection("game")]
+public class PlayerInfoTests
+{
+	readonly GameSession game;
+
+	public PlayerInfoTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string City = Camera + "QHUI_CityMain(Clone)/";
+	const string Info = Camera + "QHUI_PlayerInfo(Clone)/";
+	const string RenameWindow = Camera + "QHUI_ChangeName(Clone)/";
+
+	// the language table's texts come with ideographic spaces
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	static void Type(string path, string text)
+	{
+		Assert.True(RunUntil(() => GameObject.Find(path) != null, 10), "no " + path);
+		GameObject.Find(path).GetComponent<UIInput>().value = text;
+	}
+
+	static bool Prompted(string text)
+	{
+		Transform prompts = GameObject.Find(Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
+		for (int i = 0; i < prompts.childCount; i++)
+		{
+			Transform label = prompts.GetChild(i).Find("LabelContent");
+			if (label != null && label.gameObject.activeInHierarchy && label.GetComponent<UILabel>().text.Replace('\u3000', ' ') == text) return true;
+		}
+		return false;
+	}
+
+	static void CloseInfo()
+	{
+		Click(Info + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PlayerInfo(Clone)") == null && GameObject.Find(City + "Head/LabelName") != null, 10), "the player's info stays");
+	}
+
+	static void Rename(string name)
+	{
+		Click(Info + "ButtonChangeName");
+		Type(RenameWindow + "InputName", name);
+		Click(RenameWindow + "ButtonConfirm");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_ChangeName(Clone)") == null, 10), "the rename window stays");
+	}
+
+	[Fact]
+	public void ARenameChangesTheNameTheCityShows()
+	{
+		Click(City + "Head/ButtonHead");
+		Rename("Tessa");
+		Assert.Equal("Tessa", Text(Info + "LabelPlayerName"));
+		lock (game.host.state) Assert.Equal("Tessa", game.player.name);
+		CloseInfo();
+		Assert.True(RunUntil(() => Text(City + "Head/LabelName") == "Tessa", 10), "the city shows " + Text(City + "Head/LabelName"));
+
+		// the other tests know the player as Tess
+		Click(City + "Head/ButtonHead");
+		Rename("Tess");
+		CloseInfo();
+	}
+
+	[Fact]
+	public void AnEmptyOrBlockedNameIsRefusedByTheClient()
+	{
+		Click(City + "Head/ButtonHead");
+		Click(Info + "ButtonChangeName");
+		Click(RenameWindow + "ButtonConfirm");
+		Assert.True(RunUntil(() => Prompted("Type a name first"), 5), "no prompt for an empty name");
+		Type(RenameWindow + "InputName", "bigfool");
+		Click(RenameWindow + "ButtonConfirm");
+		Assert.True(RunUntil(() => Prompted("The name holds a word that is not allowed"), 5), "no prompt for a blocked word");
+		Assert.NotNull(GameObject.Find(Camera + "QHUI_ChangeName(Clone)"));
+		lock (game.host.state) Assert.Equal("Tess", game.player.name);
+		Click(RenameWindow + "ButtonClose");
+		CloseInfo();
+	}
+
+	[Fact]
+	public void APickedHeadIsTheCitysHead()
+	{
+		Click(City + "Head/ButtonHead");
+		Click(Info + "ButtonChangeHead");
+		Click(Camera + "QHUI_ChangeHead(Clone)/GridHead/Head0002");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_ChangeHead(Clone)") == null, 10), "the head window stays");
+		Assert.Equal("Head0002", GameObject.Find(Info + "SpriteHead").GetComponent<UISprite>().spriteName);
+		lock (game.host.state) Assert.Equal(2, game.player.iconId);
+		CloseInfo();
+		Assert.True(RunUntil(() => GameObject.Find(City + "Head/ButtonHead").GetComponent<UISprite>().spriteName == "Head0002", 10), "the city's head is not the one picked");
+	}
+
+	[Fact]
+	public void AGiftCodeGivesItsMoney()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		Click(City + "Head/ButtonHead");
+		Click(Info + "ButtonExchange");
+		Type(Camera + "QHUI_ExchangePackage(Clone)/InputCode", "WELCOME");
+		Click(Camera + "QHUI_ExchangePackage(Clone)/ButtonExchange");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_ExchangePackage(Clone)") == null, 10), "the gift code window stays");
+		Assert.True(Prompted("The gift is yours"));
+		Assert.Equal(money + 2000, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		lock (game.host.state) Assert.Equal(money + 2000, game.player.resources[1]);
+		CloseInfo();
+		Assert.True(RunUntil(() => Text(City + "Resources/Money/Label") == (money + 2000).ToString(), 10), "the city shows " + Text(City + "Resources/Money/Label"));
+	}
+
+	[Fact]
+	public void APlayerTappedInTheChatGoesOnTheBlacklist()
+	{
+		Servers.State state = game.host.state;
+		Servers.Player gil;
+		lock (state)
+		{
+			gil = state.AddPlayer(state.AddAccount("gil", "pw"), 3, "Gil", 1, 1, "WEI");
+			Sm_Chat_Pojo said = new Sm_Chat_Pojo { type = Cm_Chat.ChatType.WORLD, id = Servers.TcpServer.Bytes(gil.id), name = Servers.TcpServer.Bytes(gil.name), content = Servers.TcpServer.Bytes("hello from Gil"), serverId = 3 };
+			state.chats.Add(new Servers.Chat.Line { from = gil, pojo = said, seq = state.chats.Count > 0 ? state.chats[state.chats.Count - 1].seq + 1 : 1 });
+		}
+		Click(City + "ButtonChat");
+		Transform container = null;
+		QHUI_ChatItem line = null;
+		Assert.True(RunUntil(() =>
+		{
+			container = GameObject.Find(Camera + "QHUI_Chat(Clone)/ScrollView/Container")?.transform;
+			for (int i = 0; container != null && i < container.childCount; i++)
+			{
+				QHUI_ChatItem item = container.GetChild(i).GetComponent<QHUI_ChatItem>();
+				if (item != null && item.gameObject.activeInHierarchy && item.mData.playerId == gil.id) line = item;
+			}
+			return line != null;
+		}, 10), "Gil's line is not listed");
+		UICamera.Click(line.gameObject);
+		Assert.Equal("Gil", Text(Camera + "QHUI_Chat(Clone)/Tips/LabelPlayerName"));
+		Click(Camera + "QHUI_Chat(Clone)/Tips/ButtonShield");
+		Assert.True(Prompted("The player is blocked"));
+		Assert.Contains(DataManager.Instance.data_chat.GetChatBlackList(), c => c.playerId == gil.id);
+		DataManager.Instance.data_chat.DeleBlackList(gil.id);
+		Assert.True(UIManager.Instance.CloseUIWindow(UITYPE.CHAT));
+	}
+}
