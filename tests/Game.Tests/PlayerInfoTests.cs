@@ -153,4 +153,40 @@ public class PlayerInfoTests
 		DataManager.Instance.data_chat.DeleBlackList(gil.id);
 		Assert.True(UIManager.Instance.CloseUIWindow(UITYPE.CHAT));
 	}
+
+	[Fact]
+	public void TheFunctionListShowsTheLevelEachFunctionOpensAt()
+	{
+		Click(City + "FuncList/ButtonBRArrow");
+		Click(City + "FuncList/GridHorizontal/ButtonFunction");
+		string list = Camera + "QHUI_FunctionList(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(list + "Grid/Function0001") != null, 10), "no function list");
+		Assert.Equal("Arena", Text(list + "Grid/Function0000/LabelName"));
+		Assert.Equal("Opens at Lv.10", Text(list + "Grid/Function0000/LabelOpenLevel"));
+		Assert.Equal("Trial Tower", Text(list + "Grid/Function0001/LabelName"));
+		Click(list + "ButtonClose");
+		Click(City + "FuncList/ButtonBRArrow");
+		Assert.True(RunUntil(() => GameObject.Find(City + "FuncList/GridHorizontal/ButtonFunction") == null, 5), "the city's function list stays open");
+	}
+
+	[Fact]
+	public void TheGmWindowsMoneyCommandRaisesTheMoneyShown()
+	{
+		// GM permission (the chat's "@gm on") shows the city's GM button in the Unity editor only
+		Application.isEditor = true;
+		DataManager.Instance.data_gmandchat.OpenGMPermission();
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		string gm = Camera + "QHUI_GMWindow(Clone)/";
+		Click(City + "ButtonGM");
+		Assert.True(RunUntil(() => GameObject.Find(gm + "Commands/Grid/Command0000") != null, 10), "no GM commands");
+		Assert.Equal("Money", Text(gm + "Commands/Grid/Command0000/Label"));
+		Type(gm + "Param1", "5000");
+		Click(gm + "Commands/Grid/Command0000");
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 5000, 10), "the money did not rise");
+		lock (game.host.state) Assert.Equal(money + 5000, game.player.resources[1]);
+		Click(gm + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(City + "Resources/Money/Label") != null && Text(City + "Resources/Money/Label") == (money + 5000).ToString(), 10), "the city does not show the money");
+		DataManager.Instance.data_gmandchat.CloseGMPermission();
+		Application.isEditor = false;
+	}
 }

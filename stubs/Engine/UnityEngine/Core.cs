@@ -83,7 +83,7 @@ namespace UnityEngine
 		public static string temporaryCachePath { get; set; } = Path.Combine(Path.GetTempPath(), "AlleFen", "cache");
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
+		public static bool isEditor { get; set; }
 		public static bool isMobilePlatform { get { return false; } }
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
