@@ -267,6 +267,10 @@ public class QHUI_SystemOperation : UIBase
     /// <param name="type"></param>
     public void ShowLoading(bool show, SCENETYPE type)
     {
+        // After a log-out the scene change that loads scene Main ends while the new root's layer
+        // is still being built, before it has a loading screen (SetLoadingValue skips it alike).
+        if(!mLoading)
+            return;
         // Reset to zero before toggling, so a reopened loading screen never shows the last
         // progress.
         mLoading.SetValue(0f);
