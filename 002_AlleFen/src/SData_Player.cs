@@ -59,16 +59,17 @@ public class SData_Player
     }
 
     /// <summary>
-    /// Share of the way from this level to the next, 0..1, by the player experience table.
+    /// Share of the way from this level to the next, 0..1: the experience table's row of a level
+    /// holds the experience that level needs (as the player's info shows it, exp/need).
     /// </summary>
     public float getExpPercent()
     {
-        QH_Data_PlayerExp next = TableManager.Instance.TablePlayerExp.GetElement(level + 1);
-        if (next == null || next.Exp <= 0)
+        QH_Data_PlayerExp need = TableManager.Instance.TablePlayerExp.GetElement(level);
+        if (need == null || need.Exp <= 0)
         {
             return 1f;
         }
-        float percent = (float)exp / next.Exp;
+        float percent = (float)exp / need.Exp;
         return percent > 1f ? 1f : (percent < 0f ? 0f : percent);
     }
 }
