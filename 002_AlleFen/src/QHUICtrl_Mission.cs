@@ -97,7 +97,7 @@ public class QHUICtrl_Mission
 		switch (msg.msg.action)
 		{
 			case Sm_Mission.Action.SYNC:
-				SData_mission.SetSyncAllData(msg.msg);
+				SData_mission.SetMissions(msg.msg);
 				isInitialize = true;
 				HasNewData = false;
 				break;
@@ -105,10 +105,12 @@ public class QHUICtrl_Mission
 				HasNewData = true;
 				break;
 			case Sm_Mission.Action.SYNC_PART:
+			case Sm_Mission.Action.GET_MISSION_REWARDS:
+				SData_mission.SetMissions(msg.msg);
+				break;
 			case Sm_Mission.Action.RESP_RANDOM_SYNC:
 				SData_mission.SetSynsData(msg.msg);
 				break;
-			case Sm_Mission.Action.GET_MISSION_REWARDS:
 			case Sm_Mission.Action.RESP_RANDOM_REWADS:
 				SData_mission.SetRewardData(msg.msg);
 				break;

@@ -17,4 +17,25 @@ public class SData_Mission : SData_MissionRandom
     {
         base.SetTypeNeedRefresh(type, need);
     }
+
+    /// <summary>
+    /// The common and daily missions of a sync or reward reply replace those held, in the reply's order, and the
+    /// mission windows draw them again.
+    /// </summary>
+    public void SetMissions(Sm_Mission msg)
+    {
+        foreach (MissionType type in new MissionType[] { MissionType.COMMON, MissionType.DAILY })
+        {
+            List<SData_MissionPojo> list = new List<SData_MissionPojo>();
+            foreach (Sm_Mission_Pojos pojos in msg.missionPojosLis)
+            {
+                if (pojos.type == (int)type)
+                {
+                    list.Add(new SData_MissionPojo(pojos.id, pojos.type, pojos.missionPojoLis[0].hasDoneValue, pojos.missionPojoLis[0].allNeedValue, pojos.isComplete));
+                }
+            }
+            MissionPojoDic[type] = list;
+            SetTypeNeedRefresh(type, true);
+        }
+    }
 }
