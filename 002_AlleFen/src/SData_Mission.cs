@@ -9,9 +9,23 @@ using soldaNia.mProject.gameServer.protos;
 public class SData_Mission : SData_MissionRandom
 {
     public QHDictionaryEx<MissionType, List<SData_MissionPojo>> MissionPojoDic = new QHDictionaryEx<MissionType, List<SData_MissionPojo>>();
-    public int hasDon;
-    public int allDon;
+    // the offer window's count: the offers whose reward is taken, of all the offers held
+    public int hasDon { get { return CountOffers(true); } }
+    public int allDon { get { return CountOffers(false); } }
     public bool hasFinalReward = false;
+
+    private int CountOffers(bool taken)
+    {
+        int count = 0;
+        if (MissionRandomPojoDic.ContainsKey(MissionType.OFFER))
+        {
+            foreach (SData_MissionPojo pojo in MissionRandomPojoDic[MissionType.OFFER])
+            {
+                if (!taken || pojo.IsComplete) count++;
+            }
+        }
+        return count;
+    }
 
     public new void SetTypeNeedRefresh(MissionType type, bool need)
     {

@@ -3,9 +3,10 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The mission jobs, from the city main's function list: the common and daily mission windows list
+/// The mission jobs, from the city main's buttons: the common, daily and offer (bounty) windows list
 /// the player's missions from the game server's state; taking a finished one's reward adds it to the
-/// player's resources, shown in the city main; "go" on an open one opens its building's window.
+/// player's resources, shown in the city main; "go" on an open one opens its building's window; an
+/// open offer is reloaded for silver.
 /// </summary>
 [Collection("game")]
 public class MissionTests
@@ -18,17 +19,20 @@ public class MissionTests
 	}
 
 	const string Camera = "QH UI Root/Camera/";
-	const string FuncList = Camera + "QHUI_CityMain(Clone)/FuncList/";
+	const string CityMain = Camera + "QHUI_CityMain(Clone)/";
+	const string Common = "FuncList/GridVertical/ButtonCommonMission", Daily = "FuncList/GridVertical/ButtonDailyMission", Offers = "ActivityFunc/H_Grid/RandomMission";
 
 	/// <summary>
-	/// Taps the function list's mission button (the list opened by its arrow) and waits for the
-	/// window it opens to list the missions.
+	/// Taps a city main button (a function list one opened by the list's arrow) and gives the row
+	/// of the mission named so in the window it opens.
 	/// </summary>
-	static void Open(string button, string window)
+	static string Open(string button, string window, string mission)
 	{
-		if (GameObject.Find(FuncList + "GridVertical/" + button) == null) Click(FuncList + "ButtonBRArrow");
-		Click(FuncList + "GridVertical/" + button);
-		Assert.True(RunUntil(() => GameObject.Find(Camera + window + "/ScrollView/Grid/Mission_0001") != null, 10), "no missions in " + window);
+		if (GameObject.Find(CityMain + button) == null) Click(CityMain + "FuncList/ButtonBRArrow");
+		Click(CityMain + button);
+		string row = null;
+		Assert.True(RunUntil(() => (row = Row(window, mission)) != null, 10), "no " + mission + " in " + window);
+		return row;
 	}
 
 	/// <summary>
@@ -37,7 +41,9 @@ public class MissionTests
 	static string Row(string window, string mission)
 	{
 		string grid = Camera + window + "/ScrollView/Grid/";
-		foreach (Transform row in GameObject.Find(grid).transform)
+		GameObject rows = GameObject.Find(grid);
+		if (rows == null) return null;
+		foreach (Transform row in rows.transform)
 		{
 			if (row.gameObject.activeSelf && Text(row.Find("LabelName").gameObject) == mission) return grid + row.name + "/";
 		}
@@ -62,8 +68,7 @@ public class MissionTests
 		Servers.Player player = game.player;
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
 		string window = "QHUI_MissionCommon(Clone)";
-		Open("ButtonCommonMission", window);
-		string row = Row(window, "Build a storehouse");
+		string row = Open(Common, window, "Build a storehouse");
 		Assert.Equal("1/1", Text(GameObject.Find(row + "LabelProgress")));
 		Assert.Equal("X500", Text(GameObject.Find(row + "Rewards/ResourceIcon(Clone)/LabelNum")));
 
@@ -75,14 +80,13 @@ public class MissionTests
 			Assert.Equal(money + 500, player.resources[1]);
 		}
 		Close(window);
-		Assert.True(RunUntil(() => Text(GameObject.Find(Camera + "QHUI_CityMain(Clone)/Resources/Money/Label")) == (money + 500).ToString(), 5), "the city shows other money");
+		Assert.True(RunUntil(() => Text(GameObject.Find(CityMain + "Resources/Money/Label")) == (money + 500).ToString(), 5), "the city shows other money");
 	}
 
 	[Fact]
 	public void GoOnAnOpenMissionOpensItsBuildingsWindow()
 	{
-		Open("ButtonCommonMission", "QHUI_MissionCommon(Clone)");
-		Click(Row("QHUI_MissionCommon(Clone)", "Read your mail") + "ButtonGo");
+		Click(Open(Common, "QHUI_MissionCommon(Clone)", "Read your mail") + "ButtonGo");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Mail(Clone)/ScrollView/Grid/MailItem0000") != null, 10), "no mail window");
 		Assert.Null(GameObject.Find(Camera + "QHUI_MissionCommon(Clone)"));
 		lock (game.host.state) Assert.True(game.player.missions.ContainsKey(17002));
@@ -92,11 +96,36 @@ public class MissionTests
 	[Fact]
 	public void AnOpenMissionsRewardCannotBeTaken()
 	{
-		Open("ButtonDailyMission", "QHUI_MissionDaily(Clone)");
-		string row = Row("QHUI_MissionDaily(Clone)", "Win a battle");
+		string row = Open(Daily, "QHUI_MissionDaily(Clone)", "Win a battle");
 		Assert.Equal("0/1", Text(GameObject.Find(row + "LabelProgress")));
 		Assert.Null(GameObject.Find(row + "ButtonReward"));
 		Assert.Equal("Go", Text(GameObject.Find(row + "ButtonGo/Label")));
 		Close("QHUI_MissionDaily(Clone)");
+	}
+
+	[Fact]
+	public void TakingAFinishedOffersRewardCountsItDone()
+	{
+		string window = "QHUI_MissionOfferReward(Clone)";
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		Click(Open(Offers, window, "Clear the bandits") + "ButtonReward");
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 800 && Row(window, "Clear the bandits") == null, 10), "the offer's reward was not taken");
+		Assert.Equal("1/2", Text(GameObject.Find(Camera + window + "/LabelTimes")));
+		lock (game.host.state) Assert.Equal(1, game.player.offers[17201][1]);
+		Close(window);
+	}
+
+	[Fact]
+	public void ReloadingAnOpenOfferPaysForAnother()
+	{
+		string window = "QHUI_MissionOfferReward(Clone)";
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		Click(Open(Offers, window, "Escort the grain") + "ButtonGo");
+		Assert.Equal("Reloading costs 500 silver. Reload?", Text(GameObject.Find(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/LabelDescribe")));
+		Click(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000");
+		Assert.True(RunUntil(() => Row(window, "Scout the pass") != null && Row(window, "Escort the grain") == null, 10), "the offer was not reloaded");
+		Assert.Equal(money - 500, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		lock (game.host.state) Assert.False(game.player.offers.ContainsKey(17202));
+		Close(window);
 	}
 }
