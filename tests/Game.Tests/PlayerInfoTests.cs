@@ -23,12 +23,6 @@ public class PlayerInfoTests
 	const string Info = Camera + "QHUI_PlayerInfo(Clone)/";
 	const string RenameWindow = Camera + "QHUI_ChangeName(Clone)/";
 
-	// the language table's texts come with ideographic spaces
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	static void Type(string path, string text)
 	{
 		Assert.True(RunUntil(() => GameObject.Find(path) != null, 10), "no " + path);
