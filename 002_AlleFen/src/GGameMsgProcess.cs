@@ -1363,6 +1363,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         {
             DataManager.Instance.data_Pvp.SetData(msg.msg);
         }
+        QHUICtr_Pvp.Instance.OnPvp(msg.msg);
     }
 
     public void OnSMHeroOfRoad(GTCPMessage message)

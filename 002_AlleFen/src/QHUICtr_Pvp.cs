@@ -3,8 +3,9 @@ using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
-/// Arena helpers: the saved defence line-ups and the conversions of a line-up (slot to hero id)
-/// into the lists the requests carry.
+/// Arena helpers: the arena's requests and what its replies lead to (the hero choice against an
+/// opponent, the battle, its playback, the ranking), the saved defence line-ups and the conversions
+/// of a line-up (slot to hero id) into the lists the requests carry.
 /// </summary>
 public class QHUICtr_Pvp
 {
@@ -44,6 +45,54 @@ public class QHUICtr_Pvp
     {
         UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp, SHOW_EFFECT.NONE);
         return null;
+    }
+
+    public static void Request(Cm_Pvp.Action action, byte[] id)
+    {
+        NCMPvp m = new NCMPvp();
+        m.msg.action = action;
+        m.msg.bePlunderId = id;
+        m.msg.recordId = id;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    /// <summary>
+    /// An arena reply, once its data is kept: an opponent's defenders open the hero choice against
+    /// them, a fight's or a record's script is played, a stored defence closes the hero choice, the
+    /// ranking opens; the arena window shows what changed.
+    /// </summary>
+    public void OnPvp(Sm_Pvp msg)
+    {
+        if (msg.resultCode != 0)
+        {
+            UIManager.Instance.PushPrompt(LanguageManager.GetValue("Pvp.Main_Refused_Prompt"));
+            return;
+        }
+        switch (msg.action)
+        {
+            case Sm_Pvp.Action.RSEP_PLUNDER:
+                if (UIManager.Instance.OpenUIWindow(UITYPE.PVE_SELECTHERO))
+                {
+                    UIManager.Instance.GetWindowScript<QHUI_Pve_SelectHero>(UITYPE.PVE_SELECTHERO).SetPvpData(msg.enemyInfo.enemyId, Cm_Pvp.BattleType.BT_CHALLENGE, msg.enemyInfo);
+                }
+                break;
+            case Sm_Pvp.Action.RSEP_GO_TO_BATTLE_2:
+                SceneManager.Instance.StartPVP(RuntimeCommon.GetStringByBuffer(msg.battleData.battleScript), PvpAutoFightType.Normal);
+                break;
+            case Sm_Pvp.Action.RSEP_BATTLE_PLAY_BACK:
+                SceneManager.Instance.StartPVP(RuntimeCommon.GetStringByBuffer(msg.battleData.battleScript), PvpAutoFightType.Report);
+                break;
+            case Sm_Pvp.Action.RSEP_STOREDEFEND:
+                UIManager.Instance.CloseUIWindow(UITYPE.PVE_SELECTHERO);
+                break;
+            case Sm_Pvp.Action.RSEP_SYNC_RANK_INFO:
+                UIManager.Instance.OpenUIWindow(UITYPE.PvpRank, SHOW_EFFECT.NONE);
+                break;
+        }
+        if (UIManager.Instance.IsOpen(UITYPE.PVP))
+        {
+            UIManager.Instance.GetWindowScript<QHUI_Pvp>(UITYPE.PVP).Refresh();
+        }
     }
 
     public static QHDictionary<int, int> GetHeroList()

@@ -1586,7 +1586,7 @@ public class QHUI_Pve_SelectHero : UIBase
 		}
 		else if(enterType == EnterType.STORE_PVP_HERO)
 		{
-			
+			PlayerPrefManager.SetDicListValue_KIntVInt(PlayerPrefManager.pvpDefendHeroList,selectHeroList);
 			List<Sm_Pvp_HeroIdAndLoc> heroInfo = QHUICtr_Pvp.GetHeroIdAndLocList(selectHeroList);
 			GGameMsgProcess.Instance.RequestPvpStoreDefend(heroInfo);
 		}

@@ -4,8 +4,8 @@ using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
-/// Arena state: opponents and plunder records by id, the last fight's rank change and reward,
-/// when the ranking was last fetched.
+/// Arena state: the player's rank, tries left and defending heroes, opponents and plunder records by
+/// id, the last fight's rank change and reward, the ranking and when it was last fetched.
 /// </summary>
 public class SData_Pvp
 {
@@ -13,6 +13,9 @@ public class SData_Pvp
     {
         public QHDictionary<string, Sm_Pvp_PlayerInfo> enemys = new QHDictionary<string, Sm_Pvp_PlayerInfo>();
         public QHDictionary<string, Sm_Pvp_Record> records = new QHDictionary<string, Sm_Pvp_Record>();
+        public int pvpRank;
+        public int hasPlunderNum;
+        public List<Sm_Pvp_HeroIdAndLoc> defendHeros = new List<Sm_Pvp_HeroIdAndLoc>();
     }
 
     public PvpInfo pvpInfo = new PvpInfo();
@@ -20,11 +23,15 @@ public class SData_Pvp
     public int rankUpCount;
     public Int2 pvpReward;
     public DateTime syncRankTime = DateTime.MinValue;
+    public List<Sm_Pvp_RankInfo> rankInfo = new List<Sm_Pvp_RankInfo>();
 
     public void SetData(Sm_Pvp data)
     {
         if (data.pvpInfo != null)
         {
+            pvpInfo.pvpRank = data.pvpInfo.pvpRank;
+            pvpInfo.hasPlunderNum = data.pvpInfo.hasPlunderNum;
+            pvpInfo.defendHeros = data.pvpInfo.defendHeros;
             pvpInfo.enemys.Clear();
             for (int i = 0; i < data.pvpInfo.enemys.Count; i++)
             {
@@ -49,6 +56,7 @@ public class SData_Pvp
         if (data.action == Sm_Pvp.Action.RSEP_SYNC_RANK_INFO)
         {
             syncRankTime = TimeUtils.GetServerDateTime();
+            rankInfo = data.rankInfo;
         }
     }
 }

@@ -1,0 +1,23 @@
+/// <summary>
+/// The arena building's window: the way to the arena and to the officer ranks.
+/// </summary>
+public class QHUI_PvpNew : UIBase
+{
+    public UILabel labelTitle;
+
+    public override void OnStart()
+    {
+        labelTitle.text = LanguageManager.GetValue("Pvp.New_Title");
+        base.OnStart();
+    }
+
+    public void OnClickArena()
+    {
+        UIManager.Instance.OpenUIWindow(UITYPE.PVP, SHOW_EFFECT.NONE);
+    }
+
+    public void OnClickClose()
+    {
+        UIManager.Instance.CloseUIWindow(UITYPE.PvpNew);
+    }
+}

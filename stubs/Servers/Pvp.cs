@@ -1,0 +1,279 @@
+// Stands in for the game server's arena and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2, BATTLE_PLAY_BACK,
+// STOREDEFEND, SYNC_RANK_INFO), rankings 366 -> 367 (PVP), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
+// rivals with heroes are seeded beside the others; a player is ranked below the rest when first seen. A fight is made into
+// a battle script by the client's own script maker (as the game server does), from both sides' heroes at their levels; a
+// won fight against a better ranked player swaps the two ranks. Every fight is kept with its script for playback. The
+// tries a day are the PVPConfig row ArenaTries.
+using System;
+using System.Collections.Generic;
+using AlleFen;
+using AlleFen.BattleAutoClient;
+using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
+
+namespace Servers
+{
+	public partial class Player
+	{
+		// arena rank (0: not ranked yet), tries left (-1: not counted yet), the defending heroes the player set (slot -> hero id)
+		public int pvpRank, pvpTries = -1;
+		public readonly SortedDictionary<int, int> pvpDefence = new SortedDictionary<int, int>();
+	}
+
+	public partial class State
+	{
+		public readonly List<Fight> fights = new List<Fight>();
+	}
+
+	public class Fight
+	{
+		public string id, time, script;
+		public Player attacker, defender;
+		public bool won;
+	}
+
+	public static class Pvp
+	{
+		public const int ArenaTries = 1101;
+
+		// the rivals: name, level, head, country, then their heroes (hero id, level), which all defend
+		static readonly object[][] Rivals = {
+			new object[] { "Lu Bu", 30, 2, "SHU", 101, 30, 102, 30 },
+			new object[] { "Zhang Liao", 20, 3, "WEI", 101, 15 },
+			new object[] { "Hua Xiong", 5, 4, "WU", 202, 1 },
+		};
+
+		public static void Register(TcpServer server)
+		{
+			State state = server.state;
+			// the battle's heroes are read from the client's tables, where the table writer puts them, when no client runs here
+			if (RuntimeCommon._localPath.Length == 0) RuntimeCommon._localPath = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(ServerHost.FindConfig()));
+			foreach (object[] rival in Rivals)
+			{
+				string name = (string)rival[0];
+				Player p = state.AddPlayer(state.AddAccount(name.Replace(" ", "").ToLower(), "arena"), 3, name, 1, (int)rival[2], (string)rival[3]);
+				p.level = (int)rival[1];
+				p.heroes.Clear();
+				for (int i = 4; i < rival.Length; i += 2)
+				{
+					p.heroes[(int)rival[i]] = (int)rival[i + 1];
+					p.pvpDefence[i / 2 - 2] = (int)rival[i];
+				}
+				Rank(state, p);
+			}
+			server.On(360, (s, body) => { if (s.player != null) Arena(s, TcpServer.Parse<Cm_Pvp>(body)); });
+			server.On(366, (s, body) => { if (s.player != null) Ranking(s, TcpServer.Parse<Cm_RANK>(body)); });
+			server.On(470, (s, body) => { if (s.player != null) Marquee(s, TcpServer.Parse<Cm_Marquee>(body)); });
+		}
+
+		/// <summary>
+		/// A player's marquee (the arena's win sends one) goes to every player online.
+		/// </summary>
+		static void Marquee(Session s, Cm_Marquee req)
+		{
+			Sm_MarqueePack pack = new Sm_MarqueePack { action = Sm_MarqueePack.Action.SEND };
+			pack.content.Add(new MarqueeData { type = MarqueeData.Type.USER, content = req.content });
+			Log.Line("game", "<- 470 marquee " + TcpServer.Str(req.content));
+			foreach (Session other in s.server.sessions)
+			{
+				if (other.player != null) other.Send(472, pack);
+			}
+		}
+
+		static void Arena(Session s, Cm_Pvp req)
+		{
+			Player player = s.player;
+			State state = s.server.state;
+			Sm_Pvp reply = new Sm_Pvp();
+			Player enemy;
+			state.playersById.TryGetValue(TcpServer.Str(req.bePlunderId), out enemy);
+			Rank(state, player);
+			if (player.pvpTries < 0) player.pvpTries = (int)Tables.Number("PVPConfig", ArenaTries, 1);
+			if (req.action == Cm_Pvp.Action.SYNC || req.action == Cm_Pvp.Action.SYNC_RANK_INFO)
+			{
+				reply.action = req.action == Cm_Pvp.Action.SYNC ? Sm_Pvp.Action.RSEP_SYNC : Sm_Pvp.Action.RSEP_SYNC_RANK_INFO;
+				if (req.action == Cm_Pvp.Action.SYNC_RANK_INFO) reply.rankInfo.AddRange(Ranks(state));
+			}
+			else if (req.action == Cm_Pvp.Action.PLUNDER)
+			{
+				reply.action = Sm_Pvp.Action.RSEP_PLUNDER;
+				if (enemy == null || enemy == player)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					reply.battleTargetId = req.bePlunderId;
+					reply.enemyInfo = new Sm_Pvp_Enemy { enemyId = req.bePlunderId };
+					foreach (KeyValuePair<int, int> d in Defence(enemy))
+					{
+						reply.enemyInfo.defendHeros.Add(new Sm_Pvp_Hero { heroId = d.Value, level = enemy.heroes[d.Value], starLevel = 1, calssLevel = 1, idx = d.Key, solider = new Sm_Common_Battle_NewSolider() });
+					}
+				}
+			}
+			else if (req.action == Cm_Pvp.Action.GO_TO_BATTLE_2)
+			{
+				reply.action = Sm_Pvp.Action.RSEP_GO_TO_BATTLE_2;
+				SortedDictionary<int, int> heroes = new SortedDictionary<int, int>();
+				foreach (Sm_Pvp_HeroIdAndLoc h in req.plunderHeros)
+				{
+					if (player.heroes.ContainsKey(h.id)) heroes[h.idx] = h.id;
+				}
+				if (enemy == null || enemy == player || player.pvpTries <= 0 || heroes.Count == 0 || heroes.Count != req.plunderHeros.Count)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.pvpTries--;
+					int mine = Rank(state, player), theirs = Rank(state, enemy);
+					Fight fight = Attack(state, player, heroes, enemy);
+					reply.battleRes = fight.won;
+					reply.battleData = new Sm_Pvp_Battle_Data { battleId = TcpServer.Bytes(fight.id), battleScript = TcpServer.Bytes(fight.script) };
+					reply.rankChangeInfo = new Sm_Pvp_BattleRankChangeInfo { selfPreRank = mine, selfCurRank = player.pvpRank, enemyPreRank = theirs, enemyCurRank = enemy.pvpRank };
+				}
+			}
+			else if (req.action == Cm_Pvp.Action.BATTLE_PLAY_BACK)
+			{
+				reply.action = Sm_Pvp.Action.RSEP_BATTLE_PLAY_BACK;
+				Fight fight = state.fights.Find(f => f.id == TcpServer.Str(req.recordId) && (f.attacker == player || f.defender == player));
+				if (fight == null) reply.resultCode = 1;
+				else reply.battleData = new Sm_Pvp_Battle_Data { battleId = req.recordId, battleScript = TcpServer.Bytes(fight.script) };
+			}
+			else if (req.action == Cm_Pvp.Action.STOREDEFEND)
+			{
+				reply.action = Sm_Pvp.Action.RSEP_STOREDEFEND;
+				if (req.defendHeros.Count == 0 || !req.defendHeros.TrueForAll(h => player.heroes.ContainsKey(h.id)))
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.pvpDefence.Clear();
+					foreach (Sm_Pvp_HeroIdAndLoc h in req.defendHeros) player.pvpDefence[h.idx] = h.id;
+				}
+			}
+			else
+			{
+				Log.Line("game", "<- 360 " + req.action + " not answered");
+				return;
+			}
+			if (reply.resultCode == 0) reply.pvpInfo = Info(state, player);
+			Log.Line("game", "<- 360 " + req.action + ": " + reply.resultCode);
+			s.Send(361, reply);
+		}
+
+		static void Ranking(Session s, Cm_RANK req)
+		{
+			State state = s.server.state;
+			Sm_RANK reply = new Sm_RANK { action = (Sm_RANK.Action)req.action };
+			if (req.action == Cm_RANK.Action.PVP)
+			{
+				reply.rankPvp.AddRange(Ranks(state));
+				reply.myPvpInfo = PlayerInfo(state, s.player);
+			}
+			else
+			{
+				reply.resultCode = 1;
+			}
+			Log.Line("game", "<- 366 " + req.action + ": " + reply.resultCode);
+			s.Send(367, reply);
+		}
+
+		/// <summary>
+		/// The player's arena: rank, tries, defence, the players ranked above (at most five) and the player's fights.
+		/// </summary>
+		static Sm_Pvp_Info Info(State state, Player player)
+		{
+			Sm_Pvp_Info info = new Sm_Pvp_Info { pvpRank = Rank(state, player), hasPlunderNum = player.pvpTries };
+			foreach (KeyValuePair<int, int> d in Defence(player)) info.defendHeros.Add(new Sm_Pvp_HeroIdAndLoc { idx = d.Key, id = d.Value });
+			foreach (Sm_Pvp_RankInfo r in Ranks(state))
+			{
+				if (r.rank < info.pvpRank && r.rank >= info.pvpRank - 5) info.enemys.Add(r.playerInfo);
+			}
+			foreach (Fight f in state.fights)
+			{
+				if (f.attacker != player && f.defender != player) continue;
+				info.records.Add(new Sm_Pvp_Record { recordId = TcpServer.Bytes(f.id), time = TcpServer.Bytes(f.time), battleRes = f.won, plunderInfo = PlayerInfo(state, f.attacker), bePlunderInfo = PlayerInfo(state, f.defender) });
+			}
+			return info;
+		}
+
+		/// <summary>
+		/// The ranked players of the area, best first.
+		/// </summary>
+		static List<Sm_Pvp_RankInfo> Ranks(State state)
+		{
+			List<Sm_Pvp_RankInfo> ranks = new List<Sm_Pvp_RankInfo>();
+			foreach (Player p in state.playersById.Values)
+			{
+				if (p.pvpRank > 0) ranks.Add(new Sm_Pvp_RankInfo { rank = p.pvpRank, playerInfo = PlayerInfo(state, p) });
+			}
+			ranks.Sort((a, b) => a.rank.CompareTo(b.rank));
+			return ranks;
+		}
+
+		static Sm_Pvp_PlayerInfo PlayerInfo(State state, Player p)
+		{
+			return new Sm_Pvp_PlayerInfo { id = TcpServer.Bytes(p.id), playerId = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), headId = p.iconId, level = p.level, pvpRank = Rank(state, p), vipLv = p.vipLevel };
+		}
+
+		/// <summary>
+		/// The player's rank; one not ranked yet comes after the last.
+		/// </summary>
+		static int Rank(State state, Player player)
+		{
+			if (player.pvpRank == 0)
+			{
+				foreach (Player p in state.playersById.Values) player.pvpRank = Math.Max(player.pvpRank, p.pvpRank);
+				player.pvpRank++;
+			}
+			return player.pvpRank;
+		}
+
+		/// <summary>
+		/// The defending heroes: those the player set, or else the player's first hero.
+		/// </summary>
+		static SortedDictionary<int, int> Defence(Player player)
+		{
+			SortedDictionary<int, int> defence = new SortedDictionary<int, int>(player.pvpDefence);
+			if (defence.Count == 0 && player.heroes.Count > 0) defence[0] = new List<int>(player.heroes.Keys)[0];
+			return defence;
+		}
+
+		/// <summary>
+		/// One fight of the attacker's heroes (slot -> hero id) against the defender's, kept; a win against a better ranked
+		/// player swaps the ranks.
+		/// </summary>
+		public static Fight Attack(State state, Player attacker, SortedDictionary<int, int> heroes, Player defender)
+		{
+			Sm_BEX_Data data = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1, extendField = attacker.name + "," + defender.name };
+			foreach (KeyValuePair<int, int> h in heroes) data.teamAHeroList.Add(Hero(state, h.Value, attacker.heroes[h.Value], h.Key));
+			foreach (KeyValuePair<int, int> h in Defence(defender)) data.teamBHeroList.Add(Hero(state, h.Value, defender.heroes[h.Value], h.Key));
+			Cm_BEX_Data script = new BEX_ScriptMaker().StartMakeScript(data);
+			Fight fight = new Fight { id = State.NewCode(), time = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), script = JsonHelper.SerializeObject(script), attacker = attacker, defender = defender, won = script.winSide == BATTLE_SIDE.A };
+			state.fights.Add(fight);
+			int mine = Rank(state, attacker), theirs = Rank(state, defender);
+			if (fight.won && theirs < mine)
+			{
+				attacker.pvpRank = theirs;
+				defender.pvpRank = mine;
+			}
+			return fight;
+		}
+
+		/// <summary>
+		/// A hero as the battle takes it, made as the client makes its own: level, skills of level 1, its attributes.
+		/// </summary>
+		static Sm_Common_Battle_Hero Hero(State state, int heroId, int level, int loc)
+		{
+			SData_Hero hero = new SData_Hero { tableID = heroId, heroId = heroId, level = level, tableData = TableManager.Instance.TableHeroBase.GetElement(heroId) };
+			int[] skills;
+			if (state.heroSkills.TryGetValue(heroId, out skills))
+			{
+				foreach (int skill in skills) hero.skillList.Add(skill, new Int2(1, 0));
+			}
+			return SceneAI_BattleExPVE.MakeHero(hero, loc);
+		}
+	}
+}

@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using AlleFen.BattleAutoClient;
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The arena jobs, from the city's arena building: the arena lists the players ranked above from
+/// the game server's state; a won fight plays its battle and moves the player up; a fight kept in
+/// the records plays back; the defence line-up is saved; an attack without tries is refused.
+/// </summary>
+[Collection("game")]
+public class PvpTests
+{
+	readonly GameSession game;
+
+	public PvpTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = GameSession.Camera;
+	const string Arena = Camera + "QHUI_Pvp(Clone)/";
+	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
+
+	static void OpenArena()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/12");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonArena");
+		Assert.True(RunUntil(() => GameObject.Find(Arena + "ScrollView/Grid/Item0000") != null, 10), "no opponents");
+	}
+
+	static void CloseArena()
+	{
+		Click(Arena + "ButtonClose");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null, 5), "the arena stays");
+	}
+
+	/// <summary>
+	/// The row of a list whose LabelName is the name.
+	/// </summary>
+	static string Row(string grid, string name)
+	{
+		foreach (Transform row in GameObject.Find(grid).transform)
+		{
+			if (row.gameObject.activeSelf && Text(grid + row.name + "/LabelName") == name) return grid + row.name + "/";
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Every hero of the hero choice goes into the line-up, which is sent.
+	/// </summary>
+	static void PickAllAndStart()
+	{
+		Assert.True(RunUntil(() => GameObject.Find(Heroes + "HeroList/Grid/Hero_0000") != null, 10), "no hero choice");
+		foreach (Transform hero in GameObject.Find(Heroes + "HeroList/Grid").transform)
+		{
+			if (hero.gameObject.activeSelf) Click(Heroes + "HeroList/Grid/" + hero.name);
+		}
+		Click(Heroes + "ButtonStartBattle");
+	}
+
+	static void BackToCity()
+	{
+		SceneManager.Instance.ChangeSceneToCityMain();
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
+	}
+
+	Servers.Player Rival(string name)
+	{
+		foreach (Servers.Player p in game.host.state.playersById.Values)
+		{
+			if (p.name == name) return p;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void AWonFightPlaysItsBattleAndMovesThePlayerUp()
+	{
+		OpenArena();
+		int rank;
+		lock (game.host.state) rank = game.player.pvpRank;
+		Assert.Equal("Rank: " + rank, Text(Arena + "LabelRank"));
+		string row = Row(Arena + "ScrollView/Grid/", "Hua Xiong");
+		Assert.Equal((rank - 1).ToString(), Text(row + "LabelRank"));
+		QHUICtr_Pvp.Instance.StarCount = 0;
+		Click(row + "ButtonChallenge");
+		PickAllAndStart();
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.BATTLE_PVP, 10), "no battle");
+		Assert.True(RunUntil(() => QHUICtr_Pvp.Instance.StarCount > 0, 60), "the battle was not won");
+		lock (game.host.state)
+		{
+			Assert.Equal(rank - 1, game.player.pvpRank);
+			Assert.Equal(rank, Rival("Hua Xiong").pvpRank);
+		}
+		BackToCity();
+		OpenArena();
+		Assert.Equal("Rank: " + (rank - 1), Text(Arena + "LabelRank"));
+		Assert.Null(Row(Arena + "ScrollView/Grid/", "Hua Xiong"));
+		CloseArena();
+	}
+
+	[Fact]
+	public void AFightInTheRecordsPlaysBack()
+	{
+		lock (game.host.state) Servers.Pvp.Attack(game.host.state, Rival("Lu Bu"), new SortedDictionary<int, int> { { 0, 101 }, { 1, 102 } }, game.player);
+		OpenArena();
+		Click(Arena + "ButtonRecord");
+		string list = Camera + "QHUI_PvpRecord(Clone)/ScrollView/Grid/";
+		Assert.True(RunUntil(() => GameObject.Find(list + "Item0000") != null, 10), "no records");
+		string row = Row(list, "Lu Bu");
+		Assert.Equal("Lost", Text(row + "LabelResult"));
+		Click(row + "ButtonPlay");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.BATTLE_PVP && GameObject.Find("SceneAI") != null, 10), "no playback");
+		SceneAI_BattleExPVP playback = GameObject.Find("SceneAI").GetComponent<SceneAI_BattleExPVP>();
+		Assert.Equal(PvpAutoFightType.Report, playback.pvpType);
+		Assert.True(RunUntil(() => playback.phase == SceneAI_BattleAuto.BATTLE_PHASE.RESULT, 60), "the playback did not end");
+		Assert.Equal(BATTLE_SIDE.A, playback.bexData.winSide);
+		BackToCity();
+	}
+
+	[Fact]
+	public void TheDefenceLineUpIsSaved()
+	{
+		OpenArena();
+		Click(Arena + "ButtonFormation");
+		PickAllAndStart();
+		Assert.True(RunUntil(() => GameObject.Find(Heroes) == null, 10), "the hero choice stays");
+		int hero;
+		lock (game.host.state)
+		{
+			Assert.Equal(DataManager.Instance.data_HeroTeam.mHasHeroList.Count, game.player.pvpDefence.Count);
+			hero = game.player.pvpDefence[DataManager.Instance.data_Pvp.pvpInfo.defendHeros[0].idx];
+		}
+		Assert.True(RunUntil(() => GameObject.Find(Arena + "Defence/Hero0000/SpriteHead").GetComponent<UISprite>().spriteName == "Head_" + hero, 5), "the defence is not shown");
+		CloseArena();
+	}
+
+	[Fact]
+	public void AnAttackWithNoTriesLeftIsRefused()
+	{
+		int tries;
+		lock (game.host.state)
+		{
+			tries = game.player.pvpTries;
+			game.player.pvpTries = 0;
+		}
+		try
+		{
+			OpenArena();
+			Assert.True(RunUntil(() => Text(Arena + "LabelTimes") == "Tries left: 0", 5));
+			Click(Arena + "ScrollView/Grid/Item0000/ButtonChallenge");
+			Assert.True(RunUntil(() => Prompted("No tries left today"), 5), "no prompt");
+			Assert.Null(GameObject.Find(Heroes));
+			CloseArena();
+		}
+		finally
+		{
+			lock (game.host.state) game.player.pvpTries = tries;
+		}
+	}
+}
