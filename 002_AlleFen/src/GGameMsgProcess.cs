@@ -1380,6 +1380,10 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_TrialTower.SetData(msg.msg);
+            if (msg.msg.action == Sm_TrialTower.Action.RSEP_GO_TO_BATTLE)
+            {
+                SceneManager.Instance.StartBattleTower(msg.msg.layerNum, msg.msg.layerEnemyIdx);
+            }
         }
     }
 

@@ -352,6 +352,7 @@ namespace Servers
 			Mail.Welcome(player);
 			Heroes.Seed(player);
 			Mission.Seed(player);
+			Tower.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;

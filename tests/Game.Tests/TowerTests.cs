@@ -1,0 +1,125 @@
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The trial tower's jobs from the city's tower (building 18): the floor's defender is fought, the
+/// battle made and played, the won floor's reward taken, and the tower then shows the next floor;
+/// its shop sells goods for the tower's points and refuses goods that cost more than the player has.
+/// </summary>
+[Collection("game")]
+public class TowerTests
+{
+	readonly GameSession game;
+
+	public TowerTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Tower = GameSession.Camera + "QHUI_TrialTower(Clone)";
+	const string Floors = Tower + "/ScrollView/Grid/B_TowerLayer:";
+	const string Shop = GameSession.Camera + "QHUI_TrialTowerShop(Clone)";
+
+	// the language table's texts come with ideographic spaces
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	static void OpenTower()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/18");
+		Assert.True(RunUntil(() => GameObject.Find(Floors + "0001") != null, 10), "no tower");
+	}
+
+	static void CloseTower()
+	{
+		Click(Tower + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Tower) == null, 5), "the tower stays");
+	}
+
+	[Fact]
+	public void AFloorWonAndItsRewardTakenShowTheNextFloor()
+	{
+		Servers.Player player = game.player;
+		OpenTower();
+		Assert.NotNull(GameObject.Find(Floors + "0001/Select"));
+		Assert.Equal("Guard 1", Text(Tower + "/Enemies/Enemy0/LabelName"));
+		Click(Tower + "/Enemies/Enemy0");
+		string heroes = GameSession.Camera + "QHUI_Pve_SelectHero(Clone)";
+		Click(heroes + "/HeroList/Grid/Hero_0000");
+		Click(heroes + "/ButtonStartBattle");
+		// with heroes left out of the team the start asks first
+		string confirm = GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
+		Assert.True(RunUntil(() => Tap(confirm) && SceneManager.Instance.currentScene == SCENETYPE.TOWER, 10), "no battle");
+		Assert.True(RunUntil(() => DataManager.Instance.data_TrialTower.layerInfos.ContainsKey(2), 60), "no outcome");
+		lock (game.host.state) Assert.Equal(1, player.towerFloor);
+		Assert.True(DataManager.Instance.data_TrialTower.layerInfos[1].hasPass);
+
+		// back to the city, as the result window's continue does
+		SceneManager.Instance.ChangeSceneToCityMain();
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(GameSession.Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
+		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
+		OpenTower();
+		Assert.NotNull(GameObject.Find(Floors + "0001/Content/Victory"));
+		Assert.NotNull(GameObject.Find(Tower + "/Light"));
+		Click(Tower + "/RewardBox");
+		string reward = GameSession.Camera + "QHUI_TrialTower_Reward(Clone)";
+		Click(reward + "/ButtonOk");
+		Assert.True(RunUntil(() => GameObject.Find(Floors + "0002/Select") != null, 10), "the next floor is not shown");
+		Assert.Equal("Floor 2", Text(Floors + "0002/Content/LabelName"));
+		Assert.Equal("Guard 2", Text(Tower + "/Enemies/Enemy0/LabelName"));
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(102) == points + 50, 10), "no points");
+		lock (game.host.state) Assert.Equal(points + 50, player.resources[102]);
+		Click(reward + "/ButtonClose");
+		CloseTower();
+	}
+
+	[Fact]
+	public void TheShopSellsGoodsForTheTowersPoints()
+	{
+		OpenTower();
+		Click(Tower + "/ButtonShop");
+		Assert.True(RunUntil(() => GameObject.Find(Shop + "/ScrollView/Grid/0000/Select") != null, 10), "no goods");
+		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
+		int tokens = DataManager.Instance.data_itemBag.GetNormalItemNum(21101);
+		Assert.Equal("Trial token", Text(Shop + "/ScrollView/Grid/0000/LabelName"));
+		Assert.Equal("30", Text(Shop + "/BuyZone/LabelCost"));
+		Click(Shop + "/BuyZone/ButtonBuy");
+		Assert.True(RunUntil(() => GameObject.Find(Shop + "/ScrollView/Grid/0000/Bought") != null, 10), "not bought");
+		Assert.Null(GameObject.Find(Shop + "/BuyZone"));
+		Assert.Equal(points - 30, DataManager.Instance.data_playerResource.GetResourceNum(102));
+		Assert.Equal(tokens + 1, DataManager.Instance.data_itemBag.GetNormalItemNum(21101));
+		lock (game.host.state)
+		{
+			Assert.Equal(points - 30, game.player.resources[102]);
+			Assert.Equal(tokens + 1, game.player.items[21101]);
+		}
+		Click(Shop + "/ButtonClose");
+		CloseTower();
+	}
+
+	[Fact]
+	public void GoodsThatCostMoreThanThePlayersPointsAreNotSold()
+	{
+		OpenTower();
+		Click(Tower + "/ButtonShop");
+		Click(Shop + "/ScrollView/Grid/0001");
+		Assert.Equal("500", Text(Shop + "/BuyZone/LabelCost"));
+		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
+		Click(Shop + "/BuyZone/ButtonBuy");
+		string prompt = GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
+		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no prompt");
+		Assert.Equal("Not enough tower points", Text(prompt));
+		RunUntil(() => false, 0.5f);
+		Assert.NotNull(GameObject.Find(Shop + "/ScrollView/Grid/0001/Score"));
+		lock (game.host.state)
+		{
+			Assert.Equal(points, game.player.resources[102]);
+			Assert.DoesNotContain(1, game.player.towerGoods);
+		}
+		Click(Shop + "/ButtonClose");
+		CloseTower();
+	}
+}
