@@ -55,7 +55,7 @@ public class QHUI_CityResourceBuilding : UIBase {
         string result = string.Empty;
         switch (tableData.Type)
         {
-            case 1:
+            case 7:
                 result = "Building.CollectTaxButton_Residence";
                     break;
             default:

@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
 // after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261 (the player's heroes), item bag 161 -> 160.
-// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. The city's resource buildings, storehouse and city hall: City.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -25,9 +25,10 @@ namespace Servers
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			City.Register(server);
 		}
 
-		static bool Online(Session s, int msgId)
+		public static bool Online(Session s, int msgId)
 		{
 			if (s.player == null)
 			{
@@ -72,6 +73,7 @@ namespace Servers
 			SendTime(s);
 			Mail.Sync(s);
 			Pve.Sync(s);
+			City.Sync(s);
 		}
 
 		/// <summary>
@@ -247,6 +249,7 @@ namespace Servers
 			{
 				player.upgradesDone.Remove(req.buildingId);
 				player.buildings[req.buildingId] = ++level;
+				City.Upgraded(s, req.buildingId);
 			}
 			building.level = level;
 			Log.Line("game", "<- 131 " + req.action + " " + req.buildingId + ": level " + level + ", " + building.status);

@@ -4,9 +4,9 @@ using soldaNia.mProject.gameServer.protos;
 using static TestGame;
 
 /// <summary>
-/// The city's building job: after login the player upgrades the city hall in its level-up window;
-/// the game server takes the money of the client's Building table and raises the level when the
-/// work's time is over.
+/// The city's building job, by taps from the city: the storehouse's window opens the level-up window, whose build
+/// button has the game server take the money of the client's Building table and raise the level when the work's time
+/// is over; the storehouse's caps grow with it. An upgrade the lord's level does not allow is refused with a prompt.
 /// </summary>
 [Collection("game")]
 public class BuildingTests
@@ -18,34 +18,68 @@ public class BuildingTests
 		this.game = game;
 	}
 
+	const string City = "CityMainAI(Clone)/gongnengjianzhu/";
+	const string Store = "QH UI Root/Camera/QHUI_CityBuildingStoreHouse(Clone)";
+	const string Resource = "QH UI Root/Camera/QHUI_CityResourceBuilding(Clone)";
 	const string Window = "QH UI Root/Camera/QHUI_CityBuildingLevelUp(Clone)";
 	const string Money = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
 	[Fact]
-	public void UpgradingTheCityHallTakesItsMoneyAndRaisesItsLevel()
+	public void UpgradingTheStorehouseTakesItsMoneyAndRaisesItsLevel()
 	{
 		Servers.Player player = game.player;
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
-		// the window as the city opens it for a building
-		SData_Building hall = DataManager.Instance.data_buildings.buildingList[1];
-		Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.BUILDINGLEVELUP), 10));
-		UIManager.Instance.GetWindowScript<QHUI_CityBuildingLevelUp>(UITYPE.BUILDINGLEVELUP).SetData(TableManager.Instance.TableBuilding.GetElement(1), hall, UITYPE.NONE);
-		Assert.Equal("Lv.1", GameObject.Find(Window + "/LabelLevel").GetComponent<UILabel>().text);
-		Assert.Equal("500", GameObject.Find(Window + "/Build/Money/Label").GetComponent<UILabel>().text);
+		SData_Building store = DataManager.Instance.data_buildings.buildingList[2];
+		Click(City + "2");
+		Assert.True(RunUntil(() => GameObject.Find(Store + "/LabelLevel") != null, 10), "no storehouse window");
+		Assert.Equal(" Lv.1", Text(Store + "/LabelLevel"));
+		Assert.Equal("50000", Text(Store + "/Money/Label"));
 
+		Click(Store + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => GameObject.Find(Window + "/Build/Money/Label") != null, 10), "no level-up window");
+		Assert.Equal("300", Text(Window + "/Build/Money/Label"));
 		Click(Window + "/Build/ButtonBuild");
-		Assert.True(RunUntil(() => hall.status == Sm_Building.Status.BUILDING && DataManager.Instance.data_playerResource.GetResourceNum(1) == money - 500, 10), "the upgrade did not start");
-		Assert.Equal(1, hall.level);
-		Assert.True(RunUntil(() => GameObject.Find(Money).GetComponent<UILabel>().text == (money - 500).ToString(), 10), "the resource bar shows " + GameObject.Find(Money).GetComponent<UILabel>().text);
+		Assert.True(RunUntil(() => store.status == Sm_Building.Status.BUILDING && DataManager.Instance.data_playerResource.GetResourceNum(1) == money - 300, 10), "the upgrade did not start");
+		Assert.True(RunUntil(() => Text(Money) == (money - 300).ToString(), 10), "the resource bar shows " + Text(Money));
 		Assert.NotNull(GameObject.Find(Window + "/Building/LabelLastTime"));
 
 		// the city's frame asks for the end of the work once its time is over
-		Assert.True(RunUntil(() => { DataManager.Instance.data_buildings.UpDateAllBuildingTime(); return hall.level == 2; }, 15), "the level did not rise");
-		Assert.Equal(Sm_Building.Status.NORMAL, hall.status);
-		Assert.Equal("Lv.2", GameObject.Find(Window + "/LabelLevel").GetComponent<UILabel>().text);
-		Assert.Equal("1500", GameObject.Find(Window + "/Build/Money/Label").GetComponent<UILabel>().text);
-		Assert.Equal(2, player.buildings[1]);
-		Assert.Equal(money - 500, player.resources[1]);
-		Assert.True(UIManager.Instance.CloseUIWindow(UITYPE.BUILDINGLEVELUP));
+		Assert.True(RunUntil(() => store.level == 2 && Text(Store + "/LabelLevel") == " Lv.2", 15), "the level did not rise");
+		Assert.Equal("100000", Text(Store + "/Money/Label"));
+		Assert.Equal("Lv.2", Text(Window + "/LabelLevel"));
+		Assert.Equal("900", Text(Window + "/Build/Money/Label"));
+		lock (game.host.state)
+		{
+			Assert.Equal(2, player.buildings[2]);
+			Assert.Equal(money - 300, player.resources[1]);
+		}
+		Click(Window + "/ButtonClose");
+		Click(Store + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Store) == null && GameObject.Find(Window) == null, 5), "the windows stay");
+	}
+
+	[Fact]
+	public void AnUpgradeAboveTheLordsLevelIsRefused()
+	{
+		// a tap on the residence gathers its output while it holds some; then a tap opens its window
+		for (int i = 0; i < 3 && GameObject.Find(Resource) == null; i++)
+		{
+			Tap(City + "7");
+			RunUntil(() => GameObject.Find(Resource) != null, 2);
+		}
+		Click(Resource + "/ButtonLevelUp");
+		Click(Window + "/Build/ButtonBuild");
+		Assert.True(RunUntil(() => GameObject.Find("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent") != null, 5), "no prompt");
+		Assert.Equal("The lord must be level 2 first.", Text("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent").Replace('\u3000', ' '));
+		Assert.Equal(Sm_Building.Status.NORMAL, DataManager.Instance.data_buildings.buildingList[7].status);
+		lock (game.host.state) Assert.Equal(1, game.player.buildings[7]);
+		Click(Window + "/ButtonClose");
+		Click(Resource + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Resource) == null && GameObject.Find(Window) == null, 5), "the windows stay");
 	}
 }

@@ -3,7 +3,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The mail job: after login the mail window lists the player's mails from the game server's state
+/// The mail job: after login the mailbox of the city opens the mail window, which lists the player's mails from the game server's state
 /// (the welcome mail a new player is given, and a text mail); reading one marks it read on the
 /// server, taking the welcome mail's attachment adds its money and items to the player.
 /// </summary>
@@ -32,7 +32,7 @@ public class MailTests
 		Servers.ServerHost host = game.host;
 		Servers.Player player = game.player;
 		Assert.True(RunUntil(() => DataManager.Instance.data_Mail.GetMailListData().Count == 2, 10), "no mails from the game server");
-		Assert.True(RunUntil(() => UIManager.Instance.OpenUIWindow(UITYPE.MAIL), 10));
+		Click("CityMainAI(Clone)/gongnengjianzhu/19");
 		Assert.True(RunUntil(() => GameObject.Find(List + "MailItem0001") != null, 10), "no mail list");
 		Assert.Equal("Welcome, my lord", Text(List + "MailItem0000/LabelTitle"));
 		Assert.Equal("image_Email_02", GameObject.Find(List + "MailItem0000/SpriteIcon").GetComponent<UISprite>().spriteName);
