@@ -1439,6 +1439,11 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_NewBarracks.SetData(msg.msg);
+            // the hero's troops changed: the barracks' detail draws them again
+            if (msg.msg.action == Sm_NewBarracks.Action.RESP_UP_SOLDIER_LEVEL || msg.msg.action == Sm_NewBarracks.Action.RESP_ADD_SOLDIER)
+            {
+                EventManager.DoRefreshBarracksDetail(msg.msg.heroId);
+            }
         }
     }
 

@@ -4,7 +4,9 @@
 // gathering an output, residences 180 -> 181 and sawmills 370 -> 371 (REVENUE: the output as the ResourceConfig and
 // ResourceProduce rows make it, added to the player's money or wood), and the city hall's affairs 540 -> 541 (SYNC_ALL,
 // ANSWER: the NewCityHallGrade row of the question's grade gives its achievements, REFRESH, GET_ONE_REWARDS and
-// GET_ALL_CAN_GET_REWARDS: a reward whose achievements are reached).
+// GET_ALL_CAN_GET_REWARDS: a reward whose achievements are reached), and the barracks 480 -> 481 (SYNC_ALL; UP_SOLDIER_LEVEL:
+// a hero's troops, the NewBarrracks row of its HeroBase InitSolider, rise a level below the hero's for an upgrade order,
+// with the hero sent again, 261).
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
@@ -20,6 +22,9 @@ namespace Servers
 		public readonly HashSet<int> answered = new HashSet<int>();
 		public int answersLeft = 3, refreshesLeft = 1, achievements;
 		public readonly List<Sm_NewCityHallAffairsRewards> affairRewards = new List<Sm_NewCityHallAffairsRewards>();
+		// the barracks: hero id -> its troops' level (1 until raised), and the upgrade orders left
+		public readonly Dictionary<int, int> soldierLevels = new Dictionary<int, int>();
+		public int upgradeOrders = 5;
 	}
 
 	public static class City
@@ -35,6 +40,7 @@ namespace Servers
 			server.On(180, (s, body) => { if (Game.Online(s, 180)) Gather(s, TcpServer.Parse<Cm_Residences>(body).buildingId); });
 			server.On(370, (s, body) => { if (Game.Online(s, 370)) Gather(s, TcpServer.Parse<Cm_Sawmills>(body).buildingId); });
 			server.On(540, (s, body) => { if (Game.Online(s, 540)) Affairs(s, TcpServer.Parse<Cm_NewCityHallAffairs>(body)); });
+			server.On(480, (s, body) => { if (Game.Online(s, 480)) Barracks(s, TcpServer.Parse<Cm_NewBarracks>(body)); });
 		}
 
 		/// <summary>
@@ -72,7 +78,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// After login: the resource buildings' output and the storehouse's caps.
+		/// After login: the resource buildings' output, the storehouse's caps and the barracks' upgrade orders.
 		/// </summary>
 		public static void Sync(Session s)
 		{
@@ -87,6 +93,45 @@ namespace Servers
 			s.Send(181, residences);
 			s.Send(371, sawmills);
 			Upgraded(s, Storehouse);
+			s.Send(481, new Sm_NewBarracks { action = Sm_NewBarracks.Action.RESP_SYNC_ALL, skillPoint = s.player.upgradeOrders });
+		}
+
+		public static Sm_Hero_Solider Soldier(Player player, int heroId)
+		{
+			int level;
+			if (!player.soldierLevels.TryGetValue(heroId, out level)) level = 1;
+			return new Sm_Hero_Solider { soliderId = (int)Tables.Number("HeroBase", heroId, 9), soliderLevel = level };
+		}
+
+		/// <summary>
+		/// UP_SOLDIER_LEVEL: refused for a hero not had, troops at their hero's level or no order left.
+		/// </summary>
+		static void Barracks(Session s, Cm_NewBarracks req)
+		{
+			Player player = s.player;
+			Sm_NewBarracks reply = new Sm_NewBarracks { action = (Sm_NewBarracks.Action)req.action, heroId = req.heroId };
+			if (req.action == Cm_NewBarracks.Action.UP_SOLDIER_LEVEL)
+			{
+				int heroLevel;
+				int level = Soldier(player, req.heroId).soliderLevel;
+				if (!player.heroes.TryGetValue(req.heroId, out heroLevel) || level >= heroLevel || player.upgradeOrders <= 0) reply.resultCode = 1;
+				else
+				{
+					player.soldierLevels[req.heroId] = level + 1;
+					player.upgradeOrders--;
+					Sm_Heros hero = new Sm_Heros { action = Sm_Heros.Action.HERO_SYNC };
+					hero.hero.Add(Game.Hero(s, req.heroId));
+					s.Send(261, hero);
+				}
+			}
+			else if (req.action != Cm_NewBarracks.Action.SYNC_ALL)
+			{
+				Log.Line("game", "<- 480 " + req.action + " not answered");
+				return;
+			}
+			Log.Line("game", "<- 480 " + req.action + " " + req.heroId + ": " + reply.resultCode);
+			reply.skillPoint = player.upgradeOrders;
+			s.Send(481, reply);
 		}
 
 		/// <summary>

@@ -267,17 +267,22 @@ namespace Servers
 			}
 			Sm_Heros reply = new Sm_Heros();
 			reply.action = Sm_Heros.Action.RSEP_SYNC_ALL;
-			foreach (KeyValuePair<int, int> h in s.player.heroes)
+			foreach (int heroId in s.player.heroes.Keys)
 			{
-				Sm_Hero hero = new Sm_Hero { heroId = h.Key, level = h.Value, starLevel = 1, calssLevel = 1, solider = new Sm_Hero_Solider() };
-				int[] skills;
-				if (s.server.state.heroSkills.TryGetValue(h.Key, out skills))
-				{
-					foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = 1 });
-				}
-				reply.hero.Add(hero);
+				reply.hero.Add(Hero(s, heroId));
 			}
 			s.Send(261, reply);
+		}
+
+		public static Sm_Hero Hero(Session s, int heroId)
+		{
+			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = s.player.heroes[heroId], starLevel = 1, calssLevel = 1, solider = City.Soldier(s.player, heroId) };
+			int[] skills;
+			if (s.server.state.heroSkills.TryGetValue(heroId, out skills))
+			{
+				foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = 1 });
+			}
+			return hero;
 		}
 
 		static void ItemBag(Session s, Cm_ItemBag req)

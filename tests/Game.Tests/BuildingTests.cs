@@ -74,8 +74,8 @@ public class BuildingTests
 		}
 		Click(Resource + "/ButtonLevelUp");
 		Click(Window + "/Build/ButtonBuild");
-		Assert.True(RunUntil(() => GameObject.Find("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent") != null, 5), "no prompt");
-		Assert.Equal("The lord must be level 2 first.", Text("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent").Replace('\u3000', ' '));
+		string prompt = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
+		Assert.True(RunUntil(() => GameObject.Find(prompt) != null && Text(prompt).Replace('\u3000', ' ') == "The lord must be level 2 first.", 5), "no prompt");
 		Assert.Equal(Sm_Building.Status.NORMAL, DataManager.Instance.data_buildings.buildingList[7].status);
 		lock (game.host.state) Assert.Equal(1, game.player.buildings[7]);
 		Click(Window + "/ButtonClose");

@@ -5,7 +5,8 @@ using static TestGame;
 /// <summary>
 /// The city's jobs by taps on its buildings: a residence's output, as the game server works it out from the client's
 /// ResourceProduce rows, gathered into the money shown; the city hall's affairs, where an answer brings achievements,
-/// and its rewards, taken once the achievements reach them.
+/// and its rewards, taken once the achievements reach them; the barracks, listing the heroes and, for one, its troops as
+/// the client's NewBarrracks row makes them, whose upgrade is refused while they are at their hero's level.
 /// </summary>
 [Collection("game")]
 public class CityTests
@@ -23,6 +24,9 @@ public class CityTests
 	const string Resource = Camera + "QHUI_CityResourceBuilding(Clone)";
 	const string Affairs = Camera + "QHUI_NewCityHallAffairs(Clone)";
 	const string Award = Camera + "QHUI_NewCityHallAward(Clone)";
+	const string Barracks = Camera + "QHUI_Barrack(Clone)";
+	const string Detail = Camera + "QHUI_BarrackSoldierDetail(Clone)";
+	const string Prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
 
 	static string Text(string path)
 	{
@@ -70,5 +74,28 @@ public class CityTests
 		Click(Award + "/ButtonClose");
 		Click(Affairs + "/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Affairs) == null && GameObject.Find(Award) == null, 5), "the windows stay");
+	}
+
+	[Fact]
+	public void TheBarracksShowAHerosTroops()
+	{
+		Click(City + "11");
+		string hero = Barracks + "/ScrollView/Grid/HeroItem0000 heroId:101";
+		Assert.True(RunUntil(() => GameObject.Find(hero) != null, 10), "no hero in the barracks");
+		Assert.Equal("LV.1", Text(hero + "/LabelLevel"));
+		Click(hero);
+		Assert.True(RunUntil(() => Text(Detail + "/Soldier/LabelName") == "Militia", 10), "no troops");
+		Assert.Equal("Lv.1", Text(Detail + "/Soldier/LabelLevel"));
+		Assert.Equal("Might", Text(Detail + "/Attributes/Grid/0000/Name"));
+		Assert.Equal("2", Text(Detail + "/Attributes/Grid/0000/Value"));
+		Assert.Equal("100", Text(Detail + "/Upgrade/Money/Label"));
+
+		// the hero is at level 1, so are its troops
+		Click(Detail + "/Upgrade/ButtonUpgrade");
+		Assert.True(RunUntil(() => Text(Prompt)?.Replace('\u3000', ' ') == "The troops cannot pass their hero's level.", 5), "no prompt");
+		lock (game.host.state) Assert.Equal(5, game.player.upgradeOrders);
+		Click(Detail + "/ButtonClose");
+		Click(Barracks + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Barracks) == null && GameObject.Find(Detail) == null, 5), "the windows stay");
 	}
 }
