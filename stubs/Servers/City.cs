@@ -120,7 +120,7 @@ namespace Servers
 					player.soldierLevels[req.heroId] = level + 1;
 					player.upgradeOrders--;
 					Sm_Heros hero = new Sm_Heros { action = Sm_Heros.Action.HERO_SYNC };
-					hero.hero.Add(Game.Hero(s, req.heroId));
+					hero.hero.Add(Heroes.Hero(s, req.heroId));
 					s.Send(261, hero);
 				}
 			}
