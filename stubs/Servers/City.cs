@@ -184,7 +184,7 @@ namespace Servers
 			if (output > 0)
 			{
 				player.producingSince[id] = State.Now();
-				Mail.Give(s, new Dictionary<int, int> { { Type(id) == Sawmill ? 6 : 1, output } });
+				Mail.Grant(s, new Dictionary<int, int> { { Type(id) == Sawmill ? 6 : 1, output } });
 			}
 			if (Type(id) == Sawmill)
 			{
@@ -251,7 +251,7 @@ namespace Servers
 					return;
 			}
 			Log.Line("game", "<- 540 " + req.action + " " + req.questionId + "/" + req.rewardsId + ": " + reply.resultCode);
-			Mail.Give(s, gained);
+			Mail.Grant(s, gained);
 			reply.affairsInfo = new Sm_NewCityHallAffairsInfo { freeTimes = player.refreshesLeft, remainAnswerTimes = player.answersLeft, curAchievements = player.achievements };
 			foreach (KeyValuePair<int, int> q in player.questions)
 			{

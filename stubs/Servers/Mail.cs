@@ -76,18 +76,18 @@ namespace Servers
 		static void Take(Session s, Letter letter)
 		{
 			s.player.mails.Remove(letter);
-			Give(s, letter.attachments);
+			Grant(s, letter.attachments);
 		}
 
 		/// <summary>
-		/// Adds resources (ids below 1000, sent with 171) and items (plain cells, sent with 160) to the player.
+		/// Adds resources (ids below 1000, 171) and items (plain cells, 160) to the player; missions' rewards too.
 		/// </summary>
-		public static void Give(Session s, Dictionary<int, int> what)
+		public static void Grant(Session s, Dictionary<int, int> gifts)
 		{
 			Player player = s.player;
 			Sm_ResourcePoint resources = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
 			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (KeyValuePair<int, int> a in what)
+			foreach (KeyValuePair<int, int> a in gifts)
 			{
 				if (a.Key < 1000)
 				{
