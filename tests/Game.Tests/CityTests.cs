@@ -39,8 +39,11 @@ public class CityTests
 	{
 		long money;
 		lock (game.host.state) money = game.player.resources[1];
-		// an hour of output waits at login: 600 an hour at level 1, in ticks of a minute
+		// an hour of output waits at login: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
+		// the residence's window (after a mission's go to a building) whose gather button does
 		Click(City + "7");
+		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString() || GameObject.Find(Resource) != null, 10), "the money shows " + Text(Money));
+		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
 		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString(), 10), "the money shows " + Text(Money));
 		lock (game.host.state) Assert.Equal(money + 600, game.player.resources[1]);
 
