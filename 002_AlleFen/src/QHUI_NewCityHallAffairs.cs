@@ -106,11 +106,15 @@ public class QHUI_NewCityHallAffairs : UIBase
 		Refresh();
 	}
 
-	void Send(Cm_NewCityHallAffairs.Action action, int questionId)
+	/// <summary>
+	/// Also the rewards window's request, which names a reward instead of a question.
+	/// </summary>
+	public static void Send(Cm_NewCityHallAffairs.Action action, int questionId, int rewardsId = 0)
 	{
 		NCMNewCityHallAffairs m = new NCMNewCityHallAffairs();
 		m.msg.action = action;
 		m.msg.questionId = questionId;
+		m.msg.rewardsId = rewardsId;
 		GameClient.Instance.SendMessage(m);
 	}
 }

@@ -60,14 +60,14 @@ public class QHUI_NewCityHallAward : UIBase
 		Sm_NewCityHallAffairsRewards reward = DataManager.Instance.data_CityHallAffairs.rewardsInfo.rewardList[int.Parse(obj.name)];
 		if (reward.hasGet || reward.needAchievements > DataManager.Instance.data_CityHallAffairs.affairsInfo.curAchievements)
 			return;
-		Send(Cm_NewCityHallAffairs.Action.GET_ONE_REWARDS, int.Parse(obj.name));
+		QHUI_NewCityHallAffairs.Send(Cm_NewCityHallAffairs.Action.GET_ONE_REWARDS, 0, int.Parse(obj.name));
 	}
 
 	public void OnClickGetAll()
 	{
 		if (DataManager.Instance.data_CityHallAffairs.CanGetCount() == 0)
 			return;
-		Send(Cm_NewCityHallAffairs.Action.GET_ALL_CAN_GET_REWARDS, 0);
+		QHUI_NewCityHallAffairs.Send(Cm_NewCityHallAffairs.Action.GET_ALL_CAN_GET_REWARDS, 0);
 	}
 
 	public void OnClickClose()
@@ -78,13 +78,5 @@ public class QHUI_NewCityHallAward : UIBase
 	public void OnReceiveAffairs(GTCPMessage message)
 	{
 		Refresh();
-	}
-
-	void Send(Cm_NewCityHallAffairs.Action action, int rewardsId)
-	{
-		NCMNewCityHallAffairs m = new NCMNewCityHallAffairs();
-		m.msg.action = action;
-		m.msg.rewardsId = rewardsId;
-		GameClient.Instance.SendMessage(m);
 	}
 }
