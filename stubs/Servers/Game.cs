@@ -28,6 +28,7 @@ namespace Servers
 			Heroes.Register(server);
 			Mission.Register(server);
 			Profile.Register(server);
+			Activities.Register(server);
 		}
 
 		public static bool Online(Session s, int msgId)
@@ -78,6 +79,7 @@ namespace Servers
 			City.Sync(s);
 			Heroes.Sync(s);
 			Mission.Sync(s);
+			Activities.Sync(s);
 		}
 
 		/// <summary>
