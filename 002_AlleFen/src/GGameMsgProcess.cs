@@ -1429,6 +1429,15 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_Activities.SetData(msg.msg);
+            // The windows hear a taken award apart from a change of the activities.
+            if (msg.msg.action == Sm_Activities.Action.RESP_GET_REWARDS)
+            {
+                EventManager.DoGetAward_Activities();
+            }
+            else
+            {
+                EventManager.DoRefreshActivities();
+            }
         }
     }
 
@@ -1443,6 +1452,11 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_NewBarracks.SetData(msg.msg);
+            // the hero's troops changed: the barracks' detail draws them again
+            if (msg.msg.action == Sm_NewBarracks.Action.RESP_UP_SOLDIER_LEVEL || msg.msg.action == Sm_NewBarracks.Action.RESP_ADD_SOLDIER)
+            {
+                EventManager.DoRefreshBarracksDetail(msg.msg.heroId);
+            }
         }
     }
 
@@ -1461,6 +1475,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_Payment.SetData(msg.msg);
+            EventManager.DoRefreshVipCharge();
         }
     }
 
@@ -1574,6 +1589,15 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_DiscountAndLimitBuy.SetData(msg.msg);
+            // A synced list shows the shop template; a purchase shows what was bought.
+            if (msg.msg.action == Sm_DiscountAndLimitBuy.Action.RESP_BUY)
+            {
+                EventManager.DoBuy_DiscountAndLimitBuy();
+            }
+            else
+            {
+                EventManager.DoShowActivityWindow();
+            }
         }
     }
 
