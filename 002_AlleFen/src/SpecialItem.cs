@@ -140,7 +140,8 @@ public class SpecialItem : ItemBase
     }
 
     /// <summary>
-    /// Base attributes grown by (level - 1) times the per-level increment of the same slot.
+    /// Base attributes grown by level times the per-level increment of the same slot, as the reinforce panel and the
+    /// hero's attributes count them.
     /// </summary>
     public QHList<Int2> GetItemBaseAttrAfterReinforce()
     {
@@ -150,7 +151,7 @@ public class SpecialItem : ItemBase
         QHList<Int2> result = new QHList<Int2>();
         for (int i = 0; i < attrs.Count; i++)
         {
-            int add = i < inc.Count ? inc[i].field2 * (level - 1) : 0;
+            int add = i < inc.Count ? inc[i].field2 * level : 0;
             result.Add(new Int2(attrs[i].field1, attrs[i].field2 + add));
         }
         return result;
@@ -163,20 +164,21 @@ public class SpecialItem : ItemBase
     }
 
     /// <summary>
-    /// Attributes the antique's stars add: each reached star's "attr&amp;value" entry.
+    /// Attributes the antique's star gives: the star's RisesAstralAdditionalAttrs entry, "attr:value" pairs joined by '&amp;'.
     /// </summary>
     public QHList<Int2> GetStarLevelAttr()
     {
         QHList<Int2> result = new QHList<Int2>();
         QH_Data_ItemTemplate_Antique antique = mTableData as QH_Data_ItemTemplate_Antique;
-        if (antique == null)
+        int star = GetStarLevel();
+        if (antique == null || star <= 0 || star > antique.RisesAstralAdditionalAttrs.Count)
         {
             return result;
         }
-        int star = GetStarLevel();
-        for (int i = 0; i < star && i < antique.RisesAstralAdditionalAttrs.Count; i++)
+        string[] pairs = antique.RisesAstralAdditionalAttrs[star - 1].Split('&');
+        for (int i = 0; i < pairs.Length; i++)
         {
-            string[] kv = antique.RisesAstralAdditionalAttrs[i].Split('&');
+            string[] kv = pairs[i].Split(':');
             int k, v;
             if (kv.Length >= 2 && int.TryParse(kv[0], out k) && int.TryParse(kv[1], out v))
             {
@@ -187,26 +189,12 @@ public class SpecialItem : ItemBase
     }
 
     /// <summary>
-    /// Every star attribute of the antique with the star that unlocks it (attr, value, star).
+    /// The attributes the antique's levels unlock (level, attr, value): its AdditionAttrs.
     /// </summary>
     public QHList<Int3> GetAllLockAttr()
     {
-        QHList<Int3> result = new QHList<Int3>();
         QH_Data_ItemTemplate_Antique antique = mTableData as QH_Data_ItemTemplate_Antique;
-        if (antique == null)
-        {
-            return result;
-        }
-        for (int i = 0; i < antique.RisesAstralAdditionalAttrs.Count; i++)
-        {
-            string[] kv = antique.RisesAstralAdditionalAttrs[i].Split('&');
-            int k, v;
-            if (kv.Length >= 2 && int.TryParse(kv[0], out k) && int.TryParse(kv[1], out v))
-            {
-                result.Add(new Int3(k, v, i + 1));
-            }
-        }
-        return result;
+        return antique == null ? new QHList<Int3>() : new QHList<Int3>(antique.AdditionAttrs);
     }
 
     private QH_Data_EquipmentSet GetEquipSet()

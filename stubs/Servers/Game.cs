@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
-// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261 (the player's heroes), item bag 161 -> 160.
-// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade), heroes 260 -> 261 (the player's heroes).
+// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. The item bag 161 -> 160 and the blacksmith: Bag.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -20,11 +20,11 @@ namespace Servers
 			server.On(121, (s, body) => { if (Online(s, 121)) PlayerInfo(state, s, TcpServer.Parse<Cm_Player>(body)); });
 			server.On(131, (s, body) => { if (Online(s, 131)) Buildings(s, TcpServer.Parse<Cm_Buildings>(body)); });
 			server.On(260, (s, body) => { if (Online(s, 260)) Heros(s, TcpServer.Parse<Cm_Heros>(body)); });
-			server.On(161, (s, body) => { if (Online(s, 161)) ItemBag(s, TcpServer.Parse<Cm_ItemBag>(body)); });
 			server.On(520, (s, body) => { if (Online(s, 520)) Payment(s, TcpServer.Parse<Cm_Payment>(body)); });
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			Bag.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -276,23 +276,6 @@ namespace Servers
 				reply.hero.Add(hero);
 			}
 			s.Send(261, reply);
-		}
-
-		static void ItemBag(Session s, Cm_ItemBag req)
-		{
-			if (req.action != Cm_ItemBag.Action.SYNC_ALL)
-			{
-				Log.Line("game", "<- 161 " + req.action + " not answered");
-				return;
-			}
-			Sm_ItemBag reply = new Sm_ItemBag();
-			reply.action = Sm_ItemBag.Action.SYNC_ALL;
-			reply.maxCellCount = s.player.bagCells;
-			foreach (KeyValuePair<int, int> item in s.player.items)
-			{
-				reply.plainCell.Add(new Sm_PlainCell { itemTemplateId = item.Key, currentStackSize = item.Value });
-			}
-			s.Send(160, reply);
 		}
 
 		static void Payment(Session s, Cm_Payment req)

@@ -89,15 +89,12 @@ namespace Servers
 				}
 				else
 				{
-					int have;
-					player.items.TryGetValue(a.Key, out have);
-					player.items[a.Key] = have + a.Value;
-					items.plainCell.Add(new Sm_PlainCell { itemTemplateId = a.Key, currentStackSize = player.items[a.Key] });
+					Bag.Add(player, a.Key, a.Value, items);
 				}
 			}
 			player.mails.Remove(letter);
 			if (resources.items.Count > 0) s.Send(171, resources);
-			if (items.plainCell.Count > 0) s.Send(160, items);
+			if (items.plainCell.Count + items.pCellNotUseCellCout.Count + items.specialCell.Count > 0) s.Send(160, items);
 		}
 
 		static Sm_Mail Reply(Player player, Sm_Mail.Action action, int result)

@@ -354,6 +354,7 @@ namespace Servers
 			player.buildings[2] = 1;
 			player.heroes[101] = 1;
 			Mail.Welcome(player);
+			Bag.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;
