@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The bag and the blacksmith, from the city by taps: the bag (the function list's bag button) lists
+/// the player's items from the game server's state; using a supply box gives its money and star stone,
+/// selling a wash stone lowers its count and raises the money. At the forge (the city's blacksmith,
+/// building 5) reinforcing the sword takes its cost and raises its level, the armour's cost is more
+/// than the player has: the recharge prompt shows and nothing changes; the furnace decomposes the boots.
+/// </summary>
+[Collection("game")]
+public class BagTests
+{
+	readonly GameSession game;
+
+	public BagTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string City = Camera + "QHUI_CityMain(Clone)/";
+	const string Bag = Camera + "QHUI_MainBag(Clone)/";
+	const string Smith = Camera + "QHUI_Blacksmith(Clone)/";
+	const string Forge = Camera + "QHUI_BlacksmithBag(Clone)/";
+	const string Money = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	static int Have(int templateId)
+	{
+		return DataManager.Instance.data_itemBag.GetNormalItemNum(templateId);
+	}
+
+	static int Gold()
+	{
+		return DataManager.Instance.data_playerResource.GetResourceNum(1);
+	}
+
+	/// <summary>
+	/// The path of the cell in a grid that shows the item of the template.
+	/// </summary>
+	static string Cell(string grid, int templateId)
+	{
+		string found = null;
+		Assert.True(RunUntil(() =>
+		{
+			foreach (QHUI_Item item in GameObject.Find(grid).GetComponentsInChildren<QHUI_Item>())
+			{
+				if (item.mItem != null && item.mItem.tableId == templateId) found = grid + "/" + item.name;
+			}
+			return found != null;
+		}, 10), "no cell of " + templateId + " in " + grid);
+		return found;
+	}
+
+	static void OpenBag()
+	{
+		Click(City + "FuncList/ButtonBRArrow");
+		Click(City + "FuncList/GridVertical/ButtonBag");
+	}
+
+	static void CloseBag()
+	{
+		Click(Bag + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_MainBag(Clone)") == null, 5), "the bag stays");
+		// the function list the bag button stands in is closed again
+		Click(City + "FuncList/ButtonBRArrow");
+		Assert.True(RunUntil(() => GameObject.Find(City + "FuncList/GridVertical/ButtonBag") == null, 5), "the function list stays");
+	}
+
+	static void OpenForge()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/5");
+		Click(Smith + "ButtonForge");
+	}
+
+	static void CloseForge()
+	{
+		Click(Forge + "ButtonClose");
+		Click(Smith + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Blacksmith(Clone)") == null, 5), "the blacksmith stays");
+	}
+
+	[Fact]
+	public void UsingASupplyBoxGivesItsMoneyAndStarStone()
+	{
+		int boxes = Have(21002), stones = Have(21003), money = Gold();
+		OpenBag();
+		Click(Cell(Bag + "ScrollView/Grid", 21002));
+		Assert.Equal("Supply Box", Text(Bag + "ItemShow/Content/LabelName"));
+		Click(Bag + "ItemShow/Content/ButtonUse");
+		Click(Camera + "QHUI_ItemUse(Clone)/ButtonUse");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_MainBag_GetItem(Clone)/Grid/1") != null, 10), "no items got");
+		Assert.Equal("500", Text(Camera + "QHUI_MainBag_GetItem(Clone)/Grid/0/LabelItemNum"));
+		Assert.True(RunUntil(() => Gold() == money + 500 && Have(21003) == stones + 1, 10), "the box gave nothing");
+		Assert.Equal(boxes - 1, Have(21002));
+		Assert.Equal((boxes - 1).ToString(), Text(Bag + "ItemShow/Content/LabelCount"));
+		lock (game.host.state)
+		{
+			Assert.Equal(boxes - 1, game.player.items.GetValueOrDefault(21002));
+			Assert.Equal(money + 500, game.player.resources[1]);
+		}
+		Click(Camera + "QHUI_MainBag_GetItem(Clone)/ButtonClose");
+		CloseBag();
+	}
+
+	[Fact]
+	public void SellingAWashStoneLowersItsCountAndRaisesTheMoney()
+	{
+		int stones = Have(100000), money = Gold();
+		OpenBag();
+		string cell = Cell(Bag + "ScrollView/Grid", 100000);
+		Assert.Equal(stones.ToString(), Text(cell + "/LabelItemNum"));
+		Click(cell);
+		Click(Bag + "ItemShow/Content/ButtonSell");
+		Assert.Equal("5", Text(Camera + "QHUI_ItemSale(Clone)/LabelSaleMoneyNum"));
+		Click(Camera + "QHUI_ItemSale(Clone)/ButtonSale");
+		Assert.True(RunUntil(() => Text(cell + "/LabelItemNum") == (stones - 1).ToString(), 10), "the count did not go down");
+		Assert.True(RunUntil(() => Text(Money) == (money + 5).ToString(), 10), "the money shows " + Text(Money));
+		lock (game.host.state)
+		{
+			Assert.Equal(stones - 1, game.player.items[100000]);
+			Assert.Equal(money + 5, game.player.resources[1]);
+		}
+		CloseBag();
+	}
+
+	[Fact]
+	public void ReinforcingTheSwordRaisesItsLevelAndTakesItsCost()
+	{
+		int money = Gold();
+		OpenForge();
+		Click(Cell(Forge + "ScrollView/Grid", 30001));
+		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelName") == "Iron Sword", 5));
+		Assert.Equal("Lv.0\nGrade 2\n", Text(Forge + "ItemShow/LabelSimpleDesc"));
+		Assert.Equal("[ffffff]100[-]", Text(Forge + "ItemShow/Slide/Reinforce/LabelCostValue"));
+		Click(Forge + "ItemShow/Slide/Reinforce/ButtonReinforce");
+		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelSimpleDesc") == "Lv.1\nGrade 2\n", 10), "the level did not rise");
+		Assert.Equal(money - 100, Gold());
+		Assert.True(RunUntil(() => Text(Money) == (money - 100).ToString(), 10), "the money shows " + Text(Money));
+		lock (game.host.state)
+		{
+			Servers.Gear sword = game.player.gear.Values.First(g => g.templateId == 30001);
+			Assert.Equal(1, sword.level);
+			Assert.Equal(money - 100, game.player.resources[1]);
+		}
+		CloseForge();
+	}
+
+	[Fact]
+	public void ReinforcingWithTooLittleMoneyShowsThePromptAndChangesNothing()
+	{
+		int money = Gold();
+		OpenForge();
+		Click(Cell(Forge + "ScrollView/Grid", 30002));
+		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelName") == "Dragon Armour", 5));
+		Assert.Equal("[ff0000]50000[-]", Text(Forge + "ItemShow/Slide/Reinforce/LabelCostValue"));
+		Click(Forge + "ItemShow/Slide/Reinforce/ButtonReinforce");
+		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(prompt + "LabelDescribe") != null, 5), "no prompt");
+		Assert.StartsWith("Not enough money", Text(prompt + "LabelDescribe"));
+		RunUntil(() => false, 0.5f);
+		Assert.Equal("Lv.0\nGrade 5\n", Text(Forge + "ItemShow/LabelSimpleDesc"));
+		Assert.Equal(money, Gold());
+		lock (game.host.state)
+		{
+			Assert.Equal(0, game.player.gear.Values.First(g => g.templateId == 30002).level);
+		}
+		Click(prompt + "Grid/Button0001");
+		Assert.True(RunUntil(() => GameObject.Find(prompt + "LabelDescribe") == null, 5), "the prompt stays");
+		CloseForge();
+	}
+
+	[Fact]
+	public void DecomposingTheBootsInTheFurnaceGivesMoneyAndStones()
+	{
+		int money = Gold(), stones = Have(100000);
+		Click("CityMainAI(Clone)/gongnengjianzhu/5");
+		Click(Smith + "ButtonFurnace");
+		string furnace = Camera + "QHUI_Blacksmith_Furnace(Clone)/";
+		Click(Cell(furnace + "ScrollView/Grid", 30003));
+		Assert.Equal("30", Text(furnace + "Gain/Grid/item_1/itemNum"));
+		Assert.Equal("2", Text(furnace + "Gain/Grid/item_0/itemNum"));
+		Click(furnace + "ButtonExplain");
+		string got = Camera + "QHUI_BlackSmith_FurnaceItem(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(got + "Items/GainItem(Clone)") != null, 10), "no yield");
+		Assert.True(RunUntil(() => Gold() == money + 30 && Have(100000) == stones + 2, 10), "the yield did not come");
+		lock (game.host.state)
+		{
+			Assert.DoesNotContain(game.player.gear.Values, g => g.templateId == 30003);
+		}
+		Click(got + "ButtonOk");
+		Assert.Null(GameObject.Find(Camera + "QHUI_BlackSmith_FurnaceItem(Clone)"));
+		Click(furnace + "ButtonClose");
+		Click(Smith + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Blacksmith(Clone)") == null, 5), "the blacksmith stays");
+	}
+}
