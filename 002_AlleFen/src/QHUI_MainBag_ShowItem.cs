@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The bag's detail panel of the selected item, with its use and sell buttons; null clears it.
+/// The bag's detail panel of the selected item, with its use, sell and details buttons; null clears it.
 /// </summary>
 public class QHUI_MainBag_ShowItem : UIBase
 {
@@ -44,6 +44,17 @@ public class QHUI_MainBag_ShowItem : UIBase
 		if (mItem != null && UIManager.Instance.OpenUIWindow(UITYPE.ITEMSALE, SHOW_EFFECT.NONE))
 		{
 			UIManager.Instance.GetWindowScript<QHUI_ItemSale>(UITYPE.ITEMSALE).SetData(mItem);
+		}
+	}
+
+	/// <summary>
+	/// An equipment's or antique's details: the item info window.
+	/// </summary>
+	public void OnClickDetail()
+	{
+		if (mItem is SpecialItem && UIManager.Instance.OpenUIWindow(UITYPE.ITEMINFO, SHOW_EFFECT.NONE))
+		{
+			UIManager.Instance.GetWindowScript<QHUI_ItemInfo>(UITYPE.ITEMINFO).SetData(mItem);
 		}
 	}
 }
