@@ -36,7 +36,7 @@ namespace Servers
 		public static readonly Dictionary<int, int[,]> gifts = new Dictionary<int, int[,]> { { 21002, new[,] { { Money, 500 }, { 21003, 1 } } } };
 
 		/// <summary>
-		/// The demo bag: supply boxes, star and wash stones, sword shards; a sword, an armour and boots at level 0, two antiques.
+		/// The demo bag: supply boxes, star and wash stones, blade shards; a blade, an armour and boots at level 0, two antiques.
 		/// </summary>
 		public static void Seed(Player player)
 		{
@@ -106,7 +106,7 @@ namespace Servers
 				{
 					Gear piece = new Gear { id = player.nextGear++, templateId = templateId };
 					player.gear[piece.id] = piece;
-					changed.specialCell.Add(Cell(piece));
+					Put(piece, changed);
 				}
 				return changed;
 			}
@@ -156,6 +156,14 @@ namespace Servers
 			return new Sm_SpecialCell { itemTemplateId = piece.templateId, specialItem = item };
 		}
 
+		/// <summary>
+		/// A piece's cell into a 160 message: in the bag, or, worn, with the cells that use none.
+		/// </summary>
+		public static void Put(Gear piece, Sm_ItemBag changed)
+		{
+			(piece.hero == 0 ? changed.specialCell : changed.sCellNotUseCellCout).Add(Cell(piece));
+		}
+
 		static void Ext(Sm_SpecialItem item, Sm_SpecialItemExtInfo.KeyType key, string value)
 		{
 			item.extInfo.Add(new Sm_SpecialItemExtInfo { key = key, value = TcpServer.Bytes(value) });
@@ -189,7 +197,7 @@ namespace Servers
 			{
 				Sm_ItemBag all = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_ALL, maxCellCount = player.bagCells };
 				foreach (KeyValuePair<int, int> item in player.items) Add(player, item.Key, 0, all);
-				foreach (Gear g in player.gear.Values) (g.hero == 0 ? all.specialCell : all.sCellNotUseCellCout).Add(Cell(g));
+				foreach (Gear g in player.gear.Values) Put(g, all);
 				s.Send(160, all);
 				return;
 			}
@@ -312,7 +320,7 @@ namespace Servers
 				{
 					reply.oneClickInfo = req.action == Cm_EquipmentReinforce.Action.ONE_CLICK_REINFORCE ? new Sm_EquipmentReinforce_OneClick { itemId = piece.id, levelBefore = before, levelAfter = piece.level } : null;
 					Sm_ItemBag changed = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-					changed.specialCell.Add(Cell(piece));
+					Put(piece, changed);
 					Send(s, resources, changed);
 				}
 				Log.Line("game", "<- 220 " + req.action + " " + req.sid + ": " + reply.resultCode + (piece == null ? "" : ", level " + piece.level));
@@ -370,7 +378,7 @@ namespace Servers
 					reply.washResult.attrIncrementValue.Add(add);
 				}
 			}
-			if (reply.resultCode == 0) changed.specialCell.Add(Cell(piece));
+			if (reply.resultCode == 0) Put(piece, changed);
 			Log.Line("game", "<- 222 " + req.action + " " + req.itemId + ": " + reply.resultCode);
 			Send(s, resources, changed);
 			s.Send(223, reply);
@@ -395,7 +403,7 @@ namespace Servers
 			{
 				Add(player, int.Parse(cost[0]), -int.Parse(cost[1]), changed);
 				piece.star++;
-				changed.specialCell.Add(Cell(piece));
+				Put(piece, changed);
 				s.Send(160, changed);
 			}
 			Log.Line("game", "<- 230 RISE " + req.sid + ": " + reply.resultCode);
@@ -451,7 +459,7 @@ namespace Servers
 				if (piece.level >= max) piece.exp = 0;
 				s.Send(160, gone);
 				Sm_ItemBag changed = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-				changed.specialCell.Add(Cell(piece));
+				Put(piece, changed);
 				s.Send(160, changed);
 			}
 			Log.Line("game", "<- 232 ANTIQUEUPGRADE " + req.sid + ": " + reply.resultCode);

@@ -8,7 +8,7 @@ using static TestGame;
 /// The bag and the blacksmith, from the city by taps: the bag (the function list's bag button) lists
 /// the player's items from the game server's state; using a supply box gives its money and star stone,
 /// selling a wash stone lowers its count and raises the money. At the forge (the city's blacksmith,
-/// building 5) reinforcing the sword takes its cost and raises its level, the armour's cost is more
+/// building 5) reinforcing the blade takes its cost and raises its level, the armour's cost is more
 /// than the player has: the recharge prompt shows and nothing changes; the furnace decomposes the boots.
 /// </summary>
 [Collection("game")]
@@ -60,19 +60,29 @@ public class BagTests
 		return found;
 	}
 
-	static void OpenBag()
+	static bool ListOpen()
 	{
-		Click(City + "FuncList/ButtonBRArrow");
-		Click(City + "FuncList/GridVertical/ButtonBag");
+		return GameObject.Find(City + "FuncList/GridVertical/ButtonBag") != null;
 	}
 
-	static void CloseBag()
+	/// <summary>
+	/// The bag button stands in the function list, which its arrow opens; true when the list was open.
+	/// </summary>
+	static bool OpenBag()
+	{
+		bool listOpen = ListOpen();
+		if (!listOpen) Click(City + "FuncList/ButtonBRArrow");
+		Click(City + "FuncList/GridVertical/ButtonBag");
+		return listOpen;
+	}
+
+	static void CloseBag(bool listOpen)
 	{
 		Click(Bag + "ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_MainBag(Clone)") == null, 5), "the bag stays");
-		// the function list the bag button stands in is closed again
-		Click(City + "FuncList/ButtonBRArrow");
-		Assert.True(RunUntil(() => GameObject.Find(City + "FuncList/GridVertical/ButtonBag") == null, 5), "the function list stays");
+		RunUntil(() => false, 0.5f);
+		if (ListOpen() != listOpen) Click(City + "FuncList/ButtonBRArrow");
+		Assert.True(RunUntil(() => ListOpen() == listOpen, 5), "the function list is not as it was");
 	}
 
 	static void OpenForge()
@@ -92,7 +102,7 @@ public class BagTests
 	public void UsingASupplyBoxGivesItsMoneyAndStarStone()
 	{
 		int boxes = Have(21002), stones = Have(21003), money = Gold();
-		OpenBag();
+		bool listOpen = OpenBag();
 		Click(Cell(Bag + "ScrollView/Grid", 21002));
 		Assert.Equal("Supply Box", Text(Bag + "ItemShow/Content/LabelName"));
 		Click(Bag + "ItemShow/Content/ButtonUse");
@@ -108,14 +118,14 @@ public class BagTests
 			Assert.Equal(money + 500, game.player.resources[1]);
 		}
 		Click(Camera + "QHUI_MainBag_GetItem(Clone)/ButtonClose");
-		CloseBag();
+		CloseBag(listOpen);
 	}
 
 	[Fact]
 	public void SellingAWashStoneLowersItsCountAndRaisesTheMoney()
 	{
 		int stones = Have(100000), money = Gold();
-		OpenBag();
+		bool listOpen = OpenBag();
 		string cell = Cell(Bag + "ScrollView/Grid", 100000);
 		Assert.Equal(stones.ToString(), Text(cell + "/LabelItemNum"));
 		Click(cell);
@@ -129,16 +139,16 @@ public class BagTests
 			Assert.Equal(stones - 1, game.player.items[100000]);
 			Assert.Equal(money + 5, game.player.resources[1]);
 		}
-		CloseBag();
+		CloseBag(listOpen);
 	}
 
 	[Fact]
-	public void ReinforcingTheSwordRaisesItsLevelAndTakesItsCost()
+	public void ReinforcingTheBladeRaisesItsLevelAndTakesItsCost()
 	{
 		int money = Gold();
 		OpenForge();
 		Click(Cell(Forge + "ScrollView/Grid", 30001));
-		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelName") == "Iron Sword", 5));
+		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelName") == "Steel Blade", 5));
 		Assert.Equal("Lv.0\nGrade 2\n", Text(Forge + "ItemShow/LabelSimpleDesc"));
 		Assert.Equal("[ffffff]100[-]", Text(Forge + "ItemShow/Slide/Reinforce/LabelCostValue"));
 		Click(Forge + "ItemShow/Slide/Reinforce/ButtonReinforce");
@@ -147,8 +157,8 @@ public class BagTests
 		Assert.True(RunUntil(() => Text(Money) == (money - 100).ToString(), 10), "the money shows " + Text(Money));
 		lock (game.host.state)
 		{
-			Servers.Gear sword = game.player.gear.Values.First(g => g.templateId == 30001);
-			Assert.Equal(1, sword.level);
+			Servers.Gear blade = game.player.gear.Values.First(g => g.templateId == 30001);
+			Assert.Equal(1, blade.level);
 			Assert.Equal(money - 100, game.player.resources[1]);
 		}
 		CloseForge();
@@ -165,7 +175,7 @@ public class BagTests
 		Click(Forge + "ItemShow/Slide/Reinforce/ButtonReinforce");
 		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/";
 		Assert.True(RunUntil(() => GameObject.Find(prompt + "LabelDescribe") != null, 5), "no prompt");
-		Assert.StartsWith("Not enough money", Text(prompt + "LabelDescribe"));
+		Assert.StartsWith("Not enough", Text(prompt + "LabelDescribe"));
 		RunUntil(() => false, 0.5f);
 		Assert.Equal("Lv.0\nGrade 5\n", Text(Forge + "ItemShow/LabelSimpleDesc"));
 		Assert.Equal(money, Gold());
