@@ -130,10 +130,10 @@ namespace Servers
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
 		}
 
-		static Sm_Hero Hero(Session s, int heroId)
+		public static Sm_Hero Hero(Session s, int heroId)
 		{
 			Player player = s.player;
-			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = player.heroes[heroId], starLevel = 1, calssLevel = Class(player, heroId), solider = new Sm_Hero_Solider() };
+			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = player.heroes[heroId], starLevel = 1, calssLevel = Class(player, heroId), solider = City.Soldier(player, heroId) };
 			int[] skills;
 			if (s.server.state.heroSkills.TryGetValue(heroId, out skills))
 			{
