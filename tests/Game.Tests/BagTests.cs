@@ -28,11 +28,6 @@ public class BagTests
 	const string Forge = Camera + "QHUI_BlacksmithBag(Clone)/";
 	const string Money = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	static int Have(int templateId)
 	{
 		return DataManager.Instance.data_itemBag.GetNormalItemNum(templateId);
