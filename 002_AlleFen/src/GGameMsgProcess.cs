@@ -1614,6 +1614,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         {
             DataManager.Instance.data_MilitaryRank_Market.SetData(msg.msg.marketInfo);
         }
+        QHUICtr_Pvp.Instance.OnMilitaryRank(msg.msg);
     }
 
     public void OnSMMysteryMarket(GTCPMessage message)

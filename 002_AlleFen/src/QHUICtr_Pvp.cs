@@ -3,9 +3,10 @@ using AlleFen;
 using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
-/// Arena helpers: the arena's requests and what its replies lead to (the hero choice against an
-/// opponent, the battle, its playback, the ranking), the saved defence line-ups and the conversions
-/// of a line-up (slot to hero id) into the lists the requests carry.
+/// Arena and officer rank helpers: the arena's requests and what its replies and the officer
+/// ranks' replies lead to (the hero choice against an opponent, the battles, a playback, the
+/// windows they open), the saved defence line-ups and the conversions of a line-up (slot to hero
+/// id) into the lists the requests carry.
 /// </summary>
 public class QHUICtr_Pvp
 {
@@ -92,6 +93,48 @@ public class QHUICtr_Pvp
         if (UIManager.Instance.IsOpen(UITYPE.PVP))
         {
             UIManager.Instance.GetWindowScript<QHUI_Pvp>(UITYPE.PVP).Refresh();
+        }
+    }
+
+    public static void RequestOfficer(Cm_MilitaryRank.Action action)
+    {
+        NCMMilitaryRank m = new NCMMilitaryRank();
+        m.msg.action = action;
+        GameClient.Instance.SendMessage(m);
+    }
+
+    /// <summary>
+    /// An officer rank reply, once its data is kept: the officer window opens or shows it, a match
+    /// plays its battle, the ranking opens, a salary is toasted, a stored line-up closes the hero
+    /// choice.
+    /// </summary>
+    public void OnMilitaryRank(Sm_MilitaryRank msg)
+    {
+        switch (msg.action)
+        {
+            case Sm_MilitaryRank.Action.RESP_STOREDEFEND:
+                UIManager.Instance.CloseUIWindow(UITYPE.PVE_SELECTHERO);
+                break;
+            case Sm_MilitaryRank.Action.RESP_MATCH:
+                UIManager.Instance.CloseUIWindow(UITYPE.PVE_SELECTHERO);
+                SceneManager.Instance.StartPost(RuntimeCommon.GetStringByBuffer(msg.battleScript));
+                break;
+            case Sm_MilitaryRank.Action.RESP_RANK_LIST:
+                UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerRank, SHOW_EFFECT.NONE);
+                break;
+        }
+        if (UIManager.Instance.IsOpen(UITYPE.PvpOfficerUp))
+        {
+            QHUI_Pvp_OfficerUp officer = UIManager.Instance.GetWindowScript<QHUI_Pvp_OfficerUp>(UITYPE.PvpOfficerUp);
+            officer.Refresh();
+            if (msg.showDif != null)
+            {
+                officer.ShowToaster(msg.showDif);
+            }
+        }
+        else if (msg.action == Sm_MilitaryRank.Action.RESP_SYNC)
+        {
+            UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerUp, SHOW_EFFECT.NONE);
         }
     }
 

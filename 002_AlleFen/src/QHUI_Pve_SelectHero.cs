@@ -1592,7 +1592,7 @@ public class QHUI_Pve_SelectHero : UIBase
 		}
 		else if(enterType == EnterType.OfficerSTOREHERO)
 		{
-			
+			PlayerPrefManager.SetDicListValue_KIntVInt(QHUICtr_Pvp.officerHeroListKey,selectHeroList);
 			List<Sm_MilitaryRank_HeroIdAndLoc> heroInfo = QHUICtr_Pvp.GetOfficerHeroIdAndLocList(selectHeroList);
 			GGameMsgProcess.Instance.RequestStoreDefend(heroInfo);
 		}
@@ -1603,6 +1603,7 @@ public class QHUI_Pve_SelectHero : UIBase
 		}
 		else if(enterType == EnterType.PostChallenge)
 		{
+			PlayerPrefManager.SetDicListValue_KIntVInt(QHUICtr_Pvp.officerHeroListKey,selectHeroList);
 			List<Sm_MilitaryRank_HeroIdAndLoc> heroInfo = QHUICtr_Pvp.GetOfficerHeroIdAndLocList(selectHeroList);
 			GGameMsgProcess.Instance.RequestStoreDefend(heroInfo);
 			GGameMsgProcess.Instance.RequestGetMilitaryRank_Match();

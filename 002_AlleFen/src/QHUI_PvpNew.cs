@@ -16,6 +16,11 @@ public class QHUI_PvpNew : UIBase
         UIManager.Instance.OpenUIWindow(UITYPE.PVP, SHOW_EFFECT.NONE);
     }
 
+    public void OnClickOfficer()
+    {
+        QHUICtr_Pvp.RequestOfficer(soldaNia.mProject.gameServer.protos.Cm_MilitaryRank.Action.SYNC);
+    }
+
     public void OnClickClose()
     {
         UIManager.Instance.CloseUIWindow(UITYPE.PvpNew);

@@ -21,7 +21,8 @@ public class SData_MilitaryRank
     public Sm_MilitaryRank_Market goods = new Sm_MilitaryRank_Market();
 
     /// <summary>
-    /// A message carries only the parts of the rank state its action concerns.
+    /// A message carries only the parts of the rank state its action concerns; a reply without a
+    /// ranking keeps the last one.
     /// </summary>
     public void SetData(Sm_MilitaryRank data)
     {
@@ -34,6 +35,12 @@ public class SData_MilitaryRank
             myInfo = data.myInfo;
             changeScore = myInfo.score - oldScore;
         }
+        if (data.rankList.Count > 0)
+        {
+            rankList = data.rankList;
+        }
+        rankInfo = data.rankInfo;
+        freeTime = data.remainPlunderNum;
         hasBuytime = data.hasBuyTime;
         isMoney = data.isMoney;
         if (data.marketInfo != null)

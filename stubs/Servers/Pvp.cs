@@ -1,9 +1,12 @@
-// Stands in for the game server's arena and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2, BATTLE_PLAY_BACK,
-// STOREDEFEND, SYNC_RANK_INFO), rankings 366 -> 367 (PVP), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
+// Stands in for the game server's arena, officer ranks and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2,
+// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY),
+// rankings 366 -> 367 (PVP, MILITARYRANK), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
 // rivals with heroes are seeded beside the others; a player is ranked below the rest when first seen. A fight is made into
 // a battle script by the client's own script maker (as the game server does), from both sides' heroes at their levels; a
 // won fight against a better ranked player swaps the two ranks. Every fight is kept with its script for playback. The
-// tries a day are the PVPConfig row ArenaTries.
+// officer ranks go by score: the first three hold the CountryBattlePost rows Posts (whose ItemList is the salary, taken
+// once); a match fights the player nearest in score, and a win adds the score OfficerWinScore. The tries a day are the
+// PVPConfig rows ArenaTries and OfficerTries.
 using System;
 using System.Collections.Generic;
 using AlleFen;
@@ -18,6 +21,10 @@ namespace Servers
 		// arena rank (0: not ranked yet), tries left (-1: not counted yet), the defending heroes the player set (slot -> hero id)
 		public int pvpRank, pvpTries = -1;
 		public readonly SortedDictionary<int, int> pvpDefence = new SortedDictionary<int, int>();
+		// officer rank: score, wins in a row and the best run, matches left (-1: not counted yet), salary taken, the line-up
+		public int officerScore, officerWins, officerBestWins, officerTries = -1;
+		public bool officerPaid;
+		public readonly SortedDictionary<int, int> officerDefence = new SortedDictionary<int, int>();
 	}
 
 	public partial class State
@@ -34,13 +41,14 @@ namespace Servers
 
 	public static class Pvp
 	{
-		public const int ArenaTries = 1101;
+		public const int ArenaTries = 1101, OfficerTries = 1102, OfficerWinScore = 1103;
+		public static readonly int[] Posts = { 21001, 21002, 21003 };
 
-		// the rivals: name, level, head, country, then their heroes (hero id, level), which all defend
+		// the rivals: name, level, head, country, officer score, then their heroes (hero id, level), which all defend
 		static readonly object[][] Rivals = {
-			new object[] { "Lu Bu", 30, 2, "SHU", 101, 30, 102, 30 },
-			new object[] { "Zhang Liao", 20, 3, "WEI", 101, 15 },
-			new object[] { "Hua Xiong", 5, 4, "WU", 202, 1 },
+			new object[] { "Lu Bu", 30, 2, "SHU", 300, 101, 30, 102, 30 },
+			new object[] { "Zhang Liao", 20, 3, "WEI", 200, 101, 15 },
+			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
 		};
 
 		public static void Register(TcpServer server)
@@ -53,8 +61,9 @@ namespace Servers
 				string name = (string)rival[0];
 				Player p = state.AddPlayer(state.AddAccount(name.Replace(" ", "").ToLower(), "arena"), 3, name, 1, (int)rival[2], (string)rival[3]);
 				p.level = (int)rival[1];
+				p.officerScore = (int)rival[4];
 				p.heroes.Clear();
-				for (int i = 4; i < rival.Length; i += 2)
+				for (int i = 5; i < rival.Length; i += 2)
 				{
 					p.heroes[(int)rival[i]] = (int)rival[i + 1];
 					p.pvpDefence[i / 2 - 2] = (int)rival[i];
@@ -62,6 +71,7 @@ namespace Servers
 				Rank(state, p);
 			}
 			server.On(360, (s, body) => { if (s.player != null) Arena(s, TcpServer.Parse<Cm_Pvp>(body)); });
+			server.On(362, (s, body) => { if (s.player != null) Officer(s, TcpServer.Parse<Cm_MilitaryRank>(body)); });
 			server.On(366, (s, body) => { if (s.player != null) Ranking(s, TcpServer.Parse<Cm_RANK>(body)); });
 			server.On(470, (s, body) => { if (s.player != null) Marquee(s, TcpServer.Parse<Cm_Marquee>(body)); });
 		}
@@ -105,10 +115,7 @@ namespace Servers
 				{
 					reply.battleTargetId = req.bePlunderId;
 					reply.enemyInfo = new Sm_Pvp_Enemy { enemyId = req.bePlunderId };
-					foreach (KeyValuePair<int, int> d in Defence(enemy))
-					{
-						reply.enemyInfo.defendHeros.Add(new Sm_Pvp_Hero { heroId = d.Value, level = enemy.heroes[d.Value], starLevel = 1, calssLevel = 1, idx = d.Key, solider = new Sm_Common_Battle_NewSolider() });
-					}
+					foreach (KeyValuePair<int, int> d in Defence(enemy.pvpDefence, enemy)) reply.enemyInfo.defendHeros.Add(PvpHero(enemy, d));
 				}
 			}
 			else if (req.action == Cm_Pvp.Action.GO_TO_BATTLE_2)
@@ -163,6 +170,130 @@ namespace Servers
 			s.Send(361, reply);
 		}
 
+		static void Officer(Session s, Cm_MilitaryRank req)
+		{
+			Player player = s.player;
+			State state = s.server.state;
+			Sm_MilitaryRank reply = new Sm_MilitaryRank();
+			if (player.officerTries < 0) player.officerTries = (int)Tables.Number("PVPConfig", OfficerTries, 1);
+			if (req.action == Cm_MilitaryRank.Action.SYNC || req.action == Cm_MilitaryRank.Action.RANK_LIST)
+			{
+				reply.action = req.action == Cm_MilitaryRank.Action.SYNC ? Sm_MilitaryRank.Action.RESP_SYNC : Sm_MilitaryRank.Action.RESP_RANK_LIST;
+				reply.rankList.AddRange(OfficerRanks(state, req.action == Cm_MilitaryRank.Action.SYNC ? Posts.Length : int.MaxValue));
+			}
+			else if (req.action == Cm_MilitaryRank.Action.STOREDEFEND)
+			{
+				reply.action = Sm_MilitaryRank.Action.RESP_STOREDEFEND;
+				if (req.defendHeros.Count == 0 || !req.defendHeros.TrueForAll(h => player.heroes.ContainsKey(h.id)))
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.officerDefence.Clear();
+					foreach (Sm_MilitaryRank_HeroIdAndLoc h in req.defendHeros) player.officerDefence[h.idx] = h.id;
+					reply.defendHeros.AddRange(req.defendHeros);
+				}
+			}
+			else if (req.action == Cm_MilitaryRank.Action.MATCH)
+			{
+				reply.action = Sm_MilitaryRank.Action.RESP_MATCH;
+				Player enemy = null;
+				foreach (Player p in state.playersById.Values)
+				{
+					if (p != player && p.heroes.Count > 0 && (enemy == null || Math.Abs(p.officerScore - player.officerScore) < Math.Abs(enemy.officerScore - player.officerScore))) enemy = p;
+				}
+				if (enemy == null || player.officerTries <= 0)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.officerTries--;
+					SortedDictionary<int, int> theirs = Defence(enemy.officerDefence, enemy);
+					Cm_BEX_Data script = Script(state, player, Defence(player.officerDefence, player), enemy, theirs);
+					bool won = script.winSide == BATTLE_SIDE.A;
+					player.officerWins = won ? player.officerWins + 1 : 0;
+					player.officerBestWins = Math.Max(player.officerBestWins, player.officerWins);
+					if (won) player.officerScore += (int)Tables.Number("PVPConfig", OfficerWinScore, 1);
+					reply.battleScript = TcpServer.Bytes(JsonHelper.SerializeObject(script));
+					reply.targetInfo = OfficerInfo(state, enemy);
+					reply.enemy = new Sm_MilitaryRank_Enemy { enemyId = TcpServer.Bytes(enemy.id) };
+					foreach (KeyValuePair<int, int> d in theirs) reply.enemy.defendHeros.Add(PvpHero(enemy, d));
+				}
+			}
+			else if (req.action == Cm_MilitaryRank.Action.MONEY)
+			{
+				reply.action = Sm_MilitaryRank.Action.RESP_MONEY;
+				int post = Post(state, player);
+				if (post == 0 || player.officerPaid)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.officerPaid = true;
+					// the post's ItemList: its count, then item and count
+					Dictionary<int, int> salary = new Dictionary<int, int>();
+					for (int i = 0; i < Tables.Number("CountryBattlePost", post, 2); i++) salary[(int)Tables.Number("CountryBattlePost", post, 3 + 2 * i)] = (int)Tables.Number("CountryBattlePost", post, 4 + 2 * i);
+					Mail.Grant(s, salary);
+					reply.showDif = new Sm_MilitaryRank_Show_Dif();
+					foreach (KeyValuePair<int, int> item in salary) reply.showDif.resource.Add(new Sm_MilitaryRank_Resource { itemId = item.Key, count = item.Value });
+				}
+			}
+			else
+			{
+				Log.Line("game", "<- 362 " + req.action + " not answered");
+				return;
+			}
+			reply.myInfo = OfficerInfo(state, player);
+			reply.remainPlunderNum = player.officerTries;
+			reply.isMoney = player.officerPaid;
+			Log.Line("game", "<- 362 " + req.action + ": " + reply.resultCode);
+			s.Send(363, reply);
+		}
+
+		/// <summary>
+		/// The officer ranking, best score first, at most count players.
+		/// </summary>
+		static List<Sm_MilitaryRankList> OfficerRanks(State state, int count)
+		{
+			List<Player> players = OfficerOrder(state);
+			List<Sm_MilitaryRankList> ranks = new List<Sm_MilitaryRankList>();
+			for (int i = 0; i < players.Count && i < count; i++)
+			{
+				Player p = players[i];
+				ranks.Add(new Sm_MilitaryRankList { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), rank = i + 1, socre = p.officerScore, militaryRank = Post(state, p), maxWinTimes = p.officerBestWins, iconId = p.iconId, vipLv = p.vipLevel });
+			}
+			return ranks;
+		}
+
+		static List<Player> OfficerOrder(State state)
+		{
+			List<Player> players = new List<Player>(state.playersById.Values);
+			players.Sort((a, b) => a.officerScore != b.officerScore ? b.officerScore.CompareTo(a.officerScore) : string.CompareOrdinal(a.id, b.id));
+			return players;
+		}
+
+		/// <summary>
+		/// The post the player's officer rank holds, or 0.
+		/// </summary>
+		static int Post(State state, Player player)
+		{
+			int rank = OfficerOrder(state).IndexOf(player);
+			return rank < Posts.Length ? Posts[rank] : 0;
+		}
+
+		static Sm_MilitaryRank_PlayerInfo OfficerInfo(State state, Player p)
+		{
+			return new Sm_MilitaryRank_PlayerInfo { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), headId = p.iconId, level = p.level, rank = OfficerOrder(state).IndexOf(p) + 1, score = p.officerScore, winTimes = p.officerWins, militaryRank = Post(state, p), maxWinTimes = p.officerBestWins };
+		}
+
+		static Sm_Pvp_Hero PvpHero(Player player, KeyValuePair<int, int> d)
+		{
+			return new Sm_Pvp_Hero { heroId = d.Value, level = player.heroes[d.Value], starLevel = 1, calssLevel = 1, idx = d.Key, solider = new Sm_Common_Battle_NewSolider() };
+		}
+
 		static void Ranking(Session s, Cm_RANK req)
 		{
 			State state = s.server.state;
@@ -171,6 +302,11 @@ namespace Servers
 			{
 				reply.rankPvp.AddRange(Ranks(state));
 				reply.myPvpInfo = PlayerInfo(state, s.player);
+			}
+			else if (req.action == Cm_RANK.Action.MILITARYRANK)
+			{
+				reply.rankMilitaryRank.AddRange(OfficerRanks(state, int.MaxValue));
+				reply.myMilitaryInfo = OfficerInfo(state, s.player);
 			}
 			else
 			{
@@ -186,7 +322,7 @@ namespace Servers
 		static Sm_Pvp_Info Info(State state, Player player)
 		{
 			Sm_Pvp_Info info = new Sm_Pvp_Info { pvpRank = Rank(state, player), hasPlunderNum = player.pvpTries };
-			foreach (KeyValuePair<int, int> d in Defence(player)) info.defendHeros.Add(new Sm_Pvp_HeroIdAndLoc { idx = d.Key, id = d.Value });
+			foreach (KeyValuePair<int, int> d in Defence(player.pvpDefence, player)) info.defendHeros.Add(new Sm_Pvp_HeroIdAndLoc { idx = d.Key, id = d.Value });
 			foreach (Sm_Pvp_RankInfo r in Ranks(state))
 			{
 				if (r.rank < info.pvpRank && r.rank >= info.pvpRank - 5) info.enemys.Add(r.playerInfo);
@@ -232,11 +368,11 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The defending heroes: those the player set, or else the player's first hero.
+		/// A line-up: the one the player set, or else the player's first hero.
 		/// </summary>
-		static SortedDictionary<int, int> Defence(Player player)
+		static SortedDictionary<int, int> Defence(SortedDictionary<int, int> set, Player player)
 		{
-			SortedDictionary<int, int> defence = new SortedDictionary<int, int>(player.pvpDefence);
+			SortedDictionary<int, int> defence = new SortedDictionary<int, int>(set);
 			if (defence.Count == 0 && player.heroes.Count > 0) defence[0] = new List<int>(player.heroes.Keys)[0];
 			return defence;
 		}
@@ -247,10 +383,7 @@ namespace Servers
 		/// </summary>
 		public static Fight Attack(State state, Player attacker, SortedDictionary<int, int> heroes, Player defender)
 		{
-			Sm_BEX_Data data = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1, extendField = attacker.name + "," + defender.name };
-			foreach (KeyValuePair<int, int> h in heroes) data.teamAHeroList.Add(Hero(state, h.Value, attacker.heroes[h.Value], h.Key));
-			foreach (KeyValuePair<int, int> h in Defence(defender)) data.teamBHeroList.Add(Hero(state, h.Value, defender.heroes[h.Value], h.Key));
-			Cm_BEX_Data script = new BEX_ScriptMaker().StartMakeScript(data);
+			Cm_BEX_Data script = Script(state, attacker, heroes, defender, Defence(defender.pvpDefence, defender));
 			Fight fight = new Fight { id = State.NewCode(), time = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), script = JsonHelper.SerializeObject(script), attacker = attacker, defender = defender, won = script.winSide == BATTLE_SIDE.A };
 			state.fights.Add(fight);
 			int mine = Rank(state, attacker), theirs = Rank(state, defender);
@@ -260,6 +393,17 @@ namespace Servers
 				defender.pvpRank = mine;
 			}
 			return fight;
+		}
+
+		/// <summary>
+		/// The battle of two line-ups (slot -> hero id), side A the attacker's, made by the client's script maker.
+		/// </summary>
+		static Cm_BEX_Data Script(State state, Player attacker, SortedDictionary<int, int> heroes, Player defender, SortedDictionary<int, int> defence)
+		{
+			Sm_BEX_Data data = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1, extendField = attacker.name + "," + defender.name };
+			foreach (KeyValuePair<int, int> h in heroes) data.teamAHeroList.Add(Hero(state, h.Value, attacker.heroes[h.Value], h.Key));
+			foreach (KeyValuePair<int, int> h in defence) data.teamBHeroList.Add(Hero(state, h.Value, defender.heroes[h.Value], h.Key));
+			return new BEX_ScriptMaker().StartMakeScript(data);
 		}
 
 		/// <summary>

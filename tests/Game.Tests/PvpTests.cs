@@ -50,14 +50,17 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// Every hero of the hero choice goes into the line-up, which is sent.
+	/// Every hero of the hero choice goes into the line-up (a tap on one the saved line-up holds would
+	/// take it out), which is sent.
 	/// </summary>
 	static void PickAllAndStart()
 	{
 		Assert.True(RunUntil(() => GameObject.Find(Heroes + "HeroList/Grid/Hero_0000") != null, 10), "no hero choice");
+		List<int> saved = new List<int>();
+		foreach (int slot in DataManager.Instance.onBattleHeroList.keyList) saved.Add(DataManager.Instance.onBattleHeroList[slot].tableID);
 		foreach (Transform hero in GameObject.Find(Heroes + "HeroList/Grid").transform)
 		{
-			if (hero.gameObject.activeSelf) Click(Heroes + "HeroList/Grid/" + hero.name);
+			if (hero.gameObject.activeSelf && !saved.Contains(hero.GetComponent<QHUI_HeroHead>().sHeroData.tableID)) Click(Heroes + "HeroList/Grid/" + hero.name);
 		}
 		Click(Heroes + "ButtonStartBattle");
 	}
@@ -137,6 +140,32 @@ public class PvpTests
 		}
 		Assert.True(RunUntil(() => GameObject.Find(Arena + "Defence/Hero0000/SpriteHead").GetComponent<UISprite>().spriteName == "Head_" + hero, 5), "the defence is not shown");
 		CloseArena();
+	}
+
+	[Fact]
+	public void AnOfficerMatchIsFought()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/12");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
+		string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/";
+		int tries, score;
+		Assert.True(RunUntil(() => GameObject.Find(officer + "Tops/Item0000") != null, 10), "no officer window");
+		lock (game.host.state) tries = game.player.officerTries;
+		Assert.Equal(tries.ToString(), Text(officer + "Surplus/Value"));
+		Assert.Equal("Lu Bu", Text(officer + "Tops/Item0000/LabelName"));
+		Click(officer + "ButtonMatch");
+		PickAllAndStart();
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.POST_WAR && GameObject.Find("SceneAI") != null, 10), "no match");
+		SceneAI_BattleAuto match = GameObject.Find("SceneAI").GetComponent<SceneAI_BattleExPost>();
+		Assert.True(RunUntil(() => match.phase == SceneAI_BattleAuto.BATTLE_PHASE.RESULT, 60), "the match did not end");
+		lock (game.host.state)
+		{
+			Assert.Equal(tries - 1, game.player.officerTries);
+			score = game.player.officerScore;
+		}
+		Assert.Equal(match.bexData.winSide == BATTLE_SIDE.A ? 20 : 0, score);
+		Assert.Equal(score, DataManager.Instance.data_MilitaryRank.myInfo.score);
+		BackToCity();
 	}
 
 	[Fact]
