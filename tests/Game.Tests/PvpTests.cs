@@ -169,6 +169,57 @@ public class PvpTests
 	}
 
 	[Fact]
+	public void TheArenaRankingListsThePlayers()
+	{
+		OpenArena();
+		Click(Arena + "ButtonRank");
+		string rank = Camera + "QHUI_PvpRank(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(rank + "Grid/Item0003") != null, 10), "no ranking");
+		Assert.Equal("Zhang Liao", Text(rank + "Grid/Item0001/LabelName"));
+		Assert.Equal("4", Text(rank + "Grid/Item0003/LabelRank"));
+		lock (game.host.state) Assert.Equal(game.player.pvpRank.ToString(), Text(rank + "Mine/LabelRankValue"));
+		Click(rank + "ButtonClose");
+		CloseArena();
+	}
+
+	[Fact]
+	public void TheSanguoRankingListsThePlayersWithTheirRanks()
+	{
+		string city = Camera + "QHUI_CityMain(Clone)/FuncList/";
+		string window = Camera + "QHUI_SanguoRank(Clone)/";
+		// the ranking opens from level 15 (the city main's check); the level as the game server would send it
+		int level = DataManager.Instance.data_player.level;
+		DataManager.Instance.data_player.level = 15;
+		try
+		{
+			if (GameObject.Find(city + "GridHorizontal/ButtonSanguoRank") == null) Click(city + "ButtonBRArrow");
+			Click(city + "GridHorizontal/ButtonSanguoRank");
+			Assert.True(RunUntil(() => GameObject.Find(window + "PvpRank/Grid/Item0000") != null, 10), "no arena ranking");
+			Assert.Equal("Lu Bu", Text(window + "PvpRank/Grid/Item0000/LabelName"));
+			Assert.Equal("30", Text(window + "PvpRank/Grid/Item0000/LabelLevel"));
+			lock (game.host.state) Assert.Equal(game.player.pvpRank.ToString(), Text(window + "PvpRank/Mine/LabelRankValue"));
+			Click(window + "ButtonOfficer");
+			Assert.True(RunUntil(() => GameObject.Find(window + "OfficerRank/Grid/Item0002") != null, 10), "no officer ranking");
+			Assert.Equal("Zhang Liao", Text(window + "OfficerRank/Grid/Item0001/LabelName"));
+			// the first three ranks show as badges
+			Assert.Equal("image_Paihang06", GameObject.Find(window + "OfficerRank/Grid/Item0001/SpriteRank").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Colonel", Text(window + "OfficerRank/Grid/Item0001/LabelOfficer"));
+			Assert.Equal("200", Text(window + "OfficerRank/Grid/Item0001/LabelScore"));
+			Click(window + "OfficerRank/Grid/Item0001/ButtonReward");
+			string reward = Camera + "QHUI_Sanguo_Rewards(Clone)/";
+			Assert.True(RunUntil(() => GameObject.Find(reward + "Rewards/Item0000") != null, 10), "no rank reward");
+			Assert.Equal("45", Text(reward + "Rewards/Item0000/LabelNum"));
+			Click(reward + "ButtonOk");
+			Click(window + "ButtonClose");
+			Assert.True(RunUntil(() => GameObject.Find(window) == null && GameObject.Find(reward) == null, 5), "the ranking stays");
+		}
+		finally
+		{
+			DataManager.Instance.data_player.level = level;
+		}
+	}
+
+	[Fact]
 	public void AnAttackWithNoTriesLeftIsRefused()
 	{
 		int tries;
