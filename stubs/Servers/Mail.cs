@@ -75,10 +75,19 @@ namespace Servers
 
 		static void Take(Session s, Letter letter)
 		{
+			GiveGoods(s, letter.attachments);
+			s.player.mails.Remove(letter);
+		}
+
+		/// <summary>
+		/// Adds resources (ids below 1000, a negative count takes) and items to the player and sends their new counts.
+		/// </summary>
+		public static void GiveGoods(Session s, Dictionary<int, int> goods)
+		{
 			Player player = s.player;
 			Sm_ResourcePoint resources = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
 			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (KeyValuePair<int, int> a in letter.attachments)
+			foreach (KeyValuePair<int, int> a in goods)
 			{
 				if (a.Key < 1000)
 				{
@@ -95,7 +104,6 @@ namespace Servers
 					items.plainCell.Add(new Sm_PlainCell { itemTemplateId = a.Key, currentStackSize = player.items[a.Key] });
 				}
 			}
-			player.mails.Remove(letter);
 			if (resources.items.Count > 0) s.Send(171, resources);
 			if (items.plainCell.Count > 0) s.Send(160, items);
 		}

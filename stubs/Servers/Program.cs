@@ -304,8 +304,6 @@ namespace Servers
 		// building upgrades as the client's Building table has them (Cost_Money, Cost_Time): building id -> by the level upgraded from
 		public readonly Dictionary<int, int[]> upgradeMoney = new Dictionary<int, int[]> { { 1, new[] { 0, 500, 1500, 3000, 6000 } }, { 2, new[] { 0, 300, 900, 2000, 4000 } } };
 		public readonly Dictionary<int, int[]> upgradeSeconds = new Dictionary<int, int[]> { { 1, new[] { 0, 3, 60, 300, 900 } }, { 2, new[] { 0, 0, 30, 120, 600 } } };
-		// campaign stages as the client's PVEStage table has them (EnterEnergy, SucMoney, SucExp): stage id -> values
-		public readonly Dictionary<int, int[]> stages = new Dictionary<int, int[]> { { 1000, new[] { 0, 0, 0 } }, { 101001, new[] { 6, 100, 10 } }, { 101002, new[] { 6, 120, 12 } } };
 		// hero skills as the client's HeroBase table has them (SkillList): hero id -> skill ids
 		public readonly Dictionary<int, int[]> heroSkills = new Dictionary<int, int[]> { { 101, new[] { 10001, 20101 } } };
 		int nextAccount = 10000, nextPlayer = 1;
