@@ -75,19 +75,19 @@ namespace Servers
 
 		static void Take(Session s, Letter letter)
 		{
-			GiveGoods(s, letter.attachments);
 			s.player.mails.Remove(letter);
+			Grant(s, letter.attachments);
 		}
 
 		/// <summary>
-		/// Adds resources (ids below 1000, a negative count takes) and items to the player and sends their new counts.
+		/// Adds resources (ids below 1000, 171) and items (plain cells, 160) to the player; missions' rewards too.
 		/// </summary>
-		public static void GiveGoods(Session s, Dictionary<int, int> goods)
+		public static void Grant(Session s, Dictionary<int, int> gifts)
 		{
 			Player player = s.player;
 			Sm_ResourcePoint resources = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
 			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (KeyValuePair<int, int> a in goods)
+			foreach (KeyValuePair<int, int> a in gifts)
 			{
 				if (a.Key < 1000)
 				{

@@ -97,7 +97,7 @@ namespace Servers
 			}
 			player.fighting = req.stageId;
 			reply.currentStageId = req.stageId;
-			Mail.GiveGoods(s, new Dictionary<int, int> { { 3, -Cell(req.stageId, EnterEnergy) } });
+			Mail.Grant(s, new Dictionary<int, int> { { 3, -Cell(req.stageId, EnterEnergy) } });
 		}
 
 		static void End(Session s, Cm_Pve req, Sm_Pve reply)
@@ -152,7 +152,7 @@ namespace Servers
 			player.stageAttacks[stageId] = attacks + rounds;
 			player.exp += Cell(stageId, SucExp) * rounds;
 			reply.chapterLis.Add(Chapter(player, stageId / 1000));
-			Mail.GiveGoods(s, goods);
+			Mail.Grant(s, goods);
 			s.Send(120, Game.Info(player, new Sm_Player { action = Sm_Player.Action.Action_ResetPlayerInfo }));
 		}
 
@@ -200,7 +200,7 @@ namespace Servers
 				goods[int.Parse(idAndCount[0])] = int.Parse(idAndCount[1]);
 			}
 			reply.chapterLis.Add(Chapter(player, chapterId));
-			Mail.GiveGoods(s, goods);
+			Mail.Grant(s, goods);
 		}
 
 		/// <summary>
