@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using AlleFen.BattleAutoClient;
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The campaign jobs, from a tap on the campaign building: the chapter map, a stage won to the win
+/// window (with a pause on the way) and back to the city, a sweep of a stage won with three stars,
+/// a chapter's star box; a stage not yet cleared offers no sweep. Each test sets the player's
+/// campaign at the game server, which sends it to the client as after login, and sets it back.
+/// </summary>
+[Collection("game")]
+public class CampaignTests : IDisposable
+{
+	readonly GameSession game;
+	readonly Dictionary<int, int> stars;
+
+	public CampaignTests(GameSession game)
+	{
+		this.game = game;
+		lock (game.host.state) stars = new Dictionary<int, int>(game.player.stageStars);
+	}
+
+	public void Dispose()
+	{
+		Campaign(player =>
+		{
+			player.stageStars.Clear();
+			foreach (KeyValuePair<int, int> stage in stars) player.stageStars[stage.Key] = stage.Value;
+			player.chapterBoxes.Remove(101);
+		});
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string Map = Camera + "QHUI_Pve(Clone)/", Stage = Camera + "QHUI_StageContent(Clone)/";
+
+	/// <summary>
+	/// Changes the player's campaign at the game server, which sends the chapters to the client.
+	/// </summary>
+	void Campaign(Action<Servers.Player> change)
+	{
+		int first;
+		lock (game.host.state)
+		{
+			change(game.player);
+			game.player.stageStars.TryGetValue(101001, out first);
+			Servers.Pve.Sync(game.host.game.sessions.Find(s => s.player == game.player));
+		}
+		Assert.True(RunUntil(() => DataManager.Instance.sData_Pve.ChapterMap[101].StageMap[101001].MaxStarLevel == first, 10), "the campaign did not reach the client");
+	}
+
+	/// <summary>
+	/// Taps the campaign building, then the chapter's first stage.
+	/// </summary>
+	static void OpenFirstStage()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/15");
+		Click(Map + "Stages/StageIcon(Clone)");
+		Assert.True(RunUntil(() => GameObject.Find(Stage + "LabelTitle") != null, 10), "no stage window");
+	}
+
+	static void Close(string window)
+	{
+		Click(Camera + window + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + window) == null, 5), window + " stays");
+	}
+
+	static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	[Fact]
+	public void AStageWonFromTheBuildingShowsItsStarsAndRewardsAndTheCityTheNewStaminaAndMoney()
+	{
+		Servers.Player player = game.player;
+		Campaign(p => p.stageStars.Remove(101001));
+		int stamina = DataManager.Instance.data_playerResource.GetResourceNum(3), money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		OpenFirstStage();
+		Click(Stage + "ButtonGotoBattle");
+		// the line-up of the last battle is kept; else the first hero
+		string heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(heroes + "HeroList/Grid/Hero_0000") != null, 10), "no hero choice");
+		if (GameObject.Find(heroes + "Mine/Selected").transform.childCount == 0) Click(heroes + "HeroList/Grid/Hero_0000");
+		Click(heroes + "ButtonStartBattle");
+		// with a hero left out the window asks first; the pause window holds the battle until continue
+		SceneAI_BattleAuto battle = null;
+		Assert.True(RunUntil(() => Tap(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000") && (battle = SceneManager.Instance.mSceneAI as SceneAI_BattleAuto) != null && battle.phase == SceneAI_BattleAuto.BATTLE_PHASE.BATTLE, 30), "no battle");
+		Click(Camera + "QHUI_BattleMainEX(Clone)/ButtonPause");
+		Assert.True(RunUntil(() => battle.isPause, 5), "the battle goes on");
+		Click(Camera + "QHUI_BattlePause(Clone)/ButtonContinue");
+		Assert.False(battle.isPause);
+
+		string win = Camera + "QHUI_Pve_BattleWin(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(win + "ButtonContinue") != null, 90), "no win window");
+		int won;
+		lock (game.host.state) won = player.stageStars[101001];
+		for (int i = 0; i < 3; i++) Assert.Equal(i < won, GameObject.Find(win + "Stars/Star" + i) != null);
+		Assert.Equal("100", Text(win + "Gain/Resources/Money/Label"));
+		Assert.Equal("2", Text(win + "Gain/Items/00/LabelNum"));
+
+		Click(win + "ButtonContinue");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Map + "ButtonClose") != null, 30), "the chapter map is not back");
+		Close("QHUI_Pve(Clone)");
+		Assert.True(RunUntil(() => Text(Camera + "QHUI_CityMain(Clone)/Resources/Money/Label") == (money + 100).ToString(), 10), "the city shows other money");
+		Assert.StartsWith((stamina - 6) + "/", Text(Camera + "QHUI_CityMain(Clone)/Resources/Stamina/Label"));
+	}
+
+	[Fact]
+	public void ASweepOfAStageWonWithThreeStarsShowsItsRewards()
+	{
+		Campaign(p => p.stageStars[101001] = 3);
+		int stamina = DataManager.Instance.data_playerResource.GetResourceNum(3), money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		int ore = DataManager.Instance.data_itemBag.GetNormalItemNum(21801);
+		OpenFirstStage();
+		Click(Stage + "ButtonMopUpOne");
+		string round = Camera + "QHUI_MopUpRewards(Clone)/Scroll/Grid/Round1000/";
+		Assert.True(RunUntil(() => GameObject.Find(round + "Items/item_0/SpriteIcon") != null, 10), "no sweep rewards");
+		Assert.Equal("icon_item_21801", GameObject.Find(round + "Items/item_0/SpriteIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("+100", Text(round + "Money/Label"));
+		Assert.True(RunUntil(() => DataManager.Instance.data_itemBag.GetNormalItemNum(21801) == ore + 1, 10), "no sweep drop");
+		Assert.Equal(money + 100, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
+		Click(Camera + "QHUI_MopUpRewards(Clone)/ButtonOk");
+		Close("QHUI_StageContent(Clone)");
+		Close("QHUI_Pve(Clone)");
+	}
+
+	[Fact]
+	public void AChapterBoxGivesItsRewardOnceTheChapterHasItsStars()
+	{
+		Campaign(p => p.stageStars[101001] = 3);
+		int ore = DataManager.Instance.data_itemBag.GetNormalItemNum(21801);
+		Click("CityMainAI(Clone)/gongnengjianzhu/15");
+		Click(Map + "Rewards/Box0/Close");
+		string box = Camera + "QHUI_RewardsBox(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(box + "ButtonGet") != null, 10), "the box cannot be taken");
+		Assert.Equal("10", Text(box + "Rewards/Item(Clone)/LabelNum"));
+		Click(box + "ButtonGet");
+		Assert.True(RunUntil(() => GameObject.Find(Map + "Rewards/Box0/Open") != null, 10), "the box is not open");
+		Assert.True(RunUntil(() => DataManager.Instance.data_itemBag.GetNormalItemNum(21801) == ore + 10, 10), "no box reward");
+		lock (game.host.state) Assert.Equal(new[] { 2 }, game.player.chapterBoxes[101].ToArray());
+		Close("QHUI_Pve(Clone)");
+	}
+
+	[Fact]
+	public void AStageNotYetClearedOffersNoSweep()
+	{
+		Campaign(p => p.stageStars.Remove(101001));
+		OpenFirstStage();
+		Assert.NotNull(GameObject.Find(Stage + "ButtonGotoBattle"));
+		Assert.Null(GameObject.Find(Stage + "ButtonMopUpOne"));
+		Assert.Null(GameObject.Find(Stage + "ButtonMopUpTen"));
+		Close("QHUI_StageContent(Clone)");
+		Close("QHUI_Pve(Clone)");
+	}
+}
