@@ -13,4 +13,6 @@ public static class PveConfigConstants
     public const int MOP_UP_NEED_VIP_LEVEL = 8;
     public const int MOP_UP_NEED_LEVEL = 9;
     public const int REWARDS_BOX_NAME = 10;
+    public const int ENERGY_BUY_CONSUME = 11;
+    public const int ENERGY_BUY_ADD = 12;
 }

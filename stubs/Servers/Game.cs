@@ -25,6 +25,7 @@ namespace Servers
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			Market.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)

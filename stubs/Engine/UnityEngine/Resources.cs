@@ -147,13 +147,16 @@ namespace UnityEngine
 			if (e.TryGetProperty("position", out JsonElement p)) go.transform.localPosition = (Vector3)Convert(p, typeof(Vector3), go);
 			if (e.TryGetProperty("euler", out JsonElement r)) go.transform.localEulerAngles = (Vector3)Convert(r, typeof(Vector3), go);
 			if (e.TryGetProperty("scale", out JsonElement s)) go.transform.localScale = (Vector3)Convert(s, typeof(Vector3), go);
+			// a type listed twice is two components (a prefab may carry two scripts of one kind)
+			List<Component> listed = new List<Component>();
 			if (e.TryGetProperty("components", out JsonElement comps))
 				foreach (JsonElement c in comps.EnumerateArray())
 				{
 					string typeName = c.GetProperty("type").GetString();
 					Type type = Lookup.FindType(typeName);
 					if (type == null || !typeof(Component).IsAssignableFrom(type)) { Debug.LogWarning("View " + go.name + ": unknown component " + typeName); continue; }
-					Component comp = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponentNoAwake(type);
+					Component comp = type == typeof(Transform) ? go.transform : Array.Find(go.GetComponents(type), x => !listed.Contains(x)) ?? go.AddComponentNoAwake(type);
+					listed.Add(comp);
 					if (c.TryGetProperty("enabled", out JsonElement en) && comp is Behaviour b) b.enabled = en.GetBoolean();
 					if (c.TryGetProperty("fields", out JsonElement fields)) pending.Add(new KeyValuePair<Component, JsonElement>(comp, fields));
 				}
