@@ -26,7 +26,7 @@ namespace Servers
 	public static class Market
 	{
 		// what a merchant sells: merchant id, item template id (an ItemTemplate_Material row), count
-		public static readonly int[,] Stock = { { 1, 21001, 5 }, { 1, 21001, 200 } };
+		public static readonly int[,] Stock = { { 1, 21601, 5 }, { 1, 21601, 200 } };
 		// the cell of a Businessman row where its DailyRestockTime list begins (its count, then hour and minute pairs)
 		const int RestockTimeCell = 4;
 
