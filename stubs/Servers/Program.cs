@@ -350,6 +350,7 @@ namespace Servers
 			City.Seed(player);
 			player.heroes[101] = 1;
 			Mail.Welcome(player);
+			Heroes.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;
