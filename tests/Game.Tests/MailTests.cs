@@ -20,12 +20,6 @@ public class MailTests
 	const string Camera = "QH UI Root/Camera/";
 	const string List = Camera + "QHUI_Mail(Clone)/ScrollView/Grid/";
 
-	// the language table's texts come with ideographic spaces
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	[Fact]
 	public void TheMailWindowListsReadsAndTakesTheWelcomeAttachment()
 	{

@@ -24,11 +24,6 @@ public class MarketTests
 	const string Resources = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/";
 	const string Confirm = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/";
 
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	static void OpenMarket()
 	{
 		Click("CityMainAI(Clone)/gongnengjianzhu/13");

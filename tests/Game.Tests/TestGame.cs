@@ -41,6 +41,14 @@ public static class TestGame
 		UICamera.Click(go);
 	}
 
+	/// <summary>
+	/// A label's text as shown; the language table's texts come with ideographic spaces.
+	/// </summary>
+	public static string Text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
 	public static bool Tap(string path)
 	{
 		GameObject go = GameObject.Find(path);
