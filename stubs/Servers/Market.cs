@@ -81,12 +81,7 @@ namespace Servers
 				else
 				{
 					Change(s, currency, -price);
-					int have;
-					player.items.TryGetValue(good.itemTemplateId, out have);
-					player.items[good.itemTemplateId] = have + good.count;
-					Sm_ItemBag bag = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-					bag.plainCell.Add(new Sm_PlainCell { itemTemplateId = good.itemTemplateId, currentStackSize = have + good.count });
-					s.Send(160, bag);
+					s.Send(160, Bag.Add(player, good.itemTemplateId, good.count, null));
 					good.count = 0;
 					reply.businessman.Add(Businessman(player, req.businessmanId));
 				}

@@ -351,6 +351,9 @@ namespace Servers
 			player.heroes[101] = 1;
 			Mail.Welcome(player);
 			Heroes.Seed(player);
+			Bag.Seed(player);
+			Mission.Seed(player);
+			Tower.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;

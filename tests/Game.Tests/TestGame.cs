@@ -42,7 +42,7 @@ public static class TestGame
 	}
 
 	/// <summary>
-	/// A label's text as shown; the language table's texts come with ideographic spaces.
+	/// A label's text; the language table's texts come with ideographic spaces.
 	/// </summary>
 	public static string Text(string path)
 	{
