@@ -23,6 +23,7 @@ namespace Servers
 			server.On(530, (s, body) => { if (Online(s, 530)) Order(s, TcpServer.Parse<Cm_Order>(body)); });
 			Mail.Register(server);
 			Pve.Register(server);
+			Market.Register(server);
 			Bag.Register(server);
 			City.Register(server);
 			Heroes.Register(server);
