@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using AlleFen.BattleAutoClient;
 using UnityEngine;
 using Xunit;
@@ -105,7 +106,8 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Map + "ButtonClose") != null, 30), "the chapter map is not back");
 		Close("QHUI_Pve(Clone)");
 		Assert.True(RunUntil(() => Text(Camera + "QHUI_CityMain(Clone)/Resources/Money/Label") == (money + 100).ToString(), 10), "the city shows other money");
-		Assert.StartsWith((stamina - 6) + "/", Text(Camera + "QHUI_CityMain(Clone)/Resources/Stamina/Label"));
+		// the stamina shown is coloured when full or above the cap
+		Assert.StartsWith((stamina - 6) + "/", Regex.Replace(Text(Camera + "QHUI_CityMain(Clone)/Resources/Stamina/Label"), @"\[[0-9a-f-]*\]", ""));
 	}
 
 	[Fact]
