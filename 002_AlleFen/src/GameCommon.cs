@@ -10,9 +10,10 @@ using UnityEngine;
 public static class GameCommon
 {
 	/// <summary>
-	/// Lieutenant slots are numbered from this value on a hero (slot index + firstLieutenantNumber).
+	/// Lieutenant slots are numbered from this value on a hero (slot index + firstLieutenantNumber),
+	/// after the equipment types 1 to 6 (SData_HeroTeam keeps the types above 6 as lieutenants).
 	/// </summary>
-	public const int firstLieutenantNumber = 5;
+	public const int firstLieutenantNumber = 7;
 
 	#region Time
 
