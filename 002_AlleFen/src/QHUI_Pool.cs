@@ -2,12 +2,28 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Reserve window: its slots show the heroes and fragments picked in the selection window.
+/// Reserve window (the pool building's PoolFront): its slots show the heroes and fragments picked in the
+/// selection window.
 /// </summary>
 public class QHUI_Pool : UIBase
 {
     public QHUI_HeroItemPlug[] slotList;
     public UILabel labelCount;
+
+    /// <summary>
+    /// Shows the picks kept in DataSelectHeros on each open; this also hands each slot its pool, which its
+    /// click passes to the selection window.
+    /// </summary>
+    public override void OnStart()
+    {
+        SetAllData(DataSelectHeros.AllObjs);
+        base.OnStart();
+    }
+
+    public void OnClickClose()
+    {
+        UIManager.Instance.CloseUIWindow(UITYPE.PoolFront);
+    }
 
     /// <summary>
     /// Fills the slots in order with the picks (SData_Hero or ItemBase) and clears the rest.
