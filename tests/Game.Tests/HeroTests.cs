@@ -5,8 +5,9 @@ using static TestGame;
 /// <summary>
 /// The hero and tavern jobs, from the city: the hero button's team lists the player's heroes, a hero's
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
-/// its items; a tap on the tavern recruits a hero for its money, and with too little gold the recruit
-/// shows the recharge prompt and nothing changes.
+/// its items, a lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, and
+/// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
+/// opens the pool, whose slot takes a hero picked in the selection window.
 /// </summary>
 [Collection("game")]
 public class HeroTests
@@ -134,5 +135,46 @@ public class HeroTests
 		Click(info + "/ButtonClose");
 		Click(Tavern + "/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
+	}
+
+	[Fact]
+	public void ALieutenantIsSetInAHerosSlot()
+	{
+		OpenHeroInfo();
+		Click(Info + "/Tabs/Lieutenant");
+		Click(Info + "/Lieutenant/Slot0");
+		// the list of the lieutenants no hero wears, the best first
+		Click(Camera + "QHUI_LieutenantList(Clone)/ScrollView/Grid/item0000");
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].lieutenantList.ContainsKey(7), 10), "no lieutenant on the hero");
+		Assert.Equal("Zhou Cang", Text(Info + "/Lieutenant/Slot0/LabelName"));
+		Assert.Equal("Defence:\n", Text(Info + "/Lieutenant/LabelAttr"));
+		lock (game.host.state) Assert.Equal(2, game.player.heroEquipment[101][7]);
+		// the lieutenant's info takes it off again
+		Click(Info + "/Lieutenant/Slot0");
+		Click(Camera + "QHUI_LieutenantInfo(Clone)/ButtonUnEquip");
+		Assert.True(RunUntil(() => Text(Info + "/Lieutenant/Slot0/LabelName") == "", 10), "the lieutenant stays in the slot");
+		Close(UITYPE.HEROINFO, Info);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void AHeroPickedForThePoolFillsItsSlot()
+	{
+		string pool = Camera + "QHUI_Pool(Clone)";
+		string select = Camera + "QHUI_HeroSelect(Clone)";
+		Click("CityMainAI(Clone)/gongnengjianzhu/16");
+		Click(pool + "/Slots/Slot0");
+		Click(select + "/TabHero");
+		// the heroes above level 1: Liu Bei
+		Click(select + "/ScrollView/Grid/HeroItem0000");
+		Click(select + "/ButtonOk");
+		Assert.True(RunUntil(() => GameObject.Find(select) == null, 5), "the selection stays");
+		Assert.Equal("1/6", Text(pool + "/LabelCount"));
+		Assert.Equal("Head_101", GameObject.Find(pool + "/Slots/Slot0/HeroHead/SpriteHead").GetComponent<UISprite>().spriteName);
+		// a tap on the hero takes it out of the pool
+		Click(pool + "/Slots/Slot0/HeroHead");
+		Assert.Equal("0/6", Text(pool + "/LabelCount"));
+		Click(pool + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(pool) == null, 5), "the pool stays");
 	}
 }
