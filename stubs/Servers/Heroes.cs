@@ -1,7 +1,7 @@
 // Stands in for the game server's heroes and the tavern: heroes 260 -> 261 (SYNC_ALL; EQUIP and UNEQUIP of an equipment
-// item or a lieutenant, answered with the item's cell 160 and the hero, an unequip also with the hero's EQUIPCHANGED push;
-// MANUAL_UPGRADE, one level for the exploit (4) of the level's HeroExp row, up to the HeroLevelLimit row of the player's
-// level; UPGRADE_HERO_CLASS from class level 1, which takes the items of the hero's RisesClassConsume in the client's
+// item or a lieutenant, answered with the item's cell 160 and the hero; MANUAL_UPGRADE, one level for the exploit (4) of
+// the level's HeroExp row, up to the HeroLevelLimit row of the player's level; an unequip and a level also push the hero's
+// EQUIPCHANGED; UPGRADE_HERO_CLASS from class level 1, which takes the items of the hero's RisesClassConsume in the client's
 // HeroBase table), tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast
 // table and gives its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
 // 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the equipment
@@ -158,8 +158,8 @@ namespace Servers
 			}
 			Log.Line("game", "<- 260 " + req.action + " " + req.heroId + ": " + reply.resultCode);
 			s.Send(261, reply);
-			// the hero info redraws a hero on this push, not on the unequip's reply
-			if (req.action == Cm_Heros.Action.UNEQUIP && reply.resultCode == 0)
+			// the hero info redraws a changed hero (its level, attributes, lieutenant slots) on this push, not on these replies
+			if ((req.action == Cm_Heros.Action.UNEQUIP || req.action == Cm_Heros.Action.MANUAL_UPGRADE) && reply.resultCode == 0)
 			{
 				Sm_Heros changed = new Sm_Heros { action = Sm_Heros.Action.EQUIPCHANGED };
 				changed.hero.Add(Hero(s, req.heroId));
