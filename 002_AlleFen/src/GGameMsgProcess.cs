@@ -1380,6 +1380,10 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_TrialTower.SetData(msg.msg);
+            if (msg.msg.action == Sm_TrialTower.Action.RSEP_GO_TO_BATTLE)
+            {
+                SceneManager.Instance.StartBattleTower(msg.msg.layerNum, msg.msg.layerEnemyIdx);
+            }
         }
     }
 
@@ -1448,6 +1452,11 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_NewBarracks.SetData(msg.msg);
+            // the hero's troops changed: the barracks' detail draws them again
+            if (msg.msg.action == Sm_NewBarracks.Action.RESP_UP_SOLDIER_LEVEL || msg.msg.action == Sm_NewBarracks.Action.RESP_ADD_SOLDIER)
+            {
+                EventManager.DoRefreshBarracksDetail(msg.msg.heroId);
+            }
         }
     }
 

@@ -4,9 +4,9 @@
 // EQUIPCHANGED; UPGRADE_HERO_CLASS from class level 1, which takes the items of the hero's RisesClassConsume in the client's
 // HeroBase table), tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast
 // table and gives its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
-// 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the equipment
-// items and lieutenants (160) and the feasts (271). The equipment items live here, not in the bag's plain items: sId ->
-// item template; a lieutenant (an ItemTemplate_Lieutenant row) takes no bag cell.
+// 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
+// (271). The equipment items and lieutenants are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot
+// holds it.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 
@@ -14,30 +14,26 @@ namespace Servers
 {
 	public partial class Player
 	{
-		// hero table id -> class level, worn equipment (equip type -> sId); equipment sId -> item template; hero fragments
+		// hero table id -> class level, worn equipment (equip type -> sId); hero fragments
 		public readonly Dictionary<int, int> heroClasses = new Dictionary<int, int>();
 		public readonly Dictionary<int, Dictionary<int, int>> heroEquipment = new Dictionary<int, Dictionary<int, int>>();
-		public readonly Dictionary<int, int> equipment = new Dictionary<int, int>();
 		public readonly Dictionary<int, int> heroFragments = new Dictionary<int, int>();
-		// lieutenant sId -> its level and the experience it has toward the next
-		public readonly Dictionary<int, int[]> lieutenants = new Dictionary<int, int[]>();
 	}
 
 	public static class Heroes
 	{
 		// what a new player has: a sword (ItemTemplate_Equipment), the class stones of its first hero's upgrade, two
-		// lieutenants, exploit for hero levels; the first hero at the level cap of a level 1 player (HeroLevelLimit), where
-		// its first lieutenant slot is open (ItemBagConfig 105)
+		// lieutenants, exploit for hero levels, fragments of the tavern's hero
 		public static void Seed(Player player)
 		{
-			player.equipment[1] = 200001;
+			Bag.Add(player, 200001, 1, null);
+			// at level 1 (a bag's new pieces are at level 0)
+			player.gear[player.nextGear - 1].level = 1;
 			player.items[100001] = 10;
-			player.equipment[2] = 300001;
-			player.lieutenants[2] = new[] { 1, 0 };
-			player.equipment[3] = 300002;
-			player.lieutenants[3] = new[] { 1, 0 };
-			player.resources[4] = 1000;
-			player.heroes[101] = 10;
+			Bag.Add(player, 300001, 1, null);
+			Bag.Add(player, 300002, 1, null);
+			player.resources[Exploit] = 1000;
+			player.heroFragments[420001] = 10;
 		}
 
 		public static void Register(TcpServer server)
@@ -61,9 +57,6 @@ namespace Servers
 
 		public static void Sync(Session s)
 		{
-			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (int sId in s.player.equipment.Keys) Cell(s.player, sId, items);
-			s.Send(160, items);
 			Sm_Tavern tavern = new Sm_Tavern { action = Sm_Tavern.Action.RESP_SYNC_ALL };
 			foreach (int id in Tables.Rows("Feast").Keys) tavern.feast.Add(new Sm_Feast { feastId = id, hasFirstCostDrop = true });
 			s.Send(271, tavern);
@@ -93,7 +86,7 @@ namespace Servers
 				if (!player.heroEquipment.TryGetValue(req.heroId, out worn)) player.heroEquipment[req.heroId] = worn = new Dictionary<int, int>();
 				Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
 				int old;
-				if (req.action == Cm_Heros.Action.EQUIP && (!player.equipment.ContainsKey(req.equipmentId) || Wearer(player, req.equipmentId) != 0))
+				if (req.action == Cm_Heros.Action.EQUIP && (!player.gear.ContainsKey(req.equipmentId) || player.gear[req.equipmentId].hero != 0))
 				{
 					reply.resultCode = 1;
 				}
@@ -103,12 +96,14 @@ namespace Servers
 					if (worn.TryGetValue(req.equipmentType, out old))
 					{
 						worn.Remove(req.equipmentType);
-						Cell(player, old, items);
+						player.gear[old].hero = 0;
+						Bag.Put(player.gear[old], items);
 					}
 					if (req.action == Cm_Heros.Action.EQUIP)
 					{
 						worn[req.equipmentType] = req.equipmentId;
-						Cell(player, req.equipmentId, items);
+						player.gear[req.equipmentId].hero = req.heroId;
+						Bag.Put(player.gear[req.equipmentId], items);
 					}
 					s.Send(160, items);
 					reply.hero.Add(Hero(s, req.heroId));
@@ -182,43 +177,6 @@ namespace Servers
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
 		}
 
-		static int Wearer(Player player, int sId)
-		{
-			foreach (KeyValuePair<int, Dictionary<int, int>> h in player.heroEquipment)
-			{
-				if (h.Value.ContainsValue(sId)) return h.Key;
-			}
-			return 0;
-		}
-
-		/// <summary>
-		/// An equipment item's cell: in the bag, or, worn, out of it with the hero that wears it; a lieutenant's is out of
-		/// the bag with its level and experience.
-		/// </summary>
-		static void Cell(Player player, int sId, Sm_ItemBag msg)
-		{
-			Sm_SpecialCell cell = new Sm_SpecialCell { itemTemplateId = player.equipment[sId], specialItem = new Sm_SpecialItem { itemId = sId } };
-			int hero = Wearer(player, sId);
-			int[] lieutenant;
-			if (player.lieutenants.TryGetValue(sId, out lieutenant))
-			{
-				Ext(cell, Sm_SpecialItemExtInfo.KeyType.EQUIPMENT_LEVEL, lieutenant[0]);
-				Ext(cell, Sm_SpecialItemExtInfo.KeyType.LIEUTENANT_REMAINING_EXP, lieutenant[1]);
-			}
-			else if (hero == 0)
-			{
-				msg.specialCell.Add(cell);
-				return;
-			}
-			if (hero != 0) Ext(cell, Sm_SpecialItemExtInfo.KeyType.EQUIPMENTED_HEROID, hero);
-			msg.sCellNotUseCellCout.Add(cell);
-		}
-
-		static void Ext(Sm_SpecialCell cell, Sm_SpecialItemExtInfo.KeyType key, int value)
-		{
-			cell.specialItem.extInfo.Add(new Sm_SpecialItemExtInfo { key = key, value = TcpServer.Bytes(value.ToString()) });
-		}
-
 		// ItemTemplate_Lieutenant cells: BaseExp, UpgradeExp (the experience a level needs, a formula of equip_lv)
 		const int BaseExpCell = 19;
 
@@ -226,6 +184,11 @@ namespace Servers
 		{
 			string formula = Tables.Rows("ItemTemplate_Lieutenant")[template][BaseExpCell + 1];
 			return (int)System.Math.Floor(new AlleFen.Formula.FormulaStringFx(formula).GetData(new Dictionary<string, float> { { "equip_lv", level } }));
+		}
+
+		static bool IsLieutenant(Player player, int id)
+		{
+			return player.gear.ContainsKey(id) && Bag.Table(player.gear[id].templateId) == "ItemTemplate_Lieutenant";
 		}
 
 		/// <summary>
@@ -237,45 +200,43 @@ namespace Servers
 		{
 			Player player = s.player;
 			Sm_Lieutenant reply = new Sm_Lieutenant { action = Sm_Lieutenant.Action.RSEP_UPGRADE, itemId = req.itemId };
-			int[] target;
-			bool known = player.lieutenants.TryGetValue(req.itemId, out target) && req.consumeItemId.Count > 0;
-			foreach (int id in req.consumeItemId) known &= id != req.itemId && player.lieutenants.ContainsKey(id) && Wearer(player, id) == 0;
+			bool known = IsLieutenant(player, req.itemId) && req.consumeItemId.Count > 0;
+			foreach (int id in req.consumeItemId) known &= id != req.itemId && IsLieutenant(player, id) && player.gear[id].hero == 0;
 			if (!known)
 			{
 				reply.resultCode = 1;
 			}
 			else
 			{
-				int template = player.equipment[req.itemId];
+				Gear target = player.gear[req.itemId];
 				Sm_ItemBag gone = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART_DELETE };
 				foreach (int id in req.consumeItemId)
 				{
-					int[] consumed = player.lieutenants[id];
-					target[1] += (int)Tables.Number("ItemTemplate_Lieutenant", player.equipment[id], BaseExpCell) + consumed[1];
-					for (int n = 1; n < consumed[0]; n++) target[1] += UpgradeExp(player.equipment[id], n);
-					player.lieutenants.Remove(id);
-					player.equipment.Remove(id);
+					Gear consumed = player.gear[id];
+					target.exp += (int)Tables.Number("ItemTemplate_Lieutenant", consumed.templateId, BaseExpCell) + consumed.exp;
+					for (int n = 1; n < consumed.level; n++) target.exp += UpgradeExp(consumed.templateId, n);
+					player.gear.Remove(id);
 					gone.deleteIds.Add(id);
 				}
-				while (target[0] < player.level && target[1] >= UpgradeExp(template, target[0]))
+				while (target.level < player.level && target.exp >= UpgradeExp(target.templateId, target.level))
 				{
-					target[1] -= UpgradeExp(template, target[0]);
-					target[0]++;
+					target.exp -= UpgradeExp(target.templateId, target.level);
+					target.level++;
 				}
-				if (target[0] >= player.level) target[1] = System.Math.Min(target[1], UpgradeExp(template, target[0]));
+				if (target.level >= player.level) target.exp = System.Math.Min(target.exp, UpgradeExp(target.templateId, target.level));
 				s.Send(160, gone);
 				Sm_ItemBag upgraded = new Sm_ItemBag { action = Sm_ItemBag.Action.GOT_BACK };
-				Cell(player, req.itemId, upgraded);
+				Bag.Put(target, upgraded);
 				s.Send(160, upgraded);
 			}
 			Log.Line("game", "<- 570 " + req.action + " " + req.itemId + ": " + reply.resultCode);
 			s.Send(571, reply);
 		}
 
-		static Sm_Hero Hero(Session s, int heroId)
+		public static Sm_Hero Hero(Session s, int heroId)
 		{
 			Player player = s.player;
-			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = player.heroes[heroId], starLevel = 1, calssLevel = Class(player, heroId), solider = new Sm_Hero_Solider() };
+			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = player.heroes[heroId], starLevel = 1, calssLevel = Class(player, heroId), solider = City.Soldier(player, heroId) };
 			int[] skills;
 			if (s.server.state.heroSkills.TryGetValue(heroId, out skills))
 			{

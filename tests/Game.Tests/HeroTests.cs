@@ -7,7 +7,7 @@ using static TestGame;
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
 /// its items, a lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
-/// opens the pool, whose slot takes a hero picked in the selection window.
+/// opens the pool, whose slot takes the fragments picked in the selection window.
 /// </summary>
 [Collection("game")]
 public class HeroTests
@@ -158,21 +158,25 @@ public class HeroTests
 	}
 
 	[Fact]
-	public void AHeroPickedForThePoolFillsItsSlot()
+	public void FragmentsPickedForThePoolFillItsSlot()
 	{
 		string pool = Camera + "QHUI_Pool(Clone)";
 		string select = Camera + "QHUI_HeroSelect(Clone)";
 		Click("CityMainAI(Clone)/gongnengjianzhu/16");
+		// the selection opens on the player's hero fragments: Zhao Yun's
 		Click(pool + "/Slots/Slot0");
-		Click(select + "/TabHero");
-		// the heroes above level 1: Liu Bei
-		Click(select + "/ScrollView/Grid/HeroItem0000");
+		Click(select + "/ScrollView/Grid/FragItem0000");
+		string count = Camera + "QHUI_ItemUsePool(Clone)";
+		Click(count + "/ButtonIncrease");
+		Assert.Equal("2/10", Text(count + "/LabelNum"));
+		Click(count + "/ButtonUse");
 		Click(select + "/ButtonOk");
 		Assert.True(RunUntil(() => GameObject.Find(select) == null, 5), "the selection stays");
 		Assert.Equal("1/6", Text(pool + "/LabelCount"));
-		Assert.Equal("Head_101", GameObject.Find(pool + "/Slots/Slot0/HeroHead/SpriteHead").GetComponent<UISprite>().spriteName);
-		// a tap on the hero takes it out of the pool
-		Click(pool + "/Slots/Slot0/HeroHead");
+		Assert.Equal("Head_410001", GameObject.Find(pool + "/Slots/Slot0/Item/SpriteIcon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("2", Text(pool + "/Slots/Slot0/Item/LabelNum"));
+		// a tap on them takes them out of the pool
+		Click(pool + "/Slots/Slot0/Item");
 		Assert.Equal("0/6", Text(pool + "/LabelCount"));
 		Click(pool + "/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(pool) == null, 5), "the pool stays");

@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The city's jobs by taps on its buildings: a residence's output, as the game server works it out from the client's
+/// ResourceProduce rows, gathered into the money shown; the city hall's affairs, where an answer brings achievements,
+/// and its rewards, taken once the achievements reach them; the barracks, listing the heroes and, for one, its troops as
+/// the client's NewBarrracks row makes them, whose upgrade is refused while they are at their hero's level.
+/// </summary>
+[Collection("game")]
+public class CityTests
+{
+	readonly GameSession game;
+
+	public CityTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string City = "CityMainAI(Clone)/gongnengjianzhu/";
+	const string Money = Camera + "QHUI_CityMain(Clone)/Resources/Money/Label";
+	const string Resource = Camera + "QHUI_CityResourceBuilding(Clone)";
+	const string Affairs = Camera + "QHUI_NewCityHallAffairs(Clone)";
+	const string Award = Camera + "QHUI_NewCityHallAward(Clone)";
+	const string Barracks = Camera + "QHUI_Barrack(Clone)";
+	const string Detail = Camera + "QHUI_BarrackSoldierDetail(Clone)";
+	const string Prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
+
+	static string Text(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		return go == null ? null : go.GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
+	{
+		long money;
+		lock (game.host.state) money = game.player.resources[1];
+		// an hour of output waits at login: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
+		// the residence's window (after a mission's go to a building) whose gather button does
+		Click(City + "7");
+		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString() || GameObject.Find(Resource) != null, 10), "the money shows " + Text(Money));
+		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
+		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString(), 10), "the money shows " + Text(Money));
+		lock (game.host.state) Assert.Equal(money + 600, game.player.resources[1]);
+
+		// with nothing left to gather, a tap opens the residence's window
+		Click(City + "7");
+		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no residence window");
+		Assert.Equal("600", Text(Resource + "/Speed/Label"));
+		Assert.Equal("1000", Text(Resource + "/MaxStore/Label"));
+		Click(Resource + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Resource) == null, 5), "the residence window stays");
+	}
+
+	[Fact]
+	public void TheCityHallsAffairsBringAchievementsAndTheirRewards()
+	{
+		Click(City + "1");
+		Assert.True(RunUntil(() => GameObject.Find(Affairs + "/QuestionGrid/3") != null, 10), "no affairs");
+		Assert.Equal("3", Text(Affairs + "/AnswerTimes/Label"));
+		Click(Affairs + "/QuestionGrid/3");
+		// the NewCityHallGrade row of grade 3 gives 20 achievements
+		Assert.True(RunUntil(() => Text(Affairs + "/Achievements/Label") == "20", 10), "the answer brought nothing");
+		Assert.Equal("2", Text(Affairs + "/AnswerTimes/Label"));
+		Assert.Null(GameObject.Find(Affairs + "/QuestionGrid/3"));
+
+		Click(Affairs + "/ButtonAward");
+		Click(Award + "/RewardGrid/0");
+		Assert.True(RunUntil(() => GameObject.Find(Award + "/RewardGrid/0/SpriteGot") != null, 10), "the reward was not taken");
+		Assert.True(RunUntil(() => DataManager.Instance.data_itemBag.GetNormalItemNum(21001) >= 2, 10), "no item");
+		Assert.Null(GameObject.Find(Award + "/RewardGrid/1/SpriteGot"));
+		lock (game.host.state) Assert.Equal(20, game.player.achievements);
+		Click(Award + "/ButtonClose");
+		Click(Affairs + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Affairs) == null && GameObject.Find(Award) == null, 5), "the windows stay");
+	}
+
+	[Fact]
+	public void TheBarracksShowAHerosTroops()
+	{
+		Click(City + "11");
+		string hero = Barracks + "/ScrollView/Grid/HeroItem0000 heroId:101";
+		Assert.True(RunUntil(() => GameObject.Find(hero) != null, 10), "no hero in the barracks");
+		Assert.Equal("LV.1", Text(hero + "/LabelLevel"));
+		Click(hero);
+		Assert.True(RunUntil(() => Text(Detail + "/Soldier/LabelName") == "Militia", 10), "no troops");
+		Assert.Equal("Lv.1", Text(Detail + "/Soldier/LabelLevel"));
+		Assert.Equal("Might", Text(Detail + "/Attributes/Grid/0000/Name"));
+		Assert.Equal("2", Text(Detail + "/Attributes/Grid/0000/Value"));
+		Assert.Equal("100", Text(Detail + "/Upgrade/Money/Label"));
+
+		// the hero is at level 1, so are its troops
+		Click(Detail + "/Upgrade/ButtonUpgrade");
+		Assert.True(RunUntil(() => Text(Prompt)?.Replace('\u3000', ' ') == "The troops cannot pass their hero's level.", 5), "no prompt");
+		lock (game.host.state) Assert.Equal(5, game.player.upgradeOrders);
+		Click(Detail + "/ButtonClose");
+		Click(Barracks + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Barracks) == null && GameObject.Find(Detail) == null, 5), "the windows stay");
+	}
+}
