@@ -106,10 +106,13 @@ namespace Servers
 			s.Send(3, reply);
 		}
 
+		/// <summary>
+		/// Pushed after login as an update: the client asks for no query, and its resource bar redraws on updates only.
+		/// </summary>
 		static void SendResources(Session s, Player player)
 		{
 			Sm_ResourcePoint msg = new Sm_ResourcePoint();
-			msg.action = Sm_ResourcePoint.Action.QUERY;
+			msg.action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE;
 			foreach (KeyValuePair<int, long> r in player.resources)
 			{
 				Sm_ResourcePointItem item = new Sm_ResourcePointItem();
