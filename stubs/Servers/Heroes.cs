@@ -114,7 +114,8 @@ namespace Servers
 				reply.action = Sm_Heros.Action.RSEP_MANUAL_UPGRADE;
 				long need = Tables.Number("HeroExp", level, 1), have;
 				player.resources.TryGetValue(Exploit, out have);
-				if (level >= Tables.Number("HeroLevelLimit", player.level, 1) || have < need)
+				// refused at the cap, past the last HeroExp row, or for too little exploit
+				if (level >= Tables.Number("HeroLevelLimit", player.level, 1) || need == 0 || have < need)
 				{
 					reply.resultCode = 1;
 				}
