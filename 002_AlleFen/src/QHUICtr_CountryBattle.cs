@@ -54,6 +54,8 @@ public class QHUICtr_CountryBattle
             }
             else if (msg.msg.action == Sm_CountryWar.Action.RESP_SYNC_CITY_INFO_IN_BATTLE_INFO)
             {
+                // The city's battle panel shows the battle and, once it is over, its result.
+                UIManager.Instance.OpenUIWindow(UITYPE.CountryBattle_Fight, SHOW_EFFECT.NONE);
                 DataManager.Instance.data_CountryBattle.SetInBattleCityInfoAction(msg.msg);
             }
             else if (msg.msg.action == Sm_CountryWar.Action.RESP_CHAT)

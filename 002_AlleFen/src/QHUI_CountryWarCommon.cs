@@ -351,6 +351,14 @@ public class QHUI_CountryWarCommon : UIBase
         }
     }
     /// <summary>
+    /// The country battle: its sync reply takes the player into the country battle scene.
+    /// </summary>
+    void OnClickCountryBattle()
+    {
+        QHUICtr_CountryBattle.Instance.RequestSyncAll();
+    }
+
+    /// <summary>
     /// 打开物品面板
     /// </summary>
     /// <param name="obj"></param>

@@ -114,6 +114,7 @@ public class SceneCountryBattle : SceneAIBase
                     continue;
                 }
                 cityList.Add(city.id, city);
+                city.OnStart();
                 city.Init();         
             }
         }
@@ -361,7 +362,7 @@ public class SceneCountryBattle : SceneAIBase
     // 点击某个城池
     public void OnClickCity(int id)
     {
-        if (currentMode == BattleMode.Normal || currentMode == BattleMode.Retreat) 
+        if (currentMode == BattleMode.Dark || currentMode == BattleMode.Retreat) 
         {
             // 调度撤退逻辑无响应
             if (dartUI == null || dartUI.currentCity == null || dartUI.currentCity.sData.mState != CityState.Dead)
@@ -382,7 +383,7 @@ public class SceneCountryBattle : SceneAIBase
             }
             if (!flag)
             {
-                if (currentMode == BattleMode.Normal)
+                if (currentMode == BattleMode.Dark)
                 {
                     UIManager.Instance.PushPrompt(LanguageManager.GetValue("Nation.War_ForwardPrompt"));
                 }
@@ -426,7 +427,7 @@ public class SceneCountryBattle : SceneAIBase
                 }
             }
             var oldId = dartUI.currentCity.id;
-            if (currentMode == BattleMode.Normal)
+            if (currentMode == BattleMode.Dark)
             {
                 QHUICtr_CountryBattle.Instance.RequestDart(teamList, oldId, id);
             }
@@ -574,7 +575,7 @@ public class SceneCountryBattle : SceneAIBase
                         continue;
                     }
                 }
-                if (mode == BattleMode.Normal)
+                if (mode == BattleMode.Dark)
                 {
                     // 调度时无法选择自己拥有的城池
                     if (showCity.sData.mState == CityState.Normal && showCity.sData.country == DataManager.Instance.data_CountryBattle.myCountry)
