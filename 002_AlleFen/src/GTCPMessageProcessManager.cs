@@ -165,7 +165,7 @@ public class GTCPMessageProcessManager : IMsgProcessRegister
                 Delegate[] deles = _msgProcessInfo[msgId].notifyGroup.GetInvocationList();
                 for (int i = 0; i < deles.Length; i++)
                 {
-                    if (deles[i] == notify)
+                    if (deles[i].Equals(notify))
                     {
                         exists = true;
                         break;
