@@ -1,8 +1,8 @@
 // Stands in for the game server's heroes and the tavern: heroes 260 -> 261 (SYNC_ALL; EQUIP and UNEQUIP of an equipment
 // item, answered with the item's cell 160 and the hero; UPGRADE_HERO_CLASS from class level 1, which takes the
 // items of the hero's RisesClassConsume in the client's HeroBase table), tavern 270 -> 271 (DROP: takes the feast's Price of the Feast table
-// and gives its FirstFreeDrop hero, or that hero's fragments when the player has it). After login: the equipment items
-// (160) and the feasts (271). The equipment items live here, not in the bag's plain items: sId -> item template.
+// and gives its FirstFreeDrop hero, or that hero's fragments when the player has it). After login: the
+// feasts (271). The equipment items are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot holds it.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 
@@ -10,10 +10,9 @@ namespace Servers
 {
 	public partial class Player
 	{
-		// hero table id -> class level, worn equipment (equip type -> sId); equipment sId -> item template; hero fragments
+		// hero table id -> class level, worn equipment (equip type -> sId); hero fragments
 		public readonly Dictionary<int, int> heroClasses = new Dictionary<int, int>();
 		public readonly Dictionary<int, Dictionary<int, int>> heroEquipment = new Dictionary<int, Dictionary<int, int>>();
-		public readonly Dictionary<int, int> equipment = new Dictionary<int, int>();
 		public readonly Dictionary<int, int> heroFragments = new Dictionary<int, int>();
 	}
 
@@ -22,7 +21,9 @@ namespace Servers
 		// what a new player has: a sword (ItemTemplate_Equipment) and the class stones of its first hero's upgrade
 		public static void Seed(Player player)
 		{
-			player.equipment[1] = 200001;
+			Bag.Add(player, 200001, 1, null);
+			// at level 1 (a bag's new pieces are at level 0)
+			player.gear[player.nextGear - 1].level = 1;
 			player.items[100001] = 10;
 		}
 
@@ -42,9 +43,6 @@ namespace Servers
 
 		public static void Sync(Session s)
 		{
-			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			foreach (int sId in s.player.equipment.Keys) Cell(s.player, sId, items);
-			s.Send(160, items);
 			Sm_Tavern tavern = new Sm_Tavern { action = Sm_Tavern.Action.RESP_SYNC_ALL };
 			foreach (int id in Tables.Rows("Feast").Keys) tavern.feast.Add(new Sm_Feast { feastId = id, hasFirstCostDrop = true });
 			s.Send(271, tavern);
@@ -74,7 +72,7 @@ namespace Servers
 				if (!player.heroEquipment.TryGetValue(req.heroId, out worn)) player.heroEquipment[req.heroId] = worn = new Dictionary<int, int>();
 				Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
 				int old;
-				if (req.action == Cm_Heros.Action.EQUIP && (!player.equipment.ContainsKey(req.equipmentId) || Wearer(player, req.equipmentId) != 0))
+				if (req.action == Cm_Heros.Action.EQUIP && (!player.gear.ContainsKey(req.equipmentId) || player.gear[req.equipmentId].hero != 0))
 				{
 					reply.resultCode = 1;
 				}
@@ -84,12 +82,14 @@ namespace Servers
 					if (worn.TryGetValue(req.equipmentType, out old))
 					{
 						worn.Remove(req.equipmentType);
-						Cell(player, old, items);
+						player.gear[old].hero = 0;
+						Bag.Put(player.gear[old], items);
 					}
 					if (req.action == Cm_Heros.Action.EQUIP)
 					{
 						worn[req.equipmentType] = req.equipmentId;
-						Cell(player, req.equipmentId, items);
+						player.gear[req.equipmentId].hero = req.heroId;
+						Bag.Put(player.gear[req.equipmentId], items);
 					}
 					s.Send(160, items);
 					reply.hero.Add(Hero(s, req.heroId));
@@ -128,31 +128,6 @@ namespace Servers
 		{
 			int classLevel;
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
-		}
-
-		static int Wearer(Player player, int sId)
-		{
-			foreach (KeyValuePair<int, Dictionary<int, int>> h in player.heroEquipment)
-			{
-				if (h.Value.ContainsValue(sId)) return h.Key;
-			}
-			return 0;
-		}
-
-		/// <summary>
-		/// An equipment item's cell: in the bag, or, worn, out of it with the hero that wears it.
-		/// </summary>
-		static void Cell(Player player, int sId, Sm_ItemBag msg)
-		{
-			Sm_SpecialCell cell = new Sm_SpecialCell { itemTemplateId = player.equipment[sId], specialItem = new Sm_SpecialItem { itemId = sId } };
-			int hero = Wearer(player, sId);
-			if (hero == 0)
-			{
-				msg.specialCell.Add(cell);
-				return;
-			}
-			cell.specialItem.extInfo.Add(new Sm_SpecialItemExtInfo { key = Sm_SpecialItemExtInfo.KeyType.EQUIPMENTED_HEROID, value = TcpServer.Bytes(hero.ToString()) });
-			msg.sCellNotUseCellCout.Add(cell);
 		}
 
 		public static Sm_Hero Hero(Session s, int heroId)
