@@ -76,15 +76,4 @@ public class CountryTests
 		Assert.True(RunUntil(() => GameObject.Find(Create) == null, 5), "the team window stays");
 		Leave();
 	}
-
-	static bool Prompted(string text)
-	{
-		Transform prompts = GameObject.Find(GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
-		for (int i = 0; i < prompts.childCount; i++)
-		{
-			Transform label = prompts.GetChild(i).Find("LabelContent");
-			if (label != null && label.gameObject.activeInHierarchy && label.GetComponent<UILabel>().text.Replace('\u3000', ' ') == text) return true;
-		}
-		return false;
-	}
 }

@@ -29,17 +29,6 @@ public class PlayerInfoTests
 		GameObject.Find(path).GetComponent<UIInput>().value = text;
 	}
 
-	static bool Prompted(string text)
-	{
-		Transform prompts = GameObject.Find(Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
-		for (int i = 0; i < prompts.childCount; i++)
-		{
-			Transform label = prompts.GetChild(i).Find("LabelContent");
-			if (label != null && label.gameObject.activeInHierarchy && label.GetComponent<UILabel>().text.Replace('\u3000', ' ') == text) return true;
-		}
-		return false;
-	}
-
 	static void CloseInfo()
 	{
 		Click(Info + "ButtonClose");

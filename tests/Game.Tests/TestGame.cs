@@ -49,6 +49,20 @@ public static class TestGame
 		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
 	}
 
+	/// <summary>
+	/// Whether a prompt with this text shows.
+	/// </summary>
+	public static bool Prompted(string text)
+	{
+		Transform prompts = GameObject.Find("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
+		for (int i = 0; i < prompts.childCount; i++)
+		{
+			Transform label = prompts.GetChild(i).Find("LabelContent");
+			if (label != null && label.gameObject.activeInHierarchy && label.GetComponent<UILabel>().text.Replace('\u3000', ' ') == text) return true;
+		}
+		return false;
+	}
+
 	public static bool Tap(string path)
 	{
 		GameObject go = GameObject.Find(path);
