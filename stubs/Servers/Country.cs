@@ -4,6 +4,9 @@
 // player's heroes (none in another team) in its country's born city; it marches to a neighbouring city (NearCity) and is
 // there at once, in battle when another country holds it. The battle of a city is over when it is looked at: the
 // player's teams beat the city's garrison (CountryBattle_City_MonstersIdOfArmy), take the city and wait in it.
+// Posts 500 -> 501 (SYNC_ALL, answered as the update the post window draws): the ranked posts of the CountryBattlePost
+// table (PostRank above 0) are held by robots named from the NameRandom rows; the player holds the post kept in the
+// player's state (at first the unranked one), ranked after them.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using Side = soldaNia.mProject.gameServer.protos.Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide;
@@ -16,15 +19,18 @@ namespace Servers
 		// country battle: city id -> the country holding it, once it changed hands; team slot -> team
 		public readonly Dictionary<int, Sm_CountryWar_City_Info_In_Battle_Member_Page.Country> countryCities = new Dictionary<int, Sm_CountryWar_City_Info_In_Battle_Member_Page.Country>();
 		public readonly Dictionary<int, Sm_CountryWar_Army> countryArmies = new Dictionary<int, Sm_CountryWar_Army>();
+		// the country battle post held (a CountryBattlePost row), 0 for the unranked one
+		public int post;
 	}
 
 	public static class Country
 	{
-		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7;
+		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7;
 
 		public static void Register(TcpServer server)
 		{
 			server.On(460, (s, body) => { if (Game.Online(s, 460)) Answer(s, TcpServer.Parse<Cm_CountryWar>(body)); });
+			server.On(500, (s, body) => { if (Game.Online(s, 500)) Posts(s, TcpServer.Parse<Cm_CountryWarPost>(body)); });
 		}
 
 		static void Answer(Session s, Cm_CountryWar req)
@@ -142,6 +148,36 @@ namespace Servers
 				reply.armies.Add(a);
 			}
 			return true;
+		}
+
+		static void Posts(Session s, Cm_CountryWarPost req)
+		{
+			if (req.action != Cm_CountryWarPost.Action.SYNC_ALL)
+			{
+				Log.Line("game", "<- 500 " + req.action + " not answered");
+				return;
+			}
+			Player player = s.player;
+			Sm_CountryWarPost reply = new Sm_CountryWarPost { action = Sm_CountryWarPost.Action.updateLimit, nowPage = 1, allCount = 1, battleTimes = 3 };
+			List<int> ranked = new List<int>();
+			foreach (int id in Tables.Rows("CountryBattlePost").Keys)
+			{
+				if (Tables.Number("CountryBattlePost", id, PostRankCell) > 0) ranked.Add(id);
+				else if (player.post == 0) player.post = id;
+			}
+			ranked.Sort((a, b) => Tables.Number("CountryBattlePost", a, PostRankCell).CompareTo(Tables.Number("CountryBattlePost", b, PostRankCell)));
+			List<string[]> names = new List<string[]>(Tables.Rows("NameRandom").Values);
+			for (int n = 0; n < ranked.Count; n++)
+			{
+				byte[] name = TcpServer.Bytes(names[n % names.Count][1] + names[(n + 1) % names.Count][2]);
+				reply.left_playerInfo.Add(new Sm_CountryWarPost_Player_Left { numero = n + 1, postId = ranked[n], playerName = name });
+				reply.right_playerInfo.Add(new Sm_CountryWarPost_Player_Right { postId = ranked[n], playerName = name, isRobot = true });
+			}
+			reply.numero = ranked.Count + 1;
+			reply.postId = player.post;
+			reply.left_playerInfo.Add(new Sm_CountryWarPost_Player_Left { numero = reply.numero, postId = player.post, playerName = TcpServer.Bytes(player.name), playerId = TcpServer.Bytes(player.id) });
+			Log.Line("game", "<- 500 SYNC_ALL: post " + player.post);
+			s.Send(501, reply);
 		}
 
 		/// <summary>

@@ -6,7 +6,8 @@ using static TestGame;
 /// The country war job: the city's country war building opens the country war window, whose country battle button
 /// takes the player into the country battle's map; there a team is made of the player's heroes and listed, marches on
 /// the neighbouring city another country holds, and that city's battle ends in the result window the server's answer
-/// fills; back to the city by the main window's return.
+/// fills; the post window lists the posts, who holds them and the player's own; back to the city by the main
+/// window's return.
 /// </summary>
 [Collection("game")]
 public class CountryTests
@@ -61,6 +62,24 @@ public class CountryTests
 		Assert.Equal("Wei has taken Hanzhong!", Text(GameSession.Camera + "QHUI_CountryBattle_Result(Clone)/Label"));
 		Assert.True(RunUntil(() => GameObject.Find("CountryBattleAI(Clone)/GuoZhan_City/102/Label/Flag").GetComponent<UISprite>().spriteName == "image_WJ_08", 10), "the city did not change hands");
 		Click(GameSession.Camera + "QHUI_CountryBattle_Result(Clone)/ButtonClose");
+		Leave();
+	}
+
+	[Fact]
+	public void ThePostWindowShowsThePostsAndWhoHoldsThem()
+	{
+		const string Posts = GameSession.Camera + "QHUI_CountryBattlePost(Clone)/";
+		Enter();
+		// the function list opens once the main window's first closing of it is over
+		Assert.True(RunUntil(() => Tap(Main + "FuncList/ButtonBRArrow") && GameObject.Find(Main + "FuncList/GridHorizontal/ButtonPostWar") != null, 10), "no function list");
+		Click(Main + "FuncList/GridHorizontal/ButtonPostWar");
+		Assert.True(RunUntil(() => GameObject.Find(Posts + "LabelPage") != null && Text(Posts + "LabelPage") == "1/1", 10), "no posts from the server");
+		Assert.Equal("Chancellor", Text(Posts + "Top/Post1/LabelPost"));
+		Assert.Equal("ZhaoChao", Text(Posts + "Top/Post1/LabelName"));
+		lock (game.host.state) Assert.Equal(4, game.player.post);
+		Assert.Equal("[4a1300]My post: [-]Captain", Text(Posts + "LabelMyPost"));
+		Assert.Equal("[4a1300]My rank: [-][ffffcc]4", Text(Posts + "LabelMyRank"));
+		Click(Posts + "ButtonClose");
 		Leave();
 	}
 
