@@ -65,6 +65,7 @@ namespace Servers
 		}
 
 		// the item tables: the one holding a template, and a row's cells (ItemTemplate_* share the first columns, SellPrice is cell 10)
+		const string Lieutenant = "ItemTemplate_Lieutenant";
 		static readonly string[] tables = { "ItemTemplate_Material", "ItemTemplate_Equipment", "ItemTemplate_Antique", "ItemTemplate_Reserve", "ItemTemplate_EquipmentFragment", "ItemTemplate_AntiqueFragment", "ItemTemplate_Lieutenant" };
 
 		public static string Table(int templateId)
@@ -93,18 +94,19 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// Equipment and antique templates make pieces of their own; the rest stack by template id. A negative count takes
-		/// plain items away. Shards (fragment tables) take no cell and go in the cells that use none.
+		/// Equipment, antique and lieutenant templates make pieces of their own (a lieutenant at level 1); the rest stack by
+		/// template id. A negative count takes plain items away. Shards (fragment tables) take no cell and go in the cells
+		/// that use none.
 		/// </summary>
 		public static Sm_ItemBag Add(Player player, int templateId, int count, Sm_ItemBag changed)
 		{
 			changed = changed ?? new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
 			string table = Table(templateId);
-			if (table == "ItemTemplate_Equipment" || table == "ItemTemplate_Antique")
+			if (table == "ItemTemplate_Equipment" || table == "ItemTemplate_Antique" || table == Lieutenant)
 			{
 				for (int i = 0; i < count; i++)
 				{
-					Gear piece = new Gear { id = player.nextGear++, templateId = templateId };
+					Gear piece = new Gear { id = player.nextGear++, templateId = templateId, level = table == Lieutenant ? 1 : 0 };
 					player.gear[piece.id] = piece;
 					Put(piece, changed);
 				}
@@ -152,16 +154,18 @@ namespace Servers
 			Ext(item, Sm_SpecialItemExtInfo.KeyType._SERVER_EQUIPMENT_WASH_RANDOM_ATTR_INCREMENTS, Pairs(piece.washResult));
 			Ext(item, Sm_SpecialItemExtInfo.KeyType.ANTIQUE_STAR_CLASS, piece.star.ToString());
 			Ext(item, Sm_SpecialItemExtInfo.KeyType.ANTIQUE_REMAINING_EXP, piece.exp.ToString());
+			Ext(item, Sm_SpecialItemExtInfo.KeyType.LIEUTENANT_REMAINING_EXP, piece.exp.ToString());
 			Ext(item, Sm_SpecialItemExtInfo.KeyType.EQUIPMENTED_HEROID, piece.hero.ToString());
 			return new Sm_SpecialCell { itemTemplateId = piece.templateId, specialItem = item };
 		}
 
 		/// <summary>
-		/// A piece's cell into a 160 message: in the bag, or, worn, with the cells that use none.
+		/// A piece's cell into a 160 message: in the bag, or, worn or a lieutenant (the client's lieutenant lists read them
+		/// out of the bag), with the cells that use none.
 		/// </summary>
 		public static void Put(Gear piece, Sm_ItemBag changed)
 		{
-			(piece.hero == 0 ? changed.specialCell : changed.sCellNotUseCellCout).Add(Cell(piece));
+			(piece.hero == 0 && Table(piece.templateId) != Lieutenant ? changed.specialCell : changed.sCellNotUseCellCout).Add(Cell(piece));
 		}
 
 		static void Ext(Sm_SpecialItem item, Sm_SpecialItemExtInfo.KeyType key, string value)
