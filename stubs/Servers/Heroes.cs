@@ -1,8 +1,12 @@
 // Stands in for the game server's heroes and the tavern: heroes 260 -> 261 (SYNC_ALL; EQUIP and UNEQUIP of an equipment
-// item, answered with the item's cell 160 and the hero; UPGRADE_HERO_CLASS from class level 1, which takes the
-// items of the hero's RisesClassConsume in the client's HeroBase table), tavern 270 -> 271 (DROP: takes the feast's Price of the Feast table
-// and gives its FirstFreeDrop hero, or that hero's fragments when the player has it). After login: the
-// feasts (271). The equipment items are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot holds it.
+// item or a lieutenant, answered with the item's cell 160 and the hero; MANUAL_UPGRADE, one level for the exploit (4) of
+// the level's HeroExp row, up to the HeroLevelLimit row of the player's level; an unequip and a level also push the hero's
+// EQUIPCHANGED; UPGRADE_HERO_CLASS from class level 1, which takes the items of the hero's RisesClassConsume in the client's
+// HeroBase table), tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast
+// table and gives its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
+// 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
+// (271). The equipment items and lieutenants are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot
+// holds it.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 
@@ -18,13 +22,18 @@ namespace Servers
 
 	public static class Heroes
 	{
-		// what a new player has: a sword (ItemTemplate_Equipment) and the class stones of its first hero's upgrade
+		// what a new player has: a sword (ItemTemplate_Equipment), the class stones of its first hero's upgrade, two
+		// lieutenants, exploit for hero levels, fragments of the tavern's hero
 		public static void Seed(Player player)
 		{
 			Bag.Add(player, 200001, 1, null);
 			// at level 1 (a bag's new pieces are at level 0)
 			player.gear[player.nextGear - 1].level = 1;
 			player.items[100001] = 10;
+			Bag.Add(player, 300001, 1, null);
+			Bag.Add(player, 300002, 1, null);
+			player.resources[Exploit] = 1000;
+			player.heroFragments[420001] = 10;
 		}
 
 		public static void Register(TcpServer server)
@@ -38,6 +47,11 @@ namespace Servers
 			{
 				if (s.player == null) Log.Line("game", "<- 270 before login, not answered");
 				else Feast(s, TcpServer.Parse<Cm_Tavern>(body));
+			});
+			server.On(570, (s, body) =>
+			{
+				if (s.player == null) Log.Line("game", "<- 570 before login, not answered");
+				else Lieutenant(s, TcpServer.Parse<Cm_Lieutenant>(body));
 			});
 		}
 
@@ -95,6 +109,24 @@ namespace Servers
 					reply.hero.Add(Hero(s, req.heroId));
 				}
 			}
+			else if (req.action == Cm_Heros.Action.MANUAL_UPGRADE)
+			{
+				reply.action = Sm_Heros.Action.RSEP_MANUAL_UPGRADE;
+				long need = Tables.Number("HeroExp", level, 1), have;
+				player.resources.TryGetValue(Exploit, out have);
+				// refused at the cap, past the last HeroExp row, or for too little exploit
+				if (level >= Tables.Number("HeroLevelLimit", player.level, 1) || need == 0 || have < need)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.resources[Exploit] = have - need;
+					player.heroes[req.heroId] = level + 1;
+					SendResource(s, Exploit);
+					reply.hero.Add(Hero(s, req.heroId));
+				}
+			}
 			else if (req.action == Cm_Heros.Action.UPGRADE_HERO_CLASS)
 			{
 				reply.action = Sm_Heros.Action.RSEP_UPGRADE_HERO_CLASS;
@@ -122,12 +154,84 @@ namespace Servers
 			}
 			Log.Line("game", "<- 260 " + req.action + " " + req.heroId + ": " + reply.resultCode);
 			s.Send(261, reply);
+			// the hero info redraws a changed hero (its level, attributes, lieutenant slots) on this push, not on these replies
+			if ((req.action == Cm_Heros.Action.UNEQUIP || req.action == Cm_Heros.Action.MANUAL_UPGRADE) && reply.resultCode == 0)
+			{
+				Sm_Heros changed = new Sm_Heros { action = Sm_Heros.Action.EQUIPCHANGED };
+				changed.hero.Add(Hero(s, req.heroId));
+				s.Send(261, changed);
+			}
+		}
+
+		const int Exploit = 4;
+
+		static void SendResource(Session s, int id)
+		{
+			Sm_ResourcePoint msg = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
+			msg.items.Add(new Sm_ResourcePointItem { itemId = id, count = s.player.resources[id] });
+			s.Send(171, msg);
 		}
 
 		static int Class(Player player, int heroId)
 		{
 			int classLevel;
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
+		}
+
+		// ItemTemplate_Lieutenant cells: BaseExp, UpgradeExp (the experience a level needs, a formula of equip_lv)
+		const int BaseExpCell = 19;
+
+		static int UpgradeExp(int template, int level)
+		{
+			string formula = Tables.Rows("ItemTemplate_Lieutenant")[template][BaseExpCell + 1];
+			return (int)System.Math.Floor(new AlleFen.Formula.FormulaStringFx(formula).GetData(new Dictionary<string, float> { { "equip_lv", level } }));
+		}
+
+		static bool IsLieutenant(Player player, int id)
+		{
+			return player.gear.ContainsKey(id) && Bag.Table(player.gear[id].templateId) == "ItemTemplate_Lieutenant";
+		}
+
+		/// <summary>
+		/// A lieutenant's upgrade: each consumed one, not worn, gives its BaseExp and the experience of its levels; the
+		/// upgraded one rises a level each time its experience reaches its level's UpgradeExp, up to the player's level,
+		/// where the experience stops at that level's. Refused: an unknown or worn lieutenant, none to consume.
+		/// </summary>
+		static void Lieutenant(Session s, Cm_Lieutenant req)
+		{
+			Player player = s.player;
+			Sm_Lieutenant reply = new Sm_Lieutenant { action = Sm_Lieutenant.Action.RSEP_UPGRADE, itemId = req.itemId };
+			bool known = IsLieutenant(player, req.itemId) && req.consumeItemId.Count > 0;
+			foreach (int id in req.consumeItemId) known &= id != req.itemId && IsLieutenant(player, id) && player.gear[id].hero == 0;
+			if (!known)
+			{
+				reply.resultCode = 1;
+			}
+			else
+			{
+				Gear target = player.gear[req.itemId];
+				Sm_ItemBag gone = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART_DELETE };
+				foreach (int id in req.consumeItemId)
+				{
+					Gear consumed = player.gear[id];
+					target.exp += (int)Tables.Number("ItemTemplate_Lieutenant", consumed.templateId, BaseExpCell) + consumed.exp;
+					for (int n = 1; n < consumed.level; n++) target.exp += UpgradeExp(consumed.templateId, n);
+					player.gear.Remove(id);
+					gone.deleteIds.Add(id);
+				}
+				while (target.level < player.level && target.exp >= UpgradeExp(target.templateId, target.level))
+				{
+					target.exp -= UpgradeExp(target.templateId, target.level);
+					target.level++;
+				}
+				if (target.level >= player.level) target.exp = System.Math.Min(target.exp, UpgradeExp(target.templateId, target.level));
+				s.Send(160, gone);
+				Sm_ItemBag upgraded = new Sm_ItemBag { action = Sm_ItemBag.Action.GOT_BACK };
+				Bag.Put(target, upgraded);
+				s.Send(160, upgraded);
+			}
+			Log.Line("game", "<- 570 " + req.action + " " + req.itemId + ": " + reply.resultCode);
+			s.Send(571, reply);
 		}
 
 		public static Sm_Hero Hero(Session s, int heroId)
@@ -151,26 +255,29 @@ namespace Servers
 		const int RisesClassConsumeCell = 27, HeroFragmentCell = 32;
 
 		/// <summary>
-		/// One draw: the Price (a resource, or a plain item) is taken, the FirstFreeDrop hero joins the player's heroes, or
-		/// gives its HeroFragmentCount fragments when the player has it. Refused: an unknown feast, too little to pay.
+		/// One draw, or ten: the Price or the TenLotteryPrice (a resource, or a plain item) is taken; each draw gives the
+		/// FirstFreeDrop hero, which joins the player's heroes, or its HeroFragmentCount fragments when the player has it.
+		/// Refused: an unknown feast, a ten-draw the feast has not (IsCanTenLottery), too little to pay.
 		/// </summary>
 		static void Feast(Session s, Cm_Tavern req)
 		{
 			Player player = s.player;
-			Sm_Tavern reply = new Sm_Tavern { action = Sm_Tavern.Action.RESP_DROP };
-			if (req.action != Cm_Tavern.Action.DROP)
+			bool ten = req.action == Cm_Tavern.Action.TEN_LOTTERY_DROP;
+			Sm_Tavern reply = new Sm_Tavern { action = ten ? Sm_Tavern.Action.RESP_TEN_LOTTERY_DROP : Sm_Tavern.Action.RESP_DROP };
+			if (req.action != Cm_Tavern.Action.DROP && !ten)
 			{
 				Log.Line("game", "<- 270 " + req.action + " not answered");
 				return;
 			}
 			// Feast cells: Id, 8 texts, MinVipLevel, ShowMinVipLevel, Price (item, count), TenLotteryPrice, IsCanTenLottery, RefreshCd, FirstFreeDrop
-			int item = (int)Tables.Number("Feast", req.feastId, 11), count = (int)Tables.Number("Feast", req.feastId, 12);
+			int price = ten ? 13 : 11;
+			int item = (int)Tables.Number("Feast", req.feastId, price), count = (int)Tables.Number("Feast", req.feastId, price + 1);
 			int hero = (int)Tables.Number("Feast", req.feastId, 17);
 			long have = 0;
 			int items;
 			if (item < 1000) player.resources.TryGetValue(item, out have);
 			else if (player.items.TryGetValue(item, out items)) have = items;
-			if (hero == 0 || have < count)
+			if (hero == 0 || have < count || ten && Tables.Number("Feast", req.feastId, 15) != 1)
 			{
 				reply.resultCode = 1;
 			}
@@ -179,9 +286,7 @@ namespace Servers
 				if (item < 1000)
 				{
 					player.resources[item] = have - count;
-					Sm_ResourcePoint spent = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
-					spent.items.Add(new Sm_ResourcePointItem { itemId = item, count = player.resources[item] });
-					s.Send(171, spent);
+					SendResource(s, item);
 				}
 				else
 				{
@@ -190,23 +295,26 @@ namespace Servers
 					spent.plainCell.Add(new Sm_PlainCell { itemTemplateId = item, currentStackSize = player.items[item] });
 					s.Send(160, spent);
 				}
-				bool owned = player.heroes.ContainsKey(hero);
 				Sm_Heros heroes = new Sm_Heros { action = Sm_Heros.Action.RSEP_REFRESH_HEROS };
-				if (owned)
+				int fragment = (int)Tables.Number("HeroBase", hero, HeroFragmentCell), had;
+				for (int n = 0; n < (ten ? 10 : 1); n++)
 				{
-					int fragment = (int)Tables.Number("HeroBase", hero, HeroFragmentCell), had;
-					player.heroFragments.TryGetValue(fragment, out had);
-					player.heroFragments[fragment] = had + (int)Tables.Number("HeroBase", hero, HeroFragmentCell + 1);
-					heroes.heroFragment.Add(new Sm_HeroFragment { fragmentId = fragment, count = player.heroFragments[fragment] });
+					bool owned = player.heroes.ContainsKey(hero);
+					if (owned)
+					{
+						player.heroFragments.TryGetValue(fragment, out had);
+						player.heroFragments[fragment] = had + (int)Tables.Number("HeroBase", hero, HeroFragmentCell + 1);
+					}
+					else
+					{
+						player.heroes[hero] = 1;
+						heroes.hero.Add(Hero(s, hero));
+					}
+					reply.idAndCounts.Add(new Sm_Tavern_IdAndCount { itemId = hero, count = 1, covert = owned });
 				}
-				else
-				{
-					player.heroes[hero] = 1;
-					heroes.hero.Add(Hero(s, hero));
-				}
+				if (player.heroFragments.TryGetValue(fragment, out had)) heroes.heroFragment.Add(new Sm_HeroFragment { fragmentId = fragment, count = had });
 				s.Send(261, heroes);
 				reply.feast.Add(new Sm_Feast { feastId = req.feastId, hasFirstCostDrop = true, sumDropNum = 1 });
-				reply.idAndCounts.Add(new Sm_Tavern_IdAndCount { itemId = hero, count = 1, covert = owned });
 			}
 			Log.Line("game", "<- 270 " + req.action + " " + req.feastId + ": " + reply.resultCode);
 			s.Send(271, reply);

@@ -50,11 +50,11 @@ public static class TestGame
 	}
 
 	/// <summary>
-	/// Whether a prompt with the text shows.
+	/// Whether a prompt with this text shows.
 	/// </summary>
 	public static bool Prompted(string text)
 	{
-		Transform prompts = GameObject.Find(GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
+		Transform prompts = GameObject.Find("QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
 		for (int i = 0; i < prompts.childCount; i++)
 		{
 			Transform label = prompts.GetChild(i).Find("LabelContent");
