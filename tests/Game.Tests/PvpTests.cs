@@ -192,7 +192,8 @@ public class PvpTests
 		DataManager.Instance.data_player.level = 15;
 		try
 		{
-			if (GameObject.Find(city + "GridHorizontal/ButtonSanguoRank") == null) Click(city + "ButtonBRArrow");
+			bool listOpen = GameObject.Find(city + "GridHorizontal/ButtonSanguoRank") != null;
+			if (!listOpen) Click(city + "ButtonBRArrow");
 			Click(city + "GridHorizontal/ButtonSanguoRank");
 			Assert.True(RunUntil(() => GameObject.Find(window + "PvpRank/Grid/Item0000") != null, 10), "no arena ranking");
 			Assert.Equal("Lu Bu", Text(window + "PvpRank/Grid/Item0000/LabelName"));
@@ -212,6 +213,9 @@ public class PvpTests
 			Click(reward + "ButtonOk");
 			Click(window + "ButtonClose");
 			Assert.True(RunUntil(() => GameObject.Find(window) == null && GameObject.Find(reward) == null, 5), "the ranking stays");
+			RunUntil(() => false, 0.5f);
+			if (!listOpen) Click(city + "ButtonBRArrow");
+			Assert.True(RunUntil(() => (GameObject.Find(city + "GridHorizontal/ButtonSanguoRank") != null) == listOpen, 5), "the function list is not as it was");
 		}
 		finally
 		{
