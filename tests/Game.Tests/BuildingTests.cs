@@ -24,11 +24,6 @@ public class BuildingTests
 	const string Window = "QH UI Root/Camera/QHUI_CityBuildingLevelUp(Clone)";
 	const string Money = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void UpgradingTheStorehouseTakesItsMoneyAndRaisesItsLevel()
 	{

@@ -68,11 +68,6 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => GameObject.Find(Camera + window) == null, 5), window + " stays");
 	}
 
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	[Fact]
 	public void AStageWonFromTheBuildingShowsItsStarsAndRewardsAndTheCityTheNewStaminaAndMoney()
 	{

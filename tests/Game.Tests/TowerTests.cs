@@ -21,12 +21,6 @@ public class TowerTests
 	const string Floors = Tower + "/ScrollView/Grid/B_TowerLayer:";
 	const string Shop = GameSession.Camera + "QHUI_TrialTowerShop(Clone)";
 
-	// the language table's texts come with ideographic spaces
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	static void OpenTower()
 	{
 		Click("CityMainAI(Clone)/gongnengjianzhu/18");
@@ -57,11 +51,10 @@ public class TowerTests
 		lock (game.host.state) Assert.Equal(1, player.towerFloor);
 		Assert.True(DataManager.Instance.data_TrialTower.layerInfos[1].hasPass);
 
-		// back to the city, as the result window's continue does
-		SceneManager.Instance.ChangeSceneToCityMain();
-		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(GameSession.Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
+		// the win window's continue goes back to the city and opens the tower again
+		Click(GameSession.Camera + "QHUI_Pve_BattleWin(Clone)/ButtonContinue");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Floors + "0001/Content/Victory") != null, 30), "the tower is not back");
 		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
-		OpenTower();
 		Assert.NotNull(GameObject.Find(Floors + "0001/Content/Victory"));
 		Assert.NotNull(GameObject.Find(Tower + "/Light"));
 		Click(Tower + "/RewardBox");
