@@ -65,10 +65,18 @@ public class PvpTests
 		Click(Heroes + "ButtonStartBattle");
 	}
 
-	static void BackToCity()
+	/// <summary>
+	/// The end window's button goes back to the city, where the window named opens again.
+	/// </summary>
+	static void Leave(string button, string window)
 	{
-		SceneManager.Instance.ChangeSceneToCityMain();
-		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
+		Assert.True(RunUntil(() => GameObject.Find(button) != null, 30), "no " + button);
+		// the end windows take taps once their opening tween is over
+		RunUntil(() => false, 0.6f);
+		Click(button);
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + window) != null, 30), "not back in the city's " + window);
+		Click(Camera + window + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + window) == null, 10), "the " + window + " stays");
 	}
 
 	Servers.Player Rival(string name)
@@ -99,9 +107,13 @@ public class PvpTests
 			Assert.Equal(rank - 1, game.player.pvpRank);
 			Assert.Equal(rank, Rival("Hua Xiong").pvpRank);
 		}
-		BackToCity();
-		OpenArena();
-		Assert.Equal("Rank: " + (rank - 1), Text(Arena + "LabelRank"));
+		// the win window shows the new rank; its continue goes back to the arena building's window
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Pve_BattleWin(Clone)/ButtonContinue") != null, 30), "no win window");
+		Assert.Equal((rank - 1).ToString(), Text(Camera + "QHUI_Pve_BattleWin(Clone)/Rank/LabelCount"));
+		Click(Camera + "QHUI_Pve_BattleWin(Clone)/ButtonContinue");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Camera + "QHUI_PvpNew(Clone)") != null, 30), "the arena is not back");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonArena");
+		Assert.True(RunUntil(() => Text(Arena + "LabelRank") == "Rank: " + (rank - 1), 10), "the rank shown stays");
 		Assert.Null(Row(Arena + "ScrollView/Grid/", "Hua Xiong"));
 		CloseArena();
 	}
@@ -122,7 +134,9 @@ public class PvpTests
 		Assert.Equal(PvpAutoFightType.Report, playback.pvpType);
 		Assert.True(RunUntil(() => playback.phase == SceneAI_BattleAuto.BATTLE_PHASE.RESULT, 60), "the playback did not end");
 		Assert.Equal(BATTLE_SIDE.A, playback.bexData.winSide);
-		BackToCity();
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_AutoFightEnd(Clone)/Label") != null, 10), "no end window");
+		Assert.Equal("Lu Bu defeated Tess", Text(Camera + "QHUI_AutoFightEnd(Clone)/Label"));
+		Leave(Camera + "QHUI_AutoFightEnd(Clone)/ButtonClose", "QHUI_PvpNew(Clone)");
 	}
 
 	[Fact]
@@ -165,7 +179,7 @@ public class PvpTests
 		}
 		Assert.Equal(match.bexData.winSide == BATTLE_SIDE.A ? 20 : 0, score);
 		Assert.Equal(score, DataManager.Instance.data_MilitaryRank.myInfo.score);
-		BackToCity();
+		Leave(Camera + (score > 0 ? "QHUI_Pve_BattleWin(Clone)" : "QHUI_Pve_BattleLose(Clone)") + "/ButtonContinue", "QHUI_Pvp_OfficerUp(Clone)");
 	}
 
 	[Fact]
