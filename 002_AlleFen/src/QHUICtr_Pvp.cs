@@ -105,8 +105,8 @@ public class QHUICtr_Pvp
 
     /// <summary>
     /// An officer rank reply, once its data is kept: the officer window opens or shows it, a match
-    /// plays its battle, the ranking opens, a salary is toasted, a stored line-up closes the hero
-    /// choice.
+    /// plays its battle, the ranking or the shop opens (which shows its goods again), a salary is
+    /// toasted, a stored line-up closes the hero choice.
     /// </summary>
     public void OnMilitaryRank(Sm_MilitaryRank msg)
     {
@@ -122,6 +122,13 @@ public class QHUICtr_Pvp
             case Sm_MilitaryRank.Action.RESP_RANK_LIST:
                 UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerRank, SHOW_EFFECT.NONE);
                 break;
+            case Sm_MilitaryRank.Action.RSEP_SYNC_GOODS:
+                UIManager.Instance.OpenUIWindow(UITYPE.PvpOfficerShop, SHOW_EFFECT.NONE);
+                break;
+        }
+        if (UIManager.Instance.IsOpen(UITYPE.PvpOfficerShop) && msg.marketInfo != null)
+        {
+            UIManager.Instance.GetWindowScript<QHUI_Pvp_officerShop>(UITYPE.PvpOfficerShop).Refresh();
         }
         if (UIManager.Instance.IsOpen(UITYPE.PvpOfficerUp))
         {

@@ -21,6 +21,8 @@ public class SData_MilitaryRank_Market
             return;
         }
         goods = data;
+        // the goods' states as sent, which the shop copies onto the goods it shows
+        pvpGoods = data.pvpGoods.ConvertAll(g => new Sm_MilitaryRank_Goods { id = g.id, idx = g.idx, count = g.count, status = g.status });
         hasRefreshTimes = data.hasRefreshTimes;
         lastRefreshTime = data.lastRefreshTime;
     }

@@ -352,6 +352,7 @@ namespace Servers
 			Bag.Seed(player);
 			Mission.Seed(player);
 			Tower.Seed(player);
+			Pvp.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;

@@ -1,12 +1,15 @@
 // Stands in for the game server's arena, officer ranks and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2,
-// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY),
+// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY,
+// and the officer shop: SYNC_GOODS, BUY_GOODS, FRESH_SHOP),
 // rankings 366 -> 367 (PVP, MILITARYRANK), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
 // rivals with heroes are seeded beside the others; a player is ranked below the rest when first seen. A fight is made into
 // a battle script by the client's own script maker (as the game server does), from both sides' heroes at their levels; a
 // won fight against a better ranked player swaps the two ranks. Every fight is kept with its script for playback. The
 // officer ranks go by score: the first three hold the CountryBattlePost rows Posts (whose ItemList is the salary, taken
-// once); a match fights the player nearest in score, and a win adds the score OfficerWinScore. The tries a day are the
-// PVPConfig rows ArenaTries and OfficerTries.
+// once); a match fights the player nearest in score, and a win adds the score OfficerWinScore. The officer shop sells the
+// CountryBattlePostMarketGoods rows (FixedDrop times DropCount, for VipMoney officer points, once until a restock, which
+// costs the CountryBattlePostMarket row's RestockConsume in gold). The tries a day are the PVPConfig rows ArenaTries and
+// OfficerTries. A new player has some officer points.
 using System;
 using System.Collections.Generic;
 using AlleFen;
@@ -25,6 +28,9 @@ namespace Servers
 		public int officerScore, officerWins, officerBestWins, officerTries = -1;
 		public bool officerPaid;
 		public readonly SortedDictionary<int, int> officerDefence = new SortedDictionary<int, int>();
+		// officer shop: the goods (by idx) bought since the last restock, the restocks
+		public readonly HashSet<int> officerBought = new HashSet<int>();
+		public int officerRestocks;
 	}
 
 	public partial class State
@@ -50,6 +56,12 @@ namespace Servers
 			new object[] { "Zhang Liao", 20, 3, "WEI", 200, 101, 15 },
 			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
 		};
+
+		// what a new player has: officer points
+		public static void Seed(Player player)
+		{
+			player.resources[(int)EnumResType.OfficialWorthPoint] = 100;
+		}
 
 		public static void Register(TcpServer server)
 		{
@@ -241,6 +253,38 @@ namespace Servers
 					foreach (KeyValuePair<int, int> item in salary) reply.showDif.resource.Add(new Sm_MilitaryRank_Resource { itemId = item.Key, count = item.Value });
 				}
 			}
+			else if (req.action == Cm_MilitaryRank.Action.SYNC_GOODS || req.action == Cm_MilitaryRank.Action.BUY_GOODS || req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
+			{
+				reply.action = req.action == Cm_MilitaryRank.Action.SYNC_GOODS ? Sm_MilitaryRank.Action.RSEP_SYNC_GOODS : req.action == Cm_MilitaryRank.Action.BUY_GOODS ? Sm_MilitaryRank.Action.RESP_BUY_GOODS : Sm_MilitaryRank.Action.RESP_FRESH_SHOP;
+				List<int> goods = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
+				long points, gold;
+				player.resources.TryGetValue((int)EnumResType.OfficialWorthPoint, out points);
+				player.resources.TryGetValue(2, out gold);
+				if (req.action == Cm_MilitaryRank.Action.BUY_GOODS)
+				{
+					int row = req.goodsId < goods.Count ? goods[req.goodsId] : 0;
+					int cost = GoodsPrice(row);
+					if (row == 0 || player.officerBought.Contains(req.goodsId) || points < cost) reply.resultCode = 1;
+					else
+					{
+						player.officerBought.Add(req.goodsId);
+						Mail.Grant(s, new Dictionary<int, int> { { (int)EnumResType.OfficialWorthPoint, -cost }, { (int)Tables.Number("CountryBattlePostMarketGoods", row, 1), (int)Tables.Number("CountryBattlePostMarketGoods", row, 2) } });
+					}
+				}
+				else if (req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
+				{
+					int price = RestockPrice(player.officerRestocks);
+					if (gold < price) reply.resultCode = 1;
+					else
+					{
+						player.officerRestocks++;
+						player.officerBought.Clear();
+						Mail.Grant(s, new Dictionary<int, int> { { 2, -price } });
+					}
+				}
+				reply.marketInfo = new Sm_MilitaryRank_Market { goodBzId = 1, hasRefreshTimes = player.officerRestocks, lastRefreshTime = State.Now() };
+				for (int i = 0; i < goods.Count; i++) reply.marketInfo.pvpGoods.Add(new Sm_MilitaryRank_Goods { idx = i, id = goods[i], count = GoodsPrice(goods[i]), status = player.officerBought.Contains(i) ? 1 : 0 });
+			}
 			else
 			{
 				Log.Line("game", "<- 362 " + req.action + " not answered");
@@ -251,6 +295,26 @@ namespace Servers
 			reply.isMoney = player.officerPaid;
 			Log.Line("game", "<- 362 " + req.action + ": " + reply.resultCode);
 			s.Send(363, reply);
+		}
+
+		/// <summary>
+		/// A CountryBattlePostMarketGoods row's VipMoney (after Id, FixedDrop, DropCount, info: its count, then texts, and LimitRank).
+		/// </summary>
+		static int GoodsPrice(int row)
+		{
+			return (int)Tables.Number("CountryBattlePostMarketGoods", row, 5 + (int)Tables.Number("CountryBattlePostMarketGoods", row, 3));
+		}
+
+		/// <summary>
+		/// The gold a restock costs: the CountryBattlePostMarket row's RestockConsume entry of the restocks done, the last past
+		/// its end. The row: Id, Name, Descripe, Enable, DailyRestockTime (its count, then pairs), DailyRestockMaxCount and
+		/// RestockConsume (each its count, then values).
+		/// </summary>
+		static int RestockPrice(int restocks)
+		{
+			string[] market = Tables.Rows("CountryBattlePostMarket")[1];
+			int maxCounts = 5 + 2 * int.Parse(market[4]), prices = maxCounts + 1 + int.Parse(market[maxCounts]);
+			return int.Parse(market[prices + 1 + Math.Min(restocks, int.Parse(market[prices]) - 1)]);
 		}
 
 		/// <summary>

@@ -238,6 +238,38 @@ public class PvpTests
 	}
 
 	[Fact]
+	public void TheOfficerShopSellsAGoodForOfficerPoints()
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/12");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
+		string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/", shop = Camera + "QHUI_Pvp_officerShop(Clone)/";
+		Click(officer + "ButtonShop");
+		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
+		Assert.Equal("x5", Text(shop + "ScrollView/Grid/0000/LabelCount"));
+		Assert.Equal("50", Text(shop + "BuyZone/LabelCost"));
+		long points;
+		int ore;
+		lock (game.host.state)
+		{
+			points = game.player.resources[105];
+			game.player.items.TryGetValue(21001, out ore);
+		}
+		Click(shop + "BuyZone/ButtonBuy");
+		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0000/Bought") != null, 10), "not bought");
+		Assert.Null(GameObject.Find(shop + "BuyZone"));
+		lock (game.host.state)
+		{
+			Assert.Equal(points - 50, game.player.resources[105]);
+			Assert.Equal(ore + 5, game.player.items[21001]);
+		}
+		Assert.Equal(points - 50, DataManager.Instance.data_playerResource.GetResourceNum(105));
+		Click(shop + "ButtonClose");
+		Click(officer + "ButtonClose");
+		Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null && GameObject.Find(shop) == null, 5), "the officer windows stay");
+	}
+
+	[Fact]
 	public void AnAttackWithNoTriesLeftIsRefused()
 	{
 		int tries;
