@@ -60,7 +60,7 @@ public class QHUICtr_Pvp
     /// <summary>
     /// An arena reply, once its data is kept: an opponent's defenders open the hero choice against
     /// them, a fight's or a record's script is played, a stored defence closes the hero choice, the
-    /// ranking opens; the arena window shows what changed.
+    /// ranking opens; the arena window and its shop show what changed.
     /// </summary>
     public void OnPvp(Sm_Pvp msg)
     {
@@ -93,6 +93,10 @@ public class QHUICtr_Pvp
         if (UIManager.Instance.IsOpen(UITYPE.PVP))
         {
             UIManager.Instance.GetWindowScript<QHUI_Pvp>(UITYPE.PVP).Refresh();
+        }
+        if (UIManager.Instance.IsOpen(UITYPE.PVPSHOP))
+        {
+            UIManager.Instance.GetWindowScript<QHUI_PvpShop>(UITYPE.PVPSHOP).Refresh();
         }
     }
 

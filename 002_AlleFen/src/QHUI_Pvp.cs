@@ -4,7 +4,7 @@ using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
 /// The arena: the player's rank, tries left and defending heroes, and the players ranked above to
-/// challenge; the records, the defence line-up and the ranking from its buttons. It asks the game
+/// challenge; the records, the defence line-up, the shop and the ranking from its buttons. It asks the game
 /// server for the arena when it opens; QHUICtr_Pvp refreshes it with each arena reply.
 /// </summary>
 public class QHUI_Pvp : UIBase
@@ -77,6 +77,11 @@ public class QHUI_Pvp : UIBase
         {
             UIManager.Instance.GetWindowScript<QHUI_Pve_SelectHero>(UITYPE.PVE_SELECTHERO).SetStorePvpHeroData();
         }
+    }
+
+    public void OnClickShop()
+    {
+        UIManager.Instance.OpenUIWindow(UITYPE.PVPSHOP, SHOW_EFFECT.NONE);
     }
 
     public void OnClickRank()

@@ -5,7 +5,7 @@ using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
 /// Arena state: the player's rank, tries left and defending heroes, opponents and plunder records by
-/// id, the last fight's rank change and reward, the ranking and when it was last fetched.
+/// id, the last fight's rank change and reward, the ranking and when it was last fetched, the shop.
 /// </summary>
 public class SData_Pvp
 {
@@ -24,6 +24,7 @@ public class SData_Pvp
     public Int2 pvpReward;
     public DateTime syncRankTime = DateTime.MinValue;
     public List<Sm_Pvp_RankInfo> rankInfo = new List<Sm_Pvp_RankInfo>();
+    public Sm_Pvp_Market market = new Sm_Pvp_Market();
 
     public void SetData(Sm_Pvp data)
     {
@@ -42,6 +43,10 @@ public class SData_Pvp
             {
                 pvpInfo.records[RuntimeCommon.GetStringByBuffer(data.pvpInfo.records[i].recordId)] = data.pvpInfo.records[i];
             }
+        }
+        if (data.pvpMarketInfo != null)
+        {
+            market = data.pvpMarketInfo;
         }
         if (data.rankChangeInfo != null)
         {

@@ -1,15 +1,16 @@
 // Stands in for the game server's arena, officer ranks and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2,
-// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY,
+// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO, and the arena shop: SYNC_GOODS, POINTEXCHANGE), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY,
 // and the officer shop: SYNC_GOODS, BUY_GOODS, FRESH_SHOP),
 // rankings 366 -> 367 (PVP, MILITARYRANK), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
 // rivals with heroes are seeded beside the others; a player is ranked below the rest when first seen. A fight is made into
 // a battle script by the client's own script maker (as the game server does), from both sides' heroes at their levels; a
-// won fight against a better ranked player swaps the two ranks. Every fight is kept with its script for playback. The
+// won fight against a better ranked player swaps the two ranks and gives the arena points ArenaWinPoints. Every fight is
+// kept with its script for playback. The arena shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once. The
 // officer ranks go by score: the first three hold the CountryBattlePost rows Posts (whose ItemList is the salary, taken
 // once); a match fights the player nearest in score, and a win adds the score OfficerWinScore. The officer shop sells the
 // CountryBattlePostMarketGoods rows (FixedDrop times DropCount, for VipMoney officer points, once until a restock, which
 // costs the CountryBattlePostMarket row's RestockConsume in gold). The tries a day are the PVPConfig rows ArenaTries and
-// OfficerTries. A new player has some officer points.
+// OfficerTries. A new player has some arena and officer points.
 using System;
 using System.Collections.Generic;
 using AlleFen;
@@ -24,6 +25,8 @@ namespace Servers
 		// arena rank (0: not ranked yet), tries left (-1: not counted yet), the defending heroes the player set (slot -> hero id)
 		public int pvpRank, pvpTries = -1;
 		public readonly SortedDictionary<int, int> pvpDefence = new SortedDictionary<int, int>();
+		// the arena shop's goods (by idx) bought
+		public readonly HashSet<int> pvpBought = new HashSet<int>();
 		// officer rank: score, wins in a row and the best run, matches left (-1: not counted yet), salary taken, the line-up
 		public int officerScore, officerWins, officerBestWins, officerTries = -1;
 		public bool officerPaid;
@@ -47,7 +50,7 @@ namespace Servers
 
 	public static class Pvp
 	{
-		public const int ArenaTries = 1101, OfficerTries = 1102, OfficerWinScore = 1103;
+		public const int ArenaTries = 1101, OfficerTries = 1102, OfficerWinScore = 1103, ArenaWinPoints = 1104, ArenaGoods = 1;
 		public static readonly int[] Posts = { 21001, 21002, 21003 };
 
 		// the rivals: name, level, head, country, officer score, then their heroes (hero id, level), which all defend
@@ -57,9 +60,10 @@ namespace Servers
 			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
 		};
 
-		// what a new player has: officer points
+		// what a new player has: arena and officer points
 		public static void Seed(Player player)
 		{
+			player.resources[(int)RESOURCE_TYPE.PVPPOINT] = 100;
 			player.resources[(int)EnumResType.OfficialWorthPoint] = 100;
 		}
 
@@ -150,6 +154,11 @@ namespace Servers
 					reply.battleRes = fight.won;
 					reply.battleData = new Sm_Pvp_Battle_Data { battleId = TcpServer.Bytes(fight.id), battleScript = TcpServer.Bytes(fight.script) };
 					reply.rankChangeInfo = new Sm_Pvp_BattleRankChangeInfo { selfPreRank = mine, selfCurRank = player.pvpRank, enemyPreRank = theirs, enemyCurRank = enemy.pvpRank };
+					if (fight.won)
+					{
+						reply.afterBattleGetRewards = new Sm_Pvp_AfterBattleGetRewards { id = (int)RESOURCE_TYPE.PVPPOINT, count = (int)Tables.Number("PVPConfig", ArenaWinPoints, 1) };
+						Mail.Grant(s, new Dictionary<int, int> { { reply.afterBattleGetRewards.id, reply.afterBattleGetRewards.count } });
+					}
 				}
 			}
 			else if (req.action == Cm_Pvp.Action.BATTLE_PLAY_BACK)
@@ -158,6 +167,30 @@ namespace Servers
 				Fight fight = state.fights.Find(f => f.id == TcpServer.Str(req.recordId) && (f.attacker == player || f.defender == player));
 				if (fight == null) reply.resultCode = 1;
 				else reply.battleData = new Sm_Pvp_Battle_Data { battleId = req.recordId, battleScript = TcpServer.Bytes(fight.script) };
+			}
+			else if (req.action == Cm_Pvp.Action.SYNC_GOODS || req.action == Cm_Pvp.Action.POINTEXCHANGE)
+			{
+				reply.action = req.action == Cm_Pvp.Action.SYNC_GOODS ? Sm_Pvp.Action.RSEP_SYNC_GOODS : Sm_Pvp.Action.RSEP_POINTEXCHANGE;
+				// the row's FixedDrop: its count at cell 2, then item, count and price
+				List<int[]> goods = new List<int[]>();
+				for (int i = 0; i < Tables.Number("PVPMarketGoods", ArenaGoods, 2); i++)
+				{
+					goods.Add(new[] { (int)Tables.Number("PVPMarketGoods", ArenaGoods, 3 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 4 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 5 + 3 * i) });
+				}
+				if (req.action == Cm_Pvp.Action.POINTEXCHANGE)
+				{
+					int idx = req.buyGood == null ? -1 : req.buyGood.idx;
+					long points;
+					player.resources.TryGetValue((int)RESOURCE_TYPE.PVPPOINT, out points);
+					if (idx < 0 || idx >= goods.Count || player.pvpBought.Contains(idx) || points < goods[idx][2]) reply.resultCode = 1;
+					else
+					{
+						player.pvpBought.Add(idx);
+						Mail.Grant(s, new Dictionary<int, int> { { (int)RESOURCE_TYPE.PVPPOINT, -goods[idx][2] }, { goods[idx][0], goods[idx][1] } });
+					}
+				}
+				reply.pvpMarketInfo = new Sm_Pvp_Market { goodBzId = ArenaGoods, lastRefreshTime = State.Now() };
+				for (int i = 0; i < goods.Count; i++) reply.pvpMarketInfo.pvpGoods.Add(new Sm_Pvp_Goods { idx = i, id = goods[i][0], count = goods[i][1], status = player.pvpBought.Contains(i) ? 1 : 0 });
 			}
 			else if (req.action == Cm_Pvp.Action.STOREDEFEND)
 			{

@@ -248,11 +248,11 @@ public class PvpTests
 		Assert.Equal("x5", Text(shop + "ScrollView/Grid/0000/LabelCount"));
 		Assert.Equal("50", Text(shop + "BuyZone/LabelCost"));
 		long points;
-		int ore;
+		int tokens;
 		lock (game.host.state)
 		{
 			points = game.player.resources[105];
-			game.player.items.TryGetValue(21001, out ore);
+			game.player.items.TryGetValue(22101, out tokens);
 		}
 		Click(shop + "BuyZone/ButtonBuy");
 		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0000/Bought") != null, 10), "not bought");
@@ -260,13 +260,45 @@ public class PvpTests
 		lock (game.host.state)
 		{
 			Assert.Equal(points - 50, game.player.resources[105]);
-			Assert.Equal(ore + 5, game.player.items[21001]);
+			Assert.Equal(tokens + 5, game.player.items[22101]);
 		}
 		Assert.Equal(points - 50, DataManager.Instance.data_playerResource.GetResourceNum(105));
 		Click(shop + "ButtonClose");
 		Click(officer + "ButtonClose");
 		Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null && GameObject.Find(shop) == null, 5), "the officer windows stay");
+	}
+
+	[Fact]
+	public void TheArenaShopSellsAGoodForArenaPointsAndNotOneThatCostsMore()
+	{
+		OpenArena();
+		Click(Arena + "ButtonShop");
+		string shop = Camera + "QHUI_PvpShop(Clone)/ScrollView/Grid/";
+		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0001") != null, 10), "no goods");
+		Assert.Equal("x5", Text(shop + "Item0000/LabelCount"));
+		Assert.Equal("100", Text(shop + "Item0000/LabelPrice"));
+		long points;
+		int tokens;
+		lock (game.host.state)
+		{
+			points = game.player.resources[101];
+			game.player.items.TryGetValue(22101, out tokens);
+		}
+		Click(shop + "Item0000/ButtonBuy");
+		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0000/Bought") != null, 10), "not bought");
+		lock (game.host.state)
+		{
+			Assert.Equal(points - 100, game.player.resources[101]);
+			Assert.Equal(tokens + 5, game.player.items[22101]);
+		}
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(101) == points - 100, 5), "the points shown stay");
+		// the other costs more than the points left
+		Click(shop + "Item0001/ButtonBuy");
+		Assert.True(RunUntil(() => Prompted("Not enough arena points"), 5), "no prompt");
+		Assert.NotNull(GameObject.Find(shop + "Item0001/ButtonBuy"));
+		Click(Camera + "QHUI_PvpShop(Clone)/ButtonClose");
+		CloseArena();
 	}
 
 	[Fact]
