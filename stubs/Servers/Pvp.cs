@@ -195,15 +195,7 @@ namespace Servers
 			else if (req.action == Cm_Pvp.Action.STOREDEFEND)
 			{
 				reply.action = Sm_Pvp.Action.RSEP_STOREDEFEND;
-				if (req.defendHeros.Count == 0 || !req.defendHeros.TrueForAll(h => player.heroes.ContainsKey(h.id)))
-				{
-					reply.resultCode = 1;
-				}
-				else
-				{
-					player.pvpDefence.Clear();
-					foreach (Sm_Pvp_HeroIdAndLoc h in req.defendHeros) player.pvpDefence[h.idx] = h.id;
-				}
+				reply.resultCode = Store(player, player.pvpDefence, req.defendHeros.ConvertAll(h => new KeyValuePair<int, int>(h.idx, h.id))) ? 0 : 1;
 			}
 			else
 			{
@@ -229,16 +221,8 @@ namespace Servers
 			else if (req.action == Cm_MilitaryRank.Action.STOREDEFEND)
 			{
 				reply.action = Sm_MilitaryRank.Action.RESP_STOREDEFEND;
-				if (req.defendHeros.Count == 0 || !req.defendHeros.TrueForAll(h => player.heroes.ContainsKey(h.id)))
-				{
-					reply.resultCode = 1;
-				}
-				else
-				{
-					player.officerDefence.Clear();
-					foreach (Sm_MilitaryRank_HeroIdAndLoc h in req.defendHeros) player.officerDefence[h.idx] = h.id;
-					reply.defendHeros.AddRange(req.defendHeros);
-				}
+				reply.resultCode = Store(player, player.officerDefence, req.defendHeros.ConvertAll(h => new KeyValuePair<int, int>(h.idx, h.id))) ? 0 : 1;
+				if (reply.resultCode == 0) reply.defendHeros.AddRange(req.defendHeros);
 			}
 			else if (req.action == Cm_MilitaryRank.Action.MATCH)
 			{
@@ -462,6 +446,17 @@ namespace Servers
 				player.pvpRank++;
 			}
 			return player.pvpRank;
+		}
+
+		/// <summary>
+		/// A line-up sent (slot, hero id) is kept when it holds heroes, all of them the player's.
+		/// </summary>
+		static bool Store(Player player, SortedDictionary<int, int> lineUp, List<KeyValuePair<int, int>> sent)
+		{
+			if (sent.Count == 0 || !sent.TrueForAll(h => player.heroes.ContainsKey(h.Value))) return false;
+			lineUp.Clear();
+			foreach (KeyValuePair<int, int> h in sent) lineUp[h.Key] = h.Value;
+			return true;
 		}
 
 		/// <summary>

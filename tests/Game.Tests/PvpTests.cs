@@ -237,6 +237,29 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>
+	/// A shop's buy button: the good shows bought, five merit tokens join the player's items and the
+	/// price leaves the points (a resource) at the game server and as shown.
+	/// </summary>
+	void Buy(int resource, int price, string button, string bought)
+	{
+		long points;
+		int tokens;
+		lock (game.host.state)
+		{
+			points = game.player.resources[resource];
+			game.player.items.TryGetValue(22101, out tokens);
+		}
+		Click(button);
+		Assert.True(RunUntil(() => GameObject.Find(bought) != null, 10), "not bought");
+		lock (game.host.state)
+		{
+			Assert.Equal(points - price, game.player.resources[resource]);
+			Assert.Equal(tokens + 5, game.player.items[22101]);
+		}
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(resource) == points - price, 5), "the points shown stay");
+	}
+
 	[Fact]
 	public void TheOfficerShopSellsAGoodForOfficerPoints()
 	{
@@ -247,22 +270,8 @@ public class PvpTests
 		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
 		Assert.Equal("x5", Text(shop + "ScrollView/Grid/0000/LabelCount"));
 		Assert.Equal("50", Text(shop + "BuyZone/LabelCost"));
-		long points;
-		int tokens;
-		lock (game.host.state)
-		{
-			points = game.player.resources[105];
-			game.player.items.TryGetValue(22101, out tokens);
-		}
-		Click(shop + "BuyZone/ButtonBuy");
-		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0000/Bought") != null, 10), "not bought");
+		Buy(105, 50, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
 		Assert.Null(GameObject.Find(shop + "BuyZone"));
-		lock (game.host.state)
-		{
-			Assert.Equal(points - 50, game.player.resources[105]);
-			Assert.Equal(tokens + 5, game.player.items[22101]);
-		}
-		Assert.Equal(points - 50, DataManager.Instance.data_playerResource.GetResourceNum(105));
 		Click(shop + "ButtonClose");
 		Click(officer + "ButtonClose");
 		Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
@@ -278,21 +287,7 @@ public class PvpTests
 		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0001") != null, 10), "no goods");
 		Assert.Equal("x5", Text(shop + "Item0000/LabelCount"));
 		Assert.Equal("100", Text(shop + "Item0000/LabelPrice"));
-		long points;
-		int tokens;
-		lock (game.host.state)
-		{
-			points = game.player.resources[101];
-			game.player.items.TryGetValue(22101, out tokens);
-		}
-		Click(shop + "Item0000/ButtonBuy");
-		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0000/Bought") != null, 10), "not bought");
-		lock (game.host.state)
-		{
-			Assert.Equal(points - 100, game.player.resources[101]);
-			Assert.Equal(tokens + 5, game.player.items[22101]);
-		}
-		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(101) == points - 100, 5), "the points shown stay");
+		Buy(101, 100, shop + "Item0000/ButtonBuy", shop + "Item0000/Bought");
 		// the other costs more than the points left
 		Click(shop + "Item0001/ButtonBuy");
 		Assert.True(RunUntil(() => Prompted("Not enough arena points"), 5), "no prompt");
