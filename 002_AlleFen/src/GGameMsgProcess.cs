@@ -1371,6 +1371,10 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_HeroOfRoad.SetData(msg.msg);
+            if (msg.msg.action == Sm_HeroOfRoad.Action.RESP_GET_RESULT)
+            {
+                SceneManager.Instance.StartHeroRoad(QHUICtr_HeroOfRoad.Instance.curChapterChildId, QHUICtr_HeroOfRoad.Instance.curHardLevel);
+            }
         }
     }
 
@@ -1516,9 +1520,15 @@ public class GGameMsgProcess : GTCPMsgProcess
             case Sm_Grab.Action.RESP_SEARCH_PLAYER:
             case Sm_Grab.Action.RESP_SEARCH_AGAIN:
                 data.SyncSearchPlayer(msg.msg);
+                if (!UIManager.Instance.OpenUIWindow(UITYPE.GrabFragment))
+                {
+                    EventManager.DoRefreshGrabFragment();
+                }
                 break;
             case Sm_Grab.Action.RESP_GO_TO_BATTLE:
                 data.SyncGoToBattle(msg.msg);
+                data.grabBattleType = GrabType.Grab;
+                SceneManager.Instance.StartFindTreasure(RuntimeCommon.GetStringByBuffer(msg.msg.battleScript));
                 break;
             case Sm_Grab.Action.RESP_MOPUP:
                 data.fragmentId = msg.msg.chipId;
@@ -1526,6 +1536,10 @@ public class GGameMsgProcess : GTCPMsgProcess
                 data.nextAddSuplusTimes = msg.msg.nextAddSuplusTimes;
                 data.tenGrabGoods.Clear();
                 data.tenGrabGoods.AddRange(msg.msg.battleGoods);
+                if (UIManager.Instance.OpenUIWindow(UITYPE.TenGrabResult))
+                {
+                    UIManager.Instance.GetWindowScript<QHUI_GrabTenBattleResult>(UITYPE.TenGrabResult).InitUIData();
+                }
                 break;
             case Sm_Grab.Action.RESP_SYNTHESIS:
                 data.treasureId = msg.msg.treasureId;
@@ -1551,8 +1565,13 @@ public class GGameMsgProcess : GTCPMsgProcess
         {
             DataManager.Instance.data_BattleHeroAttrList.Clear();
             DataManager.Instance.data_BattleHeroAttrList.AddRange(msg.msg.heroAttrList);
+            SceneManager.Instance.StartMysteriousCave(-1, msg.msg.stageId);
         }
         DataManager.Instance.data_MysteriousCave.SetData(msg.msg);
+        if (msg.msg.action == Sm_MysteryCavern.Action.RESP_TOTALS)
+        {
+            UIManager.Instance.OpenUIWindow(UITYPE.MysteriousCaveRank);
+        }
     }
 
     public void OnSMLimitGodHero(GTCPMessage message)

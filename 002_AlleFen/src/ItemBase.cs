@@ -98,7 +98,7 @@ public class ItemBase
         BuyBackPrice = sellPrice;
         isShowInBag = showInBag != 0;
         equipType = equip;
-        mType = (tableType == ITEM_TABLE_TYPE.EQUIPMENT || tableType == ITEM_TABLE_TYPE.ANTIQUE || tableType == ITEM_TABLE_TYPE.Lieutenant) ? ITEM_TYPE.SPECIAL_ITEM : ITEM_TYPE.NORMAL_ITEM;
+        mType = this is SpecialItem ? ITEM_TYPE.SPECIAL_ITEM : ITEM_TYPE.NORMAL_ITEM;
     }
 
     /// <summary>

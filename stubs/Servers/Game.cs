@@ -25,6 +25,7 @@ namespace Servers
 			Mail.Register(server);
 			Pve.Register(server);
 			Heroes.Register(server);
+			HeroRoad.Register(server);
 		}
 
 		static bool Online(Session s, int msgId)
@@ -73,6 +74,7 @@ namespace Servers
 			Mail.Sync(s);
 			Pve.Sync(s);
 			Heroes.Sync(s);
+			HeroRoad.Sync(s);
 		}
 
 		/// <summary>

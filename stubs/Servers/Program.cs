@@ -351,6 +351,7 @@ namespace Servers
 			player.heroes[101] = 1;
 			Mail.Welcome(player);
 			Heroes.Seed(player);
+			HeroRoad.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;

@@ -1,0 +1,320 @@
+// Stands in for the game server's hero road and the two jobs it opens: hero road 350 -> 351 (SYNC_ALL; GET_RESULT begins a
+// chapter's fight, SEND_FIGHT_RESULT ends it), the mysterious cave 560 -> 561 (SYNC, START_FIGHT, END_FIGHT, TOTALS) and the
+// grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN, GO_TO_BATTLE, MOPUP); all three are sent after login.
+// Chapters are the client's HeroOfRoad_Content rows, each of the player's country; a fight takes the chapter's Energy (stamina,
+// 171) and a won one counts and gives its difficulty's Drop_goods (HardLevelDropGoods). The cave's waves are MysteryCavernStage
+// rows, its challenges a day MysteryCavernConfig 10: a won wave gives its SucMoney and DropItem and opens the next. The grab's
+// tries a day are GrabConfig 9, its cards GrabConfig 8 (the first is a grab's award): its rivals are robots named from NameRandom
+// whose heroes are PVEMonster rows; one grab is fought by the client's battle script maker, as the game server's battle is, and
+// takes the fragment when won; ten grabs (as many as the tries left) take it in the last.
+using System.Collections.Generic;
+using AlleFen;
+using AlleFen.BattleAutoClient;
+using AlleFen.BattleScriptMaker;
+using soldaNia.mProject.gameServer.protos;
+
+namespace Servers
+{
+	public partial class Player
+	{
+		// hero road: chapter -> fights won today, the chapter and difficulty being fought; the cave: the current wave (-1 when
+		// all are won), the highest won, challenges left, the wave being fought, heroes lost; the grab: tries left, the fragment
+		// searched
+		public readonly Dictionary<int, int> roadFights = new Dictionary<int, int>();
+		public int roadFighting, roadHardLevel, caveWave = 1, caveHighest, caveTries, caveFighting, grabTries, grabChip;
+		public readonly List<int> caveDead = new List<int>();
+	}
+
+	public static class HeroRoad
+	{
+		// HeroOfRoad_Content cells: Type, Energy, Hard_Level (three a difficulty, one a country), FightTimes; HardLevelDropGoods:
+		// Drop_goods' count; MysteryCavernStage: DropItem's count, SucMoney
+		const int TypeCell = 1, EnergyCell = 9, HardLevelCell = 18, FightTimesCell = 21, DropCell = 6, CaveDropCell = 4, CaveMoneyCell = 10;
+		// the robots' heroes: PVEMonster rows, by slot
+		static readonly int[] robotMonsters = { 2001 };
+
+		public static void Seed(Player player)
+		{
+			player.caveTries = int.Parse(Tables.Rows("MysteryCavernConfig")[10][1]);
+			player.grabTries = int.Parse(Tables.Rows("GrabConfig")[9][1]);
+		}
+
+		public static void Register(TcpServer server)
+		{
+			server.On(350, (s, body) => { if (s.player != null) Road(s, TcpServer.Parse<Cm_HeroOfRoad>(body)); });
+			server.On(560, (s, body) => { if (s.player != null) Cave(s, TcpServer.Parse<Cm_MysteryCavern>(body)); });
+			server.On(550, (s, body) => { if (s.player != null) Grab(s, TcpServer.Parse<Cm_Grab>(body)); });
+		}
+
+		public static void Sync(Session s)
+		{
+			Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
+			Cave(s, new Cm_MysteryCavern { action = Cm_MysteryCavern.Action.SYNC });
+			Grab(s, new Cm_Grab { action = Cm_Grab.Action.SYNC });
+		}
+
+		/// <summary>
+		/// A chapter's fights as the hero road window counts them: those used (won) today, of the grab the tries used, of the cave
+		/// the challenges left.
+		/// </summary>
+		static Sm_HeroOfRoad_ChapterInfo Chapter(Player player, int id)
+		{
+			string[] row = Tables.Rows("HeroOfRoad_Content")[id];
+			int fights;
+			player.roadFights.TryGetValue(id, out fights);
+			if (row[TypeCell] == "3") fights = int.Parse(row[FightTimesCell]) - player.grabTries;
+			if (row[TypeCell] == "4") fights = player.caveTries;
+			return new Sm_HeroOfRoad_ChapterInfo { chapterId = id, chapterFightTime = fights, country = System.Enum.Parse<Sm_HeroOfRoad_ChapterInfo.Country>(player.country) };
+		}
+
+		static bool Mine(Player player, IEnumerable<int> heroes)
+		{
+			foreach (int hero in heroes) if (!player.heroes.ContainsKey(hero)) return false;
+			return true;
+		}
+
+		/// <summary>
+		/// A fight of a Normal or Extra chapter with fights left (FightTimes less those won), the player's heroes and the Energy.
+		/// </summary>
+		static void Road(Session s, Cm_HeroOfRoad req)
+		{
+			Player player = s.player;
+			Sm_HeroOfRoad reply = new Sm_HeroOfRoad { action = (Sm_HeroOfRoad.Action)req.action, chapterChildId = req.chapterChildId };
+			string[] row;
+			Tables.Rows("HeroOfRoad_Content").TryGetValue(req.chapterChildId, out row);
+			if (req.action == Cm_HeroOfRoad.Action.SYNC_ALL)
+			{
+				foreach (int id in Tables.Rows("HeroOfRoad_Content").Keys) reply.chapterInfo1.Add(Chapter(player, id));
+			}
+			else if (req.action == Cm_HeroOfRoad.Action.GET_RESULT)
+			{
+				int energy = row == null ? 0 : int.Parse(row[EnergyCell]);
+				if (row == null || int.Parse(row[TypeCell]) > 2 || Chapter(player, req.chapterChildId).chapterFightTime >= int.Parse(row[FightTimesCell])
+					|| !Mine(player, req.heroId) || Resource(player, 3) < energy)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.roadFighting = req.chapterChildId;
+					player.roadHardLevel = req.hardLevel;
+					Add(s, 3, -energy);
+					reply.chapterInfo1.Add(Chapter(player, req.chapterChildId));
+				}
+			}
+			else if (req.action == Cm_HeroOfRoad.Action.SEND_FIGHT_RESULT && player.roadFighting == req.chapterChildId && row != null)
+			{
+				player.roadFighting = 0;
+				reply.fightResult = req.fightResult;
+				if (req.fightResult == 1)
+				{
+					player.roadFights[req.chapterChildId] = Chapter(player, req.chapterChildId).chapterFightTime + 1;
+					int index = (int)Chapter(player, req.chapterChildId).country - 1 + (player.roadHardLevel - 1) * 3;
+					string[] drops = Tables.Rows("HardLevelDropGoods")[int.Parse(row[HardLevelCell + index])];
+					for (int i = 0; i < int.Parse(drops[DropCell]); i++)
+					{
+						int goods = int.Parse(drops[DropCell + 1 + 2 * i]), count = int.Parse(drops[DropCell + 2 + 2 * i]);
+						reply.chapterGiveGoods.Add(new Sm_HeroOfRoad_GiveGoods { goodsId = goods, goodsCount = count });
+						Give(s, goods, count);
+					}
+				}
+				reply.chapterInfo1.Add(Chapter(player, req.chapterChildId));
+			}
+			else
+			{
+				reply.resultCode = 1;
+			}
+			Log.Line("game", "<- 350 " + req.action + " " + req.chapterChildId + ": " + reply.resultCode);
+			s.Send(351, reply);
+		}
+
+		/// <summary>
+		/// The current wave with challenges left and the player's living heroes; its end. The ranking is of all players by their
+		/// highest wave.
+		/// </summary>
+		static void Cave(Session s, Cm_MysteryCavern req)
+		{
+			Player player = s.player;
+			Sm_MysteryCavern reply = new Sm_MysteryCavern { action = (Sm_MysteryCavern.Action)req.action };
+			if (req.action == Cm_MysteryCavern.Action.START_FIGHT)
+			{
+				bool alive = true;
+				foreach (int hero in req.heroId) alive &= !player.caveDead.Contains(hero);
+				if (req.stageId != player.caveWave || player.caveTries < 1 || !Mine(player, req.heroId) || !alive) reply.resultCode = 1;
+				else player.caveFighting = req.stageId;
+				reply.stageId = req.stageId;
+			}
+			else if (req.action == Cm_MysteryCavern.Action.END_FIGHT && player.caveFighting == req.stageId && req.stageId > 0)
+			{
+				player.caveFighting = 0;
+				player.caveTries--;
+				player.caveDead.AddRange(req.deadHeroesId);
+				reply.isWin = reply.isSuccess = req.isWin;
+				if (req.isWin)
+				{
+					string[] stage = Tables.Rows("MysteryCavernStage")[req.stageId];
+					Give(s, 1, int.Parse(stage[CaveMoneyCell]));
+					for (int i = 0; i < int.Parse(stage[CaveDropCell]); i++) Give(s, int.Parse(stage[CaveDropCell + 1 + 2 * i]), int.Parse(stage[CaveDropCell + 2 + 2 * i]));
+					player.caveHighest = System.Math.Max(player.caveHighest, req.stageId);
+					player.caveWave = Tables.Rows("MysteryCavernStage").ContainsKey(req.stageId + 1) ? req.stageId + 1 : -1;
+				}
+			}
+			else if (req.action == Cm_MysteryCavern.Action.TOTALS)
+			{
+				List<Player> players = new List<Player>(s.server.state.playersById.Values);
+				players.Sort((a, b) => b.caveHighest.CompareTo(a.caveHighest));
+				for (int i = 0; i < players.Count; i++)
+				{
+					Player p = players[i];
+					reply.totals.Add(new Sm_MysteryCavern_Total { playerId = TcpServer.Bytes(p.id), playerName = TcpServer.Bytes(p.name), playerLevel = p.level, iconId = p.iconId, total = i + 1, highestLevel = p.caveHighest });
+					if (p == player) reply.playerTotal = i + 1;
+				}
+			}
+			else if (req.action != Cm_MysteryCavern.Action.SYNC)
+			{
+				reply.resultCode = 1;
+			}
+			if (req.action != Cm_MysteryCavern.Action.START_FIGHT)
+			{
+				reply.stageId = player.caveWave;
+				reply.highestLevel = player.caveHighest;
+				reply.satgeSuplusTimes = player.caveTries;
+				reply.deadHeroesId.AddRange(player.caveDead);
+			}
+			Log.Line("game", "<- 560 " + req.action + " " + req.stageId + ": " + reply.resultCode);
+			s.Send(561, reply);
+		}
+
+		/// <summary>
+		/// Rivals for a fragment of an antique the player has none of; a grab of one of them with a try left and the player's
+		/// heroes; ten grabs.
+		/// </summary>
+		static void Grab(Session s, Cm_Grab req)
+		{
+			Player player = s.player;
+			Sm_Grab reply = new Sm_Grab { action = (Sm_Grab.Action)req.action };
+			if (req.action == Cm_Grab.Action.SEARCH_PLAYER || req.action == Cm_Grab.Action.SEARCH_AGAIN)
+			{
+				int have;
+				player.items.TryGetValue(req.chipId, out have);
+				if (!Tables.Rows("ItemTemplate_AntiqueFragment").ContainsKey(req.chipId) || have > 0) reply.resultCode = 1;
+				else player.grabChip = reply.chipId = req.chipId;
+				reply.playerInfo.Add(Robot());
+			}
+			else if (req.action == Cm_Grab.Action.GO_TO_BATTLE)
+			{
+				List<int> heroes = new List<int>();
+				foreach (Cm_Grab_myHeroInfo hero in req.heroInfo) heroes.Add(hero.heroId);
+				if (player.grabChip == 0 || player.grabTries < 1 || !Mine(player, heroes) || TcpServer.Str(req.enemyId) != "robot")
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					// the battle maker and the heroes read the client's table files: those the client reads, else StreamingAssets'
+					if (RuntimeCommon._localPath.Length == 0) RuntimeCommon._localPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ServerHost.FindConfig()), "..");
+					Sm_BEX_Data battle = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1 };
+					foreach (Cm_Grab_myHeroInfo hero in req.heroInfo)
+					{
+						battle.teamAHeroList.Add(SceneAI_BattleExPVE.MakeHero(new SData_Hero { tableID = hero.heroId, level = player.heroes[hero.heroId], classLevel = 1 }, hero.idx));
+					}
+					for (int i = 0; i < robotMonsters.Length; i++) battle.teamBHeroList.Add(SceneAI_BattleExPVE.MakeHero(new SData_Hero(robotMonsters[i]), i + 1));
+					Cm_BEX_Data script = new BEX_ScriptMaker().StartMakeScript(battle);
+					reply.battleScript = TcpServer.Bytes(JsonHelper.SerializeObject(script));
+					reply.fightResult = script.winSide == BATTLE_SIDE.A;
+					reply.enemyName = Robot().playerName;
+					reply.dropGoods.AddRange(Cards());
+					reply.chipId = Raid(s, reply.fightResult);
+				}
+			}
+			else if (req.action == Cm_Grab.Action.MOPUP)
+			{
+				if (player.grabChip != req.chipId || player.grabTries < 1) reply.resultCode = 1;
+				for (int left = player.grabTries; reply.resultCode == 0 && left > 0 && reply.battleGoods.Count < 10; left--)
+				{
+					reply.battleGoods.Add(new Sm_Grab_BattleGoods { goods = Cards()[0], chipId = Raid(s, left == 1 || reply.battleGoods.Count == 9) });
+				}
+				reply.chipId = req.chipId;
+			}
+			else if (req.action != Cm_Grab.Action.SYNC)
+			{
+				reply.resultCode = 1;
+			}
+			reply.surplusTimes = player.grabTries;
+			Log.Line("game", "<- 550 " + req.action + " " + req.chipId + ": " + reply.resultCode);
+			s.Send(551, reply);
+		}
+
+		/// <summary>
+		/// One grab: a try, the first card's award and, when won, the fragment; the fragment, or 0.
+		/// </summary>
+		static int Raid(Session s, bool won)
+		{
+			Player player = s.player;
+			player.grabTries--;
+			Give(s, Cards()[0].dropGoodsId, Cards()[0].dropGoodsCount);
+			if (!won) return 0;
+			int chip = player.grabChip;
+			player.grabChip = 0;
+			Give(s, chip, 1);
+			return chip;
+		}
+
+		static List<Sm_Grab_DropGoods> Cards()
+		{
+			List<Sm_Grab_DropGoods> cards = new List<Sm_Grab_DropGoods>();
+			foreach (string card in Tables.Rows("GrabConfig")[8][1].Split(','))
+			{
+				string[] parts = card.Split(':');
+				cards.Add(new Sm_Grab_DropGoods { dropGoodsId = int.Parse(parts[0]), dropGoodsCount = int.Parse(parts[1]) });
+			}
+			return cards;
+		}
+
+		static Sm_Grab_PlayerInfo Robot()
+		{
+			string[] name = Tables.Rows("NameRandom")[1];
+			Sm_Grab_PlayerInfo robot = new Sm_Grab_PlayerInfo { emenyId = TcpServer.Bytes("robot"), playerName = TcpServer.Bytes(name[1] + " " + name[2]), playerLevel = 1, isRobot = true };
+			for (int i = 0; i < robotMonsters.Length; i++)
+			{
+				string[] monster = Tables.Rows("PVEMonster")[robotMonsters[i]];
+				robot.heroInfo.Add(new Sm_Grab_heroInfo { heroId = int.Parse(monster[1]), heroLevel = int.Parse(monster[10]), classLevel = int.Parse(monster[12]), battleValue = int.Parse(monster[13]), idx = i + 1 });
+			}
+			return robot;
+		}
+
+		static long Resource(Player player, int id)
+		{
+			long have;
+			player.resources.TryGetValue(id, out have);
+			return have;
+		}
+
+		static void Add(Session s, int id, long amount)
+		{
+			s.player.resources[id] = Resource(s.player, id) + amount;
+			Sm_ResourcePoint msg = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
+			msg.items.Add(new Sm_ResourcePointItem { itemId = id, count = s.player.resources[id] });
+			s.Send(171, msg);
+		}
+
+		/// <summary>
+		/// A resource (ids below 1000) or a plain item, whose cell goes to the bag; fragments take no cell.
+		/// </summary>
+		static void Give(Session s, int id, int count)
+		{
+			if (id < 1000)
+			{
+				Add(s, id, count);
+				return;
+			}
+			int have;
+			s.player.items.TryGetValue(id, out have);
+			s.player.items[id] = have + count;
+			Sm_ItemBag bag = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
+			Sm_PlainCell cell = new Sm_PlainCell { itemTemplateId = id, currentStackSize = have + count };
+			(Tables.Rows("ItemTemplate_AntiqueFragment").ContainsKey(id) ? bag.pCellNotUseCellCout : bag.plainCell).Add(cell);
+			s.Send(160, bag);
+		}
+	}
+}

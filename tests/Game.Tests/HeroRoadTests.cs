@@ -1,0 +1,165 @@
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The hero road jobs, from its building in the city: a chapter's difficulty and a cave's wave are fought
+/// with the heroes picked and their wins reach the server, which pays them; a grab of an antique's piece
+/// is fought in the server's battle script and shows the server's result; ten grabs show each grab's
+/// result; with no grabs left a grab only says so.
+/// </summary>
+[Collection("game")]
+public class HeroRoadTests
+{
+	readonly GameSession game;
+
+	public HeroRoadTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string Road = Camera + "QHUI_HeroOfRoad(Clone)";
+	const string Find = Camera + "QHUI_FindTreasure(Clone)";
+	const string Grab = Camera + "QHUI_GrabFrament(Clone)/ScrollView/Grid/0000/";
+	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)";
+
+	static string Text(string path)
+	{
+		// the language table's texts come with ideographic spaces
+		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	/// <summary>
+	/// A label's text once its window has started and filled it.
+	/// </summary>
+	static string Shown(string path)
+	{
+		Assert.True(RunUntil(() => GameObject.Find(path) != null && Text(path).Length > 0, 60), "no " + path);
+		return Text(path);
+	}
+
+	/// <summary>
+	/// The hero road's building, then a chapter: 0 the road of trials, 2 find treasure, 3 the cave.
+	/// </summary>
+	static void OpenChapter(int item)
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/14");
+		Click(Road + "/ScrollView/Grid/Item000" + item);
+	}
+
+	static void Fight(SCENETYPE scene)
+	{
+		if (DataManager.Instance.onBattleHeroList.Count == 0) Click(Heroes + "/HeroList/Grid/Hero_0000");
+		Click(Heroes + "/ButtonStartBattle");
+		// with heroes left out the window asks first
+		string ok = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
+		Assert.True(RunUntil(() => Tap(ok) && SceneManager.Instance.currentScene == scene, 10), "no battle");
+	}
+
+	static void BackToCity()
+	{
+		SceneManager.Instance.ChangeSceneToCityMain();
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
+	}
+
+	static void CloseFindTreasure()
+	{
+		Click(Find + "/ButtonClose");
+		Click(Road + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Find) == null && GameObject.Find(Road) == null, 5), "the windows stay");
+	}
+
+	[Fact]
+	public void AChapterIsFoughtAndItsWinIsPaid()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stamina = DataManager.Instance.data_playerResource.GetResourceNum(3);
+		OpenChapter(0);
+		Assert.Equal("Left today: 5", Shown(Road + "/ScrollView/Grid/Item0000/LabelSurplus"));
+		string chapter = Camera + "QHUI_HeroOfRoadType1(Clone)";
+		Assert.Equal("Heroes of Wei are recommended", Shown(chapter + "/LabelHint"));
+		Click(chapter + "/ScrollView/Grid/Item0001");
+		Fight(SCENETYPE.HERO_ROAD);
+		Assert.True(RunUntil(() => { lock (game.host.state) return game.player.roadFights.ContainsKey(1); }, 60), "no win at the server");
+		// the difficulty's drop (HardLevelDropGoods 1901: 300 money) and the chapter's stamina
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 300, 10), "no drop");
+		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
+		Assert.Equal(1, DataManager.Instance.data_HeroOfRoad.chapterInfoDics[1].chapterFightTime);
+		Assert.Equal(300, DataManager.Instance.data_HeroOfRoad.dropRewardsList[0].goodsCount);
+		BackToCity();
+	}
+
+	[Fact]
+	public void ACaveWaveIsFoughtAndTheNextOpens()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stones = DataManager.Instance.data_itemBag.GetNormalItemNum(100001);
+		OpenChapter(3);
+		string cave = Camera + "QHUI_MysteriousCave(Clone)";
+		Assert.Equal("Wave 1", Shown(cave + "/LabelWave"));
+		Assert.Equal("Challenges: 5/5", Text(cave + "/LabelChallengeCount"));
+		Click(cave + "/ButtonChallenge");
+		Fight(SCENETYPE.MYSTERIOUSCAVE);
+		Assert.True(RunUntil(() => DataManager.Instance.data_MysteriousCave.curLayer == 2, 60), "the next wave did not open");
+		Assert.True(DataManager.Instance.data_MysteriousCave.isSuccess);
+		Assert.Equal(4, DataManager.Instance.data_MysteriousCave.challengeSuplusTimes);
+		// wave 1's SucMoney and DropItem
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 200 && DataManager.Instance.data_itemBag.GetNormalItemNum(100001) == stones + 1, 10), "no reward");
+		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
+		BackToCity();
+	}
+
+	[Fact]
+	public void AGrabIsFoughtAndShowsTheServersResult()
+	{
+		lock (game.host.state) game.player.grabTries = 10;
+		OpenChapter(2);
+		Click(Find + "/Circle/0000");
+		Assert.Equal("Zhao Yun", Shown(Grab + "LabelName"));
+		Click(Grab + "ButtonOnce");
+		Fight(SCENETYPE.FINDTREASURE);
+		string result = Camera + "QHUI_GrabOnceBattleResult(Clone)";
+		Assert.Equal("Victory", Shown(result + "/LabelTitle"));
+		Assert.Equal("Art of War piece", Text(result + "/LabelFragment"));
+		lock (game.host.state) Assert.Equal(9, game.player.grabTries);
+		Click(result + "/Cards/Card(Clone)");
+		Click(result + "/ButtonOk");
+		// back in the city with find treasure open again, the piece in the bag
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Find + "/Circle/0000/LabelNum") != null, 30), "find treasure did not open again");
+		Assert.Equal("1", Text(Find + "/Circle/0000/LabelNum"));
+		CloseFindTreasure();
+	}
+
+	[Fact]
+	public void TenGrabsShowEachGrabsResult()
+	{
+		lock (game.host.state) game.player.grabTries = 3;
+		OpenChapter(2);
+		Click(Find + "/Circle/0001");
+		Click(Grab + "ButtonTen");
+		// as many grabs as are left; the last takes the piece, each brings the first card's money
+		string rows = Camera + "QHUI_GrabTenBattleResult(Clone)/ScrollView/Rows/";
+		Assert.True(RunUntil(() => GameObject.Find(rows + "0002") != null, 10), "no ten grab result");
+		Assert.Null(GameObject.Find(rows + "0003"));
+		Assert.Equal("Nothing grabbed", Text(rows + "0000/LabelFlag1"));
+		Assert.Equal("Grabbed", Text(rows + "0002/LabelFlag1"));
+		Assert.Equal("Art of War piece", Text(rows + "0002/LabelFragment"));
+		Assert.Equal("100", Text(rows + "0001/Item/LabelNum"));
+		lock (game.host.state) Assert.Equal(1, game.player.items[41012]);
+		Click(Camera + "QHUI_GrabTenBattleResult(Clone)/ButtonOk");
+		CloseFindTreasure();
+	}
+
+	[Fact]
+	public void WithNoGrabsLeftAGrabOnlySaysSo()
+	{
+		lock (game.host.state) game.player.grabTries = 0;
+		OpenChapter(2);
+		Click(Find + "/Circle/0002");
+		Click(Grab + "ButtonOnce");
+		Transform prompts = GameObject.Find(Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
+		Assert.Equal("No grabs left today", prompts.GetChild(prompts.childCount - 1).Find("LabelContent").GetComponent<UILabel>().text.Replace('\u3000', ' '));
+		Assert.Null(GameObject.Find(Heroes));
+		Click(Camera + "QHUI_GrabFrament(Clone)/ButtonClose");
+		CloseFindTreasure();
+	}
+}
