@@ -80,12 +80,13 @@ public class HeroRoadTests
 		Assert.Equal("Heroes of Wei are recommended", Shown(chapter + "/LabelHint"));
 		Click(chapter + "/ScrollView/Grid/Item0001");
 		Fight(SCENETYPE.HERO_ROAD);
-		Assert.True(RunUntil(() => { lock (game.host.state) return game.player.roadFights.ContainsKey(1); }, 60), "no win at the server");
-		// the difficulty's drop (HardLevelDropGoods 1901: 300 money) and the chapter's stamina
-		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 300, 10), "no drop");
-		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
-		Assert.Equal(1, DataManager.Instance.data_HeroOfRoad.chapterInfoDics[1].chapterFightTime);
+		// the won fight's reply: the chapter and the drop (HardLevelDropGoods 1901: 300 money), which the money and the
+		// chapter's stamina precede
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroOfRoad.chapterInfoDics[1].chapterFightTime == 1, 60), "no win");
+		lock (game.host.state) Assert.Equal(1, game.player.roadFights[1]);
 		Assert.Equal(300, DataManager.Instance.data_HeroOfRoad.dropRewardsList[0].goodsCount);
+		Assert.Equal(money + 300, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
 		BackToCity();
 	}
 
@@ -102,8 +103,9 @@ public class HeroRoadTests
 		Assert.True(RunUntil(() => DataManager.Instance.data_MysteriousCave.curLayer == 2, 60), "the next wave did not open");
 		Assert.True(DataManager.Instance.data_MysteriousCave.isSuccess);
 		Assert.Equal(4, DataManager.Instance.data_MysteriousCave.challengeSuplusTimes);
-		// wave 1's SucMoney and DropItem
-		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 200 && DataManager.Instance.data_itemBag.GetNormalItemNum(100001) == stones + 1, 10), "no reward");
+		// wave 1's SucMoney and DropItem, which precede the reply
+		Assert.Equal(money + 200, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stones + 1, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
 		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
 		BackToCity();
 	}
