@@ -24,12 +24,6 @@ public class HeroRoadTests
 	const string Grab = Camera + "QHUI_GrabFrament(Clone)/ScrollView/Grid/0000/";
 	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)";
 
-	static string Text(string path)
-	{
-		// the language table's texts come with ideographic spaces
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
-	}
-
 	/// <summary>
 	/// A label's text once its window has started and filled it.
 	/// </summary>
@@ -158,8 +152,7 @@ public class HeroRoadTests
 		OpenChapter(2);
 		Click(Find + "/Circle/0002");
 		Click(Grab + "ButtonOnce");
-		Transform prompts = GameObject.Find(Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)").transform;
-		Assert.Equal("No grabs left today", prompts.GetChild(prompts.childCount - 1).Find("LabelContent").GetComponent<UILabel>().text.Replace('\u3000', ' '));
+		Assert.True(Prompted("No grabs left today"));
 		Assert.Null(GameObject.Find(Heroes));
 		Click(Camera + "QHUI_GrabFrament(Clone)/ButtonClose");
 		CloseFindTreasure();
