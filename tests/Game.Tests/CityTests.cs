@@ -38,7 +38,12 @@ public class CityTests
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
 	{
 		long money;
-		lock (game.host.state) money = game.player.resources[1];
+		lock (game.host.state)
+		{
+			money = game.player.resources[1];
+			// the hour of output of the login, however long the tests before this one took
+			game.player.producingSince[7] = Servers.State.Now() - 3600 * 1000L;
+		}
 		// an hour of output waits at login: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
 		// the residence's window (after a mission's go to a building) whose gather button does
 		Click(City + "7");

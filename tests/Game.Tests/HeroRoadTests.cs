@@ -23,6 +23,8 @@ public class HeroRoadTests
 	const string Find = Camera + "QHUI_FindTreasure(Clone)";
 	const string Grab = Camera + "QHUI_GrabFrament(Clone)/ScrollView/Grid/0000/";
 	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)";
+	const string Cave = Camera + "QHUI_MysteriousCave(Clone)";
+	const string Win = Camera + "QHUI_Pve_BattleWin(Clone)/";
 
 	/// <summary>
 	/// A label's text once its window has started and filled it.
@@ -51,21 +53,14 @@ public class HeroRoadTests
 		Assert.True(RunUntil(() => Tap(ok) && SceneManager.Instance.currentScene == scene, 10), "no battle");
 	}
 
-	static void BackToCity()
+	static void Close(string window)
 	{
-		SceneManager.Instance.ChangeSceneToCityMain();
-		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
-	}
-
-	static void CloseFindTreasure()
-	{
-		Click(Find + "/ButtonClose");
-		Click(Road + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Find) == null && GameObject.Find(Road) == null, 5), "the windows stay");
+		Click(window + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
 	}
 
 	[Fact]
-	public void AChapterIsFoughtAndItsWinIsPaid()
+	public void AChapterIsFoughtToTheWinWindowAndItsWinIsPaid()
 	{
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stamina = DataManager.Instance.data_playerResource.GetResourceNum(3);
 		OpenChapter(0);
@@ -74,34 +69,38 @@ public class HeroRoadTests
 		Assert.Equal("Heroes of Wei are recommended", Shown(chapter + "/LabelHint"));
 		Click(chapter + "/ScrollView/Grid/Item0001");
 		Fight(SCENETYPE.HERO_ROAD);
-		// the won fight's reply: the chapter and the drop (HardLevelDropGoods 1901: 300 money), which the money and the
-		// chapter's stamina precede
-		Assert.True(RunUntil(() => DataManager.Instance.data_HeroOfRoad.chapterInfoDics[1].chapterFightTime == 1, 60), "no win");
+		// the win window shows the drop the server sent: HardLevelDropGoods 1901's 300 money
+		Assert.Equal("300", Shown(Win + "Gain/Items/00/LabelNum"));
 		lock (game.host.state) Assert.Equal(1, game.player.roadFights[1]);
-		Assert.Equal(300, DataManager.Instance.data_HeroOfRoad.dropRewardsList[0].goodsCount);
 		Assert.Equal(money + 300, DataManager.Instance.data_playerResource.GetResourceNum(1));
 		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
-		BackToCity();
+		Click(Win + "ButtonContinue");
+		// back in the city, the hero road counts the fight
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Road + "/ScrollView/Grid/Item0000") != null, 30), "the hero road is not back");
+		Assert.Equal("Left today: 4", Shown(Road + "/ScrollView/Grid/Item0000/LabelSurplus"));
+		Close(Road);
 	}
 
 	[Fact]
-	public void ACaveWaveIsFoughtAndTheNextOpens()
+	public void ACaveWaveIsFoughtToTheWinWindowAndTheNextOpens()
 	{
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stones = DataManager.Instance.data_itemBag.GetNormalItemNum(100001);
 		OpenChapter(3);
-		string cave = Camera + "QHUI_MysteriousCave(Clone)";
-		Assert.Equal("Wave 1", Shown(cave + "/LabelWave"));
-		Assert.Equal("Challenges: 5/5", Text(cave + "/LabelChallengeCount"));
-		Click(cave + "/ButtonChallenge");
+		Assert.Equal("Wave 1", Shown(Cave + "/LabelWave"));
+		Assert.Equal("Challenges: 5/5", Text(Cave + "/LabelChallengeCount"));
+		Click(Cave + "/ButtonChallenge");
 		Fight(SCENETYPE.MYSTERIOUSCAVE);
-		Assert.True(RunUntil(() => DataManager.Instance.data_MysteriousCave.curLayer == 2, 60), "the next wave did not open");
-		Assert.True(DataManager.Instance.data_MysteriousCave.isSuccess);
-		Assert.Equal(4, DataManager.Instance.data_MysteriousCave.challengeSuplusTimes);
-		// wave 1's SucMoney and DropItem, which precede the reply
+		Assert.Equal("Wave 1 cleared", Shown(Win + "LabelLayer"));
+		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
+		// wave 1's SucMoney and DropItem
 		Assert.Equal(money + 200, DataManager.Instance.data_playerResource.GetResourceNum(1));
 		Assert.Equal(stones + 1, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
-		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
-		BackToCity();
+		Click(Win + "ButtonExit");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Cave + "/LabelWave") != null, 30), "the cave is not back");
+		Assert.Equal("Wave 2", Shown(Cave + "/LabelWave"));
+		Assert.Equal("Challenges: 4/5", Text(Cave + "/LabelChallengeCount"));
+		Close(Cave);
+		Close(Road);
 	}
 
 	[Fact]
@@ -122,7 +121,8 @@ public class HeroRoadTests
 		// back in the city with find treasure open again, the piece in the bag
 		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Find + "/Circle/0000/LabelNum") != null, 30), "find treasure did not open again");
 		Assert.Equal("1", Text(Find + "/Circle/0000/LabelNum"));
-		CloseFindTreasure();
+		Close(Find);
+		Close(Road);
 	}
 
 	[Fact]
@@ -142,7 +142,8 @@ public class HeroRoadTests
 		Assert.Equal("100", Text(rows + "0001/Item/LabelNum"));
 		lock (game.host.state) Assert.Equal(1, game.player.items[41012]);
 		Click(Camera + "QHUI_GrabTenBattleResult(Clone)/ButtonOk");
-		CloseFindTreasure();
+		Close(Find);
+		Close(Road);
 	}
 
 	[Fact]
@@ -155,6 +156,7 @@ public class HeroRoadTests
 		Assert.True(Prompted("No grabs left today"));
 		Assert.Null(GameObject.Find(Heroes));
 		Click(Camera + "QHUI_GrabFrament(Clone)/ButtonClose");
-		CloseFindTreasure();
+		Close(Find);
+		Close(Road);
 	}
 }
