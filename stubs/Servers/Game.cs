@@ -1,7 +1,7 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
 // after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade).
-// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Missions 210 -> 211: Mission.cs. Heroes 260 -> 261 and the tavern 270 -> 271: Heroes.cs. The item bag 161 -> 160 and the blacksmith: Bag.cs. The city's resource buildings, storehouse, city hall and barracks: City.cs. Gift codes 410 -> 411 and GM commands 600 -> 601: Profile.cs. The trial tower 390 -> 391: Tower.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
+// Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Missions 210 -> 211: Mission.cs. Heroes 260 -> 261 and the tavern 270 -> 271: Heroes.cs. The item bag 161 -> 160 and the blacksmith: Bag.cs. The city's resource buildings, storehouse, city hall and barracks: City.cs. Gift codes 410 -> 411 and GM commands 600 -> 601: Profile.cs. The trial tower 390 -> 391: Tower.cs. Leagues 430 -> 431: League.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
 using soldaNia.mProject.gameServer.protos;
@@ -30,6 +30,7 @@ namespace Servers
 			Profile.Register(server);
 			Activities.Register(server);
 			Tower.Register(server);
+			League.Register(server);
 		}
 
 		public static bool Online(Session s, int msgId)
@@ -82,6 +83,7 @@ namespace Servers
 			Mission.Sync(s);
 			Activities.Sync(s);
 			Tower.Sync(s);
+			League.Sync(s);
 		}
 
 		/// <summary>
