@@ -50,7 +50,7 @@ namespace Servers
 
 	public static class League
 	{
-		public const int WorshipGift = 100;
+		const int WorshipGift = 100;
 		const int Gold = 2, Money = 1, President = (int)Sm_Consortia.Job.PRESIDENT, Member = (int)Sm_Consortia.Job.MEMBERS;
 		// ConsortiaContribute cells: Need (resource, count), AddBuild; ConsortiaBoss: OpenLevel, Expend (count), then
 		// BossHead (count, names), BattlePosition (count, loc and monster pairs); PVEMonster: MaxHp
