@@ -6,7 +6,8 @@ using static TestGame;
 /// The league's jobs from the city's league hall (building 17): a league created for gold is led by the player, a
 /// contribution raises its funds and is in its log, and its leader dissolves it; a league of other players is found by
 /// its id and joined, a member above the player is worshipped, a worship of the player gives its gift, and the player
-/// leaves; the leader opens the boss, a fight's damage is kept by the server and ranked; a league needs a name.
+/// leaves; the leader opens the boss, a won fight kills it, its damage is ranked and its chest gives its reward; a
+/// league needs a name.
 /// </summary>
 [Collection("game")]
 public class LeagueTests
@@ -165,10 +166,9 @@ public class LeagueTests
 			Assert.Equal(0, game.player.league.bossHp[2301]);
 		}
 
-		// back to the city, as the boss result window's continue does; the league opens on its boss
-		SceneManager.Instance.ChangeSceneToCityMain();
-		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Camera + "QHUI_CityMain(Clone)") != null, 30), "not back in the city");
-		OpenHall(Mine + "/BossMain/Ranking/item0");
+		// the boss win window's continue goes back to the city and opens the league on its boss
+		Click(Camera + "QHUI_Pve_BossBattleWin(Clone)/ButtonContinue");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && !UIManager.Instance.IsLoading() && GameObject.Find(Mine + "/BossMain/Ranking/item0") != null, 30), "the league is not back");
 		Assert.Equal("Tess", Text(Mine + "/BossMain/Ranking/item0/LabelName"));
 		Assert.Equal("0.00%", Text(bar + "/Hp/Label"));
 		Assert.NotNull(GameObject.Find(bar + "/Dead"));
@@ -189,8 +189,7 @@ public class LeagueTests
 		OpenHall(Join);
 		Click(Join + "/TabCreate");
 		Click(Join + "/Create/ButtonCreate");
-		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
-		Assert.True(RunUntil(() => GameObject.Find(prompt) != null && Text(prompt) == "The league needs a name", 5), "no prompt");
+		Assert.True(RunUntil(() => Prompted("The league needs a name"), 5), "no prompt");
 		Assert.Null(GameObject.Find(Confirm));
 		lock (game.host.state) Assert.Null(game.player.league);
 		Click(Join + "/ButtonClose");
