@@ -1,13 +1,14 @@
 // Stands in for the game server's leagues: 430 -> 431 (SYNC, REFRESH, FIND, CREATE_CONSORTIA, JOIN_CONSORTIA,
 // QUIT_CONSORTIA, DISSOLVE, UPDATE_NOTIC, UPGRADE_CONSORTIA, SYNC_CONTRIBUTE, CONTRIBUTE, SYNC_GOODS, WORSHIP,
-// DO_GET_BE_WORSHIP_GIFT, and BOSS: SYNC, OPEN, SYNC_WEEK_RANK, REVIVE, RECEIVE_BONUS, FIGHT_START, FIGHT_RESULT);
-// the player's league is sent after login. The leagues live in the state: a few seeded ones led by other players, and
-// those players make. A join is agreed at once (the other players stand for no one), unless the league is full. Creating
+// DO_GET_BE_WORSHIP_GIFT, and BOSS: SYNC, OPEN, SYNC_WEEK_RANK, REVIVE, REVIVE_BY_VIP_MONEY, RECEIVE_BONUS, FIGHT_START,
+// FIGHT_RESULT); the player's league is sent after login. The leagues live in the state: a few seeded ones led by
+// other players, and those players make. A join is agreed at once (the other players stand for no one), unless the league is full. Creating
 // takes the gold of ConsortiaConfig row 1; a contribution takes the Need of its ConsortiaContribute row and adds its
 // AddBuild to the league's funds (build points); a level up takes the funds of row 120. The log keeps creating, joining,
 // leaving, contributing and levels. A worship is kept for the worshipped, who takes WorshipGift money for each once.
 // The boss: the leader opens a ConsortiaBoss row, each BattlePosition monster at its PVEMonster MaxHp; a fight's
-// result takes the damage from the boss, keeps it for the player and the heroes lost, and pays damage / 10 money.
+// result takes the damage from the boss, keeps it for the player and the heroes lost, and pays damage / 10 money. The
+// heroes lost come back once free, then for the gold of ConsortiaConfig row 131.
 // A dead boss's chest gives its ConsortiaBossBonus row (level * 100 + chest + 1). The shop has no goods.
 using System;
 using System.Collections.Generic;
@@ -376,6 +377,19 @@ namespace Servers
 						player.deadHeroes.Clear();
 					}
 					break;
+				case Cm_Consortia_Boss.Action.REVIVE_BY_VIP_MONEY:
+				{
+					int[] cost = Array.ConvertAll(Tables.Rows("ConsortiaConfig")[131][1].Split(':'), int.Parse);
+					long have;
+					player.resources.TryGetValue(cost[0], out have);
+					if (have < cost[1]) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_POINT_IS_NOT_ENOUGH;
+					else
+					{
+						Mail.Grant(s, new Dictionary<int, int> { { cost[0], -cost[1] } });
+						player.deadHeroes.Clear();
+					}
+					break;
+				}
 				case Cm_Consortia_Boss.Action.RECEIVE_BONUS:
 				{
 					int dead = 0;
