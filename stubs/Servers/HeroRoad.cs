@@ -8,7 +8,6 @@
 // whose heroes are PVEMonster rows; one grab is fought by the client's battle script maker, as the game server's battle is, and
 // takes the fragment when won; ten grabs (as many as the tries left) take it in the last.
 using System.Collections.Generic;
-using AlleFen;
 using AlleFen.BattleAutoClient;
 using AlleFen.BattleScriptMaker;
 using soldaNia.mProject.gameServer.protos;
