@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The battle panel of a country-battle city: its attack and defend sides as the last city battle
-/// info left them; when the server says the battle is over, the result window takes its place.
+/// info left them, and the break-through and retreat of the player's teams there; when the server
+/// says the battle is over, the result window takes its place.
 /// </summary>
 public class QHUI_CountryBattleFight : UIBase
 {
@@ -56,6 +57,20 @@ public class QHUI_CountryBattleFight : UIBase
         {
             UIManager.Instance.GetWindowScript<QHUI_CountryBattle_Result>(UITYPE.CountryBattleResult).SetData(cityId);
         }
+    }
+
+    /// <summary>
+    /// The player's teams in this battle break through to, or retreat to, a neighbouring city, once the server says they
+    /// can: its check reply puts the map in choosing the city and closes this panel.
+    /// </summary>
+    public void OnClickBreakThrough()
+    {
+        QHUICtr_CountryBattle.Instance.RequestCheckBreakThrough(CityId);
+    }
+
+    public void OnClickRetreat()
+    {
+        QHUICtr_CountryBattle.Instance.RequestCheckGiveUp(CityId);
     }
 
     public void OnClickClose()

@@ -139,6 +139,7 @@ public class QHUI_CountryBattleMain : UIBase
 		GGameMsgProcess.Instance.AddMsgNotify(160, new OnMsgProcess(this.OnReceiItemInfo));
 		GGameMsgProcess.Instance.AddMsgNotify(120, new OnMsgProcess(this.OnReceivePlayerInfo));
 		ChatServerMsgProcess.Instance.AddMsgNotify(755, new OnMsgProcess(this.OnReceiveChatMessage));
+		EventManager.Instance.OnShowCountryBattleShop += this.OnShowShop;
 	}
 
 	public void OnDestroy()
@@ -168,6 +169,7 @@ public class QHUI_CountryBattleMain : UIBase
 	/// </summary>
 	private void OnDisable()
 	{
+		EventManager.Instance.OnShowCountryBattleShop -= this.OnShowShop;
 		if (this.isTween)
 		{
 			if (this.isFuncListOpen)
@@ -700,6 +702,14 @@ public class QHUI_CountryBattleMain : UIBase
 			this.spriteMiniMapButton.spriteName = "com_BT_13_Up";
 			this.miniMapTween.Play(true);
 		}
+	}
+
+	/// <summary>
+	/// The shop's goods came (the exchange button asked for them): the shop shows them.
+	/// </summary>
+	private void OnShowShop()
+	{
+		UIManager.Instance.OpenUIWindow(UITYPE.CountryBattle_Shop, SHOW_EFFECT.NONE);
 	}
 
 	private void OnClickPostWar()

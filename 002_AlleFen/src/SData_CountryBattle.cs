@@ -228,7 +228,9 @@ public class SData_CountryBattle
                 cityList.Add(city.id, info);
             }
             info.country = (CountryType)city.occupiersCountry;
-            info.mState = city.status == Sm_CountryWar_City.CityStatus.IN_BATTLE ? CityState.Battle : CityState.Normal;
+            // the wire's IN_PEACE (1) and IN_BATTLE (2) are Normal and Dead: a city in battle, no way through it, a
+            // retreat's or a break-through's start
+            info.mState = (CityState)city.status;
         }
     }
 

@@ -1007,6 +1007,15 @@ public class UIManager
             );
 
         RegisterUIWindow(
+            type: UITYPE.CountryBattle_Shop,
+            priority: UI_PRIORITY.FUNCTION,
+            resId: ResourceID.UI_CountryBattleShop,
+            needPreload: true,
+            canStayInBack: false,
+            resourceList: new QHList<RESOURCE_TYPE>() { RESOURCE_TYPE.MONEY, RESOURCE_TYPE.VIPMONEY, RESOURCE_TYPE.COUNTRYBATTLE }
+            );
+
+        RegisterUIWindow(
             type: UITYPE.CountryBattle_Fight,
             priority: UI_PRIORITY.FUNCTION,
             resId: ResourceID.UI_CountryBattleFight,

@@ -1,9 +1,12 @@
-// Stands in for the game server's country battle: 460 -> 461 (SYNC, SYNC_CITIES_SATUS, EDITORIAL_ARMY, MARCH, ARRIVE,
-// SYNC_CITY_INFO_IN_BATTLE_INFO, GET_MASS_REWARD). The map is the CountryBattle_City table: each city starts held by its
-// Country and keeps who took it in the player's state, with the player's teams (armies) by slot. A team is made of the
-// player's heroes (none in another team) in its country's born city; it marches to a neighbouring city (NearCity) and is
-// there at once, in battle when another country holds it. The battle of a city is over when it is looked at: the
-// player's teams beat the city's garrison (CountryBattle_City_MonstersIdOfArmy), take the city and wait in it.
+// Stands in for the game server's country battle: 460 -> 461 (SYNC, SYNC_CITIES_SATUS, EDITORIAL_ARMY, DISMISSED_ARMY, MARCH,
+// ARRIVE, SYNC_CITY_INFO_IN_BATTLE_INFO, CHECK_CAN_RETIRE, RETIRE, CHECK_CAN_BREAKTHROUGH, BREAKTHROUGH, SYNC_GOODS,
+// POINTEXCHANGE, SYNC_CITY_KILL_OCCUPIED_REWARDS, GET_MASS_REWARD). The map is the CountryBattle_City table: each city starts
+// held by its Country and keeps who took it in the player's state, with the player's teams (armies) by slot. A team is made
+// of the player's heroes (none in another team) in its country's born city, and dismissed when not in battle; it marches
+// (or, from a battle, retreats or breaks through) to a neighbouring city (NearCity) and is there at once, in battle when
+// another country holds it. A city's battle is fought as it is looked at: the first look shows the player's teams lined
+// up against the city's garrison (CountryBattle_City_MonstersIdOfArmy), the next their win: they take the city and wait in
+// it. The shop sells the FixedDrop goods of CountryBattleMarketGoods row Goods, each once, for country points (103).
 // Posts 500 -> 501 (SYNC_ALL, answered as the update the post window draws): the ranked posts of the CountryBattlePost
 // table (PostRank above 0) are held by robots named from the NameRandom rows; the player holds the post kept in the
 // player's state (at first the unranked one), ranked after them.
@@ -21,11 +24,22 @@ namespace Servers
 		public readonly Dictionary<int, Sm_CountryWar_Army> countryArmies = new Dictionary<int, Sm_CountryWar_Army>();
 		// the country battle post held (a CountryBattlePost row), 0 for the unranked one
 		public int post;
+		// the cities whose battle was looked at once; the shop's goods bought (their idx)
+		public readonly HashSet<int> countryBattlesSeen = new HashSet<int>();
+		public readonly List<int> countryGoods = new List<int>();
 	}
 
 	public static class Country
 	{
-		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7;
+		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, Goods = 1;
+
+		/// <summary>
+		/// What a new player starts with: country points for the shop.
+		/// </summary>
+		public static void Seed(Player player)
+		{
+			player.resources[Points] = 100;
+		}
 
 		public static void Register(TcpServer server)
 		{
@@ -44,13 +58,13 @@ namespace Servers
 				reply.action = Sm_CountryWar.Action.RESP_SYNC;
 				reply.belongToCountry = Mine(player);
 				reply.countryWarSimpleId = player.area;
-				Cities(player, reply, null);
+				Cities(player, reply);
 				reply.armies.AddRange(player.countryArmies.Values);
 			}
 			else if (req.action == Cm_CountryWar.Action.SYNC_CITIES_SATUS)
 			{
 				reply.action = Sm_CountryWar.Action.RESP_SYNC_CITIES_SATUS;
-				Cities(player, reply, null);
+				Cities(player, reply);
 			}
 			else if (req.action == Cm_CountryWar.Action.EDITORIAL_ARMY)
 			{
@@ -77,11 +91,54 @@ namespace Servers
 				}
 				else
 				{
-					army.inCityId = req.targetCityId;
-					army.finalCityId = req.targetCityId;
-					army.status = Holder(player, req.targetCityId) == Mine(player) ? Sm_CountryWar_Army.ArmyStatus.IN_IDLE : Sm_CountryWar_Army.ArmyStatus.IN_BATTLE;
+					Move(player, army, req.targetCityId);
 					reply.armies.Add(army);
 				}
+			}
+			else if (req.action == Cm_CountryWar.Action.DISMISSED_ARMY)
+			{
+				reply.action = Sm_CountryWar.Action.RESP_DISMISSED_ARMY;
+				if (army == null || army.status == Sm_CountryWar_Army.ArmyStatus.IN_BATTLE)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					player.countryArmies.Remove(req.armyId);
+					army.status = Sm_CountryWar_Army.ArmyStatus.DISMISED;
+					reply.dismissedArmyId = req.armyId;
+					reply.armies.Add(army);
+				}
+			}
+			else if (req.action == Cm_CountryWar.Action.CHECK_CAN_RETIRE || req.action == Cm_CountryWar.Action.CHECK_CAN_BREAKTHROUGH)
+			{
+				// 0: the player has teams in the city's battle to move; -5: none there
+				reply.action = req.action == Cm_CountryWar.Action.CHECK_CAN_RETIRE ? Sm_CountryWar.Action.RESP_CHECK_CAN_RETIRE : Sm_CountryWar.Action.RESP_CHECK_CAN_BREAKTHROUGH;
+				reply.checkCityId = req.targetCityId;
+				reply.checkRs = Fighting(player, req.targetCityId).Count > 0 ? 0 : -5;
+			}
+			else if (req.action == Cm_CountryWar.Action.RETIRE || req.action == Cm_CountryWar.Action.BREAKTHROUGH)
+			{
+				reply.action = req.action == Cm_CountryWar.Action.RETIRE ? Sm_CountryWar.Action.RESP_RETIRE : Sm_CountryWar.Action.RESP_BREAKTHROUGH;
+				foreach (Sm_CountryWar_Army a in Fighting(player, req.startCityId))
+				{
+					if (!req.armyIds.Contains(a.armyId) || !Near(req.startCityId, req.targetCityId)) continue;
+					Move(player, a, req.targetCityId);
+					reply.armies.Add(a);
+				}
+				if (reply.armies.Count == 0) reply.resultCode = 1;
+				if (Fighting(player, req.startCityId).Count == 0) player.countryBattlesSeen.Remove(req.startCityId);
+			}
+			else if (req.action == Cm_CountryWar.Action.SYNC_GOODS || req.action == Cm_CountryWar.Action.POINTEXCHANGE)
+			{
+				bool buy = req.action == Cm_CountryWar.Action.POINTEXCHANGE;
+				reply.action = buy ? Sm_CountryWar.Action.RESP_POINTEXCHANGE : Sm_CountryWar.Action.RESP_SYNC_GOODS;
+				if (buy && !Tower.Exchange(s, Tower.FixedDrop("CountryBattleMarketGoods", Goods), req.buyGood == null ? -1 : req.buyGood.idx, player.countryGoods, Points)) reply.resultCode = 1;
+				reply.marketInfo = Market(player);
+			}
+			else if (req.action == Cm_CountryWar.Action.SYNC_CITY_KILL_OCCUPIED_REWARDS)
+			{
+				reply.action = Sm_CountryWar.Action.RESP_SYNC_CITY_KILL_OCCUPIED_REWARDS;
 			}
 			else if (req.action == Cm_CountryWar.Action.ARRIVE)
 			{
@@ -108,37 +165,38 @@ namespace Servers
 			if (reply.resultCode != 0 || reply.armies.Count == 0 || reply.action == Sm_CountryWar.Action.RESP_SYNC) return;
 			// what the map and the main window are told of the teams (and the cities) that changed
 			if (reply.action == Sm_CountryWar.Action.RESP_EDITORIAL_ARMY) s.Send(461, new Sm_CountryWar { action = Sm_CountryWar.Action.ACTION_JOIN_SUCC });
-			Sm_CountryWar update = new Sm_CountryWar { action = Sm_CountryWar.Action.UPDATE_ARMY_STATUS_CAN_HANDLE };
+			Sm_CountryWar update = new Sm_CountryWar { action = Sm_CountryWar.Action.RESP_SYNC_ARMIES };
 			update.armies.AddRange(reply.armies);
 			s.Send(461, update);
 			Sm_CountryWar cities = new Sm_CountryWar { action = Sm_CountryWar.Action.RESP_SYNC_CITIES_SATUS };
-			Cities(player, cities, reply.armies[0].inCityId);
+			Cities(player, cities);
 			s.Send(461, cities);
 			s.Send(461, new Sm_CountryWar { action = Sm_CountryWar.Action.UPDATETEAMLIST });
 		}
 
 		/// <summary>
-		/// The city's battle, as it ends: the player's teams fighting there against its garrison. Their side wins, the city
-		/// becomes the player's country's and the teams wait in it.
+		/// The city's battle: the player's teams fighting there against its garrison, lined up at the first look; at the
+		/// next their side wins, the city becomes the player's country's and the teams wait in it.
 		/// </summary>
 		static bool Battle(Player player, int cityId, Sm_CountryWar reply)
 		{
-			List<Sm_CountryWar_Army> fighting = new List<Sm_CountryWar_Army>();
-			foreach (Sm_CountryWar_Army a in player.countryArmies.Values)
-			{
-				if (a.inCityId == cityId && a.status == Sm_CountryWar_Army.ArmyStatus.IN_BATTLE) fighting.Add(a);
-			}
+			List<Sm_CountryWar_Army> fighting = Fighting(player, cityId);
 			if (fighting.Count == 0) return false;
+			bool over = !player.countryBattlesSeen.Add(cityId);
 			int garrison = 0;
 			foreach (int id in Tables.Rows("CountryBattle_City_MonstersIdOfArmy").Keys) garrison = id;
-			Sm_CountryWar_City_Info_In_Battle_Base info = new Sm_CountryWar_City_Info_In_Battle_Base { curCityId = cityId, curBattleRs = true, winnerMemberPlayerId = TcpServer.Bytes(player.id) };
-			info.battlingMember.Add(new Sm_CountryWar_City_Info_In_Battle_Battling_Member { memberSide = Side.ATTACK, hasKilledNum = 1, hpPercent = 100,
-				memberBaseInfo = new Sm_CountryWar_City_Info_In_Battle_Battling_Member_Base { country = Mine(player), memberId = TcpServer.Bytes(player.id), memberName = TcpServer.Bytes(player.name), armyId = fighting[0].armyId, memberIcon = player.iconId } });
-			info.battlingMember.Add(new Sm_CountryWar_City_Info_In_Battle_Battling_Member { memberSide = Side.DEFEND, hpPercent = 0,
+			Sm_CountryWar_City_Info_In_Battle_Base info = new Sm_CountryWar_City_Info_In_Battle_Base { curCityId = cityId };
+			info.battlingMember.Add(new Sm_CountryWar_City_Info_In_Battle_Battling_Member { memberSide = Side.DEFEND, hpPercent = over ? 0 : 100,
 				memberBaseInfo = new Sm_CountryWar_City_Info_In_Battle_Battling_Member_Base { country = Holder(player, cityId), npc = true, npcId = garrison } });
 			reply.cityInBattleInfo = new Sm_CountryWar_City_Info_In_Battle_Info { baseInfo = info };
 			reply.cityInBattleInfo.memberPages.Add(new Sm_CountryWar_City_Info_In_Battle_Member_Page { memberSide = Side.ATTACK, sumMember = fighting.Count, sumPageNum = 1, curPageNum = 1 });
 			reply.cityInBattleInfo.memberPages.Add(new Sm_CountryWar_City_Info_In_Battle_Member_Page { memberSide = Side.DEFEND, sumMember = 1, sumPageNum = 1, curPageNum = 1 });
+			if (!over) return true;
+			player.countryBattlesSeen.Remove(cityId);
+			info.curBattleRs = true;
+			info.winnerMemberPlayerId = TcpServer.Bytes(player.id);
+			info.battlingMember.Add(new Sm_CountryWar_City_Info_In_Battle_Battling_Member { memberSide = Side.ATTACK, hasKilledNum = 1, hpPercent = 100,
+				memberBaseInfo = new Sm_CountryWar_City_Info_In_Battle_Battling_Member_Base { country = Mine(player), memberId = TcpServer.Bytes(player.id), memberName = TcpServer.Bytes(player.name), armyId = fighting[0].armyId, memberIcon = player.iconId } });
 			reply.battleOver = true;
 			reply.battleWinCountry = Mine(player);
 			player.countryCities[cityId] = Mine(player);
@@ -198,17 +256,46 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The cities with who holds them and whether a battle is on there; one city, or all where cityId is null.
+		/// The cities with who holds them and whether a battle is on there.
 		/// </summary>
-		static void Cities(Player player, Sm_CountryWar msg, int? cityId)
+		static void Cities(Player player, Sm_CountryWar msg)
 		{
 			foreach (int id in Tables.Rows("CountryBattle_City").Keys)
 			{
-				if (cityId != null && id != cityId) continue;
-				bool battle = false;
-				foreach (Sm_CountryWar_Army a in player.countryArmies.Values) battle |= a.inCityId == id && a.status == Sm_CountryWar_Army.ArmyStatus.IN_BATTLE;
-				msg.cities.Add(new Sm_CountryWar_City { id = id, occupiersCountry = Holder(player, id), status = battle ? Sm_CountryWar_City.CityStatus.IN_BATTLE : Sm_CountryWar_City.CityStatus.IN_PEACE });
+				msg.cities.Add(new Sm_CountryWar_City { id = id, occupiersCountry = Holder(player, id), status = Fighting(player, id).Count > 0 ? Sm_CountryWar_City.CityStatus.IN_BATTLE : Sm_CountryWar_City.CityStatus.IN_PEACE });
 			}
+		}
+
+		/// <summary>
+		/// The player's teams in the city's battle.
+		/// </summary>
+		static List<Sm_CountryWar_Army> Fighting(Player player, int cityId)
+		{
+			return new List<Sm_CountryWar_Army>(player.countryArmies.Values).FindAll(a => a.inCityId == cityId && a.status == Sm_CountryWar_Army.ArmyStatus.IN_BATTLE);
+		}
+
+		/// <summary>
+		/// A team at once in a city it goes to: in battle there when another country holds it.
+		/// </summary>
+		static void Move(Player player, Sm_CountryWar_Army army, int cityId)
+		{
+			army.inCityId = cityId;
+			army.finalCityId = cityId;
+			army.status = Holder(player, cityId) == Mine(player) ? Sm_CountryWar_Army.ArmyStatus.IN_IDLE : Sm_CountryWar_Army.ArmyStatus.IN_BATTLE;
+		}
+
+		/// <summary>
+		/// The shop: its goods and whether each is bought; the next restock a day away.
+		/// </summary>
+		static Sm_CountryWar_Market Market(Player player)
+		{
+			Sm_CountryWar_Market market = new Sm_CountryWar_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
+			List<int[]> goods = Tower.FixedDrop("CountryBattleMarketGoods", Goods);
+			for (int idx = 0; idx < goods.Count; idx++)
+			{
+				market.goods.Add(new Sm_CountryWar_Goods { idx = idx, id = goods[idx][0], count = goods[idx][1], status = player.countryGoods.Contains(idx) ? 1 : 0 });
+			}
+			return market;
 		}
 
 		static Nation Holder(Player player, int cityId)

@@ -354,6 +354,7 @@ namespace Servers
 			Bag.Seed(player);
 			Mission.Seed(player);
 			Tower.Seed(player);
+			Country.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
 			return player;

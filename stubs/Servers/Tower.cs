@@ -129,21 +129,7 @@ namespace Servers
 			else if (req.action == Cm_TrialTower.Action.POINTEXCHANGE)
 			{
 				reply.action = Sm_TrialTower.Action.RSEP_POINTEXCHANGE;
-				int idx = req.buyGood == null ? -1 : req.buyGood.idx, cell = FixedDropCell + 1 + 3 * idx;
-				long points;
-				player.resources.TryGetValue(Points, out points);
-				if (idx < 0 || idx >= Tables.Number("TrialTowerMarketGoods", Goods, FixedDropCell) || player.towerGoods.Contains(idx) || points < Tables.Number("TrialTowerMarketGoods", Goods, cell + 2))
-				{
-					reply.resultCode = 1;
-				}
-				else
-				{
-					player.towerGoods.Add(idx);
-					Dictionary<int, int> trade = new Dictionary<int, int>();
-					trade[Points] = -(int)Tables.Number("TrialTowerMarketGoods", Goods, cell + 2);
-					trade[(int)Tables.Number("TrialTowerMarketGoods", Goods, cell)] = (int)Tables.Number("TrialTowerMarketGoods", Goods, cell + 1);
-					Mail.Grant(s, trade);
-				}
+				if (!Exchange(s, FixedDrop("TrialTowerMarketGoods", Goods), req.buyGood == null ? -1 : req.buyGood.idx, player.towerGoods, Points)) reply.resultCode = 1;
 				reply.marketInfo = Market(player);
 			}
 			else
@@ -183,12 +169,44 @@ namespace Servers
 		{
 			// the next restock a day away
 			Sm_TrialTower_Market market = new Sm_TrialTower_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
-			for (int idx = 0; idx < Tables.Number("TrialTowerMarketGoods", Goods, FixedDropCell); idx++)
+			List<int[]> goods = FixedDrop("TrialTowerMarketGoods", Goods);
+			for (int idx = 0; idx < goods.Count; idx++)
 			{
-				int cell = FixedDropCell + 1 + 3 * idx;
-				market.goods.Add(new Sm_TrialTower_Goods { idx = idx, id = (int)Tables.Number("TrialTowerMarketGoods", Goods, cell), count = (int)Tables.Number("TrialTowerMarketGoods", Goods, cell + 1), status = player.towerGoods.Contains(idx) ? 1 : 0 });
+				market.goods.Add(new Sm_TrialTower_Goods { idx = idx, id = goods[idx][0], count = goods[idx][1], status = player.towerGoods.Contains(idx) ? 1 : 0 });
 			}
 			return market;
+		}
+
+		/// <summary>
+		/// A shop's goods as its market goods row's FixedDrop lists them (the tower's and the country battle's rows have
+		/// one layout): by idx, the item, its count and its price.
+		/// </summary>
+		public static List<int[]> FixedDrop(string table, int row)
+		{
+			List<int[]> goods = new List<int[]>();
+			for (int idx = 0; idx < Tables.Number(table, row, FixedDropCell); idx++)
+			{
+				int cell = FixedDropCell + 1 + 3 * idx;
+				goods.Add(new int[] { (int)Tables.Number(table, row, cell), (int)Tables.Number(table, row, cell + 1), (int)Tables.Number(table, row, cell + 2) });
+			}
+			return goods;
+		}
+
+		/// <summary>
+		/// Good idx bought once (its idx kept in bought) for its price in the currency, the item given; false when there
+		/// is no such good, it was bought or the player has too little.
+		/// </summary>
+		public static bool Exchange(Session s, List<int[]> goods, int idx, List<int> bought, int currency)
+		{
+			long points;
+			s.player.resources.TryGetValue(currency, out points);
+			if (idx < 0 || idx >= goods.Count || bought.Contains(idx) || points < goods[idx][2]) return false;
+			bought.Add(idx);
+			Dictionary<int, int> trade = new Dictionary<int, int>();
+			trade[currency] = -goods[idx][2];
+			trade[goods[idx][0]] = goods[idx][1];
+			Mail.Grant(s, trade);
+			return true;
 		}
 
 		static int Monster(int cell)

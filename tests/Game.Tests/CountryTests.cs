@@ -5,8 +5,9 @@ using static TestGame;
 /// <summary>
 /// The country war job: the city's country war building opens the country war window, whose country battle button
 /// takes the player into the country battle's map; there a team is made of the player's heroes and listed, marches on
-/// the neighbouring city another country holds, and that city's battle ends in the result window the server's answer
-/// fills; the post window lists the posts, who holds them and the player's own; back to the city by the main
+/// a neighbouring city another country holds, and that city's battle ends in the result window the server's answer
+/// fills, or the team retreats from it; the team edit window dismisses a team; the shop sells goods for country
+/// points; the post window lists the posts, who holds them and the player's own; back to the city by the main
 /// window's return.
 /// </summary>
 [Collection("game")]
@@ -21,6 +22,7 @@ public class CountryTests
 
 	const string Main = GameSession.Camera + "QHUI_CountryBattleMain(Clone)/";
 	const string Create = GameSession.Camera + "QHUI_CountryBattle_CreateTeam(Clone)/";
+	const string Fight = GameSession.Camera + "QHUI_CountryBattleFight(Clone)/";
 
 	static void Enter()
 	{
@@ -28,6 +30,40 @@ public class CountryTests
 		Click(GameSession.Camera + "QHUI_CountryWar(Clone)/Common/ButtonCountryBattle");
 		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.COUNTRYBATTLE && !UIManager.Instance.IsLoading() && GameObject.Find(Main + "Teams/Team1") != null, 30), "not in the country battle");
 		Assert.Equal("Xuchang", Text("CountryBattleAI(Clone)/GuoZhan_City/101/Label"));
+	}
+
+	/// <summary>
+	/// Team 1 made of the first hero and sent from its born city to a neighbouring city; its slot then shows the
+	/// city's battle.
+	/// </summary>
+	static void MarchOn(int cityId)
+	{
+		Click(Main + "Teams/Team1");
+		Click(Create + "HeroList/Grid/Hero_0000");
+		Click(Create + "ButtonCreate");
+		Assert.True(RunUntil(() => GameObject.Find(Create) == null && GameObject.Find(Main + "Teams/Team1/Index/Label") != null, 10), "the team was not made");
+		Assert.Equal("Team 1", Text(Main + "Teams/Team1/Index/Label"));
+		Click("CountryBattleAI(Clone)/GuoZhan_City/" + cityId);
+		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Main/Grid/Team1");
+		Assert.True(RunUntil(() => Text(Main + "Teams/Team1/LabelState") == "In battle", 10), "the team did not march into the battle");
+		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Mask");
+		Click(Main + "Teams/Team1");
+		Assert.True(RunUntil(() => GameObject.Find(Fight + "Defend/LabelName") != null && Text(Fight + "Defend/LabelName") == "Garrison", 10), "no battle");
+	}
+
+	/// <summary>
+	/// Team 1, waiting, dismissed in the team edit window.
+	/// </summary>
+	static void Dismiss()
+	{
+		const string Edit = GameSession.Camera + "QHUI_TeamEdit(Clone)/";
+		Click(Main + "Teams/ButtonEdit");
+		Assert.True(RunUntil(() => GameObject.Find(Edit + "Teams/Team1/Info/LabelState") != null && Text(Edit + "Teams/Team1/Info/LabelState") == "Waiting", 10), "no team to dismiss");
+		Click(Edit + "Teams/Team1/Info/ButtonDestroy");
+		Click(GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000");
+		Assert.True(RunUntil(() => GameObject.Find(Edit + "Teams/Team1/Create/Label") != null, 10), "the team was not dismissed");
+		Click(Edit + "ButtonClose");
+		Assert.Equal("Make a team", Text(Main + "Teams/Team1/LabelLock"));
 	}
 
 	static void Leave()
@@ -41,27 +77,57 @@ public class CountryTests
 	{
 		Enter();
 		Assert.Equal("Make a team", Text(Main + "Teams/Team1/LabelLock"));
-		Click(Main + "Teams/Team1");
-		Click(Create + "HeroList/Grid/Hero_0000");
-		Click(Create + "ButtonCreate");
-		Assert.True(RunUntil(() => GameObject.Find(Create) == null && GameObject.Find(Main + "Teams/Team1/Index/Label") != null, 10), "the team was not made");
-		Assert.Equal("Team 1", Text(Main + "Teams/Team1/Index/Label"));
-		Assert.Equal("Waiting", Text(Main + "Teams/Team1/LabelState"));
-		lock (game.host.state) Assert.Equal(101, game.player.countryArmies[1].inCityId);
-
-		// Hanzhong, held by Shu: its team call sends the team there, into the city's battle
+		// Hanzhong, held by Shu: its team call sends the team there, into the city's battle, which its slot shows
 		Assert.Equal("image_WJ_10", GameObject.Find("CountryBattleAI(Clone)/GuoZhan_City/102/Label/Flag").GetComponent<UISprite>().spriteName);
-		Click("CountryBattleAI(Clone)/GuoZhan_City/102");
-		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Main/Grid/Team1");
-		Assert.True(RunUntil(() => Text(Main + "Teams/Team1/LabelState") == "In battle", 10), "the team did not march into the battle");
-		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Mask");
+		MarchOn(102);
+		Assert.Equal("Hanzhong", Text(Fight + "LabelCityName"));
+		lock (game.host.state) Assert.Equal(102, game.player.countryArmies[1].inCityId);
 
-		// the team's slot shows its city's battle, which the server ends: the result says who took the city
+		// looked at again, the battle is over: the result says who took the city
+		Click(Fight + "ButtonClose");
 		Click(Main + "Teams/Team1");
 		Assert.True(RunUntil(() => GameObject.Find(GameSession.Camera + "QHUI_CountryBattle_Result(Clone)/Label") != null, 10), "no result");
 		Assert.Equal("Wei has taken Hanzhong!", Text(GameSession.Camera + "QHUI_CountryBattle_Result(Clone)/Label"));
 		Assert.True(RunUntil(() => GameObject.Find("CountryBattleAI(Clone)/GuoZhan_City/102/Label/Flag").GetComponent<UISprite>().spriteName == "image_WJ_08", 10), "the city did not change hands");
 		Click(GameSession.Camera + "QHUI_CountryBattle_Result(Clone)/ButtonClose");
+		Dismiss();
+		Leave();
+	}
+
+	[Fact]
+	public void ATeamRetreatsFromItsBattleToANeighbouringCity()
+	{
+		Enter();
+		// Tianshui, held by Shu; Changan beside it is Wei's
+		MarchOn(104);
+		Click(Fight + "ButtonRetreat");
+		Assert.True(RunUntil(() => GameObject.Find(GameSession.Camera + "QHUI_DarkAndRetreat(Clone)/Main/Grid/DartTeam(Clone)/Label") != null, 10), "no retreat");
+		Assert.Equal("Team 1", Text(GameSession.Camera + "QHUI_DarkAndRetreat(Clone)/Main/Grid/DartTeam(Clone)/Label"));
+		Click("CountryBattleAI(Clone)/GuoZhan_City/105");
+		Assert.True(RunUntil(() => GameObject.Find(Main + "Teams/Team1/LabelState") != null && Text(Main + "Teams/Team1/LabelState") == "Waiting", 10), "the team did not retreat");
+		lock (game.host.state) Assert.Equal(105, game.player.countryArmies[1].inCityId);
+		Dismiss();
+		Leave();
+	}
+
+	[Fact]
+	public void TheShopSellsGoodsForCountryPoints()
+	{
+		const string Shop = GameSession.Camera + "QHUI_CountryBattleShop(Clone)/";
+		Enter();
+		Assert.True(RunUntil(() => Tap(Main + "FuncList/ButtonBRArrow") && GameObject.Find(Main + "FuncList/GridHorizontal/ButtonExchange") != null, 10), "no function list");
+		Click(Main + "FuncList/GridHorizontal/ButtonExchange");
+		Assert.True(RunUntil(() => GameObject.Find(Shop + "ScrollView/Grid/0000/Select") != null, 10), "no goods");
+		int points = DataManager.Instance.data_playerResource.GetResourceNum(103);
+		int silk = DataManager.Instance.data_itemBag.GetNormalItemNum(21601);
+		Assert.Equal("Silk", Text(Shop + "ScrollView/Grid/0000/LabelName"));
+		Assert.Equal("50", Text(Shop + "BuyZone/LabelCost"));
+		Click(Shop + "BuyZone/ButtonBuy");
+		Assert.True(RunUntil(() => GameObject.Find(Shop + "ScrollView/Grid/0000/Bought") != null, 10), "not bought");
+		Assert.Equal(points - 50, DataManager.Instance.data_playerResource.GetResourceNum(103));
+		Assert.Equal(silk + 5, DataManager.Instance.data_itemBag.GetNormalItemNum(21601));
+		lock (game.host.state) Assert.Equal(points - 50, game.player.resources[103]);
+		Click(Shop + "ButtonClose");
 		Leave();
 	}
 
