@@ -9,7 +9,9 @@
 // it. The shop sells the FixedDrop goods of CountryBattleMarketGoods row Goods, each once, for country points (103).
 // Posts 500 -> 501 (SYNC_ALL, answered as the update the post window draws): the ranked posts of the CountryBattlePost
 // table (PostRank above 0) are held by robots named from the NameRandom rows; the player holds the post kept in the
-// player's state (at first the unranked one), ranked after them.
+// player's state (at first the unranked one), ranked after them. The post shop (SYNC_GOODS, answered as the reply the
+// shop draws; POINTEXCHANGE, then the shop's goods again) sells each CountryBattlePostMarketGoods row's FixedDrop item,
+// DropCount of it, once for its GameMoney in post points (105).
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using Side = soldaNia.mProject.gameServer.protos.Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide;
@@ -24,21 +26,24 @@ namespace Servers
 		public readonly Dictionary<int, Sm_CountryWar_Army> countryArmies = new Dictionary<int, Sm_CountryWar_Army>();
 		// the country battle post held (a CountryBattlePost row), 0 for the unranked one
 		public int post;
-		// the cities whose battle was looked at once; the shop's goods bought (their idx)
+		// the cities whose battle was looked at once; the shop's and the post shop's goods bought (their idx)
 		public readonly HashSet<int> countryBattlesSeen = new HashSet<int>();
-		public readonly List<int> countryGoods = new List<int>();
+		public readonly List<int> countryGoods = new List<int>(), postGoods = new List<int>();
 	}
 
 	public static class Country
 	{
-		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, Goods = 1;
+		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, PostPoints = 105, Goods = 1;
+		// CountryBattlePostMarketGoods cells: the item, its count, its price
+		const int PostItemCell = 1, PostCountCell = 2, PostPriceCell = 6;
 
 		/// <summary>
-		/// What a new player starts with: country points for the shop.
+		/// What a new player starts with: country points for the shop, post points for the post shop.
 		/// </summary>
 		public static void Seed(Player player)
 		{
 			player.resources[Points] = 100;
+			player.resources[PostPoints] = 100;
 		}
 
 		public static void Register(TcpServer server)
@@ -210,6 +215,11 @@ namespace Servers
 
 		static void Posts(Session s, Cm_CountryWarPost req)
 		{
+			if (req.action == Cm_CountryWarPost.Action.SYNC_GOODS || req.action == Cm_CountryWarPost.Action.POINTEXCHANGE)
+			{
+				PostShop(s, req);
+				return;
+			}
 			if (req.action != Cm_CountryWarPost.Action.SYNC_ALL)
 			{
 				Log.Line("game", "<- 500 " + req.action + " not answered");
@@ -236,6 +246,26 @@ namespace Servers
 			reply.left_playerInfo.Add(new Sm_CountryWarPost_Player_Left { numero = reply.numero, postId = player.post, playerName = TcpServer.Bytes(player.name), playerId = TcpServer.Bytes(player.id) });
 			Log.Line("game", "<- 500 SYNC_ALL: post " + player.post);
 			s.Send(501, reply);
+		}
+
+		static void PostShop(Session s, Cm_CountryWarPost req)
+		{
+			bool buy = req.action == Cm_CountryWarPost.Action.POINTEXCHANGE;
+			Sm_CountryWarPost reply = new Sm_CountryWarPost { action = buy ? Sm_CountryWarPost.Action.RESP_POINTEXCHANGE : Sm_CountryWarPost.Action.S_replyMsg };
+			List<int[]> goods = new List<int[]>();
+			foreach (int id in Tables.Rows("CountryBattlePostMarketGoods").Keys)
+			{
+				goods.Add(new int[] { (int)Tables.Number("CountryBattlePostMarketGoods", id, PostItemCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostCountCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostPriceCell) });
+			}
+			if (buy && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, s.player.postGoods, PostPoints)) reply.resultCode = 1;
+			reply.marketInfo = new Sm_CountryWarPost_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
+			for (int idx = 0; idx < goods.Count; idx++)
+			{
+				reply.marketInfo.goods.Add(new Sm_CountryWarPost_Goods { idx = idx, id = goods[idx][0], count = goods[idx][1], status = s.player.postGoods.Contains(idx) ? 1 : 0 });
+			}
+			Log.Line("game", "<- 500 " + req.action + ": " + reply.resultCode);
+			s.Send(501, reply);
+			if (buy && reply.resultCode == 0) s.Send(501, new Sm_CountryWarPost { action = Sm_CountryWarPost.Action.S_refreshMagicPostMarket, marketInfo = reply.marketInfo });
 		}
 
 		/// <summary>
