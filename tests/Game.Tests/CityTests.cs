@@ -38,9 +38,14 @@ public class CityTests
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
 	{
 		long money;
-		lock (game.host.state) money = game.player.resources[1];
-		// an hour of output waits at login: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
+		// an hour of output waits (as at login, however long the tests before took): 600 an hour at level 1, in ticks
+		// of a minute; the tap gathers it, or opens
 		// the residence's window (after a mission's go to a building) whose gather button does
+		lock (game.host.state)
+		{
+			money = game.player.resources[1];
+			game.player.producingSince[7] = Servers.State.Now() - 3600 * 1000L;
+		}
 		Click(City + "7");
 		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString() || GameObject.Find(Resource) != null, 10), "the money shows " + Text(Money));
 		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
