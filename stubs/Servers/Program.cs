@@ -301,8 +301,6 @@ namespace Servers
 		public readonly List<Area> areas = new List<Area> { new Area { number = 1, state = 4 }, new Area { number = 2, state = 0 }, new Area { number = 3, state = 2 } };
 		public string notice = "Welcome. The servers here are local stand-ins.";
 		public readonly List<Chat.Line> chats = new List<Chat.Line>();
-		// campaign stages as the client's PVEStage table has them (EnterEnergy, SucMoney, SucExp): stage id -> values
-		public readonly Dictionary<int, int[]> stages = new Dictionary<int, int[]> { { 1000, new[] { 0, 0, 0 } }, { 101001, new[] { 6, 100, 10 } }, { 101002, new[] { 6, 120, 12 } } };
 		// hero skills as the client's HeroBase table has them (SkillList): hero id -> skill ids
 		public readonly Dictionary<int, int[]> heroSkills = new Dictionary<int, int[]> { { 101, new[] { 10001, 20101 } } };
 		int nextAccount = 10000, nextPlayer = 1;

@@ -38,8 +38,7 @@ public class CityTests
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
 	{
 		long money;
-		// an hour of output waits (as at login, however long the tests before took): 600 an hour at level 1, in ticks
-		// of a minute; the tap gathers it, or opens
+		// an hour of output waits, however long the tests before took: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
 		// the residence's window (after a mission's go to a building) whose gather button does
 		lock (game.host.state)
 		{
