@@ -88,8 +88,10 @@ namespace Servers
 			else if (req.action == Cm_HeroOfRoad.Action.GET_RESULT)
 			{
 				int energy = row == null ? 0 : int.Parse(row[EnergyCell]);
+				long stamina;
+				player.resources.TryGetValue(3, out stamina);
 				if (row == null || int.Parse(row[TypeCell]) > 2 || Chapter(player, req.chapterChildId).chapterFightTime >= int.Parse(row[FightTimesCell])
-					|| !Mine(player, req.heroId) || Resource(player, 3) < energy)
+					|| !Mine(player, req.heroId) || stamina < energy)
 				{
 					reply.resultCode = 1;
 				}
@@ -97,7 +99,7 @@ namespace Servers
 				{
 					player.roadFighting = req.chapterChildId;
 					player.roadHardLevel = req.hardLevel;
-					Add(s, 3, -energy);
+					Give(s, 3, -energy);
 					reply.chapterInfo1.Add(Chapter(player, req.chapterChildId));
 				}
 			}
@@ -282,38 +284,12 @@ namespace Servers
 			return robot;
 		}
 
-		static long Resource(Player player, int id)
-		{
-			long have;
-			player.resources.TryGetValue(id, out have);
-			return have;
-		}
-
-		static void Add(Session s, int id, long amount)
-		{
-			s.player.resources[id] = Resource(s.player, id) + amount;
-			Sm_ResourcePoint msg = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
-			msg.items.Add(new Sm_ResourcePointItem { itemId = id, count = s.player.resources[id] });
-			s.Send(171, msg);
-		}
-
 		/// <summary>
-		/// A resource (ids below 1000) or a plain item, whose cell goes to the bag; fragments take no cell.
+		/// Resources (ids below 1000) and items, as the mail's attachments are given; a negative count takes.
 		/// </summary>
 		static void Give(Session s, int id, int count)
 		{
-			if (id < 1000)
-			{
-				Add(s, id, count);
-				return;
-			}
-			int have;
-			s.player.items.TryGetValue(id, out have);
-			s.player.items[id] = have + count;
-			Sm_ItemBag bag = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-			Sm_PlainCell cell = new Sm_PlainCell { itemTemplateId = id, currentStackSize = have + count };
-			(Tables.Rows("ItemTemplate_AntiqueFragment").ContainsKey(id) ? bag.pCellNotUseCellCout : bag.plainCell).Add(cell);
-			s.Send(160, bag);
+			Mail.Grant(s, new Dictionary<int, int> { { id, count } });
 		}
 	}
 }

@@ -352,6 +352,7 @@ namespace Servers
 			Bag.Seed(player);
 			Mission.Seed(player);
 			Tower.Seed(player);
+			Country.Seed(player);
 			HeroRoad.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;
