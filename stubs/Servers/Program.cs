@@ -352,6 +352,8 @@ namespace Servers
 			Bag.Seed(player);
 			Mission.Seed(player);
 			Tower.Seed(player);
+			Country.Seed(player);
+			HeroRoad.Seed(player);
 			Pvp.Seed(player);
 			account.players[area] = player;
 			playersById[player.id] = player;

@@ -1,0 +1,162 @@
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+/// <summary>
+/// The hero road jobs, from its building in the city: a chapter's difficulty and a cave's wave are fought
+/// with the heroes picked and their wins reach the server, which pays them; a grab of an antique's piece
+/// is fought in the server's battle script and shows the server's result; ten grabs show each grab's
+/// result; with no grabs left a grab only says so.
+/// </summary>
+[Collection("game")]
+public class HeroRoadTests
+{
+	readonly GameSession game;
+
+	public HeroRoadTests(GameSession game)
+	{
+		this.game = game;
+	}
+
+	const string Camera = "QH UI Root/Camera/";
+	const string Road = Camera + "QHUI_HeroOfRoad(Clone)";
+	const string Find = Camera + "QHUI_FindTreasure(Clone)";
+	const string Grab = Camera + "QHUI_GrabFrament(Clone)/ScrollView/Grid/0000/";
+	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)";
+	const string Cave = Camera + "QHUI_MysteriousCave(Clone)";
+	const string Win = Camera + "QHUI_Pve_BattleWin(Clone)/";
+
+	/// <summary>
+	/// A label's text once its window has started and filled it.
+	/// </summary>
+	static string Shown(string path)
+	{
+		Assert.True(RunUntil(() => GameObject.Find(path) != null && Text(path).Length > 0, 60), "no " + path);
+		return Text(path);
+	}
+
+	/// <summary>
+	/// The hero road's building, then a chapter: 0 the road of trials, 2 find treasure, 3 the cave.
+	/// </summary>
+	static void OpenChapter(int item)
+	{
+		Click("CityMainAI(Clone)/gongnengjianzhu/14");
+		Click(Road + "/ScrollView/Grid/Item000" + item);
+	}
+
+	static void Fight(SCENETYPE scene)
+	{
+		if (DataManager.Instance.onBattleHeroList.Count == 0) Click(Heroes + "/HeroList/Grid/Hero_0000");
+		Click(Heroes + "/ButtonStartBattle");
+		// with heroes left out the window asks first
+		string ok = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
+		Assert.True(RunUntil(() => Tap(ok) && SceneManager.Instance.currentScene == scene, 10), "no battle");
+	}
+
+	static void Close(string window)
+	{
+		Click(window + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
+	}
+
+	[Fact]
+	public void AChapterIsFoughtToTheWinWindowAndItsWinIsPaid()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stamina = DataManager.Instance.data_playerResource.GetResourceNum(3);
+		OpenChapter(0);
+		Assert.Equal("Left today: 5", Shown(Road + "/ScrollView/Grid/Item0000/LabelSurplus"));
+		string chapter = Camera + "QHUI_HeroOfRoadType1(Clone)";
+		Assert.Equal("Heroes of Wei are recommended", Shown(chapter + "/LabelHint"));
+		Click(chapter + "/ScrollView/Grid/Item0001");
+		Fight(SCENETYPE.HERO_ROAD);
+		// the win window shows the drop the server sent: HardLevelDropGoods 1901's 300 money
+		Assert.Equal("300", Shown(Win + "Gain/Items/00/LabelNum"));
+		lock (game.host.state) Assert.Equal(1, game.player.roadFights[1]);
+		Assert.Equal(money + 300, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
+		Click(Win + "ButtonContinue");
+		// back in the city, the hero road counts the fight
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Road + "/ScrollView/Grid/Item0000") != null, 30), "the hero road is not back");
+		Assert.Equal("Left today: 4", Shown(Road + "/ScrollView/Grid/Item0000/LabelSurplus"));
+		Close(Road);
+	}
+
+	[Fact]
+	public void ACaveWaveIsFoughtToTheWinWindowAndTheNextOpens()
+	{
+		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stones = DataManager.Instance.data_itemBag.GetNormalItemNum(100001);
+		OpenChapter(3);
+		Assert.Equal("Wave 1", Shown(Cave + "/LabelWave"));
+		Assert.Equal("Challenges: 5/5", Text(Cave + "/LabelChallengeCount"));
+		Click(Cave + "/ButtonChallenge");
+		Fight(SCENETYPE.MYSTERIOUSCAVE);
+		Assert.Equal("Wave 1 cleared", Shown(Win + "LabelLayer"));
+		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
+		// wave 1's SucMoney and DropItem
+		Assert.Equal(money + 200, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stones + 1, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
+		Click(Win + "ButtonExit");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Cave + "/LabelWave") != null, 30), "the cave is not back");
+		Assert.Equal("Wave 2", Shown(Cave + "/LabelWave"));
+		Assert.Equal("Challenges: 4/5", Text(Cave + "/LabelChallengeCount"));
+		Close(Cave);
+		Close(Road);
+	}
+
+	[Fact]
+	public void AGrabIsFoughtAndShowsTheServersResult()
+	{
+		lock (game.host.state) game.player.grabTries = 10;
+		OpenChapter(2);
+		Click(Find + "/Circle/0000");
+		Assert.Equal("Zhao Yun", Shown(Grab + "LabelName"));
+		Click(Grab + "ButtonOnce");
+		Fight(SCENETYPE.FINDTREASURE);
+		string result = Camera + "QHUI_GrabOnceBattleResult(Clone)";
+		Assert.Equal("Victory", Shown(result + "/LabelTitle"));
+		Assert.Equal("Art of War piece", Text(result + "/LabelFragment"));
+		lock (game.host.state) Assert.Equal(9, game.player.grabTries);
+		Click(result + "/Cards/Card(Clone)");
+		Click(result + "/ButtonOk");
+		// back in the city with find treasure open again, the piece in the bag
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Find + "/Circle/0000/LabelNum") != null, 30), "find treasure did not open again");
+		Assert.Equal("1", Text(Find + "/Circle/0000/LabelNum"));
+		Close(Find);
+		Close(Road);
+	}
+
+	[Fact]
+	public void TenGrabsShowEachGrabsResult()
+	{
+		lock (game.host.state) game.player.grabTries = 3;
+		OpenChapter(2);
+		Click(Find + "/Circle/0001");
+		Click(Grab + "ButtonTen");
+		// as many grabs as are left; the last takes the piece, each brings the first card's money
+		string rows = Camera + "QHUI_GrabTenBattleResult(Clone)/ScrollView/Rows/";
+		Assert.True(RunUntil(() => GameObject.Find(rows + "0002") != null, 10), "no ten grab result");
+		Assert.Null(GameObject.Find(rows + "0003"));
+		Assert.Equal("Nothing grabbed", Text(rows + "0000/LabelFlag1"));
+		Assert.Equal("Grabbed", Text(rows + "0002/LabelFlag1"));
+		Assert.Equal("Art of War piece", Text(rows + "0002/LabelFragment"));
+		Assert.Equal("100", Text(rows + "0001/Item/LabelNum"));
+		lock (game.host.state) Assert.Equal(1, game.player.items[41012]);
+		Click(Camera + "QHUI_GrabTenBattleResult(Clone)/ButtonOk");
+		Close(Find);
+		Close(Road);
+	}
+
+	[Fact]
+	public void WithNoGrabsLeftAGrabOnlySaysSo()
+	{
+		lock (game.host.state) game.player.grabTries = 0;
+		OpenChapter(2);
+		Click(Find + "/Circle/0002");
+		Click(Grab + "ButtonOnce");
+		Assert.True(Prompted("No grabs left today"));
+		Assert.Null(GameObject.Find(Heroes));
+		Click(Camera + "QHUI_GrabFrament(Clone)/ButtonClose");
+		Close(Find);
+		Close(Road);
+	}
+}
