@@ -35,7 +35,7 @@ namespace Servers
 	{
 		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, PostPoints = 105, Goods = 1;
 		// CountryBattlePostMarketGoods cells: the item, its count, its price
-		const int PostItemCell = 1, PostCountCell = 2, PostPriceCell = 6;
+		const int PostItemCell = 1, PostCountCell = 2, PostPriceCell = 7;
 
 		/// <summary>
 		/// What a new player starts with: country points for the shop, post points for the post shop.
@@ -248,15 +248,24 @@ namespace Servers
 			s.Send(501, reply);
 		}
 
-		static void PostShop(Session s, Cm_CountryWarPost req)
+		/// <summary>
+		/// The post shop's goods (the officer shop's too): item, count and price in post points.
+		/// </summary>
+		public static List<int[]> PostGoods()
 		{
-			bool buy = req.action == Cm_CountryWarPost.Action.POINTEXCHANGE;
-			Sm_CountryWarPost reply = new Sm_CountryWarPost { action = buy ? Sm_CountryWarPost.Action.RESP_POINTEXCHANGE : Sm_CountryWarPost.Action.S_replyMsg };
 			List<int[]> goods = new List<int[]>();
 			foreach (int id in Tables.Rows("CountryBattlePostMarketGoods").Keys)
 			{
 				goods.Add(new int[] { (int)Tables.Number("CountryBattlePostMarketGoods", id, PostItemCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostCountCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostPriceCell) });
 			}
+			return goods;
+		}
+
+		static void PostShop(Session s, Cm_CountryWarPost req)
+		{
+			bool buy = req.action == Cm_CountryWarPost.Action.POINTEXCHANGE;
+			Sm_CountryWarPost reply = new Sm_CountryWarPost { action = buy ? Sm_CountryWarPost.Action.RESP_POINTEXCHANGE : Sm_CountryWarPost.Action.S_replyMsg };
+			List<int[]> goods = PostGoods();
 			if (buy && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, s.player.postGoods, PostPoints)) reply.resultCode = 1;
 			reply.marketInfo = new Sm_CountryWarPost_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
 			for (int idx = 0; idx < goods.Count; idx++)

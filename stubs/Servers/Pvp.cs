@@ -1,16 +1,17 @@
 // Stands in for the game server's arena, officer ranks and rankings: arena 360 -> 361 (SYNC, PLUNDER, GO_TO_BATTLE_2,
-// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO, and the arena shop: SYNC_GOODS, POINTEXCHANGE), officer ranks 362 -> 363 (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY,
-// and the officer shop: SYNC_GOODS, BUY_GOODS, FRESH_SHOP),
-// rankings 366 -> 367 (PVP, MILITARYRANK), a marquee 470 -> 472 to all online. The opponents are the state's other players of the area: three
-// rivals with heroes are seeded beside the others; a player is ranked below the rest when first seen. A fight is made into
-// a battle script by the client's own script maker (as the game server does), from both sides' heroes at their levels; a
-// won fight against a better ranked player swaps the two ranks and gives the arena points ArenaWinPoints. Every fight is
-// kept with its script for playback. The arena shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once. The
-// officer ranks go by score: the first three hold the CountryBattlePost rows Posts (whose ItemList is the salary, taken
-// once); a match fights the player nearest in score, and a win adds the score OfficerWinScore. The officer shop sells the
-// CountryBattlePostMarketGoods rows (FixedDrop times DropCount, for VipMoney officer points, once until a restock, which
-// costs the CountryBattlePostMarket row's RestockConsume in gold). The tries a day are the PVPConfig rows ArenaTries and
-// OfficerTries. A new player has some arena and officer points.
+// BATTLE_PLAY_BACK, STOREDEFEND, SYNC_RANK_INFO; the arena shop's SYNC_GOODS, POINTEXCHANGE), officer ranks 362 -> 363
+// (SYNC, STOREDEFEND, MATCH, RANK_LIST, MONEY; the officer shop's SYNC_GOODS, BUY_GOODS, FRESH_SHOP), rankings 366 -> 367
+// (PVP, MILITARYRANK), a marquee 470 -> 472 to all online.
+// The opponents are the state's other players of the area: three rivals with heroes are seeded beside the others; a
+// player is ranked below the rest when first seen. A fight is made into a battle script by the client's own script maker
+// (as the game server does), from both sides' heroes at their levels; a won fight against a better ranked player swaps
+// the two ranks and gives the arena points ArenaWinPoints. Every fight is kept with its script for playback. The arena
+// shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once.
+// The officer ranks go by score: the first three hold the country battle's posts Posts (CountryBattlePost rows, whose
+// ItemList is the salary, taken once); a match fights the player nearest in score, and a win adds the score
+// OfficerWinScore. The officer shop sells the country battle's post shop goods (Country.PostGoods, for post points), each
+// once until a restock, which costs the CountryBattlePostMarket row's RestockConsume in gold.
+// The tries a day are the PVPConfig rows ArenaTries and OfficerTries. A new player has some arena points.
 using System;
 using System.Collections.Generic;
 using AlleFen;
@@ -26,13 +27,13 @@ namespace Servers
 		public int pvpRank, pvpTries = -1;
 		public readonly SortedDictionary<int, int> pvpDefence = new SortedDictionary<int, int>();
 		// the arena shop's goods (by idx) bought
-		public readonly HashSet<int> pvpBought = new HashSet<int>();
+		public readonly List<int> pvpBought = new List<int>();
 		// officer rank: score, wins in a row and the best run, matches left (-1: not counted yet), salary taken, the line-up
 		public int officerScore, officerWins, officerBestWins, officerTries = -1;
 		public bool officerPaid;
 		public readonly SortedDictionary<int, int> officerDefence = new SortedDictionary<int, int>();
 		// officer shop: the goods (by idx) bought since the last restock, the restocks
-		public readonly HashSet<int> officerBought = new HashSet<int>();
+		public readonly List<int> officerGoods = new List<int>();
 		public int officerRestocks;
 	}
 
@@ -51,7 +52,7 @@ namespace Servers
 	public static class Pvp
 	{
 		public const int ArenaTries = 1101, OfficerTries = 1102, OfficerWinScore = 1103, ArenaWinPoints = 1104, ArenaGoods = 1;
-		public static readonly int[] Posts = { 21001, 21002, 21003 };
+		public static readonly int[] Posts = { 1, 2, 3 };
 
 		// the rivals: name, level, head, country, officer score, then their heroes (hero id, level), which all defend
 		static readonly object[][] Rivals = {
@@ -60,11 +61,10 @@ namespace Servers
 			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
 		};
 
-		// what a new player has: arena and officer points
+		// what a new player has: arena points
 		public static void Seed(Player player)
 		{
 			player.resources[(int)RESOURCE_TYPE.PVPPOINT] = 100;
-			player.resources[(int)EnumResType.OfficialWorthPoint] = 100;
 		}
 
 		public static void Register(TcpServer server)
@@ -177,18 +177,7 @@ namespace Servers
 				{
 					goods.Add(new[] { (int)Tables.Number("PVPMarketGoods", ArenaGoods, 3 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 4 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 5 + 3 * i) });
 				}
-				if (req.action == Cm_Pvp.Action.POINTEXCHANGE)
-				{
-					int idx = req.buyGood == null ? -1 : req.buyGood.idx;
-					long points;
-					player.resources.TryGetValue((int)RESOURCE_TYPE.PVPPOINT, out points);
-					if (idx < 0 || idx >= goods.Count || player.pvpBought.Contains(idx) || points < goods[idx][2]) reply.resultCode = 1;
-					else
-					{
-						player.pvpBought.Add(idx);
-						Mail.Grant(s, new Dictionary<int, int> { { (int)RESOURCE_TYPE.PVPPOINT, -goods[idx][2] }, { goods[idx][0], goods[idx][1] } });
-					}
-				}
+				if (req.action == Cm_Pvp.Action.POINTEXCHANGE && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, player.pvpBought, (int)RESOURCE_TYPE.PVPPOINT)) reply.resultCode = 1;
 				reply.pvpMarketInfo = new Sm_Pvp_Market { goodBzId = ArenaGoods, lastRefreshTime = State.Now() };
 				for (int i = 0; i < goods.Count; i++) reply.pvpMarketInfo.pvpGoods.Add(new Sm_Pvp_Goods { idx = i, id = goods[i][0], count = goods[i][1], status = player.pvpBought.Contains(i) ? 1 : 0 });
 			}
@@ -273,34 +262,24 @@ namespace Servers
 			else if (req.action == Cm_MilitaryRank.Action.SYNC_GOODS || req.action == Cm_MilitaryRank.Action.BUY_GOODS || req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
 			{
 				reply.action = req.action == Cm_MilitaryRank.Action.SYNC_GOODS ? Sm_MilitaryRank.Action.RSEP_SYNC_GOODS : req.action == Cm_MilitaryRank.Action.BUY_GOODS ? Sm_MilitaryRank.Action.RESP_BUY_GOODS : Sm_MilitaryRank.Action.RESP_FRESH_SHOP;
-				List<int> goods = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
-				long points, gold;
-				player.resources.TryGetValue((int)EnumResType.OfficialWorthPoint, out points);
-				player.resources.TryGetValue(2, out gold);
-				if (req.action == Cm_MilitaryRank.Action.BUY_GOODS)
+				List<int[]> goods = Country.PostGoods();
+				if (req.action == Cm_MilitaryRank.Action.BUY_GOODS && !Tower.Exchange(s, goods, req.goodsId, player.officerGoods, (int)EnumResType.OfficialWorthPoint)) reply.resultCode = 1;
+				if (req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
 				{
-					int row = req.goodsId < goods.Count ? goods[req.goodsId] : 0;
-					int cost = GoodsPrice(row);
-					if (row == 0 || player.officerBought.Contains(req.goodsId) || points < cost) reply.resultCode = 1;
-					else
-					{
-						player.officerBought.Add(req.goodsId);
-						Mail.Grant(s, new Dictionary<int, int> { { (int)EnumResType.OfficialWorthPoint, -cost }, { (int)Tables.Number("CountryBattlePostMarketGoods", row, 1), (int)Tables.Number("CountryBattlePostMarketGoods", row, 2) } });
-					}
-				}
-				else if (req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
-				{
+					long gold;
+					player.resources.TryGetValue(2, out gold);
 					int price = RestockPrice(player.officerRestocks);
 					if (gold < price) reply.resultCode = 1;
 					else
 					{
 						player.officerRestocks++;
-						player.officerBought.Clear();
+						player.officerGoods.Clear();
 						Mail.Grant(s, new Dictionary<int, int> { { 2, -price } });
 					}
 				}
 				reply.marketInfo = new Sm_MilitaryRank_Market { goodBzId = 1, hasRefreshTimes = player.officerRestocks, lastRefreshTime = State.Now() };
-				for (int i = 0; i < goods.Count; i++) reply.marketInfo.pvpGoods.Add(new Sm_MilitaryRank_Goods { idx = i, id = goods[i], count = GoodsPrice(goods[i]), status = player.officerBought.Contains(i) ? 1 : 0 });
+				List<int> rows = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
+				for (int i = 0; i < goods.Count; i++) reply.marketInfo.pvpGoods.Add(new Sm_MilitaryRank_Goods { idx = i, id = rows[i], count = goods[i][2], status = player.officerGoods.Contains(i) ? 1 : 0 });
 			}
 			else
 			{
@@ -312,14 +291,6 @@ namespace Servers
 			reply.isMoney = player.officerPaid;
 			Log.Line("game", "<- 362 " + req.action + ": " + reply.resultCode);
 			s.Send(363, reply);
-		}
-
-		/// <summary>
-		/// A CountryBattlePostMarketGoods row's VipMoney (after Id, FixedDrop, DropCount, info: its count, then texts, and LimitRank).
-		/// </summary>
-		static int GoodsPrice(int row)
-		{
-			return (int)Tables.Number("CountryBattlePostMarketGoods", row, 5 + (int)Tables.Number("CountryBattlePostMarketGoods", row, 3));
 		}
 
 		/// <summary>

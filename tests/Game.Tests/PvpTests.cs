@@ -218,7 +218,7 @@ public class PvpTests
 			Assert.Equal("Zhang Liao", Text(window + "OfficerRank/Grid/Item0001/LabelName"));
 			// the first three ranks show as badges
 			Assert.Equal("image_Paihang06", GameObject.Find(window + "OfficerRank/Grid/Item0001/SpriteRank").GetComponent<UISprite>().spriteName);
-			Assert.Equal("Colonel", Text(window + "OfficerRank/Grid/Item0001/LabelOfficer"));
+			Assert.Equal("Grand Marshal", Text(window + "OfficerRank/Grid/Item0001/LabelOfficer"));
 			Assert.Equal("200", Text(window + "OfficerRank/Grid/Item0001/LabelScore"));
 			Click(window + "OfficerRank/Grid/Item0001/ButtonReward");
 			string reward = Camera + "QHUI_Sanguo_Rewards(Clone)/";
@@ -238,39 +238,40 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// A shop's buy button: the good shows bought, five merit tokens join the player's items and the
-	/// price leaves the points (a resource) at the game server and as shown.
+	/// A shop's buy button: the good shows bought, it joins the player's items (count of the item) and
+	/// the price leaves the points (a resource) at the game server and as shown.
 	/// </summary>
-	void Buy(int resource, int price, string button, string bought)
+	void Buy(int resource, int price, int item, int count, string button, string bought)
 	{
 		long points;
-		int tokens;
+		int had;
 		lock (game.host.state)
 		{
 			points = game.player.resources[resource];
-			game.player.items.TryGetValue(22101, out tokens);
+			game.player.items.TryGetValue(item, out had);
 		}
 		Click(button);
 		Assert.True(RunUntil(() => GameObject.Find(bought) != null, 10), "not bought");
 		lock (game.host.state)
 		{
 			Assert.Equal(points - price, game.player.resources[resource]);
-			Assert.Equal(tokens + 5, game.player.items[22101]);
+			Assert.Equal(had + count, game.player.items[item]);
 		}
 		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(resource) == points - price, 5), "the points shown stay");
 	}
 
 	[Fact]
-	public void TheOfficerShopSellsAGoodForOfficerPoints()
+	public void TheOfficerShopSellsAGoodForPostPoints()
 	{
 		Click("CityMainAI(Clone)/gongnengjianzhu/12");
 		Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
 		string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/", shop = Camera + "QHUI_Pvp_officerShop(Clone)/";
 		Click(officer + "ButtonShop");
 		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
-		Assert.Equal("x5", Text(shop + "ScrollView/Grid/0000/LabelCount"));
-		Assert.Equal("50", Text(shop + "BuyZone/LabelCost"));
-		Buy(105, 50, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
+		Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
+		Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
+		Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
+		Buy(105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
 		Assert.Null(GameObject.Find(shop + "BuyZone"));
 		Click(shop + "ButtonClose");
 		Click(officer + "ButtonClose");
@@ -287,7 +288,7 @@ public class PvpTests
 		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0001") != null, 10), "no goods");
 		Assert.Equal("x5", Text(shop + "Item0000/LabelCount"));
 		Assert.Equal("100", Text(shop + "Item0000/LabelPrice"));
-		Buy(101, 100, shop + "Item0000/ButtonBuy", shop + "Item0000/Bought");
+		Buy(101, 100, 22101, 5, shop + "Item0000/ButtonBuy", shop + "Item0000/Bought");
 		// the other costs more than the points left
 		Click(shop + "Item0001/ButtonBuy");
 		Assert.True(RunUntil(() => Prompted("Not enough arena points"), 5), "no prompt");
