@@ -43,11 +43,7 @@ public class QHUI_Pvp_OfficerShopItem : UIBase
         this.limitOfficer = limitOfficer;
         // Needs limitOfficer to be set first, because the comparison reads it.
         hasOfficer = GetOfficer();
-        // A limit of 0 is no post, so there is no post name to show.
-        if (limitOfficer != 0)
-        {
-            officer = LanguageManager.GetValue(TableManager.Instance.TableCountryBattlePost.GetElement(limitOfficer).PostName);
-        }
+        officer = LanguageManager.GetValue(TableManager.Instance.TableCountryBattlePost.GetElement(limitOfficer).PostName);
         QH_Table_CountryBattlePostMarketGoods goodsTable = TableManager.Instance.TableCountryBattlePostMarketGoods;
         // Status 0 means not yet bought; only then are the count and cost labels filled.
         if (goodsInfo.status == 0)
