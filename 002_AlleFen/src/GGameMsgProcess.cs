@@ -151,15 +151,16 @@ public class GGameMsgProcess : GTCPMsgProcess
 
     /// <summary>
     /// After a login the player's state is asked for; the server answers each in its own message.
+    /// The bag comes before the heroes: their first sync makes their attributes only once the bag is in.
     /// </summary>
     public void RequestPlayerData()
     {
         GameClient.Instance.SendMessage(new NCM_Player());
         GameClient.Instance.SendMessage(new NCM_Buildings());
+        GameClient.Instance.SendMessage(new NCM_ItemOperation(Cm_ItemBag.Action.SYNC_ALL));
         NCM_Hero heros = new NCM_Hero();
         heros.msg.action = Cm_Heros.Action.SYNC_ALL;
         GameClient.Instance.SendMessage(heros);
-        GameClient.Instance.SendMessage(new NCM_ItemOperation(Cm_ItemBag.Action.SYNC_ALL));
     }
 
     public void RequestGMCommand(string command)
