@@ -1,6 +1,7 @@
 // Stands in for the game server's hero road and the two jobs it opens: hero road 350 -> 351 (SYNC_ALL; GET_RESULT begins a
 // chapter's fight, SEND_FIGHT_RESULT ends it), the mysterious cave 560 -> 561 (SYNC, START_FIGHT, END_FIGHT, TOTALS) and the
-// grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN, GO_TO_BATTLE, MOPUP); all three are sent after login.
+// grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN, GO_TO_BATTLE, MOPUP); all three are sent after login,
+// the chapters again after a cave fight or a grab.
 // Chapters are the client's HeroOfRoad_Content rows, each of the player's country; a fight takes the chapter's Energy (stamina,
 // 171) and a won one counts and gives its difficulty's Drop_goods (HardLevelDropGoods). The cave's waves are MysteryCavernStage
 // rows, its challenges a day MysteryCavernConfig 10: a won wave gives its SucMoney and DropItem and opens the next. The grab's
@@ -184,6 +185,8 @@ namespace Servers
 			}
 			Log.Line("game", "<- 560 " + req.action + " " + req.stageId + ": " + reply.resultCode);
 			s.Send(561, reply);
+			// the hero road counts the cave's challenges left
+			if (reply.resultCode == 0 && req.action == Cm_MysteryCavern.Action.END_FIGHT) Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
 		}
 
 		/// <summary>
@@ -244,6 +247,8 @@ namespace Servers
 			reply.surplusTimes = player.grabTries;
 			Log.Line("game", "<- 550 " + req.action + " " + req.chipId + ": " + reply.resultCode);
 			s.Send(551, reply);
+			// and the grabs used
+			if (reply.resultCode == 0 && (req.action == Cm_Grab.Action.GO_TO_BATTLE || req.action == Cm_Grab.Action.MOPUP)) Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
 		}
 
 		/// <summary>
