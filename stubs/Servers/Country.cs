@@ -11,7 +11,8 @@
 // table (PostRank above 0) are held by robots named from the NameRandom rows; the player holds the post kept in the
 // player's state (at first the unranked one), ranked after them. The post shop (SYNC_GOODS, answered as the reply the
 // shop draws; POINTEXCHANGE, then the shop's goods again) sells each CountryBattlePostMarketGoods row's FixedDrop item,
-// DropCount of it, once for its GameMoney in post points (105).
+// DropCount of it, once for its GameMoney in post points (105). The king's war 462 -> 463 (its reward buttons' REWARD,
+// REWARD_COUNTRY): answered with no reward, as the war has no state here.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using Side = soldaNia.mProject.gameServer.protos.Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide;
@@ -50,6 +51,7 @@ namespace Servers
 		{
 			server.On(460, (s, body) => { if (Game.Online(s, 460)) Answer(s, TcpServer.Parse<Cm_CountryWar>(body)); });
 			server.On(500, (s, body) => { if (Game.Online(s, 500)) Posts(s, TcpServer.Parse<Cm_CountryWarPost>(body)); });
+			server.On(462, (s, body) => { if (Game.Online(s, 462)) s.Send(463, new Sm_Kingdom()); });
 		}
 
 		static void Answer(Session s, Cm_CountryWar req)

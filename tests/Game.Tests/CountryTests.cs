@@ -145,6 +145,9 @@ public class CountryTests
 		lock (game.host.state) Assert.Equal(4, game.player.post);
 		Assert.Equal("[4a1300]My post: [-]Captain", Text(Posts + "LabelMyPost"));
 		Assert.Equal("[4a1300]My rank: [-][ffffcc]4", Text(Posts + "LabelMyRank"));
+		// a post is challenged from the level of config row 108, above demo's
+		Click(Posts + "Top/Post1");
+		Assert.True(RunUntil(() => Prompted("Posts can be challenged from Lv.20"), 5), "no prompt");
 		Click(Posts + "ButtonClose");
 		Leave();
 	}
