@@ -153,6 +153,18 @@ public class CountryTests
 	}
 
 	[Fact]
+	public void CallingOnACityWithNoTeamIsRefused()
+	{
+		Enter();
+		Click("CountryBattleAI(Clone)/GuoZhan_City/102");
+		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Main/ButtonCall");
+		Assert.True(RunUntil(() => Prompted("No road leads there."), 5), "no prompt");
+		Assert.True(RunUntil(() => GameObject.Find(GameSession.Camera + "QHUI_TeamCall(Clone)") == null, 5), "the team call stays");
+		lock (game.host.state) Assert.Empty(game.player.countryArmies);
+		Leave();
+	}
+
+	[Fact]
 	public void MakingATeamWithNoHeroIsRefused()
 	{
 		Enter();
