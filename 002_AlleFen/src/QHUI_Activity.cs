@@ -20,6 +20,9 @@ public class QHUI_Activity : UIBase
 
 	public override void OnEnable()
 	{
+		// Present's Go picks a tab as soon as the window is loaded, before its OnStart.
+		data_Activities = DataManager.Instance.data_Activities;
+		tableActivityGroups = TableManager.Instance.TableActivityGroups.Datas();
 		EventManager.Instance.OnRefreshActivities += InitUIData;
 		EventManager.Instance.OnShowActivityMark += ShowMark;
 		EventManager.Instance.OnGetAward_Activities += ReponseGeAward;

@@ -22,10 +22,12 @@ public class SData_Activities
     }
 
     /// <summary>
-    /// The open group with the lowest tab order, 0 when none is open.
+    /// The tab chosen last (curGroupId) while its group is open, else the open group with the lowest
+    /// tab order, 0 when none is open.
     /// </summary>
     public int FirstActivityId()
     {
+        if (activitiesGroups.ContainsKey(curGroupId)) return curGroupId;
         int first = 0;
         int sort = int.MaxValue;
         for (int i = 0; i < activitiesGroups.keyList.Count; i++)

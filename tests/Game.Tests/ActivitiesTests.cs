@@ -92,6 +92,20 @@ public class ActivitiesTests
 	}
 
 	[Fact]
+	public void ThePresentsGoOpensTheActivitiesOnTheGiftPacks()
+	{
+		string present = Camera + "QHUI_Present(Clone)", window = Camera + "QHUI_Activity(Clone)";
+		Click(Func + "H_Grid/Present");
+		Click(present + "/ButtonGo");
+		Assert.True(RunUntil(() => GameObject.Find(window + "/Tabs/Grid/Tab0002/Selected") != null, 10), "not on the gift packs");
+		Assert.True(RunUntil(() => Text(window + "/Templete1/LabelTitle") == "Gift packs", 5), "the gift packs are not shown");
+		// back on the first tab, where the activity window opens next
+		Click(window + "/Tabs/Grid/Tab0001");
+		Close(window, "ButtonClose");
+		Close(present, "ButtonClose");
+	}
+
+	[Fact]
 	public void TheVipWindowListsItsLevelsAndARechargeStaysUnpaid()
 	{
 		string window = Camera + "QHUI_VIP(Clone)", offer = window + "/Recharge/ScrollView/Grid/0010";
