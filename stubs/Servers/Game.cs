@@ -181,6 +181,10 @@ namespace Servers
 		public static Sm_Player Info(Player player, Sm_Player reply)
 		{
 			reply.id = TcpServer.Bytes(player.id);
+			// the short id the player's info shows: the number of "<area>_<n>"
+			int number;
+			int.TryParse(player.id.Substring(player.id.IndexOf('_') + 1), out number);
+			reply.simleId = number;
 			reply.name = TcpServer.Bytes(player.name);
 			reply.iconId = player.iconId;
 			reply.level = player.level;
