@@ -1557,6 +1557,8 @@ public class GGameMsgProcess : GTCPMsgProcess
                 data.nextAddSuplusTimes = msg.msg.nextAddSuplusTimes;
                 data.tenGrabGoods.Clear();
                 data.tenGrabGoods.AddRange(msg.msg.battleGoods);
+                // the grabs' tries and the fragment won show in the windows below the result
+                EventManager.DoRefreshGrabFragment();
                 if (UIManager.Instance.OpenUIWindow(UITYPE.TenGrabResult))
                 {
                     UIManager.Instance.GetWindowScript<QHUI_GrabTenBattleResult>(UITYPE.TenGrabResult).InitUIData();

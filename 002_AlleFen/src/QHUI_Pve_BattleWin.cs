@@ -168,9 +168,10 @@ public class QHUI_Pve_BattleWin : UIBase
         {
             tableData_HeroOfRoad = TableManager.Instance.TableHeroOfRoad_Content.GetElement(QHUICtr_HeroOfRoad.Instance.curChapterChildId);
         }
-        if (TableManager.Instance.TableMysteryCavernStage.Contains(DataManager.Instance.data_MysteriousCave.curLayer))
+        // The cave's reply has already moved curLayer on to the next wave, so the wave won is curLayer - 1.
+        if (TableManager.Instance.TableMysteryCavernStage.Contains(DataManager.Instance.data_MysteriousCave.curLayer - 1))
         {
-            tableData_MysteriousCave = TableManager.Instance.TableMysteryCavernStage.GetElement(DataManager.Instance.data_MysteriousCave.curLayer);
+            tableData_MysteriousCave = TableManager.Instance.TableMysteryCavernStage.GetElement(DataManager.Instance.data_MysteriousCave.curLayer - 1);
         }
         else
         {

@@ -3,8 +3,9 @@
 // TrialTowerFloor rows; each player's highest floor won, the floors whose reward is taken, the battle being fought and the
 // shop's goods bought are kept. A floor is open once the one below is won; its one defender (enemy 0) is the PVEMonster
 // row Defender, at loc DefenderLoc. A won battle wins the floor. A won floor's reward is its cupNum tower points
-// (resource 102) and one of each Droop_list_id item. The shop sells the FixedDrop entries (item, count, points) of
-// TrialTowerMarketGoods row Goods, each once, for the player's points. Anything else is refused.
+// (resource 102) and one of each Droop_list_id item; the floor lists only the items, as the client shows each as an
+// item. The shop sells the FixedDrop entries (item, count, points) of TrialTowerMarketGoods row Goods, each once, for
+// the player's points. Anything else is refused.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 
@@ -153,7 +154,7 @@ namespace Servers
 		{
 			Sm_TrialTower_LayerInfo info = new Sm_TrialTower_LayerInfo { layerNum = floor, hasPass = floor <= player.towerFloor, hasGetRewards = player.towerRewards.Contains(floor), details = new Sm_TrialTower_LayerInfoDetails() };
 			info.details.enemies.Add(new Sm_TrialTower_Enemy { enemyId = TcpServer.Bytes("guard" + floor), enemyName = TcpServer.Bytes("Guard " + floor), headId = 1 });
-			foreach (KeyValuePair<int, int> r in Rewards(floor)) info.details.rewards.Add(new Sm_TrialTower_Item { id = r.Key, count = r.Value });
+			foreach (KeyValuePair<int, int> r in Rewards(floor)) if (r.Key != Points) info.details.rewards.Add(new Sm_TrialTower_Item { id = r.Key, count = r.Value });
 			return info;
 		}
 
