@@ -91,6 +91,7 @@ public class HeroRoadTests
 		Click(Cave + "/ButtonChallenge");
 		Fight(SCENETYPE.MYSTERIOUSCAVE);
 		Assert.Equal("Wave 1 cleared", Shown(Win + "LabelLayer"));
+		Assert.Equal("200", Text(Win + "Gain/Resources/Money/Label"));
 		lock (game.host.state) Assert.Equal(1, game.player.caveHighest);
 		// wave 1's SucMoney and DropItem
 		Assert.Equal(money + 200, DataManager.Instance.data_playerResource.GetResourceNum(1));
@@ -142,6 +143,7 @@ public class HeroRoadTests
 		Assert.Equal("100", Text(rows + "0001/Item/LabelNum"));
 		lock (game.host.state) Assert.Equal(1, game.player.items[41012]);
 		Click(Camera + "QHUI_GrabTenBattleResult(Clone)/ButtonOk");
+		Assert.Equal("1", Text(Find + "/Circle/0001/LabelNum"));
 		Close(Find);
 		Close(Road);
 	}
