@@ -352,8 +352,8 @@ namespace Servers
 			Sm_RANK reply = new Sm_RANK { action = (Sm_RANK.Action)req.action };
 			if (req.action == Cm_RANK.Action.PVP)
 			{
-				reply.rankPvp.AddRange(Ranks(state));
 				reply.myPvpInfo = PlayerInfo(state, s.player);
+				reply.rankPvp.AddRange(Ranks(state));
 			}
 			else if (req.action == Cm_RANK.Action.MILITARYRANK)
 			{
