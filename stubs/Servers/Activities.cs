@@ -33,13 +33,13 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(400, (s, body) => { if (s.player != null) SignIn(s, TcpServer.Parse<Cm_Signin>(body)); });
-			server.On(440, (s, body) => { if (s.player != null) OnlineAward(s, TcpServer.Parse<Cm_OnlineRewards>(body)); });
-			server.On(450, (s, body) => { if (s.player != null) Activity(s, TcpServer.Parse<Cm_Activities>(body)); });
-			server.On(580, (s, body) => { if (s.player != null) Discount(s, TcpServer.Parse<Cm_DiscountAndLimitBuy>(body)); });
-			server.On(368, (s, body) => { if (s.player != null) Luck(s, TcpServer.Parse<Cm_Luck>(body)); });
+			server.On(400, (s, body) => { if (Game.Online(s, 400)) SignIn(s, TcpServer.Parse<Cm_Signin>(body)); });
+			server.On(440, (s, body) => { if (Game.Online(s, 440)) OnlineAward(s, TcpServer.Parse<Cm_OnlineRewards>(body)); });
+			server.On(450, (s, body) => { if (Game.Online(s, 450)) Activity(s, TcpServer.Parse<Cm_Activities>(body)); });
+			server.On(580, (s, body) => { if (Game.Online(s, 580)) Discount(s, TcpServer.Parse<Cm_DiscountAndLimitBuy>(body)); });
+			server.On(368, (s, body) => { if (Game.Online(s, 368)) Luck(s, TcpServer.Parse<Cm_Luck>(body)); });
 			// no life-long card is ever bought (payments answer unpaid), so its rewards and rolls are refused
-			server.On(364, (s, body) => { if (s.player != null) s.Send(365, new Sm_LifeLong { resultCode = 1 }); });
+			server.On(364, (s, body) => { if (Game.Online(s, 364)) s.Send(365, new Sm_LifeLong { resultCode = 1 }); });
 		}
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace Servers
 		public static void Sync(Session s)
 		{
 			Player player = s.player;
-			player.onlineAwardAt = State.Now() + Tables.Number("OnlineRewards", player.onlineAward, 1) * 60000;
+			player.onlineAwardAt = NextAward(player);
 			s.Send(401, SignInState(player, new Sm_Sigin { action = Sm_Sigin.Action.RESP_SYNC }));
 			s.Send(441, new Sm_OnlineRewards { action = Sm_OnlineRewards.Action.GET_REWARD, id = player.onlineAward, time = player.onlineAwardAt });
 			s.Send(451, Groups(player, new Sm_Activities { action = Sm_Activities.Action.RESP_SYNC }, null));
@@ -57,16 +57,11 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A list column of a row: its count at cell, then id and count pairs.
+		/// When the player's next online award can be taken: its row's OnlineTime (minutes) from now.
 		/// </summary>
-		static Dictionary<int, int> Pairs(string[] row, int cell)
+		static long NextAward(Player player)
 		{
-			Dictionary<int, int> pairs = new Dictionary<int, int>();
-			for (int i = 0; i < int.Parse(row[cell]); i++)
-			{
-				pairs[int.Parse(row[cell + 1 + 2 * i])] = int.Parse(row[cell + 2 + 2 * i]);
-			}
-			return pairs;
+			return State.Now() + Tables.Number("OnlineRewards", player.onlineAward, 1) * 60000;
 		}
 
 		static Sm_Sigin SignInState(Player player, Sm_Sigin reply)
@@ -117,16 +112,15 @@ namespace Servers
 		{
 			Player player = s.player;
 			Sm_OnlineRewards reply = new Sm_OnlineRewards { action = Sm_OnlineRewards.Action.GET_REWARD };
-			string[] row;
-			if (req.id != player.onlineAward || State.Now() < player.onlineAwardAt || !Tables.Rows("OnlineRewards").TryGetValue(req.id, out row))
+			if (req.id != player.onlineAward || State.Now() < player.onlineAwardAt || !Tables.Rows("OnlineRewards").ContainsKey(req.id))
 			{
 				reply.resultCode = 1;
 			}
 			else
 			{
-				Mail.Grant(s, Pairs(row, 2));
+				Mail.Grant(s, Tables.Pairs("OnlineRewards", req.id, 2));
 				player.onlineAward++;
-				player.onlineAwardAt = State.Now() + Tables.Number("OnlineRewards", player.onlineAward, 1) * 60000;
+				player.onlineAwardAt = NextAward(player);
 			}
 			reply.id = player.onlineAward;
 			reply.time = player.onlineAwardAt;
@@ -157,9 +151,9 @@ namespace Servers
 				foreach (string[] row in Tables.Rows("Activities").Values)
 				{
 					if (int.Parse(row[1]) != id) continue;
-					bool taken = player.activitiesTaken.Contains(int.Parse(row[0]));
-					group.pojos.Add(new Sm_Activities_OnePojoOfGroup { activityId = int.Parse(row[0]), hasComplete = taken, canGetOrExchange = !taken && CanTake(player, row) });
-					if (!taken && CanTake(player, row) && !reply.completePojos.groupId.Contains(id)) reply.completePojos.groupId.Add(id);
+					bool taken = player.activitiesTaken.Contains(int.Parse(row[0])), open = !taken && CanTake(player, row);
+					group.pojos.Add(new Sm_Activities_OnePojoOfGroup { activityId = int.Parse(row[0]), hasComplete = taken, canGetOrExchange = open });
+					if (open && !reply.completePojos.groupId.Contains(id)) reply.completePojos.groupId.Add(id);
 				}
 				if (only == null || only[1] == id.ToString()) reply.groups.Add(group);
 			}
@@ -183,8 +177,9 @@ namespace Servers
 			else
 			{
 				player.activitiesTaken.Add(req.activityId);
-				foreach (KeyValuePair<int, int> p in Pairs(row, 4)) reply.idAndCounts.Add(new Sm_Activities_IdAndCount { id = p.Key, count = p.Value });
-				Mail.Grant(s, Pairs(row, 4));
+				Dictionary<int, int> rewards = Tables.Pairs("Activities", req.activityId, 4);
+				foreach (KeyValuePair<int, int> p in rewards) reply.idAndCounts.Add(new Sm_Activities_IdAndCount { id = p.Key, count = p.Value });
+				Mail.Grant(s, rewards);
 				Groups(player, reply, row);
 			}
 			Log.Line("game", "<- 450 GET_REWARDS " + req.activityId + ": " + reply.resultCode);
@@ -224,19 +219,17 @@ namespace Servers
 			if (req.action == Cm_DiscountAndLimitBuy.Action.BUY)
 			{
 				reply.action = Sm_DiscountAndLimitBuy.Action.RESP_BUY;
-				long gold;
 				int bought;
-				player.resources.TryGetValue(2, out gold);
 				player.discountsBought.TryGetValue(req.activityId, out bought);
 				if (!Tables.Rows("DiscountAndLimitBuy").ContainsKey(req.activityId) || player.vipLevel < Tables.Number("DiscountAndLimitBuy", req.activityId, 1)
-					|| gold < Price(req.activityId) || bought >= DiscountTimes)
+					|| Bag.Resource(player, Bag.Gold) < Price(req.activityId) || bought >= DiscountTimes)
 				{
 					reply.resultCode = 1;
 				}
 				else
 				{
 					player.discountsBought[req.activityId] = bought + 1;
-					Mail.Grant(s, new Dictionary<int, int> { { 2, -Price(req.activityId) }, { DiscountItem, DiscountCount } });
+					Mail.Grant(s, new Dictionary<int, int> { { Bag.Gold, -Price(req.activityId) }, { DiscountItem, DiscountCount } });
 					reply.idAndCounts.Add(new Sm_DiscountAndLimitBuy_IdAndCount { id = DiscountItem, count = DiscountCount });
 				}
 				Log.Line("game", "<- 580 BUY " + req.activityId + ": " + reply.resultCode);

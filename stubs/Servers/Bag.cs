@@ -47,21 +47,12 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			On(server, 161, (s, body) => Items(s, TcpServer.Parse<Cm_ItemBag>(body)));
-			On(server, 220, (s, body) => Reinforce(s, TcpServer.Parse<Cm_EquipmentReinforce>(body)));
-			On(server, 222, (s, body) => Wash(s, TcpServer.Parse<Cm_EquipmentWash>(body)));
-			On(server, 230, (s, body) => RiseStar(s, TcpServer.Parse<Cm_AntiqueRisesAstral>(body)));
-			On(server, 232, (s, body) => Upgrade(s, TcpServer.Parse<Cm_AntiqueUpgrade>(body)));
-			On(server, 290, (s, body) => Blacksmith(s, TcpServer.Parse<Cm_Blacksmith>(body)));
-		}
-
-		static void On(TcpServer server, ushort msgId, TcpServer.Handler handler)
-		{
-			server.On(msgId, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- " + msgId + " before login, not answered");
-				else handler(s, body);
-			});
+			server.On(161, (s, body) => { if (Game.Online(s, 161)) Items(s, TcpServer.Parse<Cm_ItemBag>(body)); });
+			server.On(220, (s, body) => { if (Game.Online(s, 220)) Reinforce(s, TcpServer.Parse<Cm_EquipmentReinforce>(body)); });
+			server.On(222, (s, body) => { if (Game.Online(s, 222)) Wash(s, TcpServer.Parse<Cm_EquipmentWash>(body)); });
+			server.On(230, (s, body) => { if (Game.Online(s, 230)) RiseStar(s, TcpServer.Parse<Cm_AntiqueRisesAstral>(body)); });
+			server.On(232, (s, body) => { if (Game.Online(s, 232)) Upgrade(s, TcpServer.Parse<Cm_AntiqueUpgrade>(body)); });
+			server.On(290, (s, body) => { if (Game.Online(s, 290)) Blacksmith(s, TcpServer.Parse<Cm_Blacksmith>(body)); });
 		}
 
 		// the item tables: the one holding a template, and a row's cells (ItemTemplate_* share the first columns, SellPrice is cell 10)
@@ -88,7 +79,7 @@ namespace Servers
 			return Tables.Rows("ItemBagConfig")[id][1];
 		}
 
-		static int Formula(string formula, string name, float value)
+		public static int Formula(string formula, string name, float value)
 		{
 			return (int)System.Math.Floor(new FormulaStringFx(formula).GetData(new Dictionary<string, float> { { name, value } }));
 		}
@@ -128,7 +119,7 @@ namespace Servers
 			return have;
 		}
 
-		static long Resource(Player player, int id)
+		public static long Resource(Player player, int id)
 		{
 			long have;
 			player.resources.TryGetValue(id, out have);
@@ -138,7 +129,7 @@ namespace Servers
 		/// <summary>
 		/// Adds to a resource (resource ids are below 1000) and notes it in a 171 update.
 		/// </summary>
-		static void Pay(Player player, int id, long count, Sm_ResourcePoint changed)
+		public static void Pay(Player player, int id, long count, Sm_ResourcePoint changed)
 		{
 			player.resources[id] = Resource(player, id) + count;
 			changed.items.RemoveAll(r => r.itemId == id);
@@ -183,7 +174,7 @@ namespace Servers
 		/// <summary>
 		/// Sends what changed: resources (171), then the bag's cells (160).
 		/// </summary>
-		static void Send(Session s, Sm_ResourcePoint resources, Sm_ItemBag bag)
+		public static void Send(Session s, Sm_ResourcePoint resources, Sm_ItemBag bag)
 		{
 			if (resources.items.Count > 0) s.Send(171, resources);
 			if (bag.plainCell.Count + bag.pCellNotUseCellCout.Count + bag.specialCell.Count + bag.sCellNotUseCellCout.Count > 0) s.Send(160, bag);
@@ -289,7 +280,7 @@ namespace Servers
 		/// <summary>
 		/// A piece of the player's of the given table, or null.
 		/// </summary>
-		static Gear Piece(Player player, long id, string table)
+		public static Gear Piece(Player player, long id, string table)
 		{
 			Gear piece;
 			return player.gear.TryGetValue((int)id, out piece) && Table(piece.templateId) == table ? piece : null;

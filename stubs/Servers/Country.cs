@@ -34,7 +34,8 @@ namespace Servers
 
 	public static class Country
 	{
-		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, PostPoints = 105, Goods = 1;
+		const int CountryCell = 2, BornPlaceCell = 3, NearCountCell = 7, PostRankCell = 7, Points = 103, Goods = 1;
+		public const int PostPoints = 105;
 		// CountryBattlePostMarketGoods cells: the item, its count, its price
 		const int PostItemCell = 1, PostCountCell = 2, PostPriceCell = 7;
 

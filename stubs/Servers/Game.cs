@@ -244,20 +244,15 @@ namespace Servers
 			}
 			if (req.action == Cm_Buildings.Action.UPGRADE)
 			{
-				long have;
-				player.resources.TryGetValue(1, out have);
+				long have = Bag.Resource(player, 1);
 				if (level >= money.Length || have < money[level])
 				{
 					Log.Line("game", "<- 131 UPGRADE " + req.buildingId + ": refused, level " + level + ", money " + have);
 					return;
 				}
-				player.resources[1] = have - money[level];
 				done = State.Now() + seconds[level] * 1000L;
 				player.upgradesDone[req.buildingId] = done;
-				Sm_ResourcePoint spent = new Sm_ResourcePoint();
-				spent.action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE;
-				spent.items.Add(new Sm_ResourcePointItem { itemId = 1, count = player.resources[1] });
-				s.Send(171, spent);
+				Mail.Grant(s, new Dictionary<int, int> { { 1, -money[level] } });
 			}
 			Sm_Building building = new Sm_Building();
 			building.id = req.buildingId;

@@ -41,9 +41,9 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(350, (s, body) => { if (s.player != null) Road(s, TcpServer.Parse<Cm_HeroOfRoad>(body)); });
-			server.On(560, (s, body) => { if (s.player != null) Cave(s, TcpServer.Parse<Cm_MysteryCavern>(body)); });
-			server.On(550, (s, body) => { if (s.player != null) Grab(s, TcpServer.Parse<Cm_Grab>(body)); });
+			server.On(350, (s, body) => { if (Game.Online(s, 350)) Road(s, TcpServer.Parse<Cm_HeroOfRoad>(body)); });
+			server.On(560, (s, body) => { if (Game.Online(s, 560)) Cave(s, TcpServer.Parse<Cm_MysteryCavern>(body)); });
+			server.On(550, (s, body) => { if (Game.Online(s, 550)) Grab(s, TcpServer.Parse<Cm_Grab>(body)); });
 		}
 
 		public static void Sync(Session s)
@@ -67,12 +67,6 @@ namespace Servers
 			return new Sm_HeroOfRoad_ChapterInfo { chapterId = id, chapterFightTime = fights, country = System.Enum.Parse<Sm_HeroOfRoad_ChapterInfo.Country>(player.country) };
 		}
 
-		static bool Mine(Player player, IEnumerable<int> heroes)
-		{
-			foreach (int hero in heroes) if (!player.heroes.ContainsKey(hero)) return false;
-			return true;
-		}
-
 		/// <summary>
 		/// A fight of a Normal or Extra chapter with fights left (FightTimes less those won), the player's heroes and the Energy.
 		/// </summary>
@@ -89,10 +83,8 @@ namespace Servers
 			else if (req.action == Cm_HeroOfRoad.Action.GET_RESULT)
 			{
 				int energy = row == null ? 0 : int.Parse(row[EnergyCell]);
-				long stamina;
-				player.resources.TryGetValue(3, out stamina);
 				if (row == null || int.Parse(row[TypeCell]) > 2 || Chapter(player, req.chapterChildId).chapterFightTime >= int.Parse(row[FightTimesCell])
-					|| !Mine(player, req.heroId) || stamina < energy)
+					|| !Heroes.Mine(player, req.heroId) || Bag.Resource(player, 3) < energy)
 				{
 					reply.resultCode = 1;
 				}
@@ -108,19 +100,17 @@ namespace Servers
 			{
 				player.roadFighting = 0;
 				reply.fightResult = req.fightResult;
+				// a Normal or Extra chapter: its fights are those won
+				Sm_HeroOfRoad_ChapterInfo chapter = Chapter(player, req.chapterChildId);
 				if (req.fightResult == 1)
 				{
-					player.roadFights[req.chapterChildId] = Chapter(player, req.chapterChildId).chapterFightTime + 1;
-					int index = (int)Chapter(player, req.chapterChildId).country - 1 + (player.roadHardLevel - 1) * 3;
-					string[] drops = Tables.Rows("HardLevelDropGoods")[int.Parse(row[HardLevelCell + index])];
-					for (int i = 0; i < int.Parse(drops[DropCell]); i++)
-					{
-						int goods = int.Parse(drops[DropCell + 1 + 2 * i]), count = int.Parse(drops[DropCell + 2 + 2 * i]);
-						reply.chapterGiveGoods.Add(new Sm_HeroOfRoad_GiveGoods { goodsId = goods, goodsCount = count });
-						Give(s, goods, count);
-					}
+					player.roadFights[req.chapterChildId] = ++chapter.chapterFightTime;
+					int index = (int)chapter.country - 1 + (player.roadHardLevel - 1) * 3;
+					Dictionary<int, int> drops = Tables.Pairs("HardLevelDropGoods", int.Parse(row[HardLevelCell + index]), DropCell);
+					foreach (KeyValuePair<int, int> d in drops) reply.chapterGiveGoods.Add(new Sm_HeroOfRoad_GiveGoods { goodsId = d.Key, goodsCount = d.Value });
+					Mail.Grant(s, drops);
 				}
-				reply.chapterInfo1.Add(Chapter(player, req.chapterChildId));
+				reply.chapterInfo1.Add(chapter);
 			}
 			else
 			{
@@ -142,7 +132,7 @@ namespace Servers
 			{
 				bool alive = true;
 				foreach (int hero in req.heroId) alive &= !player.caveDead.Contains(hero);
-				if (req.stageId != player.caveWave || player.caveTries < 1 || !Mine(player, req.heroId) || !alive) reply.resultCode = 1;
+				if (req.stageId != player.caveWave || player.caveTries < 1 || !Heroes.Mine(player, req.heroId) || !alive) reply.resultCode = 1;
 				else player.caveFighting = req.stageId;
 				reply.stageId = req.stageId;
 			}
@@ -156,7 +146,7 @@ namespace Servers
 				{
 					string[] stage = Tables.Rows("MysteryCavernStage")[req.stageId];
 					Give(s, 1, int.Parse(stage[CaveMoneyCell]));
-					for (int i = 0; i < int.Parse(stage[CaveDropCell]); i++) Give(s, int.Parse(stage[CaveDropCell + 1 + 2 * i]), int.Parse(stage[CaveDropCell + 2 + 2 * i]));
+					Mail.Grant(s, Tables.Pairs("MysteryCavernStage", req.stageId, CaveDropCell));
 					player.caveHighest = System.Math.Max(player.caveHighest, req.stageId);
 					player.caveWave = Tables.Rows("MysteryCavernStage").ContainsKey(req.stageId + 1) ? req.stageId + 1 : -1;
 				}
@@ -209,14 +199,12 @@ namespace Servers
 			{
 				List<int> heroes = new List<int>();
 				foreach (Cm_Grab_myHeroInfo hero in req.heroInfo) heroes.Add(hero.heroId);
-				if (player.grabChip == 0 || player.grabTries < 1 || !Mine(player, heroes) || TcpServer.Str(req.enemyId) != "robot")
+				if (player.grabChip == 0 || player.grabTries < 1 || !Heroes.Mine(player, heroes) || TcpServer.Str(req.enemyId) != "robot")
 				{
 					reply.resultCode = 1;
 				}
 				else
 				{
-					// the battle maker and the heroes read the client's table files: those the client reads, else StreamingAssets'
-					if (RuntimeCommon._localPath.Length == 0) RuntimeCommon._localPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ServerHost.FindConfig()), "..");
 					Sm_BEX_Data battle = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1 };
 					foreach (Cm_Grab_myHeroInfo hero in req.heroInfo)
 					{
@@ -227,16 +215,18 @@ namespace Servers
 					reply.battleScript = TcpServer.Bytes(JsonHelper.SerializeObject(script));
 					reply.fightResult = script.winSide == BATTLE_SIDE.A;
 					reply.enemyName = Robot().playerName;
-					reply.dropGoods.AddRange(Cards());
-					reply.chipId = Raid(s, reply.fightResult);
+					List<Sm_Grab_DropGoods> cards = Cards();
+					reply.dropGoods.AddRange(cards);
+					reply.chipId = Raid(s, cards[0], reply.fightResult);
 				}
 			}
 			else if (req.action == Cm_Grab.Action.MOPUP)
 			{
 				if (player.grabChip != req.chipId || player.grabTries < 1) reply.resultCode = 1;
+				Sm_Grab_DropGoods card = Cards()[0];
 				for (int left = player.grabTries; reply.resultCode == 0 && left > 0 && reply.battleGoods.Count < 10; left--)
 				{
-					reply.battleGoods.Add(new Sm_Grab_BattleGoods { goods = Cards()[0], chipId = Raid(s, left == 1 || reply.battleGoods.Count == 9) });
+					reply.battleGoods.Add(new Sm_Grab_BattleGoods { goods = card, chipId = Raid(s, card, left == 1 || reply.battleGoods.Count == 9) });
 				}
 				reply.chipId = req.chipId;
 			}
@@ -254,11 +244,11 @@ namespace Servers
 		/// <summary>
 		/// One grab: a try, the first card's award and, when won, the fragment; the fragment, or 0.
 		/// </summary>
-		static int Raid(Session s, bool won)
+		static int Raid(Session s, Sm_Grab_DropGoods card, bool won)
 		{
 			Player player = s.player;
 			player.grabTries--;
-			Give(s, Cards()[0].dropGoodsId, Cards()[0].dropGoodsCount);
+			Give(s, card.dropGoodsId, card.dropGoodsCount);
 			if (!won) return 0;
 			int chip = player.grabChip;
 			player.grabChip = 0;

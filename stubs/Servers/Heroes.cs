@@ -38,21 +38,9 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(260, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 260 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_Heros>(body));
-			});
-			server.On(270, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 270 before login, not answered");
-				else Feast(s, TcpServer.Parse<Cm_Tavern>(body));
-			});
-			server.On(570, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 570 before login, not answered");
-				else Lieutenant(s, TcpServer.Parse<Cm_Lieutenant>(body));
-			});
+			server.On(260, (s, body) => { if (Game.Online(s, 260)) Answer(s, TcpServer.Parse<Cm_Heros>(body)); });
+			server.On(270, (s, body) => { if (Game.Online(s, 270)) Feast(s, TcpServer.Parse<Cm_Tavern>(body)); });
+			server.On(570, (s, body) => { if (Game.Online(s, 570)) Lieutenant(s, TcpServer.Parse<Cm_Lieutenant>(body)); });
 		}
 
 		public static void Sync(Session s)
@@ -112,8 +100,7 @@ namespace Servers
 			else if (req.action == Cm_Heros.Action.MANUAL_UPGRADE)
 			{
 				reply.action = Sm_Heros.Action.RSEP_MANUAL_UPGRADE;
-				long need = Tables.Number("HeroExp", level, 1), have;
-				player.resources.TryGetValue(Exploit, out have);
+				long need = Tables.Number("HeroExp", level, 1), have = Bag.Resource(player, Exploit);
 				// refused at the cap, past the last HeroExp row, or for too little exploit
 				if (level >= Tables.Number("HeroLevelLimit", player.level, 1) || need == 0 || have < need)
 				{
@@ -121,9 +108,8 @@ namespace Servers
 				}
 				else
 				{
-					player.resources[Exploit] = have - need;
 					player.heroes[req.heroId] = level + 1;
-					SendResource(s, Exploit);
+					Mail.Grant(s, new Dictionary<int, int> { { Exploit, (int)-need } });
 					reply.hero.Add(Hero(s, req.heroId));
 				}
 			}
@@ -139,11 +125,8 @@ namespace Servers
 				}
 				else
 				{
-					player.items[cost[0]] = have - cost[1];
 					player.heroClasses[req.heroId] = classLevel + 1;
-					Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-					items.plainCell.Add(new Sm_PlainCell { itemTemplateId = cost[0], currentStackSize = player.items[cost[0]] });
-					s.Send(160, items);
+					Mail.Grant(s, new Dictionary<int, int> { { cost[0], -cost[1] } });
 					reply.hero.Add(Hero(s, req.heroId));
 				}
 			}
@@ -165,13 +148,6 @@ namespace Servers
 
 		const int Exploit = 4;
 
-		static void SendResource(Session s, int id)
-		{
-			Sm_ResourcePoint msg = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
-			msg.items.Add(new Sm_ResourcePointItem { itemId = id, count = s.player.resources[id] });
-			s.Send(171, msg);
-		}
-
 		static int Class(Player player, int heroId)
 		{
 			int classLevel;
@@ -183,13 +159,7 @@ namespace Servers
 
 		static int UpgradeExp(int template, int level)
 		{
-			string formula = Tables.Rows("ItemTemplate_Lieutenant")[template][BaseExpCell + 1];
-			return (int)System.Math.Floor(new AlleFen.Formula.FormulaStringFx(formula).GetData(new Dictionary<string, float> { { "equip_lv", level } }));
-		}
-
-		static bool IsLieutenant(Player player, int id)
-		{
-			return player.gear.ContainsKey(id) && Bag.Table(player.gear[id].templateId) == "ItemTemplate_Lieutenant";
+			return Bag.Formula(Tables.Rows("ItemTemplate_Lieutenant")[template][BaseExpCell + 1], "equip_lv", level);
 		}
 
 		/// <summary>
@@ -201,8 +171,8 @@ namespace Servers
 		{
 			Player player = s.player;
 			Sm_Lieutenant reply = new Sm_Lieutenant { action = Sm_Lieutenant.Action.RSEP_UPGRADE, itemId = req.itemId };
-			bool known = IsLieutenant(player, req.itemId) && req.consumeItemId.Count > 0;
-			foreach (int id in req.consumeItemId) known &= id != req.itemId && IsLieutenant(player, id) && player.gear[id].hero == 0;
+			bool known = Bag.Piece(player, req.itemId, "ItemTemplate_Lieutenant") != null && req.consumeItemId.Count > 0;
+			foreach (int id in req.consumeItemId) known &= id != req.itemId && Bag.Piece(player, id, "ItemTemplate_Lieutenant") != null && player.gear[id].hero == 0;
 			if (!known)
 			{
 				reply.resultCode = 1;
@@ -232,6 +202,15 @@ namespace Servers
 			}
 			Log.Line("game", "<- 570 " + req.action + " " + req.itemId + ": " + reply.resultCode);
 			s.Send(571, reply);
+		}
+
+		/// <summary>
+		/// Whether all the heroes are the player's.
+		/// </summary>
+		public static bool Mine(Player player, IEnumerable<int> heroes)
+		{
+			foreach (int hero in heroes) if (!player.heroes.ContainsKey(hero)) return false;
+			return true;
 		}
 
 		public static Sm_Hero Hero(Session s, int heroId)
@@ -275,7 +254,7 @@ namespace Servers
 			int hero = (int)Tables.Number("Feast", req.feastId, 17);
 			long have = 0;
 			int items;
-			if (item < 1000) player.resources.TryGetValue(item, out have);
+			if (item < 1000) have = Bag.Resource(player, item);
 			else if (player.items.TryGetValue(item, out items)) have = items;
 			if (hero == 0 || have < count || ten && Tables.Number("Feast", req.feastId, 15) != 1)
 			{
@@ -283,18 +262,7 @@ namespace Servers
 			}
 			else
 			{
-				if (item < 1000)
-				{
-					player.resources[item] = have - count;
-					SendResource(s, item);
-				}
-				else
-				{
-					player.items[item] = (int)have - count;
-					Sm_ItemBag spent = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
-					spent.plainCell.Add(new Sm_PlainCell { itemTemplateId = item, currentStackSize = player.items[item] });
-					s.Send(160, spent);
-				}
+				Mail.Grant(s, new Dictionary<int, int> { { item, -count } });
 				Sm_Heros heroes = new Sm_Heros { action = Sm_Heros.Action.RSEP_REFRESH_HEROS };
 				int fragment = (int)Tables.Number("HeroBase", hero, HeroFragmentCell), had;
 				for (int n = 0; n < (ten ? 10 : 1); n++)

@@ -52,7 +52,7 @@ namespace Servers
 	public static class League
 	{
 		const int WorshipGift = 100;
-		const int Gold = 2, Money = 1, President = (int)Sm_Consortia.Job.PRESIDENT, Member = (int)Sm_Consortia.Job.MEMBERS;
+		const int President = (int)Sm_Consortia.Job.PRESIDENT, Member = (int)Sm_Consortia.Job.MEMBERS;
 		// ConsortiaContribute cells: Need (resource, count), AddBuild; ConsortiaBoss: OpenLevel, Expend (count), then
 		// BossHead (count, names), BattlePosition (count, loc and monster pairs); PVEMonster: MaxHp
 		const int NeedCell = 1, AddBuildCell = 3, OpenLevelCell = 1, ExpendCell = 2, MaxHpCell = 19;
@@ -138,12 +138,11 @@ namespace Servers
 				case Cm_Consortia.Action.CREATE_CONSORTIA:
 				{
 					string name = TcpServer.Str(req.consortiaName).Trim();
-					long cost = Tables.Number("ConsortiaConfig", 1, 1), gold;
-					player.resources.TryGetValue(Gold, out gold);
-					if (league != null || name.Length == 0 || state.leagues.Exists(l => l.name == name) || gold < cost) result = 1;
+					long cost = Tables.Number("ConsortiaConfig", 1, 1);
+					if (league != null || name.Length == 0 || state.leagues.Exists(l => l.name == name) || Bag.Resource(player, Bag.Gold) < cost) result = 1;
 					else
 					{
-						Mail.Grant(s, new Dictionary<int, int> { { Gold, (int)-cost } });
+						Mail.Grant(s, new Dictionary<int, int> { { Bag.Gold, (int)-cost } });
 						Create(state, player, name, req.consortiaIconId, TcpServer.Str(req.consortiaManifesto));
 						Fill(reply, player);
 					}
@@ -234,7 +233,7 @@ namespace Servers
 					if (player.worshippedBy.Count == 0) result = 1;
 					else
 					{
-						Mail.Grant(s, new Dictionary<int, int> { { Money, WorshipGift * player.worshippedBy.Count } });
+						Mail.Grant(s, new Dictionary<int, int> { { Bag.Money, WorshipGift * player.worshippedBy.Count } });
 						player.worshippedBy.Clear();
 					}
 					break;
@@ -266,9 +265,7 @@ namespace Servers
 			string[] row;
 			if (league == null || player.contributed != -1 || league.contributions >= Caps(2)[league.level - 1] || !Tables.Rows("ConsortiaContribute").TryGetValue(id, out row)) return false;
 			int resource = int.Parse(row[NeedCell]), cost = int.Parse(row[NeedCell + 1]), build = int.Parse(row[AddBuildCell]);
-			long have;
-			player.resources.TryGetValue(resource, out have);
-			if (have < cost) return false;
+			if (Bag.Resource(player, resource) < cost) return false;
 			Mail.Grant(s, new Dictionary<int, int> { { resource, -cost } });
 			player.contributed = id;
 			league.contributions++;
@@ -319,7 +316,7 @@ namespace Servers
 		static Sm_Consortia_Worship_NameAndResource Gift(Player player)
 		{
 			if (player.worshippedBy.Count == 0) return null;
-			Sm_Consortia_Worship_NameAndResource gift = new Sm_Consortia_Worship_NameAndResource { playerNum = player.worshippedBy.Count, resource = new Sm_Consortia_Worship_Resource { type = Money, num = WorshipGift * player.worshippedBy.Count } };
+			Sm_Consortia_Worship_NameAndResource gift = new Sm_Consortia_Worship_NameAndResource { playerNum = player.worshippedBy.Count, resource = new Sm_Consortia_Worship_Resource { type = Bag.Money, num = WorshipGift * player.worshippedBy.Count } };
 			foreach (string name in player.worshippedBy) gift.names.Add(TcpServer.Bytes(name));
 			return gift;
 		}
@@ -366,7 +363,7 @@ namespace Servers
 						league.damage[player.name] = done + req.bossDamage;
 						foreach (int hero in req.deadHeroesId) if (!player.deadHeroes.Contains(hero)) player.deadHeroes.Add(hero);
 						boss.damageMoney = req.bossDamage / 10;
-						Mail.Grant(s, new Dictionary<int, int> { { Money, boss.damageMoney } });
+						Mail.Grant(s, new Dictionary<int, int> { { Bag.Money, boss.damageMoney } });
 					}
 					break;
 				case Cm_Consortia_Boss.Action.REVIVE:
@@ -380,9 +377,7 @@ namespace Servers
 				case Cm_Consortia_Boss.Action.REVIVE_BY_VIP_MONEY:
 				{
 					int[] cost = Array.ConvertAll(Tables.Rows("ConsortiaConfig")[131][1].Split(':'), int.Parse);
-					long have;
-					player.resources.TryGetValue(cost[0], out have);
-					if (have < cost[1]) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_POINT_IS_NOT_ENOUGH;
+					if (Bag.Resource(player, cost[0]) < cost[1]) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_POINT_IS_NOT_ENOUGH;
 					else
 					{
 						Mail.Grant(s, new Dictionary<int, int> { { cost[0], -cost[1] } });
@@ -394,15 +389,13 @@ namespace Servers
 				{
 					int dead = 0;
 					foreach (int left in league.bossHp.Values) if (left <= 0) dead++;
-					string[] row;
+					int bonus = league.bossLevel * 100 + req.bossBonusId + 1;
 					if (player.bossChests.Contains(req.bossBonusId)) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_BONUS_ALREADY_RECEIVED;
-					else if (req.bossBonusId >= dead || !Tables.Rows("ConsortiaBossBonus").TryGetValue(league.bossLevel * 100 + req.bossBonusId + 1, out row)) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_BOSS_IS_NOT_DEAD;
+					else if (req.bossBonusId >= dead || !Tables.Rows("ConsortiaBossBonus").ContainsKey(bonus)) boss.resultCode = (int)Sm_Consortia_Boss.ResultCode.ERR_BOSS_IS_NOT_DEAD;
 					else
 					{
 						player.bossChests.Add(req.bossBonusId);
-						Dictionary<int, int> awards = new Dictionary<int, int>();
-						for (int i = 0; i < int.Parse(row[1]); i++) awards[int.Parse(row[2 + 2 * i])] = int.Parse(row[3 + 2 * i]);
-						Mail.Grant(s, awards);
+						Mail.Grant(s, Tables.Pairs("ConsortiaBossBonus", bonus, 1));
 					}
 					break;
 				}

@@ -24,11 +24,7 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(320, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 320 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_Mail>(body));
-			});
+			server.On(320, (s, body) => { if (Game.Online(s, 320)) Answer(s, TcpServer.Parse<Cm_Mail>(body)); });
 		}
 
 		public static Letter Give(Player player, Letter letter)
@@ -89,20 +85,10 @@ namespace Servers
 			Sm_ItemBag items = new Sm_ItemBag { action = Sm_ItemBag.Action.SYNC_PART };
 			foreach (KeyValuePair<int, int> a in gifts)
 			{
-				if (a.Key < 1000)
-				{
-					long have;
-					player.resources.TryGetValue(a.Key, out have);
-					player.resources[a.Key] = have + a.Value;
-					resources.items.Add(new Sm_ResourcePointItem { itemId = a.Key, count = player.resources[a.Key] });
-				}
-				else
-				{
-					Bag.Add(player, a.Key, a.Value, items);
-				}
+				if (a.Key < 1000) Bag.Pay(player, a.Key, a.Value, resources);
+				else Bag.Add(player, a.Key, a.Value, items);
 			}
-			if (resources.items.Count > 0) s.Send(171, resources);
-			if (items.plainCell.Count + items.pCellNotUseCellCout.Count + items.specialCell.Count > 0) s.Send(160, items);
+			Bag.Send(s, resources, items);
 		}
 
 		static Sm_Mail Reply(Player player, Sm_Mail.Action action, int result)

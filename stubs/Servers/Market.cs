@@ -32,16 +32,8 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(240, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 240 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_Market>(body));
-			});
-			server.On(300, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 300 before login, not answered");
-				else BuyStamina(s, TcpServer.Parse<Cm_EnergyRule>(body));
-			});
+			server.On(240, (s, body) => { if (Game.Online(s, 240)) Answer(s, TcpServer.Parse<Cm_Market>(body)); });
+			server.On(300, (s, body) => { if (Game.Online(s, 300)) BuyStamina(s, TcpServer.Parse<Cm_EnergyRule>(body)); });
 		}
 
 		static void Answer(Session s, Cm_Market req)
@@ -74,13 +66,13 @@ namespace Servers
 				// the item row's BuyPrice: resource id, price a unit
 				int currency = item == null ? 0 : int.Parse(item[8]);
 				long price = item == null ? 0 : long.Parse(item[9]) * good.count;
-				if (good == null || good.count == 0 || item == null || Have(player, currency) < price)
+				if (good == null || good.count == 0 || item == null || Bag.Resource(player, currency) < price)
 				{
 					reply.resultCode = 1;
 				}
 				else
 				{
-					Change(s, currency, -price);
+					Mail.Grant(s, new Dictionary<int, int> { { currency, (int)-price } });
 					s.Send(160, Bag.Add(player, good.itemTemplateId, good.count, null));
 					good.count = 0;
 					reply.businessman.Add(Businessman(player, req.businessmanId));
@@ -90,13 +82,13 @@ namespace Servers
 			{
 				List<int> most = List(req.businessmanId, 1), consume = List(req.businessmanId, 2);
 				int allowed = most.Count == 0 ? 0 : most[System.Math.Min(player.vipLevel, most.Count - 1)];
-				if (merchant.restocks >= allowed || merchant.restocks >= consume.Count || Have(player, 2) < consume[merchant.restocks])
+				if (merchant.restocks >= allowed || merchant.restocks >= consume.Count || Bag.Resource(player, 2) < consume[merchant.restocks])
 				{
 					reply.resultCode = 1;
 				}
 				else
 				{
-					Change(s, 2, -consume[merchant.restocks]);
+					Mail.Grant(s, new Dictionary<int, int> { { 2, -consume[merchant.restocks] } });
 					merchant.restocks++;
 					Restock(merchant, req.businessmanId);
 					reply.businessman.Add(Businessman(player, req.businessmanId));
@@ -122,10 +114,7 @@ namespace Servers
 			// the next restock: the row's first daily restock time
 			reply.nextRestoreNatureHour = (int)Tables.Number("Businessman", id, RestockTimeCell + 1);
 			reply.nextRestoreNatureMinute = (int)Tables.Number("Businessman", id, RestockTimeCell + 2);
-			foreach (Sm_Goods good in merchant.goods)
-			{
-				reply.goods.Add(new Sm_Goods { idx = good.idx, itemTemplateId = good.itemTemplateId, count = good.count });
-			}
+			reply.goods.AddRange(merchant.goods);
 			return reply;
 		}
 
@@ -148,14 +137,13 @@ namespace Servers
 			List<int> buys = Config(3), prices = Config(11), stamina = Config(12);
 			int allowed = buys.Count == 0 ? 0 : buys[System.Math.Min(player.vipLevel, buys.Count - 1)];
 			int price = prices.Count == 0 ? 0 : prices[System.Math.Min(player.staminaBuys, prices.Count - 1)];
-			if (req.action == Cm_EnergyRule.Action.BUY && (player.staminaBuys >= allowed || stamina.Count == 0 || Have(player, 2) < price))
+			if (req.action == Cm_EnergyRule.Action.BUY && (player.staminaBuys >= allowed || stamina.Count == 0 || Bag.Resource(player, 2) < price))
 			{
 				reply.resultCode = 1;
 			}
 			else if (req.action == Cm_EnergyRule.Action.BUY)
 			{
-				Change(s, 2, -price);
-				Change(s, 3, stamina[0]);
+				Mail.Grant(s, new Dictionary<int, int> { { 2, -price }, { 3, stamina[0] } });
 				player.staminaBuys++;
 			}
 			reply.dailyHasBuyTimes = player.staminaBuys;
@@ -175,24 +163,6 @@ namespace Servers
 				foreach (string value in row[1].Split(',')) values.Add(int.Parse(value));
 			}
 			return values;
-		}
-
-		static long Have(Player player, int resource)
-		{
-			long have;
-			player.resources.TryGetValue(resource, out have);
-			return have;
-		}
-
-		/// <summary>
-		/// Adds delta (a negative one takes) to a resource of the player and sends its new amount (171).
-		/// </summary>
-		static void Change(Session s, int resource, long delta)
-		{
-			s.player.resources[resource] = Have(s.player, resource) + delta;
-			Sm_ResourcePoint msg = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
-			msg.items.Add(new Sm_ResourcePointItem { itemId = resource, count = s.player.resources[resource] });
-			s.Send(171, msg);
 		}
 	}
 }

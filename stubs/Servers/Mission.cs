@@ -38,11 +38,7 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(210, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 210 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_Mission>(body));
-			});
+			server.On(210, (s, body) => { if (Game.Online(s, 210)) Answer(s, TcpServer.Parse<Cm_Mission>(body)); });
 		}
 
 		public static void Sync(Session s)
@@ -69,7 +65,7 @@ namespace Servers
 				else
 				{
 					player.missions.Remove(req.missionId);
-					Mail.Grant(s, Rewards("Mission", req.missionId, RewardsCell));
+					Mail.Grant(s, Tables.Pairs("Mission", req.missionId, RewardsCell));
 				}
 			}
 			else if (req.action == Cm_Mission.Action.RANDOM_REWARDS || req.action == Cm_Mission.Action.RANDOM_FRESH)
@@ -99,19 +95,17 @@ namespace Servers
 			else if (!fresh)
 			{
 				offer[1] = 1;
-				Mail.Grant(s, Rewards("MissionRandom", req.missionId, OfferRewardsCell));
+				Mail.Grant(s, Tables.Pairs("MissionRandom", req.missionId, OfferRewardsCell));
 			}
 			else
 			{
 				string[] cost = Tables.Rows("MissionConfig")[5][1].Split(':');
 				int resource = int.Parse(cost[0]), count = int.Parse(cost[1]), other = 0;
-				long have;
-				player.resources.TryGetValue(resource, out have);
 				foreach (int id in Tables.Rows("MissionRandom").Keys)
 				{
 					if (!player.offers.ContainsKey(id)) other = id;
 				}
-				if (have < count || other == 0) result = 1;
+				if (Bag.Resource(player, resource) < count || other == 0) result = 1;
 				else
 				{
 					player.offers.Remove(req.missionId);
@@ -127,19 +121,6 @@ namespace Servers
 		static int Need(int offerId)
 		{
 			return (int)Tables.Number("MissionRandom", offerId, NeedCell);
-		}
-
-		/// <summary>
-		/// A mission table row's rewards: the count at the cell, then (id, count) pairs.
-		/// </summary>
-		static Dictionary<int, int> Rewards(string table, int id, int cell)
-		{
-			Dictionary<int, int> rewards = new Dictionary<int, int>();
-			for (int i = 0; i < Tables.Number(table, id, cell); i++)
-			{
-				rewards[(int)Tables.Number(table, id, cell + 1 + 2 * i)] = (int)Tables.Number(table, id, cell + 2 + 2 * i);
-			}
-			return rewards;
 		}
 
 		static Sm_Mission Offers(Player player, Sm_Mission.Action action, int result)

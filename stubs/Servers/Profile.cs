@@ -22,16 +22,8 @@ namespace Servers
 	{
 		public static void Register(TcpServer server)
 		{
-			server.On(410, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 410 before login, not answered");
-				else Present(s, TcpServer.Parse<Cm_Present>(body));
-			});
-			server.On(600, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 600 before login, not answered");
-				else Command(s, TcpServer.Str(TcpServer.Parse<Cm_GmCommand>(body).content));
-			});
+			server.On(410, (s, body) => { if (Game.Online(s, 410)) Present(s, TcpServer.Parse<Cm_Present>(body)); });
+			server.On(600, (s, body) => { if (Game.Online(s, 600)) Command(s, TcpServer.Str(TcpServer.Parse<Cm_GmCommand>(body).content)); });
 		}
 
 		static void Present(Session s, Cm_Present req)
@@ -45,11 +37,8 @@ namespace Servers
 			}
 			else
 			{
-				foreach (KeyValuePair<int, int> g in gift)
-				{
-					reply.idAndCount.Add(new Sm_Present_IdAndCount { id = g.Key, count = g.Value });
-					Add(s, g.Key, g.Value);
-				}
+				foreach (KeyValuePair<int, int> g in gift) reply.idAndCount.Add(new Sm_Present_IdAndCount { id = g.Key, count = g.Value });
+				Mail.Grant(s, gift);
 			}
 			Log.Line("game", "<- 410 gift code " + code + ": " + reply.resultCode);
 			s.Send(411, reply);
@@ -62,7 +51,8 @@ namespace Servers
 			string answer;
 			if (words.Length == 3 && words[0] == "addres" && int.TryParse(words[1], out id) && int.TryParse(words[2], out count))
 			{
-				answer = "resource " + id + ": " + Add(s, id, count);
+				Mail.Grant(s, new Dictionary<int, int> { { id, count } });
+				answer = "resource " + id + ": " + Bag.Resource(s.player, id);
 			}
 			else
 			{
@@ -70,20 +60,6 @@ namespace Servers
 			}
 			Log.Line("game", "<- 600 GM " + command + ": " + answer);
 			s.Send(601, new Sm_DebugText { text = TcpServer.Bytes(answer) });
-		}
-
-		/// <summary>
-		/// Adds to one resource of the player and sends its new count (171); returns it.
-		/// </summary>
-		static long Add(Session s, int id, int count)
-		{
-			long have;
-			s.player.resources.TryGetValue(id, out have);
-			s.player.resources[id] = have + count;
-			Sm_ResourcePoint update = new Sm_ResourcePoint { action = Sm_ResourcePoint.Action.SM_ACTION_UPDATE };
-			update.items.Add(new Sm_ResourcePointItem { itemId = id, count = have + count });
-			s.Send(171, update);
-			return have + count;
 		}
 	}
 }

@@ -28,11 +28,7 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(280, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 280 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_Pve>(body));
-			});
+			server.On(280, (s, body) => { if (Game.Online(s, 280)) Answer(s, TcpServer.Parse<Cm_Pve>(body)); });
 		}
 
 		static Dictionary<int, string[]> Stages
@@ -86,11 +82,7 @@ namespace Servers
 		static void Begin(Session s, Cm_Pve req, Sm_Pve reply)
 		{
 			Player player = s.player;
-			long stamina;
-			player.resources.TryGetValue(3, out stamina);
-			bool mine = true;
-			foreach (int hero in req.heroIds) mine &= player.heroes.ContainsKey(hero);
-			if (!Stages.ContainsKey(req.stageId) || !Open(player, req.stageId) || !mine || stamina < Cell(req.stageId, EnterEnergy))
+			if (!Stages.ContainsKey(req.stageId) || !Open(player, req.stageId) || !Heroes.Mine(player, req.heroIds) || Bag.Resource(player, 3) < Cell(req.stageId, EnterEnergy))
 			{
 				reply.resultCode = 1;
 				return;
@@ -125,12 +117,10 @@ namespace Servers
 		{
 			Player player = s.player;
 			int stars, attacks;
-			long stamina;
 			player.stageStars.TryGetValue(stageId, out stars);
 			player.stageAttacks.TryGetValue(stageId, out attacks);
-			player.resources.TryGetValue(3, out stamina);
 			int rounds = System.Math.Min(most, Cell(stageId, BattleTimes) - attacks), cost = Cell(stageId, EnterEnergy) + Cell(stageId, WinEnergy);
-			if (!Stages.ContainsKey(stageId) || stars < 3 || rounds < 1 || stamina < cost * rounds)
+			if (!Stages.ContainsKey(stageId) || stars < 3 || rounds < 1 || Bag.Resource(player, 3) < cost * rounds)
 			{
 				reply.resultCode = 1;
 				return;

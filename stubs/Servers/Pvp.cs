@@ -23,13 +23,13 @@ namespace Servers
 {
 	public partial class Player
 	{
-		// arena rank (0: not ranked yet), tries left (-1: not counted yet), the defending heroes the player set (slot -> hero id)
-		public int pvpRank, pvpTries = -1;
+		// arena rank (0: not ranked yet), tries left, the defending heroes the player set (slot -> hero id)
+		public int pvpRank, pvpTries;
 		public readonly SortedDictionary<int, int> pvpDefence = new SortedDictionary<int, int>();
 		// the arena shop's goods (by idx) bought
 		public readonly List<int> pvpBought = new List<int>();
-		// officer rank: score, wins in a row and the best run, matches left (-1: not counted yet), salary taken, the line-up
-		public int officerScore, officerWins, officerBestWins, officerTries = -1;
+		// officer rank: score, wins in a row and the best run, matches left, salary taken, the line-up
+		public int officerScore, officerWins, officerBestWins, officerTries;
 		public bool officerPaid;
 		public readonly SortedDictionary<int, int> officerDefence = new SortedDictionary<int, int>();
 		// officer shop: the goods (by idx) bought since the last restock, the restocks
@@ -61,10 +61,12 @@ namespace Servers
 			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
 		};
 
-		// what a new player has: arena points
+		// what a new player has: arena points, the tries of a day
 		public static void Seed(Player player)
 		{
 			player.resources[(int)RESOURCE_TYPE.PVPPOINT] = 100;
+			player.pvpTries = (int)Tables.Number("PVPConfig", ArenaTries, 1);
+			player.officerTries = (int)Tables.Number("PVPConfig", OfficerTries, 1);
 		}
 
 		public static void Register(TcpServer server)
@@ -86,10 +88,10 @@ namespace Servers
 				}
 				Rank(state, p);
 			}
-			server.On(360, (s, body) => { if (s.player != null) Arena(s, TcpServer.Parse<Cm_Pvp>(body)); });
-			server.On(362, (s, body) => { if (s.player != null) Officer(s, TcpServer.Parse<Cm_MilitaryRank>(body)); });
-			server.On(366, (s, body) => { if (s.player != null) Ranking(s, TcpServer.Parse<Cm_RANK>(body)); });
-			server.On(470, (s, body) => { if (s.player != null) Marquee(s, TcpServer.Parse<Cm_Marquee>(body)); });
+			server.On(360, (s, body) => { if (Game.Online(s, 360)) Arena(s, TcpServer.Parse<Cm_Pvp>(body)); });
+			server.On(362, (s, body) => { if (Game.Online(s, 362)) Officer(s, TcpServer.Parse<Cm_MilitaryRank>(body)); });
+			server.On(366, (s, body) => { if (Game.Online(s, 366)) Ranking(s, TcpServer.Parse<Cm_RANK>(body)); });
+			server.On(470, (s, body) => { if (Game.Online(s, 470)) Marquee(s, TcpServer.Parse<Cm_Marquee>(body)); });
 		}
 
 		/// <summary>
@@ -114,7 +116,6 @@ namespace Servers
 			Player enemy;
 			state.playersById.TryGetValue(TcpServer.Str(req.bePlunderId), out enemy);
 			Rank(state, player);
-			if (player.pvpTries < 0) player.pvpTries = (int)Tables.Number("PVPConfig", ArenaTries, 1);
 			if (req.action == Cm_Pvp.Action.SYNC || req.action == Cm_Pvp.Action.SYNC_RANK_INFO)
 			{
 				reply.action = req.action == Cm_Pvp.Action.SYNC ? Sm_Pvp.Action.RSEP_SYNC : Sm_Pvp.Action.RSEP_SYNC_RANK_INFO;
@@ -171,12 +172,7 @@ namespace Servers
 			else if (req.action == Cm_Pvp.Action.SYNC_GOODS || req.action == Cm_Pvp.Action.POINTEXCHANGE)
 			{
 				reply.action = req.action == Cm_Pvp.Action.SYNC_GOODS ? Sm_Pvp.Action.RSEP_SYNC_GOODS : Sm_Pvp.Action.RSEP_POINTEXCHANGE;
-				// the row's FixedDrop: its count at cell 2, then item, count and price
-				List<int[]> goods = new List<int[]>();
-				for (int i = 0; i < Tables.Number("PVPMarketGoods", ArenaGoods, 2); i++)
-				{
-					goods.Add(new[] { (int)Tables.Number("PVPMarketGoods", ArenaGoods, 3 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 4 + 3 * i), (int)Tables.Number("PVPMarketGoods", ArenaGoods, 5 + 3 * i) });
-				}
+				List<int[]> goods = Tower.FixedDrop("PVPMarketGoods", ArenaGoods);
 				if (req.action == Cm_Pvp.Action.POINTEXCHANGE && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, player.pvpBought, (int)RESOURCE_TYPE.PVPPOINT)) reply.resultCode = 1;
 				reply.pvpMarketInfo = new Sm_Pvp_Market { goodBzId = ArenaGoods, lastRefreshTime = State.Now() };
 				for (int i = 0; i < goods.Count; i++) reply.pvpMarketInfo.pvpGoods.Add(new Sm_Pvp_Goods { idx = i, id = goods[i][0], count = goods[i][1], status = player.pvpBought.Contains(i) ? 1 : 0 });
@@ -201,7 +197,6 @@ namespace Servers
 			Player player = s.player;
 			State state = s.server.state;
 			Sm_MilitaryRank reply = new Sm_MilitaryRank();
-			if (player.officerTries < 0) player.officerTries = (int)Tables.Number("PVPConfig", OfficerTries, 1);
 			if (req.action == Cm_MilitaryRank.Action.SYNC || req.action == Cm_MilitaryRank.Action.RANK_LIST)
 			{
 				reply.action = req.action == Cm_MilitaryRank.Action.SYNC ? Sm_MilitaryRank.Action.RESP_SYNC : Sm_MilitaryRank.Action.RESP_RANK_LIST;
@@ -243,7 +238,7 @@ namespace Servers
 			else if (req.action == Cm_MilitaryRank.Action.MONEY)
 			{
 				reply.action = Sm_MilitaryRank.Action.RESP_MONEY;
-				int post = Post(state, player);
+				int post = Post(OfficerOrder(state).IndexOf(player));
 				if (post == 0 || player.officerPaid)
 				{
 					reply.resultCode = 1;
@@ -252,8 +247,7 @@ namespace Servers
 				{
 					player.officerPaid = true;
 					// the post's ItemList: its count, then item and count
-					Dictionary<int, int> salary = new Dictionary<int, int>();
-					for (int i = 0; i < Tables.Number("CountryBattlePost", post, 2); i++) salary[(int)Tables.Number("CountryBattlePost", post, 3 + 2 * i)] = (int)Tables.Number("CountryBattlePost", post, 4 + 2 * i);
+					Dictionary<int, int> salary = Tables.Pairs("CountryBattlePost", post, 2);
 					Mail.Grant(s, salary);
 					reply.showDif = new Sm_MilitaryRank_Show_Dif();
 					foreach (KeyValuePair<int, int> item in salary) reply.showDif.resource.Add(new Sm_MilitaryRank_Resource { itemId = item.Key, count = item.Value });
@@ -263,18 +257,16 @@ namespace Servers
 			{
 				reply.action = req.action == Cm_MilitaryRank.Action.SYNC_GOODS ? Sm_MilitaryRank.Action.RSEP_SYNC_GOODS : req.action == Cm_MilitaryRank.Action.BUY_GOODS ? Sm_MilitaryRank.Action.RESP_BUY_GOODS : Sm_MilitaryRank.Action.RESP_FRESH_SHOP;
 				List<int[]> goods = Country.PostGoods();
-				if (req.action == Cm_MilitaryRank.Action.BUY_GOODS && !Tower.Exchange(s, goods, req.goodsId, player.officerGoods, (int)EnumResType.OfficialWorthPoint)) reply.resultCode = 1;
+				if (req.action == Cm_MilitaryRank.Action.BUY_GOODS && !Tower.Exchange(s, goods, req.goodsId, player.officerGoods, Country.PostPoints)) reply.resultCode = 1;
 				if (req.action == Cm_MilitaryRank.Action.FRESH_SHOP)
 				{
-					long gold;
-					player.resources.TryGetValue(2, out gold);
 					int price = RestockPrice(player.officerRestocks);
-					if (gold < price) reply.resultCode = 1;
+					if (Bag.Resource(player, Bag.Gold) < price) reply.resultCode = 1;
 					else
 					{
 						player.officerRestocks++;
 						player.officerGoods.Clear();
-						Mail.Grant(s, new Dictionary<int, int> { { 2, -price } });
+						Mail.Grant(s, new Dictionary<int, int> { { Bag.Gold, -price } });
 					}
 				}
 				reply.marketInfo = new Sm_MilitaryRank_Market { goodBzId = 1, hasRefreshTimes = player.officerRestocks, lastRefreshTime = State.Now() };
@@ -315,7 +307,7 @@ namespace Servers
 			for (int i = 0; i < players.Count && i < count; i++)
 			{
 				Player p = players[i];
-				ranks.Add(new Sm_MilitaryRankList { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), rank = i + 1, socre = p.officerScore, militaryRank = Post(state, p), maxWinTimes = p.officerBestWins, iconId = p.iconId, vipLv = p.vipLevel });
+				ranks.Add(new Sm_MilitaryRankList { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), rank = i + 1, socre = p.officerScore, militaryRank = Post(i), maxWinTimes = p.officerBestWins, iconId = p.iconId, vipLv = p.vipLevel });
 			}
 			return ranks;
 		}
@@ -328,17 +320,17 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The post the player's officer rank holds, or 0.
+		/// The post an officer rank (its index in OfficerOrder) holds, or 0.
 		/// </summary>
-		static int Post(State state, Player player)
+		static int Post(int rank)
 		{
-			int rank = OfficerOrder(state).IndexOf(player);
 			return rank < Posts.Length ? Posts[rank] : 0;
 		}
 
 		static Sm_MilitaryRank_PlayerInfo OfficerInfo(State state, Player p)
 		{
-			return new Sm_MilitaryRank_PlayerInfo { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), headId = p.iconId, level = p.level, rank = OfficerOrder(state).IndexOf(p) + 1, score = p.officerScore, winTimes = p.officerWins, militaryRank = Post(state, p), maxWinTimes = p.officerBestWins };
+			int rank = OfficerOrder(state).IndexOf(p);
+			return new Sm_MilitaryRank_PlayerInfo { id = TcpServer.Bytes(p.id), name = TcpServer.Bytes(p.name), headId = p.iconId, level = p.level, rank = rank + 1, score = p.officerScore, winTimes = p.officerWins, militaryRank = Post(rank), maxWinTimes = p.officerBestWins };
 		}
 
 		static Sm_Pvp_Hero PvpHero(Player player, KeyValuePair<int, int> d)

@@ -37,5 +37,18 @@ namespace Servers
 			long value;
 			return Rows(table).TryGetValue(id, out row) && cell < row.Length && long.TryParse(row[cell], out value) ? value : 0;
 		}
+
+		/// <summary>
+		/// A row's list of (id, count) pairs: the count at the cell, then the pairs (rewards, drops, salaries).
+		/// </summary>
+		public static Dictionary<int, int> Pairs(string table, int id, int cell)
+		{
+			Dictionary<int, int> pairs = new Dictionary<int, int>();
+			for (int i = 0; i < Number(table, id, cell); i++)
+			{
+				pairs[(int)Number(table, id, cell + 1 + 2 * i)] = (int)Number(table, id, cell + 2 + 2 * i);
+			}
+			return pairs;
+		}
 	}
 }

@@ -41,11 +41,7 @@ namespace Servers
 
 		public static void Register(TcpServer server)
 		{
-			server.On(390, (s, body) =>
-			{
-				if (s.player == null) Log.Line("game", "<- 390 before login, not answered");
-				else Answer(s, TcpServer.Parse<Cm_TrialTower>(body));
-			});
+			server.On(390, (s, body) => { if (Game.Online(s, 390)) Answer(s, TcpServer.Parse<Cm_TrialTower>(body)); });
 		}
 
 		public static void Sync(Session s)
@@ -74,9 +70,7 @@ namespace Servers
 			else if (req.action == Cm_TrialTower.Action.GO_TO_BATTLE)
 			{
 				reply.action = Sm_TrialTower.Action.RSEP_GO_TO_BATTLE;
-				bool mine = req.heroId.Count > 0;
-				foreach (int hero in req.heroId) mine &= player.heroes.ContainsKey(hero);
-				if (!defender || !mine)
+				if (!defender || req.heroId.Count == 0 || !Heroes.Mine(player, req.heroId))
 				{
 					reply.resultCode = 1;
 				}
@@ -179,8 +173,8 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// A shop's goods as its market goods row's FixedDrop lists them (the tower's and the country battle's rows have
-		/// one layout): by idx, the item, its count and its price.
+		/// A shop's goods as its market goods row's FixedDrop lists them (the tower's, the arena's and the country battle's
+		/// rows have one layout): by idx, the item, its count and its price.
 		/// </summary>
 		public static List<int[]> FixedDrop(string table, int row)
 		{
@@ -199,9 +193,7 @@ namespace Servers
 		/// </summary>
 		public static bool Exchange(Session s, List<int[]> goods, int idx, List<int> bought, int currency)
 		{
-			long points;
-			s.player.resources.TryGetValue(currency, out points);
-			if (idx < 0 || idx >= goods.Count || bought.Contains(idx) || points < goods[idx][2]) return false;
+			if (idx < 0 || idx >= goods.Count || bought.Contains(idx) || Bag.Resource(s.player, currency) < goods[idx][2]) return false;
 			bought.Add(idx);
 			Dictionary<int, int> trade = new Dictionary<int, int>();
 			trade[currency] = -goods[idx][2];
