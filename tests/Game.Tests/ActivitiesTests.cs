@@ -23,72 +23,63 @@ public class ActivitiesTests
 	const string Prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
 
 	// the iron ore the activities give
-	static int Ore()
-	{
-		return DataManager.Instance.data_itemBag.GetNormalItemNum(21001);
-	}
-
-	static void Close(string window, string button)
-	{
-		Click(window + "/" + button);
-		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
-	}
+	const int Ore = 21001;
 
 	[Fact]
 	public void SigningInGivesTheDaysGiftOnce()
 	{
 		string window = Camera + "QHUI_SignIn(Clone)", today = window + "/ScrollView/Grid/DayItem0000";
-		int ore = Ore();
+		int ore = Have(Ore);
 		Click(Func + "V_Grid/SignIn");
 		Assert.True(RunUntil(() => GameObject.Find(today) != null, 10), "no sign-in window");
 		Assert.Equal("Not signed in today", Text(window + "/LabelSignInMark"));
 		Assert.Equal("5", Text(today + "/Item/LabelNum"));
 
 		Click(today);
-		Assert.True(RunUntil(() => Ore() == ore + 5 && Text(window + "/LabelSignInMark") == "Signed in today", 10), "the day's gift did not come");
+		Assert.True(RunUntil(() => Have(Ore) == ore + 5 && Text(window + "/LabelSignInMark") == "Signed in today", 10), "the day's gift did not come");
 		Assert.NotNull(GameObject.Find(today + "/SpriteMark"));
 		// a second try the same day is not sent
 		Click(today);
 		RunUntil(() => false, 1);
-		Assert.Equal(ore + 5, Ore());
+		Assert.Equal(ore + 5, Have(Ore));
 		lock (game.host.state) Assert.Equal(1, game.player.signedDays);
-		Close(window, "ButtonClose");
+		Close(window);
 	}
 
 	[Fact]
 	public void TheOnlineAwardIsTakenOnceItsTimeHasPassed()
 	{
 		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/";
-		int ore = Ore();
+		int ore = Have(Ore);
 		Click(Func + "V_Grid/OnlineAward");
 		Assert.True(RunUntil(() => GameObject.Find(list + "DayItem0000/ButtonGet") != null, 10), "no award to take");
 		Assert.Equal("Stay online for 0 minutes", Text(list + "DayItem0000/LabelDes"));
 
 		Click(list + "DayItem0000/ButtonGet");
-		Assert.True(RunUntil(() => Ore() == ore + 5 && GameObject.Find(list + "DayItem0000") == null, 10), "the award was not taken");
+		Assert.True(RunUntil(() => Have(Ore) == ore + 5 && GameObject.Find(list + "DayItem0000") == null, 10), "the award was not taken");
 		// the next one counts from now
 		Assert.StartsWith("00:", Text(list + "DayItem0001/LabelTime"));
 		Assert.Null(GameObject.Find(list + "DayItem0001/ButtonGet"));
 		lock (game.host.state) Assert.Equal(2, game.player.onlineAward);
-		Close(window, "ButtonClose");
+		Close(window);
 	}
 
 	[Fact]
 	public void AnActivitysAwardIsTakenFromTheActivityWindow()
 	{
 		string window = Camera + "QHUI_Activity(Clone)", list = window + "/Templete1/ScrollView/Grid/";
-		int ore = Ore();
+		int ore = Have(Ore);
 		Click(Func + "V_Grid/CheapActivity");
 		Assert.True(RunUntil(() => GameObject.Find(list + "0000/ButtonGet") != null, 10), "no activity");
 		Assert.True(RunUntil(() => Text(window + "/Tabs/Grid/Tab0001/Label") == "Level gifts", 5), "no tab");
 		Assert.Equal("Reach level 1", Text(list + "0000/LabelDes"));
 
 		Click(list + "0000/ButtonGet");
-		Assert.True(RunUntil(() => Ore() == ore + 10, 10), "the award was not given");
+		Assert.True(RunUntil(() => Have(Ore) == ore + 10, 10), "the award was not given");
 		Assert.True(RunUntil(() => Text(list + "0001/LabelDes") == "Reach level 5", 5), "the taken award stays listed");
 		Assert.Null(GameObject.Find(list + "0000"));
 		lock (game.host.state) Assert.Contains(1, game.player.activitiesTaken);
-		Close(window, "ButtonClose");
+		Close(window);
 	}
 
 	[Fact]
@@ -101,8 +92,8 @@ public class ActivitiesTests
 		Assert.True(RunUntil(() => Text(window + "/Templete1/LabelTitle") == "Gift packs", 5), "the gift packs are not shown");
 		// back on the first tab, where the activity window opens next
 		Click(window + "/Tabs/Grid/Tab0001");
-		Close(window, "ButtonClose");
-		Close(present, "ButtonClose");
+		Close(window);
+		Close(present);
 	}
 
 	[Fact]
@@ -131,7 +122,7 @@ public class ActivitiesTests
 		Assert.Equal("0", Text(window + "/Top/LabelVip"));
 		Assert.Null(GameObject.Find(Prompt));
 		lock (game.host.state) Assert.Equal(0, game.player.vipLevel);
-		Close(window, "ButtonClose");
+		Close(window);
 	}
 
 	[Fact]
@@ -148,6 +139,6 @@ public class ActivitiesTests
 		Assert.Equal("Not enough gold. Recharge? (VIP 3)", Text(Prompt + "/LabelDescribe"));
 		Close(Prompt, "Grid/Button0001");
 		lock (game.host.state) Assert.Empty(game.player.discountsBought);
-		Close(window, "ButtonClose");
+		Close(window);
 	}
 }

@@ -28,11 +28,6 @@ public class BagTests
 	const string Forge = Camera + "QHUI_BlacksmithBag(Clone)/";
 	const string Money = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
-	static int Have(int templateId)
-	{
-		return DataManager.Instance.data_itemBag.GetNormalItemNum(templateId);
-	}
-
 	static int Gold()
 	{
 		return DataManager.Instance.data_playerResource.GetResourceNum(1);
@@ -73,8 +68,7 @@ public class BagTests
 
 	static void CloseBag(bool listOpen)
 	{
-		Click(Bag + "ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_MainBag(Clone)") == null, 5), "the bag stays");
+		Close(Camera + "QHUI_MainBag(Clone)");
 		RunUntil(() => false, 0.5f);
 		if (ListOpen() != listOpen) Click(City + "FuncList/ButtonBRArrow");
 		Assert.True(RunUntil(() => ListOpen() == listOpen, 5), "the function list is not as it was");

@@ -69,8 +69,7 @@ public class BuildingTests
 		}
 		Click(Resource + "/ButtonLevelUp");
 		Click(Window + "/Build/ButtonBuild");
-		string prompt = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
-		Assert.True(RunUntil(() => GameObject.Find(prompt) != null && Text(prompt).Replace('\u3000', ' ') == "The lord must be level 2 first.", 5), "no prompt");
+		Assert.True(RunUntil(() => Prompted("The lord must be level 2 first."), 5), "no prompt");
 		Assert.Equal(Sm_Building.Status.NORMAL, DataManager.Instance.data_buildings.buildingList[7].status);
 		lock (game.host.state) Assert.Equal(1, game.player.buildings[7]);
 		Click(Window + "/ButtonClose");

@@ -62,12 +62,6 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => GameObject.Find(Stage + "LabelTitle") != null, 10), "no stage window");
 	}
 
-	static void Close(string window)
-	{
-		Click(Camera + window + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Camera + window) == null, 5), window + " stays");
-	}
-
 	[Fact]
 	public void AStageWonFromTheBuildingShowsItsStarsAndRewardsAndTheCityTheNewStaminaAndMoney()
 	{
@@ -75,6 +69,10 @@ public class CampaignTests : IDisposable
 		Campaign(p => p.stageStars.Remove(101001));
 		int stamina = DataManager.Instance.data_playerResource.GetResourceNum(3), money = DataManager.Instance.data_playerResource.GetResourceNum(1);
 		OpenFirstStage();
+		// a stage not yet cleared offers no sweep
+		Assert.NotNull(GameObject.Find(Stage + "ButtonGotoBattle"));
+		Assert.Null(GameObject.Find(Stage + "ButtonMopUpOne"));
+		Assert.Null(GameObject.Find(Stage + "ButtonMopUpTen"));
 		Click(Stage + "ButtonGotoBattle");
 		// the line-up of the last battle is kept; else the first hero
 		string heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
@@ -99,7 +97,7 @@ public class CampaignTests : IDisposable
 
 		Click(win + "ButtonContinue");
 		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Map + "ButtonClose") != null, 30), "the chapter map is not back");
-		Close("QHUI_Pve(Clone)");
+		Close(Camera + "QHUI_Pve(Clone)");
 		Assert.True(RunUntil(() => Text(Camera + "QHUI_CityMain(Clone)/Resources/Money/Label") == (money + 100).ToString(), 10), "the city shows other money");
 		// the stamina shown is coloured when full or above the cap
 		Assert.StartsWith((stamina - 6) + "/", Regex.Replace(Text(Camera + "QHUI_CityMain(Clone)/Resources/Stamina/Label"), @"\[[0-9a-f-]*\]", ""));
@@ -121,8 +119,8 @@ public class CampaignTests : IDisposable
 		Assert.Equal(money + 100, DataManager.Instance.data_playerResource.GetResourceNum(1));
 		Assert.Equal(stamina - 6, DataManager.Instance.data_playerResource.GetResourceNum(3));
 		Click(Camera + "QHUI_MopUpRewards(Clone)/ButtonOk");
-		Close("QHUI_StageContent(Clone)");
-		Close("QHUI_Pve(Clone)");
+		Close(Camera + "QHUI_StageContent(Clone)");
+		Close(Camera + "QHUI_Pve(Clone)");
 	}
 
 	[Fact]
@@ -139,18 +137,6 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => GameObject.Find(Map + "Rewards/Box0/Open") != null, 10), "the box is not open");
 		Assert.True(RunUntil(() => DataManager.Instance.data_itemBag.GetNormalItemNum(21801) == ore + 10, 10), "no box reward");
 		lock (game.host.state) Assert.Equal(new[] { 2 }, game.player.chapterBoxes[101].ToArray());
-		Close("QHUI_Pve(Clone)");
-	}
-
-	[Fact]
-	public void AStageNotYetClearedOffersNoSweep()
-	{
-		Campaign(p => p.stageStars.Remove(101001));
-		OpenFirstStage();
-		Assert.NotNull(GameObject.Find(Stage + "ButtonGotoBattle"));
-		Assert.Null(GameObject.Find(Stage + "ButtonMopUpOne"));
-		Assert.Null(GameObject.Find(Stage + "ButtonMopUpTen"));
-		Close("QHUI_StageContent(Clone)");
-		Close("QHUI_Pve(Clone)");
+		Close(Camera + "QHUI_Pve(Clone)");
 	}
 }

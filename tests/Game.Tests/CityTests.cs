@@ -26,13 +26,6 @@ public class CityTests
 	const string Award = Camera + "QHUI_NewCityHallAward(Clone)";
 	const string Barracks = Camera + "QHUI_Barrack(Clone)";
 	const string Detail = Camera + "QHUI_BarrackSoldierDetail(Clone)";
-	const string Prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
-
-	static string Text(string path)
-	{
-		GameObject go = GameObject.Find(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
-	}
 
 	[Fact]
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
@@ -56,8 +49,7 @@ public class CityTests
 		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no residence window");
 		Assert.Equal("600", Text(Resource + "/Speed/Label"));
 		Assert.Equal("1000", Text(Resource + "/MaxStore/Label"));
-		Click(Resource + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Resource) == null, 5), "the residence window stays");
+		Close(Resource);
 	}
 
 	[Fact]
@@ -99,7 +91,7 @@ public class CityTests
 
 		// the hero is at level 1, so are its troops
 		Click(Detail + "/Upgrade/ButtonUpgrade");
-		Assert.True(RunUntil(() => Text(Prompt)?.Replace('\u3000', ' ') == "The troops cannot pass their hero's level.", 5), "no prompt");
+		Assert.True(RunUntil(() => Prompted("The troops cannot pass their hero's level."), 5), "no prompt");
 		lock (game.host.state) Assert.Equal(5, game.player.upgradeOrders);
 		Click(Detail + "/ButtonClose");
 		Click(Barracks + "/ButtonClose");

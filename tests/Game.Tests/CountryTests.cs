@@ -48,7 +48,7 @@ public class CountryTests
 		Assert.True(RunUntil(() => Text(Main + "Teams/Team1/LabelState") == "In battle", 10), "the team did not march into the battle");
 		Click(GameSession.Camera + "QHUI_TeamCall(Clone)/Mask");
 		Click(Main + "Teams/Team1");
-		Assert.True(RunUntil(() => GameObject.Find(Fight + "Defend/LabelName") != null && Text(Fight + "Defend/LabelName") == "Garrison", 10), "no battle");
+		Assert.True(RunUntil(() => Text(Fight + "Defend/LabelName") == "Garrison", 10), "no battle");
 	}
 
 	/// <summary>
@@ -58,7 +58,7 @@ public class CountryTests
 	{
 		const string Edit = GameSession.Camera + "QHUI_TeamEdit(Clone)/";
 		Click(Main + "Teams/ButtonEdit");
-		Assert.True(RunUntil(() => GameObject.Find(Edit + "Teams/Team1/Info/LabelState") != null && Text(Edit + "Teams/Team1/Info/LabelState") == "Waiting", 10), "no team to dismiss");
+		Assert.True(RunUntil(() => Text(Edit + "Teams/Team1/Info/LabelState") == "Waiting", 10), "no team to dismiss");
 		Click(Edit + "Teams/Team1/Info/ButtonDestroy");
 		Click(GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000");
 		Assert.True(RunUntil(() => GameObject.Find(Edit + "Teams/Team1/Create/Label") != null, 10), "the team was not dismissed");
@@ -104,7 +104,7 @@ public class CountryTests
 		Assert.True(RunUntil(() => GameObject.Find(GameSession.Camera + "QHUI_DarkAndRetreat(Clone)/Main/Grid/DartTeam(Clone)/Label") != null, 10), "no retreat");
 		Assert.Equal("Team 1", Text(GameSession.Camera + "QHUI_DarkAndRetreat(Clone)/Main/Grid/DartTeam(Clone)/Label"));
 		Click("CountryBattleAI(Clone)/GuoZhan_City/105");
-		Assert.True(RunUntil(() => GameObject.Find(Main + "Teams/Team1/LabelState") != null && Text(Main + "Teams/Team1/LabelState") == "Waiting", 10), "the team did not retreat");
+		Assert.True(RunUntil(() => Text(Main + "Teams/Team1/LabelState") == "Waiting", 10), "the team did not retreat");
 		lock (game.host.state) Assert.Equal(105, game.player.countryArmies[1].inCityId);
 		Dismiss();
 		Leave();
@@ -118,15 +118,9 @@ public class CountryTests
 		Assert.True(RunUntil(() => Tap(Main + "FuncList/ButtonBRArrow") && GameObject.Find(Main + "FuncList/GridHorizontal/ButtonExchange") != null, 10), "no function list");
 		Click(Main + "FuncList/GridHorizontal/ButtonExchange");
 		Assert.True(RunUntil(() => GameObject.Find(Shop + "ScrollView/Grid/0000/Select") != null, 10), "no goods");
-		int points = DataManager.Instance.data_playerResource.GetResourceNum(103);
-		int silk = DataManager.Instance.data_itemBag.GetNormalItemNum(21601);
 		Assert.Equal("Silk", Text(Shop + "ScrollView/Grid/0000/LabelName"));
 		Assert.Equal("50", Text(Shop + "BuyZone/LabelCost"));
-		Click(Shop + "BuyZone/ButtonBuy");
-		Assert.True(RunUntil(() => GameObject.Find(Shop + "ScrollView/Grid/0000/Bought") != null, 10), "not bought");
-		Assert.Equal(points - 50, DataManager.Instance.data_playerResource.GetResourceNum(103));
-		Assert.Equal(silk + 5, DataManager.Instance.data_itemBag.GetNormalItemNum(21601));
-		lock (game.host.state) Assert.Equal(points - 50, game.player.resources[103]);
+		Buy(game, 103, 50, 21601, 5, Shop + "BuyZone/ButtonBuy", Shop + "ScrollView/Grid/0000/Bought");
 		Click(Shop + "ButtonClose");
 		Leave();
 	}
@@ -139,7 +133,7 @@ public class CountryTests
 		// the function list opens once the main window's first closing of it is over
 		Assert.True(RunUntil(() => Tap(Main + "FuncList/ButtonBRArrow") && GameObject.Find(Main + "FuncList/GridHorizontal/ButtonPostWar") != null, 10), "no function list");
 		Click(Main + "FuncList/GridHorizontal/ButtonPostWar");
-		Assert.True(RunUntil(() => GameObject.Find(Posts + "LabelPage") != null && Text(Posts + "LabelPage") == "1/1", 10), "no posts from the server");
+		Assert.True(RunUntil(() => Text(Posts + "LabelPage") == "1/1", 10), "no posts from the server");
 		Assert.Equal("Chancellor", Text(Posts + "Top/Post1/LabelPost"));
 		Assert.Equal("ZhaoChao", Text(Posts + "Top/Post1/LabelName"));
 		lock (game.host.state) Assert.Equal(4, game.player.post);
@@ -172,8 +166,7 @@ public class CountryTests
 		Click(Create + "ButtonCreate");
 		Assert.True(RunUntil(() => Prompted("Choose at least one hero."), 5), "no prompt");
 		lock (game.host.state) Assert.False(game.player.countryArmies.ContainsKey(2));
-		Click(Create + "ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Create) == null, 5), "the team window stays");
+		Close(GameSession.Camera + "QHUI_CountryBattle_CreateTeam(Clone)");
 		Leave();
 	}
 }

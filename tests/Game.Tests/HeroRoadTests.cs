@@ -53,12 +53,6 @@ public class HeroRoadTests
 		Assert.True(RunUntil(() => Tap(ok) && SceneManager.Instance.currentScene == scene, 10), "no battle");
 	}
 
-	static void Close(string window)
-	{
-		Click(window + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
-	}
-
 	[Fact]
 	public void AChapterIsFoughtToTheWinWindowAndItsWinIsPaid()
 	{

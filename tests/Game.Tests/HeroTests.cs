@@ -101,8 +101,7 @@ public class HeroTests
 		Assert.Equal(money - 2000, DataManager.Instance.data_playerResource.GetResourceNum(1));
 		lock (game.host.state) Assert.True(game.player.heroes.ContainsKey(410001));
 		Click(gain + "/Buttons/ButtonConfirm");
-		Click(Tavern + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
+		TestGame.Close(Tavern);
 
 		// the team lists the new hero as the player's
 		OpenTeam();
@@ -133,8 +132,7 @@ public class HeroTests
 		Assert.Equal(heroes, DataManager.Instance.data_HeroTeam.mHasHeroList.Count);
 		lock (game.host.state) Assert.Equal(gold, game.player.resources[2]);
 		Click(info + "/ButtonClose");
-		Click(Tavern + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Tavern) == null, 5), "the tavern stays");
+		TestGame.Close(Tavern);
 	}
 
 	[Fact]
@@ -178,7 +176,6 @@ public class HeroTests
 		// a tap on them takes them out of the pool
 		Click(pool + "/Slots/Slot0/Item");
 		Assert.Equal("0/6", Text(pool + "/LabelCount"));
-		Click(pool + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(pool) == null, 5), "the pool stays");
+		TestGame.Close(pool);
 	}
 }

@@ -36,14 +36,14 @@ public class LeagueTests
 	/// </summary>
 	static void Shows(string text, string path)
 	{
-		Assert.True(RunUntil(() => GameObject.Find(path) != null && Text(path) == text, 10), path + " does not show " + text);
+		Assert.True(RunUntil(() => Text(path) == text, 10), path + " does not show " + text);
 	}
 
 	static void Create(string name)
 	{
 		OpenHall(Join);
 		Click(Join + "/TabCreate");
-		GameObject.Find(Join + "/Create/InputName").GetComponent<UIInput>().value = name;
+		TypeIn(Join + "/Create/InputName", name);
 		Click(Join + "/Create/ButtonCreate");
 		Click(Confirm);
 		Assert.True(RunUntil(() => GameObject.Find(Mine + "/Member/Grid/0") != null, 10), "no league");
@@ -105,7 +105,7 @@ public class LeagueTests
 	public void AFoundLeagueIsJoinedItsLeaderWorshippedAndLeft()
 	{
 		OpenHall(Join);
-		GameObject.Find(Join + "/Join/InputId").GetComponent<UIInput>().value = "2";
+		TypeIn(Join + "/Join/InputId", "2");
 		Click(Join + "/Join/ButtonFind");
 		string item = Join + "/Join/ScrollView/Grid/LeagueItem(Clone)";
 		Assert.True(RunUntil(() => GameObject.Find(item) != null && Text(item + "/LabelName") == "Phoenix", 10), "not found");
@@ -119,8 +119,7 @@ public class LeagueTests
 			// another member worshipped the player
 			game.player.worshippedBy.Add("Little Qiao");
 		}
-		Click(Join + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Join) == null, 5), "the join window stays");
+		Close(Join);
 
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
 		OpenHall(Camera + "QHUI_LeagueWorship(Clone)");
@@ -192,7 +191,6 @@ public class LeagueTests
 		Assert.True(RunUntil(() => Prompted("The league needs a name"), 5), "no prompt");
 		Assert.Null(GameObject.Find(Confirm));
 		lock (game.host.state) Assert.Null(game.player.league);
-		Click(Join + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Join) == null, 5), "the join window stays");
+		Close(Join);
 	}
 }

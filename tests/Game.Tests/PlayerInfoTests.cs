@@ -23,12 +23,6 @@ public class PlayerInfoTests
 	const string Info = Camera + "QHUI_PlayerInfo(Clone)/";
 	const string RenameWindow = Camera + "QHUI_ChangeName(Clone)/";
 
-	static void Type(string path, string text)
-	{
-		Assert.True(RunUntil(() => GameObject.Find(path) != null, 10), "no " + path);
-		GameObject.Find(path).GetComponent<UIInput>().value = text;
-	}
-
 	static void CloseInfo()
 	{
 		Click(Info + "ButtonClose");
@@ -38,7 +32,7 @@ public class PlayerInfoTests
 	static void Rename(string name)
 	{
 		Click(Info + "ButtonChangeName");
-		Type(RenameWindow + "InputName", name);
+		TypeIn(RenameWindow + "InputName", name);
 		Click(RenameWindow + "ButtonConfirm");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_ChangeName(Clone)") == null, 10), "the rename window stays");
 	}
@@ -66,7 +60,7 @@ public class PlayerInfoTests
 		Click(Info + "ButtonChangeName");
 		Click(RenameWindow + "ButtonConfirm");
 		Assert.True(RunUntil(() => Prompted("Type a name first"), 5), "no prompt for an empty name");
-		Type(RenameWindow + "InputName", "bigfool");
+		TypeIn(RenameWindow + "InputName", "bigfool");
 		Click(RenameWindow + "ButtonConfirm");
 		Assert.True(RunUntil(() => Prompted("The name holds a word that is not allowed"), 5), "no prompt for a blocked word");
 		Assert.NotNull(GameObject.Find(Camera + "QHUI_ChangeName(Clone)"));
@@ -94,7 +88,7 @@ public class PlayerInfoTests
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1);
 		Click(City + "Head/ButtonHead");
 		Click(Info + "ButtonExchange");
-		Type(Camera + "QHUI_ExchangePackage(Clone)/InputCode", "WELCOME");
+		TypeIn(Camera + "QHUI_ExchangePackage(Clone)/InputCode", "WELCOME");
 		Click(Camera + "QHUI_ExchangePackage(Clone)/ButtonExchange");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_ExchangePackage(Clone)") == null, 10), "the gift code window stays");
 		Assert.True(Prompted("The gift is yours"));
@@ -163,12 +157,12 @@ public class PlayerInfoTests
 		Click(City + "ButtonGM");
 		Assert.True(RunUntil(() => GameObject.Find(gm + "Commands/Grid/Command0000") != null, 10), "no GM commands");
 		Assert.Equal("Money", Text(gm + "Commands/Grid/Command0000/Label"));
-		Type(gm + "Param1", "5000");
+		TypeIn(gm + "Param1", "5000");
 		Click(gm + "Commands/Grid/Command0000");
 		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 5000, 10), "the money did not rise");
 		lock (game.host.state) Assert.Equal(money + 5000, game.player.resources[1]);
 		Click(gm + "ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(City + "Resources/Money/Label") != null && Text(City + "Resources/Money/Label") == (money + 5000).ToString(), 10), "the city does not show the money");
+		Assert.True(RunUntil(() => Text(City + "Resources/Money/Label") == (money + 5000).ToString(), 10), "the city does not show the money");
 		DataManager.Instance.data_gmandchat.CloseGMPermission();
 		Application.isEditor = false;
 	}

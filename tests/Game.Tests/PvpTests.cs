@@ -38,18 +38,6 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The row of a list whose LabelName is the name.
-	/// </summary>
-	static string Row(string grid, string name)
-	{
-		foreach (Transform row in GameObject.Find(grid).transform)
-		{
-			if (row.gameObject.activeSelf && Text(grid + row.name + "/LabelName") == name) return grid + row.name + "/";
-		}
-		return null;
-	}
-
-	/// <summary>
 	/// Every hero of the hero choice goes into the line-up (a tap on one the saved line-up holds would
 	/// take it out), which is sent.
 	/// </summary>
@@ -237,29 +225,6 @@ public class PvpTests
 		}
 	}
 
-	/// <summary>
-	/// A shop's buy button: the good shows bought, it joins the player's items (count of the item) and
-	/// the price leaves the points (a resource) at the game server and as shown.
-	/// </summary>
-	void Buy(int resource, int price, int item, int count, string button, string bought)
-	{
-		long points;
-		int had;
-		lock (game.host.state)
-		{
-			points = game.player.resources[resource];
-			game.player.items.TryGetValue(item, out had);
-		}
-		Click(button);
-		Assert.True(RunUntil(() => GameObject.Find(bought) != null, 10), "not bought");
-		lock (game.host.state)
-		{
-			Assert.Equal(points - price, game.player.resources[resource]);
-			Assert.Equal(had + count, game.player.items[item]);
-		}
-		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(resource) == points - price, 5), "the points shown stay");
-	}
-
 	[Fact]
 	public void TheOfficerShopSellsAGoodForPostPoints()
 	{
@@ -271,7 +236,7 @@ public class PvpTests
 		Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
 		Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
 		Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
-		Buy(105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
+		Buy(game, 105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
 		Assert.Null(GameObject.Find(shop + "BuyZone"));
 		Click(shop + "ButtonClose");
 		Click(officer + "ButtonClose");
@@ -288,7 +253,7 @@ public class PvpTests
 		Assert.True(RunUntil(() => GameObject.Find(shop + "Item0001") != null, 10), "no goods");
 		Assert.Equal("x5", Text(shop + "Item0000/LabelCount"));
 		Assert.Equal("100", Text(shop + "Item0000/LabelPrice"));
-		Buy(101, 100, 22101, 5, shop + "Item0000/ButtonBuy", shop + "Item0000/Bought");
+		Buy(game, 101, 100, 22101, 5, shop + "Item0000/ButtonBuy", shop + "Item0000/Bought");
 		// the other costs more than the points left
 		Click(shop + "Item0001/ButtonBuy");
 		Assert.True(RunUntil(() => Prompted("Not enough arena points"), 5), "no prompt");

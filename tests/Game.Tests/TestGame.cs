@@ -46,7 +46,72 @@ public static class TestGame
 	/// </summary>
 	public static string Text(string path)
 	{
-		return GameObject.Find(path).GetComponent<UILabel>().text.Replace('\u3000', ' ');
+		GameObject go = GameObject.Find(path);
+		return go == null ? null : go.GetComponent<UILabel>().text.Replace('\u3000', ' ');
+	}
+
+	/// <summary>
+	/// The row of a list whose LabelName is the name, or null.
+	/// </summary>
+	public static string Row(string grid, string name)
+	{
+		GameObject rows = GameObject.Find(grid);
+		if (rows == null) return null;
+		foreach (Transform row in rows.transform)
+		{
+			if (row.gameObject.activeSelf && Text(grid + row.name + "/LabelName") == name) return grid + row.name + "/";
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// How many of the item's template the client's bag holds.
+	/// </summary>
+	public static int Have(int templateId)
+	{
+		return DataManager.Instance.data_itemBag.GetNormalItemNum(templateId);
+	}
+
+	/// <summary>
+	/// Types the text into the input once it shows.
+	/// </summary>
+	public static void TypeIn(string path, string text)
+	{
+		Assert.True(RunUntil(() => GameObject.Find(path) != null, 10), "no " + path);
+		GameObject.Find(path).GetComponent<UIInput>().value = text;
+	}
+
+	/// <summary>
+	/// The window's close button, and the window is gone.
+	/// </summary>
+	public static void Close(string window, string button = "ButtonClose")
+	{
+		Click(window + "/" + button);
+		Assert.True(RunUntil(() => GameObject.Find(window) == null, 5), window + " stays");
+	}
+
+	/// <summary>
+	/// A shop's buy button: the good shows bought, it joins the player's items (count of the item) and
+	/// the price leaves the points (a resource), at the game server and as shown.
+	/// </summary>
+	public static void Buy(GameSession game, int resource, int price, int item, int count, string button, string bought)
+	{
+		long points;
+		int had, shown = Have(item);
+		lock (game.host.state)
+		{
+			points = game.player.resources[resource];
+			game.player.items.TryGetValue(item, out had);
+		}
+		Click(button);
+		Assert.True(RunUntil(() => GameObject.Find(bought) != null, 10), "not bought");
+		lock (game.host.state)
+		{
+			Assert.Equal(points - price, game.player.resources[resource]);
+			Assert.Equal(had + count, game.player.items[item]);
+		}
+		Assert.Equal(points - price, DataManager.Instance.data_playerResource.GetResourceNum(resource));
+		Assert.Equal(shown + count, Have(item));
 	}
 
 	/// <summary>
@@ -120,8 +185,8 @@ public class GameSession : IDisposable
 		new GameObject("Main").AddComponent<GameBoot>();
 		// the notice closes once its text has come
 		Assert.True(TestGame.RunUntil(() => TestGame.Tap(Camera + "QHUI_Notice(Clone)/ButtonClose") && GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount") != null, 10));
-		GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputAccount").GetComponent<UIInput>().value = "tess";
-		GameObject.Find(Camera + "QHUI_QHSDK(Clone)/InputPassword").GetComponent<UIInput>().value = "pw";
+		TestGame.TypeIn(Camera + "QHUI_QHSDK(Clone)/InputAccount", "tess");
+		TestGame.TypeIn(Camera + "QHUI_QHSDK(Clone)/InputPassword", "pw");
 		TestGame.Click(Camera + "QHUI_QHSDK(Clone)/ButtonLogin");
 		// the area list comes from the account server before the current area is shown
 		Assert.True(TestGame.RunUntil(() => { GameObject area = GameObject.Find(Camera + "QHUI_SelectArea(Clone)/CurArea/LabelCurrentArea"); return area != null && area.GetComponent<UILabel>().text.Length > 0; }, 10));

@@ -27,12 +27,6 @@ public class TowerTests
 		Assert.True(RunUntil(() => GameObject.Find(Floors + "0001") != null, 10), "no tower");
 	}
 
-	static void CloseTower()
-	{
-		Click(Tower + "/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Tower) == null, 5), "the tower stays");
-	}
-
 	[Fact]
 	public void AFloorWonAndItsRewardTakenShowTheNextFloor()
 	{
@@ -66,7 +60,7 @@ public class TowerTests
 		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(102) == points + 50, 10), "no points");
 		lock (game.host.state) Assert.Equal(points + 50, player.resources[102]);
 		Click(reward + "/ButtonClose");
-		CloseTower();
+		Close(Tower);
 	}
 
 	[Fact]
@@ -75,22 +69,12 @@ public class TowerTests
 		OpenTower();
 		Click(Tower + "/ButtonShop");
 		Assert.True(RunUntil(() => GameObject.Find(Shop + "/ScrollView/Grid/0000/Select") != null, 10), "no goods");
-		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
-		int tokens = DataManager.Instance.data_itemBag.GetNormalItemNum(21101);
 		Assert.Equal("Trial token", Text(Shop + "/ScrollView/Grid/0000/LabelName"));
 		Assert.Equal("30", Text(Shop + "/BuyZone/LabelCost"));
-		Click(Shop + "/BuyZone/ButtonBuy");
-		Assert.True(RunUntil(() => GameObject.Find(Shop + "/ScrollView/Grid/0000/Bought") != null, 10), "not bought");
+		Buy(game, 102, 30, 21101, 1, Shop + "/BuyZone/ButtonBuy", Shop + "/ScrollView/Grid/0000/Bought");
 		Assert.Null(GameObject.Find(Shop + "/BuyZone"));
-		Assert.Equal(points - 30, DataManager.Instance.data_playerResource.GetResourceNum(102));
-		Assert.Equal(tokens + 1, DataManager.Instance.data_itemBag.GetNormalItemNum(21101));
-		lock (game.host.state)
-		{
-			Assert.Equal(points - 30, game.player.resources[102]);
-			Assert.Equal(tokens + 1, game.player.items[21101]);
-		}
 		Click(Shop + "/ButtonClose");
-		CloseTower();
+		Close(Tower);
 	}
 
 	[Fact]
@@ -102,9 +86,7 @@ public class TowerTests
 		Assert.Equal("500", Text(Shop + "/BuyZone/LabelCost"));
 		int points = DataManager.Instance.data_playerResource.GetResourceNum(102);
 		Click(Shop + "/BuyZone/ButtonBuy");
-		string prompt = GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_Prompt(Clone)/CopyPrompt(Clone)/LabelContent";
-		Assert.True(RunUntil(() => GameObject.Find(prompt) != null, 5), "no prompt");
-		Assert.Equal("Not enough tower points", Text(prompt));
+		Assert.True(RunUntil(() => Prompted("Not enough tower points"), 5), "no prompt");
 		RunUntil(() => false, 0.5f);
 		Assert.NotNull(GameObject.Find(Shop + "/ScrollView/Grid/0001/Score"));
 		lock (game.host.state)
@@ -113,6 +95,6 @@ public class TowerTests
 			Assert.DoesNotContain(1, game.player.towerGoods);
 		}
 		Click(Shop + "/ButtonClose");
-		CloseTower();
+		Close(Tower);
 	}
 }
