@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using soldaNia.mProject.gameServer.protos;
 
@@ -19,10 +20,10 @@ public class QHUI_ChangeHead : UIBase
         if (!isUIInitialized)
         {
             labelTitle.text = LanguageManager.GetValue("ChangeHead.Title");
-            string[] heads = TableManager.Instance.TablePlayerInitConfig.GetElement(HeadListConfigId).Config.Split(',');
-            for (int i = 0; i < heads.Length; i++)
+            List<int> heads = ConfigLoaderUtils.Parse<List<int>, int>(TableManager.Instance.TablePlayerInitConfig, HeadListConfigId);
+            for (int i = 0; i < heads.Count; i++)
             {
-                int headId = int.Parse(heads[i]);
+                int headId = heads[i];
                 GameObject head = Instantiate(copyHead) as GameObject;
                 head.name = GameCommon.GetPlayerHeadById(headId);
                 Common.AddChildToGameObject(gridHead.gameObject, head);

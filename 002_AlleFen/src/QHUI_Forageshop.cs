@@ -79,7 +79,7 @@ public class QHUI_ForageShop : UIBase
                 Action BuyEvent = () =>
                 {
                     //若当前钱不足
-                    if (_item.Money > DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.VIPMONEY))
+                    if (_item.Money > DataManager.Instance.data_itemBag.GetNormalItemNum((int)RESOURCE_TYPE.VIPMONEY))
                     {
                         GameCommon.PushPromptResourceNotEnough((int)RESOURCE_TYPE.VIPMONEY);
                         return;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using AlleFen;
 using soldaNia.mProject.gameServer.protos;
@@ -12,8 +13,6 @@ public class QHUI_NewCityHallAward : UIBase
 	public QH_Grid rewardGrid;
 	public GameObject rewardCopy;
 
-	protected QHList<GameObject> rewardList = new QHList<GameObject>();
-
 	public override void OnStart()
 	{
 		Refresh();
@@ -23,8 +22,6 @@ public class QHUI_NewCityHallAward : UIBase
 	public override void OnEnable()
 	{
 		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_NEW_CITY_HALL_AFFAIRS, OnReceiveAffairs);
-		if (isUIInitialized)
-			Refresh();
 	}
 
 	public override void OnDisable()
@@ -36,31 +33,28 @@ public class QHUI_NewCityHallAward : UIBase
 	{
 		SData_CityHallAffairs data = DataManager.Instance.data_CityHallAffairs;
 		labelAchievements.text = data.affairsInfo.curAchievements.ToString();
+		List<GameObject> rows = Common.GetCanUseItemList(rewardGrid.gameObject);
 		for (int i = 0; i < data.rewardsInfo.rewardList.Count; i++)
 		{
 			Sm_NewCityHallAffairsRewards reward = data.rewardsInfo.rewardList[i];
-			if (i == rewardList.Count)
-			{
-				GameObject copy = Instantiate(rewardCopy) as GameObject;
-				Common.AddChildToGameObject(rewardGrid.gameObject, copy);
-				UIEventListener.Get(copy).onClick = OnClickReward;
-				rewardList.Add(copy);
-			}
-			GameObject obj = rewardList[i];
+			GameObject obj = Common.GetNewItemObj<Transform>(rows, rewardGrid.gameObject, rewardCopy).gameObject;
+			UIEventListener.Get(obj).onClick = OnClickReward;
 			obj.name = i.ToString();
 			obj.transform.FindChild("LabelNeed").GetComponent<UILabel>().text = reward.needAchievements.ToString();
 			obj.transform.FindChild("LabelCount").GetComponent<UILabel>().text = "x" + reward.count;
 			obj.transform.FindChild("SpriteGot").gameObject.SetActive(reward.hasGet);
 		}
+		Common.UnActiveUnuseItem(rows);
 		rewardGrid.SetPosition();
 	}
 
 	void OnClickReward(GameObject obj)
 	{
-		Sm_NewCityHallAffairsRewards reward = DataManager.Instance.data_CityHallAffairs.rewardsInfo.rewardList[int.Parse(obj.name)];
+		int index = int.Parse(obj.name);
+		Sm_NewCityHallAffairsRewards reward = DataManager.Instance.data_CityHallAffairs.rewardsInfo.rewardList[index];
 		if (reward.hasGet || reward.needAchievements > DataManager.Instance.data_CityHallAffairs.affairsInfo.curAchievements)
 			return;
-		QHUI_NewCityHallAffairs.Send(Cm_NewCityHallAffairs.Action.GET_ONE_REWARDS, 0, int.Parse(obj.name));
+		QHUI_NewCityHallAffairs.Send(Cm_NewCityHallAffairs.Action.GET_ONE_REWARDS, 0, index);
 	}
 
 	public void OnClickGetAll()
