@@ -1,6 +1,7 @@
 // Stands in for the Unity player, the host's part: sets the Application paths, creates the boot
 // object of scene "Main" as Unity would, pumps frames, and reads the user's input from stdin:
-//   click PATH        a tap on the object at PATH (GameObject.Find)
+//   click PATH        a tap on the object at PATH (GameObject.Find); a step NAME[n] is the n-th
+//                     active child of that name (1 first), as `screen` lists them
 //   type PATH TEXT    types TEXT (one word) into the UIInput at PATH
 //   screen            prints the active objects with their label texts and sprite names
 //   wait SECONDS      lets the game run that long
@@ -10,6 +11,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -54,14 +56,14 @@ public static class Player
 					Console.Write(Screen());
 					break;
 				case "click":
-					GameObject target = parts.Length > 1 ? GameObject.Find(line.Substring(6).Trim()) : null;
+					GameObject target = parts.Length > 1 ? Find(line.Substring(6).Trim()) : null;
 					if (target == null) Console.WriteLine("no active object " + line.Substring(5).Trim());
 					else UICamera.Click(target);
 					break;
 				case "type":
 					int gap = line.LastIndexOf(' ');
 					string path = gap > 4 ? line.Substring(5, gap - 5).Trim() : string.Empty;
-					GameObject field = path.Length > 0 ? GameObject.Find(path) : null;
+					GameObject field = path.Length > 0 ? Find(path) : null;
 					UIInput uiInput = field != null ? field.GetComponent<UIInput>() : null;
 					if (uiInput == null) Console.WriteLine("no input at " + path);
 					else uiInput.value = line.Substring(gap + 1);
@@ -71,6 +73,33 @@ public static class Player
 					break;
 			}
 		}
+	}
+
+	/// <summary>GameObject.Find, where a step NAME[n] names the n-th active object of that name.</summary>
+	public static GameObject Find(string path)
+	{
+		string[] steps = path.Split('/');
+		int at = Array.FindIndex(steps, s => s.EndsWith("]") && s.Contains('['));
+		if (at < 0) return GameObject.Find(path);
+		Transform t = null;
+		if (at > 0)
+		{
+			GameObject parent = GameObject.Find(string.Join("/", steps, 0, at));
+			if (parent == null) return null;
+			t = parent.transform;
+		}
+		for (int i = at; i < steps.Length; i++)
+		{
+			string name = steps[i];
+			int n = 1, open = name.LastIndexOf('[');
+			if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n)) name = name.Substring(0, open);
+			Transform next = null;
+			foreach (Transform c in t == null ? UnityEngine.Object.FindObjectsOfType<Transform>() : t.Cast<Transform>().ToArray())
+				if (c.gameObject.activeInHierarchy && c.name == name && --n == 0) { next = c; break; }
+			if (next == null) return null;
+			t = next;
+		}
+		return t.gameObject;
 	}
 
 	/// <summary>One frame with the real time passed since the last one.</summary>

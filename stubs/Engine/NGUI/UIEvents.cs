@@ -286,6 +286,9 @@ public class UICamera : MonoBehaviour
 	public static void Click(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return;
+		// NGUI's raycast passes over a disabled collider
+		Collider collider = go.GetComponent<Collider>();
+		if (collider != null && !collider.enabled) return;
 		Vector3 p = go.transform.position;
 		lastHit = new RaycastHit { point = p };
 		currentTouch = new MouseOrTouch { pos = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f), current = go, pressed = go };
