@@ -32,9 +32,10 @@ namespace Servers
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
 			using (ServerHost host = ServerHost.Start(config))
 			{
-				// one account that already has a player in area 3, to go straight to the city
+				// two accounts that already have a player in area 3, to go straight to the city (the second one to chat with)
 				host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI");
-				Console.WriteLine("servers ready (config {0}); account demo/demo has a player; Ctrl+C stops them", config);
+				host.state.AddPlayer(host.state.AddAccount("ally", "ally"), 3, "Ally", 1, 2, "WEI");
+				Console.WriteLine("servers ready (config {0}); accounts demo/demo and ally/ally have a player; Ctrl+C stops them", config);
 				stop.WaitOne();
 			}
 			return 0;
