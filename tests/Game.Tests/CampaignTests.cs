@@ -8,7 +8,8 @@ using static TestGame;
 
 /// <summary>
 /// The campaign jobs, from a tap on the campaign building: the chapter map, a stage won to the win
-/// window (with a pause on the way) and back to the city, a sweep of a stage won with three stars,
+/// window (with a pause on the way, and a tap on the speed button that does nothing below level 3)
+/// and back to the city, a sweep of a stage won with three stars,
 /// a chapter's star box; a stage not yet cleared offers no sweep. Each test sets the player's
 /// campaign at the game server, which sends it to the client as after login, and sets it back.
 /// </summary>
@@ -86,6 +87,11 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => battle.isPause, 5), "the battle goes on");
 		Click(Camera + "QHUI_BattlePause(Clone)/ButtonContinue");
 		Assert.False(battle.isPause);
+		// below level 3 the speed button's collider is off: a tap changes nothing
+		float speed = Time.timeScale;
+		Click(Camera + "QHUI_BattleMainEX(Clone)/ButtonSpeedUp");
+		Assert.Equal(speed, Time.timeScale);
+		Assert.Null(GameObject.Find(Camera + "QHUI_BattleMainEX(Clone)/ButtonSpeedUp/X2"));
 
 		string win = Camera + "QHUI_Pve_BattleWin(Clone)/";
 		Assert.True(RunUntil(() => GameObject.Find(win + "ButtonContinue") != null, 90), "no win window");

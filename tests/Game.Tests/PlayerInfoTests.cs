@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using soldaNia.mProject.chatServer.protos;
 using static TestGame;
 
 /// <summary>
@@ -101,28 +100,9 @@ public class PlayerInfoTests
 	[Fact]
 	public void APlayerTappedInTheChatGoesOnTheBlacklist()
 	{
-		Servers.State state = game.host.state;
-		Servers.Player gil;
-		lock (state)
-		{
-			gil = state.AddPlayer(state.AddAccount("gil", "pw"), 3, "Gil", 1, 1, "WEI");
-			Sm_Chat_Pojo said = new Sm_Chat_Pojo { type = Cm_Chat.ChatType.WORLD, id = Servers.TcpServer.Bytes(gil.id), name = Servers.TcpServer.Bytes(gil.name), content = Servers.TcpServer.Bytes("hello from Gil"), serverId = 3 };
-			state.chats.Add(new Servers.Chat.Line { from = gil, pojo = said, seq = state.chats.Count > 0 ? state.chats[state.chats.Count - 1].seq + 1 : 1 });
-		}
+		Servers.Player gil = ChatTests.Speaker(game.host.state, "gil", "Gil", "hello from Gil");
 		Click(City + "ButtonChat");
-		Transform container = null;
-		QHUI_ChatItem line = null;
-		Assert.True(RunUntil(() =>
-		{
-			container = GameObject.Find(Camera + "QHUI_Chat(Clone)/ScrollView/Container")?.transform;
-			for (int i = 0; container != null && i < container.childCount; i++)
-			{
-				QHUI_ChatItem item = container.GetChild(i).GetComponent<QHUI_ChatItem>();
-				if (item != null && item.gameObject.activeInHierarchy && item.mData.playerId == gil.id) line = item;
-			}
-			return line != null;
-		}, 10), "Gil's line is not listed");
-		UICamera.Click(line.gameObject);
+		UICamera.Click(ChatTests.LineOf(gil).gameObject);
 		Assert.Equal("Gil", Text(Camera + "QHUI_Chat(Clone)/Tips/LabelPlayerName"));
 		Click(Camera + "QHUI_Chat(Clone)/Tips/ButtonShield");
 		Assert.True(Prompted("The player is blocked"));
