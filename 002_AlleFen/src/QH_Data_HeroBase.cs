@@ -37,6 +37,9 @@ public class QH_Data_HeroBase : QH_Data_Base
 	private int m_nEr_FragmentCount;
 	private List<Int2> m_arrayAddSoliderResource = new List<Int2>();
 	private List<string> m_arraySkillHead = new List<string>();
+	private string m_MightGrowth;
+	private string m_LeadershipGrowth;
+	private string m_WisdomGrowth;
 
 	public void ReadMemory(BinaryReader reader)
 	{
@@ -106,6 +109,9 @@ public class QH_Data_HeroBase : QH_Data_Base
 		{
 			m_arraySkillHead.Add(RuntimeCommon.ReadString(reader));
 		}
+		m_MightGrowth = RuntimeCommon.ReadString(reader);
+		m_LeadershipGrowth = RuntimeCommon.ReadString(reader);
+		m_WisdomGrowth = RuntimeCommon.ReadString(reader);
 	}
 
 	public int ID { get { return m_nId; } }
@@ -139,4 +145,8 @@ public class QH_Data_HeroBase : QH_Data_Base
 	public int Er_FragmentCount { get { return m_nEr_FragmentCount; } }
 	public List<Int2> AddSoliderResource { get { return m_arrayAddSoliderResource; } }
 	public List<string> SkillHead { get { return m_arraySkillHead; } }
+	// the growth formulas (of hero_lv and hero_class_lv) that SData_Hero.GenerateAttr finds by the HeroAttrType rows' AttrName
+	public string MightGrowth { get { return m_MightGrowth; } }
+	public string LeadershipGrowth { get { return m_LeadershipGrowth; } }
+	public string WisdomGrowth { get { return m_WisdomGrowth; } }
 }

@@ -1,21 +1,25 @@
 // Stands in for the game server's heroes and the tavern: heroes 260 -> 261 (SYNC_ALL; EQUIP and UNEQUIP of an equipment
 // item or a lieutenant, answered with the item's cell 160 and the hero; MANUAL_UPGRADE, one level for the exploit (4) of
-// the level's HeroExp row, up to the HeroLevelLimit row of the player's level; an unequip and a level also push the hero's
-// EQUIPCHANGED; UPGRADE_HERO_CLASS from class level 1, which takes the items of the hero's RisesClassConsume in the client's
-// HeroBase table), tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast
-// table and gives its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
+// the level's HeroExp row, up to the HeroLevelLimit row of the player's level; UPGRADE_HERO_CLASS from class level 1, which
+// takes the items of the hero's RisesClassConsume in the client's HeroBase table and answers the growths it changed;
+// UPGRADE_SKILL, one level of a hero's skill for the SkillExp row's count of the hero's SkillConsumeItemId, up to the
+// SkillBase row's Lr_CanNotAboveLevel; an unequip, a level, a class and a skill level also push the hero's EQUIPCHANGED),
+// tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast table and gives
+// its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
 // 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
 // (271). The equipment items and lieutenants are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot
 // holds it.
 using System.Collections.Generic;
+using AlleFen.Formula;
 using soldaNia.mProject.gameServer.protos;
 
 namespace Servers
 {
 	public partial class Player
 	{
-		// hero table id -> class level, worn equipment (equip type -> sId); hero fragments
+		// hero table id -> class level, worn equipment (equip type -> sId), skill levels (skill id -> level, 1 when missing); hero fragments
 		public readonly Dictionary<int, int> heroClasses = new Dictionary<int, int>();
+		public readonly Dictionary<int, Dictionary<int, int>> heroSkillLevels = new Dictionary<int, Dictionary<int, int>>();
 		public readonly Dictionary<int, Dictionary<int, int>> heroEquipment = new Dictionary<int, Dictionary<int, int>>();
 		public readonly Dictionary<int, int> heroFragments = new Dictionary<int, int>();
 	}
@@ -23,7 +27,7 @@ namespace Servers
 	public static class Heroes
 	{
 		// what a new player has: a sword (ItemTemplate_Equipment), the class stones of its first hero's upgrade, two
-		// lieutenants, exploit for hero levels, fragments of the tavern's hero
+		// lieutenants, exploit for hero levels, fragments of the tavern's hero, the skill books of a skill's first level
 		public static void Seed(Player player)
 		{
 			Bag.Add(player, 200001, 1, null);
@@ -34,6 +38,7 @@ namespace Servers
 			Bag.Add(player, 300002, 1, null);
 			player.resources[Exploit] = 1000;
 			player.heroFragments[420001] = 10;
+			player.items[100002] = 5;
 		}
 
 		public static void Register(TcpServer server)
@@ -128,6 +133,37 @@ namespace Servers
 					player.heroClasses[req.heroId] = classLevel + 1;
 					Mail.Grant(s, new Dictionary<int, int> { { cost[0], -cost[1] } });
 					reply.hero.Add(Hero(s, req.heroId));
+					for (int attr = 1; attr <= 3; attr++)
+					{
+						reply.attrChanges.Add(new Sm_HeroAttrChange
+						{
+							oldAttr = new Sm_Common_Battle_Attr { id = attr, value = Growth(req.heroId, attr, level, classLevel) },
+							newAttr = new Sm_Common_Battle_Attr { id = attr, value = Growth(req.heroId, attr, level, classLevel + 1) }
+						});
+					}
+				}
+			}
+			else if (req.action == Cm_Heros.Action.UPGRADE_SKILL)
+			{
+				reply.action = Sm_Heros.Action.RSEP_UPGRADE_SKILL;
+				reply.skillId = req.skillId;
+				int[] skills;
+				int skillLevel = SkillLevel(player, req.heroId, req.skillId), book = (int)Tables.Number("HeroBase", req.heroId, SkillConsumeItemCell), have;
+				long need = Tables.Number("SkillExp", skillLevel, 1);
+				player.items.TryGetValue(book, out have);
+				// refused: a skill not the hero's, at its cap, past the last SkillExp row, too few books
+				if (!s.server.state.heroSkills.TryGetValue(req.heroId, out skills) || System.Array.IndexOf(skills, req.skillId) < 0
+					|| skillLevel >= Bag.Formula(Tables.Rows("SkillBase")[req.skillId][SkillCapCell], "hero_lv", level) || need == 0 || have < need)
+				{
+					reply.resultCode = 1;
+				}
+				else
+				{
+					Dictionary<int, int> levels;
+					if (!player.heroSkillLevels.TryGetValue(req.heroId, out levels)) player.heroSkillLevels[req.heroId] = levels = new Dictionary<int, int>();
+					levels[req.skillId] = skillLevel + 1;
+					Mail.Grant(s, new Dictionary<int, int> { { book, (int)-need } });
+					reply.hero.Add(Hero(s, req.heroId));
 				}
 			}
 			else
@@ -137,8 +173,8 @@ namespace Servers
 			}
 			Log.Line("game", "<- 260 " + req.action + " " + req.heroId + ": " + reply.resultCode);
 			s.Send(261, reply);
-			// the hero info redraws a changed hero (its level, attributes, lieutenant slots) on this push, not on these replies
-			if ((req.action == Cm_Heros.Action.UNEQUIP || req.action == Cm_Heros.Action.MANUAL_UPGRADE) && reply.resultCode == 0)
+			// the hero info redraws a changed hero (its level, class, skills, attributes, lieutenant slots) on this push, not on these replies
+			if (req.action != Cm_Heros.Action.EQUIP && reply.resultCode == 0)
 			{
 				Sm_Heros changed = new Sm_Heros { action = Sm_Heros.Action.EQUIPCHANGED };
 				changed.hero.Add(Hero(s, req.heroId));
@@ -152,6 +188,26 @@ namespace Servers
 		{
 			int classLevel;
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
+		}
+
+		static int SkillLevel(Player player, int heroId, int skillId)
+		{
+			Dictionary<int, int> levels;
+			int level;
+			return player.heroSkillLevels.TryGetValue(heroId, out levels) && levels.TryGetValue(skillId, out level) ? level : 1;
+		}
+
+		// HeroBase cells: SkillConsumeItemId; MightGrowth, LeadershipGrowth, WisdomGrowth (HeroAttrType rows 1 to 3, formulas of
+		// hero_lv and hero_class_lv); SkillBase cell: Lr_CanNotAboveLevel (a formula of hero_lv)
+		const int SkillConsumeItemCell = 23, GrowthCell = 37, SkillCapCell = 10;
+
+		/// <summary>
+		/// A growth of the hero at a level and class, as the client's SData_Hero.GenerateAttr counts it from the HeroBase row.
+		/// </summary>
+		static int Growth(int heroId, int attr, int level, int classLevel)
+		{
+			string formula = Tables.Rows("HeroBase")[heroId][GrowthCell + attr - 1];
+			return (int)System.Math.Floor(new FormulaStringFx(formula).GetData(new Dictionary<string, float> { { "hero_lv", level }, { "hero_class_lv", classLevel } }));
 		}
 
 		// ItemTemplate_Lieutenant cells: BaseExp, UpgradeExp (the experience a level needs, a formula of equip_lv)
@@ -220,7 +276,7 @@ namespace Servers
 			int[] skills;
 			if (s.server.state.heroSkills.TryGetValue(heroId, out skills))
 			{
-				foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = 1 });
+				foreach (int skill in skills) hero.skillInfo.Add(new Sm_HeroSkillInfo { skillId = skill, skillLevel = SkillLevel(player, heroId, skill) });
 			}
 			Dictionary<int, int> worn;
 			if (player.heroEquipment.TryGetValue(heroId, out worn))

@@ -1,3 +1,4 @@
+using soldaNia.mProject.gameServer.protos;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -5,18 +6,39 @@ using static TestGame;
 /// <summary>
 /// The hero and tavern jobs, from the city: the hero button's team lists the player's heroes, a hero's
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
-/// its items, a lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, and
+/// its items and its levels raise its attributes by the growths of its class, a skill shows its info and
+/// rises for its skill books, with the prompt once they run out, a lieutenant goes into a hero's slot; a
+/// tap on the tavern recruits a hero for its money, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
 /// opens the pool, whose slot takes the fragments picked in the selection window.
 /// </summary>
 [Collection("game")]
-public class HeroTests
+public class HeroTests : System.IDisposable
 {
 	readonly GameSession game;
+	readonly int level;
 
 	public HeroTests(GameSession game)
 	{
 		this.game = game;
+		lock (game.host.state) level = game.player.heroes[101];
+	}
+
+	/// <summary>
+	/// The other tests find Liu Bei at the level he had (the barracks' troops may not pass it): a level taken
+	/// here is given back at the game server, and the client syncs its heroes again.
+	/// </summary>
+	public void Dispose()
+	{
+		lock (game.host.state)
+		{
+			if (game.player.heroes[101] == level) return;
+			game.player.heroes[101] = level;
+		}
+		NCM_Hero sync = new NCM_Hero();
+		sync.msg.action = Cm_Heros.Action.SYNC_ALL;
+		GameClient.Instance.SendMessage(sync);
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == level, 10), "the hero's level stays");
 	}
 
 	const string Camera = "QH UI Root/Camera/";
@@ -43,6 +65,17 @@ public class HeroTests
 		Assert.True(RunUntil(() => GameObject.Find(Info + "/Model/liubei(Clone)") != null, 10), "no hero info");
 	}
 
+	/// <summary>
+	/// The value the info's attribute list shows for an attribute, 0 when it is not listed.
+	/// </summary>
+	static int Attr(string name)
+	{
+		string[] names = Text(Info + "/Attr/ScrollView/LabelAttrName").Split('\n');
+		string[] values = Text(Info + "/Attr/ScrollView/LabelAttrValue").Split('\n');
+		int i = System.Array.IndexOf(names, name + ":");
+		return i < 0 ? 0 : int.Parse(values[i].Replace("[94cd12]", "").Split('[')[0]);
+	}
+
 	static void Close(UITYPE type, string path)
 	{
 		UIManager.Instance.CloseUIWindow(type);
@@ -53,14 +86,13 @@ public class HeroTests
 	public void AnItemOfTheBagIsEquippedOntoTheHero()
 	{
 		OpenHeroInfo();
-		Assert.Contains("Attack:\n", Text(Info + "/Attr/ScrollView/LabelAttrName"));
-		Assert.Contains("[94cd12]100[-]", Text(Info + "/Attr/ScrollView/LabelAttrValue"));
+		int attack = Attr("Attack");
 		Click(Info + "/Equips/Equip0");
 		Click(Camera + "QHUI_HeroEquipChange(Clone)/ScrollView/EquipChangeItem(Clone)/ButtonChange");
 		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].equipList.ContainsKey(1), 10), "the sword is not on the hero");
 		Assert.Equal("icon_item_200001", GameObject.Find(Info + "/Equips/Equip0/Item/SpriteIcon").GetComponent<UISprite>().spriteName);
 		// the sword's attack (30, and 5 a level) is added
-		Assert.Contains("[94cd12]135[-]", Text(Info + "/Attr/ScrollView/LabelAttrValue"));
+		Assert.Equal(attack + 35, Attr("Attack"));
 		Assert.Equal(101, DataManager.Instance.data_itemBag.GetSpecialItem(1).GetEquipHeroId());
 		lock (game.host.state) Assert.Equal(1, game.player.heroEquipment[101][1]);
 		Close(UITYPE.HEROINFO, Info);
@@ -72,14 +104,56 @@ public class HeroTests
 	{
 		OpenHeroInfo();
 		Assert.Equal("10/5", Text(Info + "/UpGrade/Bar/Label"));
+		int might = Attr("Might");
 		Click(Info + "/UpGrade/ButtonUpGrade");
 		string done = Camera + "QHUI_UpGradeComplete(Clone)";
 		Assert.True(RunUntil(() => GameObject.Find(done) != null, 10), "no upgrade result");
 		Assert.Equal("com_HeroForm_2", GameObject.Find(done + "/SpriteForm").GetComponent<UISprite>().spriteName);
+		// the growths the class changed, as the HeroBase row's formulas give them (Might's: 2 a class)
+		Assert.Equal("Might growth", Text(done + "/Attr0/LabelName"));
+		Assert.Equal("2", Text(done + "/Attr0/LabelLeft"));
+		Assert.Equal("4", Text(done + "/Attr0/LabelRight"));
+		// the info shows the new class and, by the doubled growth, the doubled Might
+		Assert.Equal("Class 2", Text(Info + "/LabelClassLevel"));
+		Assert.Equal(2 * might, Attr("Might"));
 		Assert.Equal(2, DataManager.Instance.data_HeroTeam.mHasHeroList[101].classLevel);
 		Assert.Equal(5, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
 		lock (game.host.state) Assert.Equal(5, game.player.items[100001]);
 		Click(done + "/ButtonClose");
+		Close(UITYPE.HEROINFO, Info);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void LevelsRaiseTheAttributesAndASkillRisesForItsBooksTillTheyRunOut()
+	{
+		OpenHeroInfo();
+		// a level adds the Might growth to Might, and three times that to the attack
+		int growth = Attr("Might growth"), might = Attr("Might"), attack = Attr("Attack");
+		for (int n = 1; n <= 2; n++)
+		{
+			Click(Info + "/ButtonLevelUp");
+			Assert.True(RunUntil(() => Attr("Might") == might + n * growth, 10), "no level " + n);
+		}
+		Assert.Equal(attack + 6 * growth, Attr("Attack"));
+
+		// Twin Swords: its info with its level's number; a level for the player's five skill books, then the prompt
+		Click(Info + "/Tabs/Skill");
+		string skill = Info + "/Skill/ScrollView/Grid/Skill1";
+		string tips = Camera + "QHUI_Tips(Clone)";
+		Click(skill + "/Icon");
+		Assert.True(RunUntil(() => Text(tips + "/Content/LabelContent") == "Whirls through up to three enemies for 210% of attack.", 5), "no skill info");
+		Close(UITYPE.TIP, tips);
+		Assert.Equal("5", Text(Info + "/Skill/Cost/Label"));
+		Click(skill + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Text(skill + "/Level/Label") == "2", 10), "no skill level");
+		Assert.Equal("[ff0000]0", Text(Info + "/Skill/Cost/Label"));
+		int books;
+		lock (game.host.state) game.player.items.TryGetValue(100002, out books);
+		Assert.Equal(0, books);
+		Click(skill + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Prompted("Not enough skill books"), 5), "no prompt");
+		Assert.Equal("2", Text(skill + "/Level/Label"));
 		Close(UITYPE.HEROINFO, Info);
 		Close(UITYPE.HEROTEAM, Team);
 	}
