@@ -42,6 +42,7 @@ public class SceneCityMain : SceneAIBase
 			
 		// 消息订阅
 		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, OnReceiveResidenceInfo);
+		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_SAWMILLS, OnReceiveSawmillInfo);
 		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
 		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
 		GGameMsgProcess.Instance.AddMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
@@ -60,6 +61,7 @@ public class SceneCityMain : SceneAIBase
 	{
 		// 取消订阅
 		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESIDENCES, OnReceiveResidenceInfo);
+		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_SAWMILLS, OnReceiveSawmillInfo);
 		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_RESOURCE_POINT, OnReceiveResourceInfo);
 		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_PLAYER, OnReceivePlayerInfo);
 		GGameMsgProcess.Instance.DeleteMsgNotify((int)GMessageDefine.MsgTypeGameServer.SM_HERO_OF_ROAD, OnReceiveHeroRoadInfo);
@@ -719,6 +721,17 @@ public class SceneCityMain : SceneAIBase
 					CityBuilding.buildingList[id].RefreshBuilding();	
 				}
 			}
+		}
+	}
+
+	// The sawmill's gather ends as the residence's does.
+	public void OnReceiveSawmillInfo(GTCPMessage message)
+	{
+		var nsmSawmill = message as NSMWoodMaker;
+
+		if (nsmSawmill.msg.action == Sm_Sawmills.Action.RESP_REVENUE)
+		{
+			OnGainBuildingResource(nsmSawmill.msg.isSuccess, nsmSawmill.msg.sawmillPojo[0].buildingId);
 		}
 	}
 

@@ -5,8 +5,8 @@
 // ResourceProduce rows make it, added to the player's money or wood), and the city hall's affairs 540 -> 541 (SYNC_ALL,
 // ANSWER: the NewCityHallGrade row of the question's grade gives its achievements, REFRESH, GET_ONE_REWARDS and
 // GET_ALL_CAN_GET_REWARDS: a reward whose achievements are reached), and the barracks 480 -> 481 (SYNC_ALL; UP_SOLDIER_LEVEL:
-// a hero's troops, the NewBarrracks row of its HeroBase InitSolider, rise a level below the hero's for an upgrade order,
-// with the hero sent again, 261).
+// a hero's troops, the NewBarrracks row of its HeroBase InitSolider, rise a level below the hero's for an upgrade order
+// and the money of that row's UpdateNeedResource, with the hero sent again, 261).
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
@@ -32,6 +32,8 @@ namespace Servers
 		// the cells of a Building row where its Type, Cost_Money x5 and Cost_Time x5 are
 		public const int TypeCell = 3, MoneyCell = 23, SecondsCell = 35;
 		public const int Storehouse = 2, Sawmill = 3;
+		// the cell of a NewBarrracks row where its UpdateNeedResource (money, of Level) is
+		const int CostCell = 13;
 		// the storehouse keeps this much money, wood and stone a level
 		const int StorePerLevel = 50000;
 
@@ -104,7 +106,7 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// UP_SOLDIER_LEVEL: refused for a hero not had, troops at their hero's level or no order left.
+		/// UP_SOLDIER_LEVEL: refused for a hero not had, troops at their hero's level, no order left or too little money.
 		/// </summary>
 		static void Barracks(Session s, Cm_NewBarracks req)
 		{
@@ -113,12 +115,14 @@ namespace Servers
 			if (req.action == Cm_NewBarracks.Action.UP_SOLDIER_LEVEL)
 			{
 				int heroLevel;
-				int level = Soldier(player, req.heroId).soliderLevel;
-				if (!player.heroes.TryGetValue(req.heroId, out heroLevel) || level >= heroLevel || player.upgradeOrders <= 0) reply.resultCode = 1;
+				Sm_Hero_Solider soldier = Soldier(player, req.heroId);
+				int level = soldier.soliderLevel, cost = Bag.Formula(Tables.Rows("NewBarrracks")[soldier.soliderId][CostCell], "Level", level);
+				if (!player.heroes.TryGetValue(req.heroId, out heroLevel) || level >= heroLevel || player.upgradeOrders <= 0 || Bag.Resource(player, Bag.Money) < cost) reply.resultCode = 1;
 				else
 				{
 					player.soldierLevels[req.heroId] = level + 1;
 					player.upgradeOrders--;
+					Mail.Grant(s, new Dictionary<int, int> { { Bag.Money, -cost } });
 					Sm_Heros hero = new Sm_Heros { action = Sm_Heros.Action.HERO_SYNC };
 					hero.hero.Add(Heroes.Hero(s, req.heroId));
 					s.Send(261, hero);
@@ -188,7 +192,7 @@ namespace Servers
 			}
 			if (Type(id) == Sawmill)
 			{
-				Sm_Sawmills reply = new Sm_Sawmills { action = Sm_Sawmills.Action.RESP_REVENUE, resultCode = output > 0 ? 0 : 1 };
+				Sm_Sawmills reply = new Sm_Sawmills { action = Sm_Sawmills.Action.RESP_REVENUE, resultCode = output > 0 ? 0 : 1, isSuccess = output > 0 };
 				reply.sawmillPojo.Add(new Sm_SawmillPojo { buildingId = id, revenueResourceNum = output });
 				s.Send(371, reply);
 			}
