@@ -32,8 +32,8 @@ namespace Servers
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
 			using (ServerHost host = ServerHost.Start(config))
 			{
-				// one account that already has a player in area 3, to go straight to the city
-				host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI");
+				// one account that already has a player in area 3, to go straight to the city; a text mail beside its welcome mail
+				Mail.Give(host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI"), new Letter { title = "Orders", sender = "General", content = "Hold the gate." });
 				Console.WriteLine("servers ready (config {0}); account demo/demo has a player; Ctrl+C stops them", config);
 				stop.WaitOne();
 			}
