@@ -4,9 +4,10 @@ using static TestGame;
 
 /// <summary>
 /// The city's jobs by taps on its buildings: a residence's output, as the game server works it out from the client's
-/// ResourceProduce rows, gathered into the money shown; the city hall's affairs, where an answer brings achievements,
-/// and its rewards, taken once the achievements reach them; the barracks, listing the heroes and, for one, its troops as
-/// the client's NewBarrracks row makes them, whose upgrade is refused while they are at their hero's level.
+/// ResourceProduce rows, gathered into the money shown; a sawmill's wood gathered, after which a tap opens its window;
+/// the city hall's affairs, where an answer brings achievements, and its rewards, taken once the achievements reach them;
+/// the barracks, listing the heroes and, for one, its troops as the client's NewBarrracks row makes them, whose upgrade is
+/// refused while they are at their hero's level and, once the hero has risen, takes the money the row's cost shows.
 /// </summary>
 [Collection("game")]
 public class CityTests
@@ -21,11 +22,16 @@ public class CityTests
 	const string Camera = "QH UI Root/Camera/";
 	const string City = "CityMainAI(Clone)/gongnengjianzhu/";
 	const string Money = Camera + "QHUI_CityMain(Clone)/Resources/Money/Label";
+	const string Wood = Camera + "QHUI_CityMain(Clone)/Resources/Wood/Label";
 	const string Resource = Camera + "QHUI_CityResourceBuilding(Clone)";
 	const string Affairs = Camera + "QHUI_NewCityHallAffairs(Clone)";
 	const string Award = Camera + "QHUI_NewCityHallAward(Clone)";
 	const string Barracks = Camera + "QHUI_Barrack(Clone)";
 	const string Detail = Camera + "QHUI_BarrackSoldierDetail(Clone)";
+	const string LevelUp = Camera + "QHUI_CityBuildingLevelUp(Clone)";
+	const string Info = Camera + "QHUI_HeroInfo(Clone)";
+	// the money shown above a window
+	const string Bar = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
 	[Fact]
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
@@ -53,6 +59,29 @@ public class CityTests
 	}
 
 	[Fact]
+	public void TheSawmillsGatherEndsSoATapOpensItsWindow()
+	{
+		long wood;
+		lock (game.host.state)
+		{
+			wood = game.player.resources[6];
+			game.player.producingSince[3] = Servers.State.Now() - 3600 * 1000L;
+		}
+		Click(City + "3");
+		Assert.True(RunUntil(() => Text(Wood) == (wood + 600).ToString() || GameObject.Find(Resource) != null, 10), "the wood shows " + Text(Wood));
+		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
+		Assert.True(RunUntil(() => Text(Wood) == (wood + 600).ToString(), 10), "the wood shows " + Text(Wood));
+
+		// the gather is over: a tap opens the sawmill's window, and its upgrade
+		Click(City + "3");
+		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no sawmill window");
+		Click(Resource + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Text(LevelUp + "/LabelName") == "Sawmill", 10), "no level-up window");
+		Close(LevelUp);
+		Close(Resource);
+	}
+
+	[Fact]
 	public void TheCityHallsAffairsBringAchievementsAndTheirRewards()
 	{
 		Click(City + "1");
@@ -76,7 +105,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void TheBarracksShowAHerosTroops()
+	public void TheBarracksShowAHerosTroopsWhoseUpgradeTakesItsCost()
 	{
 		Click(City + "11");
 		string hero = Barracks + "/ScrollView/Grid/HeroItem0000 heroId:101";
@@ -96,5 +125,26 @@ public class CityTests
 		Click(Detail + "/ButtonClose");
 		Click(Barracks + "/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Barracks) == null && GameObject.Find(Detail) == null, 5), "the windows stay");
+
+		// the hero rises a level for exploit (Liu Bei is the team's first card); then the troops' upgrade takes its cost
+		string list = Camera + "QHUI_CityMain(Clone)/FuncList/";
+		if (GameObject.Find(list + "GridVertical/ButtonHero") == null) Click(list + "ButtonBRArrow");
+		Click(list + "GridVertical/ButtonHero");
+		Click(Camera + "QHUI_HeroTeam(Clone)/HeroList/HeroItem(Clone)");
+		Click(Info + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == 2, 10), "the hero did not rise");
+		Close(Info);
+		Close(Camera + "QHUI_HeroTeam(Clone)");
+		long money;
+		lock (game.host.state) money = game.player.resources[1];
+		Click(City + "11");
+		Click(hero);
+		Assert.True(RunUntil(() => Text(Detail + "/Upgrade/Money/Label") == "100", 10), "no troops");
+		Click(Detail + "/Upgrade/ButtonUpgrade");
+		Assert.True(RunUntil(() => Text(Detail + "/Soldier/LabelLevel") == "Lv.2" && Text(Bar) == (money - 100).ToString(), 10), "the money shows " + Text(Bar));
+		Assert.Equal("200", Text(Detail + "/Upgrade/Money/Label"));
+		lock (game.host.state) Assert.Equal(money - 100, game.player.resources[1]);
+		Close(Detail);
+		Close(Barracks);
 	}
 }

@@ -5,7 +5,8 @@ using static TestGame;
 /// <summary>
 /// The trial tower's jobs from the city's tower (building 18): the floor's defender is fought, the
 /// battle made and played, the won floor's reward taken, and the tower then shows the next floor;
-/// its shop sells goods for the tower's points and refuses goods that cost more than the player has.
+/// its shop sells goods for the tower's points and refuses goods that cost more than the player has;
+/// its rule button shows the rule the TrialTowerConfig row names.
 /// </summary>
 [Collection("game")]
 public class TowerTests
@@ -60,6 +61,17 @@ public class TowerTests
 		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(102) == points + 50, 10), "no points");
 		lock (game.host.state) Assert.Equal(points + 50, player.resources[102]);
 		Click(reward + "/ButtonClose");
+		Close(Tower);
+	}
+
+	[Fact]
+	public void TheRuleButtonShowsTheTowersRule()
+	{
+		string rule = GameSession.Camera + "QHUI_CommonRule(Clone)";
+		OpenTower();
+		Click(Tower + "/ButtonRule");
+		Assert.True(RunUntil(() => Text(rule + "/LabelContent") == "Beat a floor's defender, then its reward box gives the floor's reward and opens the next floor. Tower points buy the shop's goods.", 10), "no rule");
+		Close(rule);
 		Close(Tower);
 	}
 
