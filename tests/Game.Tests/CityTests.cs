@@ -33,26 +33,33 @@ public class CityTests
 	// the money shown above a window
 	const string Bar = Camera + "QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
 
+	/// <summary>
+	/// An hour of output waits, however long the tests before took: 600 an hour at level 1, in ticks of a minute; the tap
+	/// gathers it into the resource shown, or opens the building's window (after a mission's go to a building) whose
+	/// gather button does. With nothing left to gather, a tap then opens the building's window.
+	/// </summary>
+	void GatherAnHour(int building, int resource, string shown)
+	{
+		long had;
+		lock (game.host.state)
+		{
+			had = game.player.resources[resource];
+			game.player.producingSince[building] = Servers.State.Now() - 3600 * 1000L;
+		}
+		Click(City + building);
+		Assert.True(RunUntil(() => Text(shown) == (had + 600).ToString() || GameObject.Find(Resource) != null, 10), "it shows " + Text(shown));
+		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
+		Assert.True(RunUntil(() => Text(shown) == (had + 600).ToString(), 10), "it shows " + Text(shown));
+		lock (game.host.state) Assert.Equal(had + 600, game.player.resources[resource]);
+
+		Click(City + building);
+		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no window of building " + building);
+	}
+
 	[Fact]
 	public void TappingTheResidenceGathersItsTaxesIntoTheMoneyShown()
 	{
-		long money;
-		// an hour of output waits, however long the tests before took: 600 an hour at level 1, in ticks of a minute; the tap gathers it, or opens
-		// the residence's window (after a mission's go to a building) whose gather button does
-		lock (game.host.state)
-		{
-			money = game.player.resources[1];
-			game.player.producingSince[7] = Servers.State.Now() - 3600 * 1000L;
-		}
-		Click(City + "7");
-		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString() || GameObject.Find(Resource) != null, 10), "the money shows " + Text(Money));
-		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
-		Assert.True(RunUntil(() => Text(Money) == (money + 600).ToString(), 10), "the money shows " + Text(Money));
-		lock (game.host.state) Assert.Equal(money + 600, game.player.resources[1]);
-
-		// with nothing left to gather, a tap opens the residence's window
-		Click(City + "7");
-		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no residence window");
+		GatherAnHour(7, 1, Money);
 		Assert.Equal("600", Text(Resource + "/Speed/Label"));
 		Assert.Equal("1000", Text(Resource + "/MaxStore/Label"));
 		Close(Resource);
@@ -61,20 +68,7 @@ public class CityTests
 	[Fact]
 	public void TheSawmillsGatherEndsSoATapOpensItsWindow()
 	{
-		long wood;
-		lock (game.host.state)
-		{
-			wood = game.player.resources[6];
-			game.player.producingSince[3] = Servers.State.Now() - 3600 * 1000L;
-		}
-		Click(City + "3");
-		Assert.True(RunUntil(() => Text(Wood) == (wood + 600).ToString() || GameObject.Find(Resource) != null, 10), "the wood shows " + Text(Wood));
-		if (GameObject.Find(Resource) != null) Click(Resource + "/ButtonGain");
-		Assert.True(RunUntil(() => Text(Wood) == (wood + 600).ToString(), 10), "the wood shows " + Text(Wood));
-
-		// the gather is over: a tap opens the sawmill's window, and its upgrade
-		Click(City + "3");
-		Assert.True(RunUntil(() => Text(Resource + "/Store/Label") == "0", 10), "no sawmill window");
+		GatherAnHour(3, 6, Wood);
 		Click(Resource + "/ButtonLevelUp");
 		Assert.True(RunUntil(() => Text(LevelUp + "/LabelName") == "Sawmill", 10), "no level-up window");
 		Close(LevelUp);
