@@ -32,8 +32,8 @@ namespace Servers
 			Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
 			using (ServerHost host = ServerHost.Start(config))
 			{
-				// two accounts that already have a player in area 3, to go straight to the city (the second one to chat with)
-				host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI");
+				// two accounts that already have a player in area 3, to go straight to the city (the second one to chat with); a text mail beside demo's welcome mail
+				Mail.Give(host.state.AddPlayer(host.state.AddAccount("demo", "demo"), 3, "Demo", 1, 1, "WEI"), new Letter { title = "Orders", sender = "General", content = "Hold the gate." });
 				host.state.AddPlayer(host.state.AddAccount("ally", "ally"), 3, "Ally", 1, 2, "WEI");
 				Console.WriteLine("servers ready (config {0}); accounts demo/demo and ally/ally have a player; Ctrl+C stops them", config);
 				stop.WaitOne();
