@@ -372,7 +372,7 @@ public static class GameCommon
 	}
 
 	/// <summary>
-	/// Short of premium currency: the recharge offer. Short of money or stamina: the buy window.
+	/// Short of premium currency: the recharge offer. Short of money: its prompt. Short of stamina: the buy window.
 	/// Anything else: a prompt naming the resource.
 	/// </summary>
 	public static void PushPromptResourceNotEnough (RESOURCE_TYPE type)
@@ -425,12 +425,12 @@ public static class GameCommon
 	}
 
 	/// <summary>
-	/// The client has no money shop window; money comes through premium currency, so this is the
-	/// recharge offer.
+	/// The client has no money shop window: short of money, the prompt says so, with the key the
+	/// equipment reinforce window names for it.
 	/// </summary>
 	public static void PushPromptMoneyBuy ()
 	{
-		PushPromptRechargeVip (DataManager.Instance.data_player.vipLevel);
+		UIManager.Instance.PushPrompt (LanguageManager.GetValue ("Common.Notice_EquipEnhance_Err01"));
 	}
 
 	/// <summary>

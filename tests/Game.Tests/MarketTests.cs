@@ -6,7 +6,7 @@ using static TestGame;
 /// The market and stamina buying, from the city by taps: the market building opens the market,
 /// which lists the goods the game server stocks; a bought good enters the bag and its price leaves
 /// the money shown; a restock takes vip money and stocks the goods again; the add-stamina button
-/// opens the stamina buy. Too little money shows the code's prompt and changes nothing.
+/// opens the stamina buy. Too little money shows the prompt that money is short and changes nothing.
 /// </summary>
 [Collection("game")]
 public class MarketTests
@@ -81,9 +81,7 @@ public class MarketTests
 		int silk = DataManager.Instance.data_itemBag.GetNormalItemNum(21601);
 
 		Click(Window + "Detail/ButtonBuy");
-		Assert.True(RunUntil(() => GameObject.Find(Confirm + "Grid/Button0001") != null, 5), "no prompt");
-		Assert.Equal("Recharge", Text(Confirm + "Grid/Button0000/Label"));
-		Click(Confirm + "Grid/Button0001");
+		Assert.True(RunUntil(() => Prompted("Not enough money"), 5), "no prompt");
 		RunUntil(() => false, 1);
 		Assert.Equal("200", Text(Goods + "item0001/Content/LabelCount"));
 		Assert.Equal(silk, DataManager.Instance.data_itemBag.GetNormalItemNum(21601));
