@@ -52,8 +52,7 @@ public class QHUI_Market : UIBase
 
 	public override void OnStart()
 	{
-		// Sync is requested before the base start, so controller data may still be on its way when
-		// the first refresh flag is read in Update.
+		// Sync is requested before the base start; the merchants come with its reply.
 		if (QHUICtrl_Market.Instance.IsNeedRequest)
 		{
 			QHUICtrl_Market.Instance.SysnAll();
@@ -62,9 +61,9 @@ public class QHUI_Market : UIBase
 		base.OnStart();
 
 		curBsmanId = QHUICtrl_Market.Instance.FirstBsmanId;
-		// Raising the flag here makes the first Update rebuild every tab, even if no sync was
-		// needed.
-		QHUICtrl_Market.Instance.IsNeedRefresh = true;
+		// With the merchants at hand the first Update rebuilds every tab; while their sync is on its
+		// way, its reply raises the flag once they are in.
+		QHUICtrl_Market.Instance.IsNeedRefresh = !QHUICtrl_Market.Instance.IsNeedRequest;
 		isInitialized = true;
 		qh_Bsman_Grid = bsmanTabGrid.GetComponent<QH_Grid>();
 		QHUICtrl_Market.Instance.isHaveNewItem = false;
