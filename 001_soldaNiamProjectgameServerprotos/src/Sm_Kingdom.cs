@@ -6,7 +6,7 @@ namespace soldaNia.mProject.gameServer.protos
 
 {
     /// <summary>
-    /// Country war state: the enemies met, the own team, the countries' scores and rewards.
+    /// Country war state: the enemies met, the own team, the countries' scores and rewards, the player's forage.
     /// </summary>
     [Serializable, ProtoContract(Name=@"Sm_Kingdom")]
     public class Sm_Kingdom : IExtensible
@@ -41,6 +41,12 @@ namespace soldaNia.mProject.gameServer.protos
         public List<Sm_Kingdom_Reward> rewards
         {
             get { return _rewards; }
+        }
+        private int _food = default(int);
+        [DefaultValue(default(int))]
+        [ProtoMember(6, IsRequired = false, Name=@"food", DataFormat = DataFormat.TwosComplement)]
+        public int food
+        {get { return _food; }set { _food = value; }
         }
         private IExtension extensionObject;
         

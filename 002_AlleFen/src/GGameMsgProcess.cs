@@ -1665,6 +1665,11 @@ public class GGameMsgProcess : GTCPMsgProcess
         {
             ctrl.countryScore = msg.msg.countryScores;
         }
+        ctrl.foragenumber = msg.msg.food;
+        if (UIManager.Instance.IsOpen(UITYPE.CountryWar))
+        {
+            UIManager.Instance.GetWindowScript<QHUI_CountryWar>(UITYPE.CountryWar).UpdateForage();
+        }
     }
 
     /// <summary>

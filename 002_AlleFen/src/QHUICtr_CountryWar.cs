@@ -33,8 +33,9 @@ public class QHUICtr_CountryWar
     public List<Sm_Kingdom_CountryScore> countryScore;
     public bool battleResult;
 
+    // the player's forage, as the king's war messages carry it; its cap, KingdomsWarConfig row 3
     public int foragenumber;
-    public int foragesuperior;
+    public int foragesuperior = int.Parse(TableManager.Instance.KingdomsWarConfig.GetElement(3).Config);
     public int myLangYan;
     public int langYanmaxprogress;
     public bool iscountryReward;

@@ -12,7 +12,8 @@
 // player's state (at first the unranked one), ranked after them. The post shop (SYNC_GOODS, answered as the reply the
 // shop draws; POINTEXCHANGE, then the shop's goods again) sells each CountryBattlePostMarketGoods row's FixedDrop item,
 // DropCount of it, once for its GameMoney in post points (105). The king's war 462 -> 463 (its reward buttons' REWARD,
-// REWARD_COUNTRY): answered with no reward, as the war has no state here.
+// REWARD_COUNTRY): answered with no reward, as the war has no state here; BUY_FOOD buys a KingdomsWarFodder row's Fodder
+// for its Money in vip money. Every answer carries the player's forage.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using Side = soldaNia.mProject.gameServer.protos.Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide;
@@ -30,6 +31,8 @@ namespace Servers
 		// the cities whose battle was looked at once; the shop's and the post shop's goods bought (their idx)
 		public readonly HashSet<int> countryBattlesSeen = new HashSet<int>();
 		public readonly List<int> countryGoods = new List<int>(), postGoods = new List<int>();
+		// the king's war: the forage bought
+		public int forage;
 	}
 
 	public static class Country
@@ -38,6 +41,8 @@ namespace Servers
 		public const int PostPoints = 105;
 		// CountryBattlePostMarketGoods cells: the item, its count, its price
 		const int PostItemCell = 1, PostCountCell = 2, PostPriceCell = 7;
+		// KingdomsWarFodder cells: the forage a row gives, its price in vip money
+		const int FodderCell = 1, FodderPriceCell = 2;
 
 		/// <summary>
 		/// What a new player starts with: country points for the shop, post points for the post shop.
@@ -52,7 +57,25 @@ namespace Servers
 		{
 			server.On(460, (s, body) => { if (Game.Online(s, 460)) Answer(s, TcpServer.Parse<Cm_CountryWar>(body)); });
 			server.On(500, (s, body) => { if (Game.Online(s, 500)) Posts(s, TcpServer.Parse<Cm_CountryWarPost>(body)); });
-			server.On(462, (s, body) => { if (Game.Online(s, 462)) s.Send(463, new Sm_Kingdom()); });
+			server.On(462, (s, body) => { if (Game.Online(s, 462)) King(s, TcpServer.Parse<Cm_Kingdom>(body)); });
+		}
+
+		static void King(Session s, Cm_Kingdom req)
+		{
+			Sm_Kingdom reply = new Sm_Kingdom();
+			if (req.action == Cm_Kingdom.Action.BUY_FOOD)
+			{
+				long price = Tables.Number("KingdomsWarFodder", req.foodId, FodderPriceCell);
+				if (!Tables.Rows("KingdomsWarFodder").ContainsKey(req.foodId) || Bag.Resource(s.player, Bag.Gold) < price) reply.resultCode = 1;
+				else
+				{
+					Mail.Grant(s, new Dictionary<int, int> { { Bag.Gold, (int)-price } });
+					s.player.forage += (int)Tables.Number("KingdomsWarFodder", req.foodId, FodderCell);
+				}
+			}
+			reply.food = s.player.forage;
+			Log.Line("game", "<- 462 " + req.action + " " + req.foodId + ": " + reply.resultCode);
+			s.Send(463, reply);
 		}
 
 		static void Answer(Session s, Cm_CountryWar req)

@@ -7,8 +7,9 @@ using static TestGame;
 /// takes the player into the country battle's map; there a team is made of the player's heroes and listed, marches on
 /// a neighbouring city another country holds, and that city's battle ends in the result window the server's answer
 /// fills, or the team retreats from it; the team edit window dismisses a team; the shop sells goods for country
-/// points; the post window lists the posts, who holds them and the player's own; back to the city by the main
-/// window's return.
+/// points, not one dearer than the points left; the post window lists the posts, who holds them and the player's
+/// own; back to the city by the main window's return. The country war window's forage shop sells forage for gold
+/// up to its cap.
 /// </summary>
 [Collection("game")]
 public class CountryTests
@@ -121,8 +122,44 @@ public class CountryTests
 		Assert.Equal("Silk", Text(Shop + "ScrollView/Grid/0000/LabelName"));
 		Assert.Equal("50", Text(Shop + "BuyZone/LabelCost"));
 		Buy(game, 103, 50, 21601, 5, Shop + "BuyZone/ButtonBuy", Shop + "ScrollView/Grid/0000/Bought");
+		// the next good costs more than the points left
+		Click(Shop + "ScrollView/Grid/0001");
+		Assert.True(RunUntil(() => Text(Shop + "BuyZone/LabelCost") == "80", 5), "the cost shows " + Text(Shop + "BuyZone/LabelCost"));
+		Click(Shop + "BuyZone/ButtonBuy");
+		Assert.True(RunUntil(() => Prompted("Not enough country points"), 5), "no prompt");
+		lock (game.host.state) Assert.Equal(50, game.player.resources[103]);
 		Click(Shop + "ButtonClose");
 		Leave();
+	}
+
+	[Fact]
+	public void TheForageShopSellsForageForGoldUpToItsCap()
+	{
+		const string War = GameSession.Camera + "QHUI_CountryWar(Clone)/";
+		const string Forage = GameSession.Camera + "QHUI_ForageShop(Clone)/";
+		int gold = DataManager.Instance.data_playerResource.GetResourceNum(2);
+		Click("CityMainAI(Clone)/gongnengjianzhu/22");
+		Assert.True(RunUntil(() => Text(War + "Open/LabelForage") == "0/500", 5), "the forage shows " + Text(War + "Open/LabelForage"));
+		Click(War + "Open/ButtonAddForage");
+		Assert.True(RunUntil(() => GameObject.Find(Forage + "Grid").transform.childCount == 2, 5), "no forage listed");
+		UICamera.Click(GameObject.Find(Forage + "Grid").transform.GetChild(1).gameObject);
+		const string Confirm = GameSession.Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/";
+		Assert.True(RunUntil(() => Text(Confirm + "LabelDescribe") == "Spend 45 gold for 500 forage?", 5), "no confirm");
+		Click(Confirm + "Grid/Button0000");
+		Assert.True(RunUntil(() => Text(War + "Open/LabelForage") == "500/500", 10), "the forage shows " + Text(War + "Open/LabelForage"));
+		Assert.Equal(gold - 45, DataManager.Instance.data_playerResource.GetResourceNum(2));
+		lock (game.host.state)
+		{
+			Assert.Equal(500, game.player.forage);
+			Assert.Equal(gold - 45, game.player.resources[2]);
+		}
+		// at the cap no more is sold
+		UICamera.Click(GameObject.Find(Forage + "Grid").transform.GetChild(0).gameObject);
+		Assert.True(RunUntil(() => Prompted("Your forage is at its cap."), 5), "no prompt");
+		lock (game.host.state) Assert.Equal(500, game.player.forage);
+		Click(Forage + "ButtonClose");
+		Click(War + "Common/ButtonReturn");
+		Assert.True(RunUntil(() => GameObject.Find(War) == null, 5), "the country war window stays");
 	}
 
 	[Fact]
