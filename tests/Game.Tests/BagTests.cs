@@ -9,7 +9,8 @@ using static TestGame;
 /// the player's items from the game server's state; using a supply box gives its money and star stone,
 /// selling a wash stone lowers its count and raises the money. At the forge (the city's blacksmith,
 /// building 5) reinforcing the blade takes its cost and raises its level, the armour's cost is more
-/// than the player has: the recharge prompt shows and nothing changes; the furnace decomposes the boots.
+/// than the player has: the prompt says money is short and nothing changes; the furnace decomposes the
+/// boots; the shard forge forges the blade from its shards, whose count falls by those it used.
 /// </summary>
 [Collection("game")]
 public class BagTests
@@ -146,8 +147,8 @@ public class BagTests
 		Assert.True(RunUntil(() => Text(Money) == (money - 100).ToString(), 10), "the money shows " + Text(Money));
 		lock (game.host.state)
 		{
-			Servers.Gear blade = game.player.gear.Values.First(g => g.templateId == 30001);
-			Assert.Equal(1, blade.level);
+			// the shard forge may have made a second blade
+			Assert.Contains(game.player.gear.Values, g => g.templateId == 30001 && g.level == 1);
 			Assert.Equal(money - 100, game.player.resources[1]);
 		}
 		CloseForge();
@@ -162,9 +163,7 @@ public class BagTests
 		Assert.True(RunUntil(() => Text(Forge + "ItemShow/LabelName") == "Dragon Armour", 5));
 		Assert.Equal("[ff0000]50000[-]", Text(Forge + "ItemShow/Slide/Reinforce/LabelCostValue"));
 		Click(Forge + "ItemShow/Slide/Reinforce/ButtonReinforce");
-		string prompt = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/";
-		Assert.True(RunUntil(() => GameObject.Find(prompt + "LabelDescribe") != null, 5), "no prompt");
-		Assert.StartsWith("Not enough", Text(prompt + "LabelDescribe"));
+		Assert.True(RunUntil(() => Prompted("Not enough money"), 5), "no prompt");
 		RunUntil(() => false, 0.5f);
 		Assert.Equal("Lv.0\nGrade 5\n", Text(Forge + "ItemShow/LabelSimpleDesc"));
 		Assert.Equal(money, Gold());
@@ -172,8 +171,6 @@ public class BagTests
 		{
 			Assert.Equal(0, game.player.gear.Values.First(g => g.templateId == 30002).level);
 		}
-		Click(prompt + "Grid/Button0001");
-		Assert.True(RunUntil(() => GameObject.Find(prompt + "LabelDescribe") == null, 5), "the prompt stays");
 		CloseForge();
 	}
 
@@ -198,6 +195,30 @@ public class BagTests
 		Click(got + "ButtonOk");
 		Assert.Null(GameObject.Find(Camera + "QHUI_BlackSmith_FurnaceItem(Clone)"));
 		Click(furnace + "ButtonClose");
+		Click(Smith + "ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Blacksmith(Clone)") == null, 5), "the blacksmith stays");
+	}
+
+	[Fact]
+	public void ForgingTheBladeFromItsShardsTakesThemAndTheirMoney()
+	{
+		int money = Gold(), blades;
+		lock (game.host.state) blades = game.player.gear.Values.Count(g => g.templateId == 30001);
+		Click("CityMainAI(Clone)/gongnengjianzhu/5");
+		Click(Smith + "ButtonFragment");
+		string forge = Camera + "QHUI_BlackSmith_Fragment(Clone)/Forge/Content/";
+		Assert.True(RunUntil(() => Text(forge + "LabelFragmentNum") == "6/5", 5), "the shards show " + Text(forge + "LabelFragmentNum"));
+		Assert.Equal("200", Text(forge + "Cost/Label"));
+		Click(forge + "ButtonForge");
+		// the count is drawn again when the forge's effect ends
+		Assert.True(RunUntil(() => Text(forge + "LabelFragmentNum") == "[ff0000]1/5[-]", 10), "the shards show " + Text(forge + "LabelFragmentNum"));
+		Assert.Equal(money - 200, Gold());
+		lock (game.host.state)
+		{
+			Assert.Equal(1, game.player.items.GetValueOrDefault(50001));
+			Assert.Equal(blades + 1, game.player.gear.Values.Count(g => g.templateId == 30001));
+		}
+		Click(Camera + "QHUI_BlackSmith_Fragment(Clone)/ButtonClose");
 		Click(Smith + "ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_Blacksmith(Clone)") == null, 5), "the blacksmith stays");
 	}
