@@ -2,7 +2,9 @@ using AlleFen.BattleAutoClient;
 using UnityEngine;
 
 /// <summary>
-/// Head icon of one own hero in the battle window, with its health and a mark once it is dead.
+/// Head icon of one own hero in the battle window, with its health and a mark once it is dead. A
+/// tap casts the hero's super skill in a battle the player plays; the battle guide of the hero's
+/// slot starts when the skill can be cast and ends with the tap or when it no longer can.
 /// </summary>
 public class QHUI_BattleMainEX_HeroItem : UIBase
 {
@@ -14,6 +16,7 @@ public class QHUI_BattleMainEX_HeroItem : UIBase
     public BattleExCharacter mHero;
     public QH_Data_HeroBase mTableData;
     protected QHUI_BattleMainEX mMain;
+    protected bool mCanSkill;
 
     public void Initialize(int index, BattleExCharacter hero, QHUI_BattleMainEX main)
     {
@@ -48,5 +51,26 @@ public class QHUI_BattleMainEX_HeroItem : UIBase
     void Update()
     {
         Refresh();
+        SceneAI_BattleManual battle = Battle();
+        bool canSkill = battle != null && !battle.isAllFinish && battle.mMaker.GetCharacter(mHero.mCharData.charID).CanSuperSkill();
+        if (canSkill != mCanSkill)
+        {
+            mMain.mGuide.Trigger(canSkill ? QHUI_BattleGuideEX.TriggerType.S_SKILL : QHUI_BattleGuideEX.TriggerType.S_SKILL_CLOSE, mIndex);
+        }
+        mCanSkill = canSkill;
+    }
+
+    public void OnClick()
+    {
+        SceneAI_BattleManual battle = Battle();
+        if (battle != null && battle.ActSkill(mHero.mCharData.charID))
+        {
+            mMain.mGuide.Trigger(QHUI_BattleGuideEX.TriggerType.ClickSkillS, mIndex);
+        }
+    }
+
+    protected SceneAI_BattleManual Battle()
+    {
+        return mHero != null && mMain != null ? mMain.mSceneAI as SceneAI_BattleManual : null;
     }
 }

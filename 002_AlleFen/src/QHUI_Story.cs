@@ -38,10 +38,14 @@ public class QHUI_Story : UIBase
 
         base.OnStart();
 
-        // Only the left and right panels are hidden here; the centre panel stays as laid out until
-        // CloseAll or SetupStory runs.
-        contentL.SetActive(false);
-        contentR.SetActive(false);
+        // Only the left and right panels are hidden here, and only while no story is set: the
+        // window's own start comes after SetData, which starts the window itself. The centre panel
+        // stays as laid out until CloseAll or SetupStory runs.
+        if (!isInitialized)
+        {
+            contentL.SetActive(false);
+            contentR.SetActive(false);
+        }
     }
 
     public void Update()
@@ -54,6 +58,12 @@ public class QHUI_Story : UIBase
     /// </summary>
     public void SetData(int id, StoryEvent finishEvent)
     {
+        // The window is opened just before; its panels are taken when it starts.
+        if (!isUIInitialized)
+        {
+            OnStart();
+        }
+
         // 设置完成事件
         this.finishEvent = finishEvent;
 
