@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using AlleFen.BattleAutoClient;
 using UnityEngine;
@@ -9,7 +10,8 @@ using static TestGame;
 /// <summary>
 /// The campaign jobs, from a tap on the campaign building: the chapter map, a stage won to the win
 /// window (with a pause on the way) and back to the city, a sweep of a stage won with three stars,
-/// a chapter's star box; a stage not yet cleared offers no sweep. Each test sets the player's
+/// a chapter's star box; a stage not yet cleared offers no sweep; the second stage's battle guide
+/// and story, super skills and buff, and its loss by one hero. Each test sets the player's
 /// campaign at the game server, which sends it to the client as after login, and sets it back.
 /// </summary>
 [Collection("game")]
@@ -62,6 +64,22 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => GameObject.Find(Stage + "LabelTitle") != null, 10), "no stage window");
 	}
 
+	/// <summary>
+	/// The open stage's hero choice, with the line-up of the last battle kept, else the first hero, and
+	/// its start (with a hero left out the window asks first); the battle, once on.
+	/// </summary>
+	static SceneAI_BattleAuto StartBattle()
+	{
+		Click(Stage + "ButtonGotoBattle");
+		string heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(heroes + "HeroList/Grid/Hero_0000") != null, 10), "no hero choice");
+		if (GameObject.Find(heroes + "Mine/Selected").transform.childCount == 0) Click(heroes + "HeroList/Grid/Hero_0000");
+		Click(heroes + "ButtonStartBattle");
+		SceneAI_BattleAuto battle = null;
+		Assert.True(RunUntil(() => Tap(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000") && (battle = SceneManager.Instance.mSceneAI as SceneAI_BattleAuto) != null && battle.phase == SceneAI_BattleAuto.BATTLE_PHASE.BATTLE, 30), "no battle");
+		return battle;
+	}
+
 	[Fact]
 	public void AStageWonFromTheBuildingShowsItsStarsAndRewardsAndTheCityTheNewStaminaAndMoney()
 	{
@@ -73,15 +91,8 @@ public class CampaignTests : IDisposable
 		Assert.NotNull(GameObject.Find(Stage + "ButtonGotoBattle"));
 		Assert.Null(GameObject.Find(Stage + "ButtonMopUpOne"));
 		Assert.Null(GameObject.Find(Stage + "ButtonMopUpTen"));
-		Click(Stage + "ButtonGotoBattle");
-		// the line-up of the last battle is kept; else the first hero
-		string heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
-		Assert.True(RunUntil(() => GameObject.Find(heroes + "HeroList/Grid/Hero_0000") != null, 10), "no hero choice");
-		if (GameObject.Find(heroes + "Mine/Selected").transform.childCount == 0) Click(heroes + "HeroList/Grid/Hero_0000");
-		Click(heroes + "ButtonStartBattle");
-		// with a hero left out the window asks first; the pause window holds the battle until continue
-		SceneAI_BattleAuto battle = null;
-		Assert.True(RunUntil(() => Tap(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000") && (battle = SceneManager.Instance.mSceneAI as SceneAI_BattleAuto) != null && battle.phase == SceneAI_BattleAuto.BATTLE_PHASE.BATTLE, 30), "no battle");
+		SceneAI_BattleAuto battle = StartBattle();
+		// the pause window holds the battle until continue
 		Click(Camera + "QHUI_BattleMainEX(Clone)/ButtonPause");
 		Assert.True(RunUntil(() => battle.isPause, 5), "the battle goes on");
 		Click(Camera + "QHUI_BattlePause(Clone)/ButtonContinue");
@@ -137,6 +148,50 @@ public class CampaignTests : IDisposable
 		Assert.True(RunUntil(() => GameObject.Find(Map + "Rewards/Box0/Open") != null, 10), "the box is not open");
 		Assert.True(RunUntil(() => DataManager.Instance.data_itemBag.GetNormalItemNum(21801) == ore + 10, 10), "no box reward");
 		lock (game.host.state) Assert.Equal(new[] { 2 }, game.player.chapterBoxes[101].ToArray());
+		Close(Camera + "QHUI_Pve(Clone)");
+	}
+
+	/// <summary>
+	/// The chapter's second stage fought by one hero: its battle guide holds the battle once his super
+	/// skill can be cast (a tap on his head before casts nothing), tells its story and points at his
+	/// head, whose tap casts it; the enemy's super skill scorches him, he falls, and the lose window's
+	/// button goes back to the map. The stage stays unwon.
+	/// </summary>
+	[Fact]
+	public void TheSecondStageGuidesASuperSkillAndOneHeroAloneLosesIt()
+	{
+		Campaign(p => { p.stageStars[101001] = 3; p.stageStars.Remove(101002); });
+		Click("CityMainAI(Clone)/gongnengjianzhu/15");
+		GameObject second = null;
+		Assert.True(RunUntil(() => (second = GameObject.Find(Map + "Stages").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name == "StageIcon(Clone)").Skip(1).Select(t => t.gameObject).FirstOrDefault()) != null, 10), "no second stage");
+		UICamera.Click(second);
+		SceneAI_BattleAuto battle = StartBattle();
+		string main = Camera + "QHUI_BattleMainEX(Clone)/", story = Camera + "QHUI_Story(Clone)/";
+		Assert.Single(UIManager.Instance.GetWindowScript<QHUI_BattleMainEX>(UITYPE.BATTLE_MAIN_EX).mHeroList);
+		Click(main + "Heroes/Hero1");
+		Assert.False(RunUntil(() => GameObject.Find(main + "SkillEffectL/Root") != null, 1), "a super skill without its points");
+
+		Assert.True(RunUntil(() => Text(story + "ContentR/LabelName") == "Zhang Jiao", 30), "no story");
+		Assert.True(battle.isPause, "the guide does not hold the battle");
+		Click(story + "ButtonNext");
+		Assert.Equal("The Yellow Sky shall fall on you!", Text(story + "ContentR/LabelContent"));
+		Click(story + "ButtonNext");
+		Assert.True(RunUntil(() => Text(story + "ContentL/LabelName") == DataManager.Instance.data_player.name, 5), "no second line");
+		Click(story + "ButtonNext");
+		Click(story + "ButtonNext");
+		Assert.True(RunUntil(() => GameObject.Find(story) == null, 5), "the story stays");
+		Assert.Equal("[000000]Tap Liu Bei's head: his super skill strikes.[-]", Text(main + "Guide/Describe/LabelDescribe"));
+		Click(main + "Heroes/Hero1");
+		Assert.True(RunUntil(() => Text(main + "SkillEffectL/Root/LabelSkillName") == "Twin Swords", 5), "no super skill");
+		Assert.Null(GameObject.Find(main + "Guide/Describe"));
+		Assert.True(RunUntil(() => Text(main + "SkillEffectR/Root/LabelSkillName") == "Yellow Sky", 20), "no enemy super skill");
+		Assert.True(RunUntil(() => GameObject.Find(main.TrimEnd('/')).transform.Cast<Transform>().Any(t => t.gameObject.activeSelf && t.GetComponent<UILabel>() != null && t.GetComponent<UILabel>().text == "Scorched"), 10), "no buff");
+
+		string lose = Camera + "QHUI_Pve_BattleLose(Clone)/";
+		Assert.True(RunUntil(() => GameObject.Find(lose + "ButtonContinue") != null, 60), "no lose window");
+		lock (game.host.state) Assert.False(game.player.stageStars.ContainsKey(101002));
+		Click(lose + "ButtonContinue");
+		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Map + "ButtonClose") != null, 30), "the chapter map is not back");
 		Close(Camera + "QHUI_Pve(Clone)");
 	}
 }
