@@ -1373,6 +1373,7 @@ public class GGameMsgProcess : GTCPMsgProcess
         if (msg.msg.resultCode == 0)
         {
             DataManager.Instance.data_HeroOfRoad.SetData(msg.msg);
+            EventManager.DoNoticeHeroOfRoadRefresh();
             if (msg.msg.action == Sm_HeroOfRoad.Action.RESP_GET_RESULT)
             {
                 SceneManager.Instance.StartHeroRoad(QHUICtr_HeroOfRoad.Instance.curChapterChildId, QHUICtr_HeroOfRoad.Instance.curHardLevel);
@@ -1591,6 +1592,7 @@ public class GGameMsgProcess : GTCPMsgProcess
             SceneManager.Instance.StartMysteriousCave(-1, msg.msg.stageId);
         }
         DataManager.Instance.data_MysteriousCave.SetData(msg.msg);
+        EventManager.DoRefreshUI_MysteriousCave();
         if (msg.msg.action == Sm_MysteryCavern.Action.RESP_TOTALS)
         {
             UIManager.Instance.OpenUIWindow(UITYPE.MysteriousCaveRank);

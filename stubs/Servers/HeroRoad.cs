@@ -1,10 +1,13 @@
 // Stands in for the game server's hero road and the two jobs it opens: hero road 350 -> 351 (SYNC_ALL; GET_RESULT begins a
-// chapter's fight, SEND_FIGHT_RESULT ends it), the mysterious cave 560 -> 561 (SYNC, START_FIGHT, END_FIGHT, TOTALS) and the
-// grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN, GO_TO_BATTLE, MOPUP); all three are sent after login,
-// the chapters again after a cave fight or a grab.
+// chapter's fight, SEND_FIGHT_RESULT ends it), the mysterious cave 560 -> 561 (SYNC, START_FIGHT, END_FIGHT, TOTALS, RESET,
+// SWEEP, STOP_SWEEP, FINISH_SWEEP) and the grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN,
+// GO_TO_BATTLE, MOPUP); all three are sent after login, the chapters again after a cave fight or sweep, or a grab.
 // Chapters are the client's HeroOfRoad_Content rows, each of the player's country; a fight takes the chapter's Energy (stamina,
 // 171) and a won one counts and gives its difficulty's Drop_goods (HardLevelDropGoods). The cave's waves are MysteryCavernStage
-// rows, its challenges a day MysteryCavernConfig 10: a won wave gives its SucMoney and DropItem and opens the next. The grab's
+// rows, its challenges a day MysteryCavernConfig 10: a won wave gives its SucMoney and DropItem and opens the next. A reset (one of
+// the day's FreeResets) goes back to wave 1 with the heroes lost alive; a sweep passes the waves won from the current one, each in
+// MysteryCavernConfig 50's seconds, and when it is stopped (or finished at once for ClearCdConfig 1's gold) gives the rewards of
+// the waves passed and, if any, the challenges of MysteryCavernConfig 10. The grab's
 // tries a day are GrabConfig 9, its cards GrabConfig 8 (the first is a grab's award): its rivals are robots named from NameRandom
 // whose heroes are PVEMonster rows; one grab is fought by the client's battle script maker, as the game server's battle is, and
 // takes the fragment when won; ten grabs (as many as the tries left) take it in the last.
@@ -18,10 +21,11 @@ namespace Servers
 	public partial class Player
 	{
 		// hero road: chapter -> fights won today, the chapter and difficulty being fought; the cave: the current wave (-1 when
-		// all are won), the highest won, challenges left, the wave being fought, heroes lost; the grab: tries left, the fragment
-		// searched
+		// all are won), the highest won, challenges left, the wave being fought, heroes lost, resets left, the end of a sweep
+		// (ms, 0: none); the grab: tries left, the fragment searched
 		public readonly Dictionary<int, int> roadFights = new Dictionary<int, int>();
-		public int roadFighting, roadHardLevel, caveWave = 1, caveHighest, caveTries, caveFighting, grabTries, grabChip;
+		public int roadFighting, roadHardLevel, caveWave = 1, caveHighest, caveTries, caveFighting, caveResets, grabTries, grabChip;
+		public long caveSweepEnd;
 		public readonly List<int> caveDead = new List<int>();
 	}
 
@@ -32,10 +36,13 @@ namespace Servers
 		const int TypeCell = 1, EnergyCell = 9, HardLevelCell = 18, FightTimesCell = 21, DropCell = 6, CaveDropCell = 4, CaveMoneyCell = 10;
 		// the robots' heroes: PVEMonster rows, by slot
 		static readonly int[] robotMonsters = { 2001 };
+		// the cave's free resets a day (no table row says them)
+		const int FreeResets = 2;
 
 		public static void Seed(Player player)
 		{
 			player.caveTries = int.Parse(Tables.Rows("MysteryCavernConfig")[10][1]);
+			player.caveResets = FreeResets;
 			player.grabTries = int.Parse(Tables.Rows("GrabConfig")[9][1]);
 		}
 
@@ -162,6 +169,30 @@ namespace Servers
 					if (p == player) reply.playerTotal = i + 1;
 				}
 			}
+			else if (req.action == Cm_MysteryCavern.Action.RESET)
+			{
+				if (player.caveResets < 1 || player.caveSweepEnd > 0 || player.caveWave == 1) reply.resultCode = 1;
+				else
+				{
+					player.caveResets--;
+					player.caveWave = 1;
+					player.caveDead.Clear();
+				}
+			}
+			else if (req.action == Cm_MysteryCavern.Action.SWEEP)
+			{
+				if (player.caveSweepEnd > 0 || player.caveWave < 1 || player.caveWave > player.caveHighest) reply.resultCode = 1;
+				else player.caveSweepEnd = State.Now() + (player.caveHighest - player.caveWave + 1) * CaveConfig(50) * 1000L;
+			}
+			else if (req.action == Cm_MysteryCavern.Action.STOP_SWEEP || req.action == Cm_MysteryCavern.Action.FINISH_SWEEP)
+			{
+				long left = System.Math.Max(0, player.caveSweepEnd - State.Now());
+				bool now = req.action == Cm_MysteryCavern.Action.FINISH_SWEEP;
+				// finished at once: each started block of ClearCdConfig 1's seconds costs its gold
+				int price = now ? (int)((left + 999) / 1000 / Tables.Number("ClearCdConfig", 1, 1) + 1) * (int)Tables.Number("ClearCdConfig", 1, 2) : 0;
+				if (player.caveSweepEnd == 0 || Bag.Resource(player, Bag.Gold) < price) reply.resultCode = 1;
+				else Swept(s, now ? 0 : left, price);
+			}
 			else if (req.action != Cm_MysteryCavern.Action.SYNC)
 			{
 				reply.resultCode = 1;
@@ -171,12 +202,50 @@ namespace Servers
 				reply.stageId = player.caveWave;
 				reply.highestLevel = player.caveHighest;
 				reply.satgeSuplusTimes = player.caveTries;
+				reply.suplusRestTimes = player.caveResets;
+				reply.sweepFinishTime = player.caveSweepEnd;
 				reply.deadHeroesId.AddRange(player.caveDead);
 			}
 			Log.Line("game", "<- 560 " + req.action + " " + req.stageId + ": " + reply.resultCode);
 			s.Send(561, reply);
 			// the hero road counts the cave's challenges left
-			if (reply.resultCode == 0 && req.action == Cm_MysteryCavern.Action.END_FIGHT) Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
+			if (reply.resultCode == 0 && (req.action == Cm_MysteryCavern.Action.END_FIGHT || req.action == Cm_MysteryCavern.Action.STOP_SWEEP || req.action == Cm_MysteryCavern.Action.FINISH_SWEEP))
+			{
+				Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
+			}
+		}
+
+		static int CaveConfig(int id)
+		{
+			return int.Parse(Tables.Rows("MysteryCavernConfig")[id][1]);
+		}
+
+		/// <summary>
+		/// A sweep's end with left ms to go, the gold paid: the waves it passed give their SucMoney and DropItem, the wave after
+		/// them is the current one, and the challenges are the day's again.
+		/// </summary>
+		static void Swept(Session s, long left, int price)
+		{
+			Player player = s.player;
+			long wave = CaveConfig(50) * 1000L;
+			int waves = player.caveHighest - player.caveWave + 1 - (int)((left + wave - 1) / wave);
+			Dictionary<int, int> rewards = new Dictionary<int, int> { { Bag.Gold, -price }, { Bag.Money, 0 } };
+			for (int i = 0; i < waves; i++)
+			{
+				int stage = player.caveWave + i;
+				rewards[Bag.Money] += (int)Tables.Number("MysteryCavernStage", stage, CaveMoneyCell);
+				foreach (KeyValuePair<int, int> d in Tables.Pairs("MysteryCavernStage", stage, CaveDropCell))
+				{
+					int count;
+					rewards.TryGetValue(d.Key, out count);
+					rewards[d.Key] = count + d.Value;
+				}
+			}
+			player.caveSweepEnd = 0;
+			Mail.Grant(s, rewards);
+			if (waves < 1) return;
+			player.caveWave = Tables.Rows("MysteryCavernStage").ContainsKey(player.caveWave + waves) ? player.caveWave + waves : -1;
+			player.caveTries = CaveConfig(10);
 		}
 
 		/// <summary>

@@ -4,9 +4,10 @@ using static TestGame;
 
 /// <summary>
 /// The hero road jobs, from its building in the city: a chapter's difficulty and a cave's wave are fought
-/// with the heroes picked and their wins reach the server, which pays them; a grab of an antique's piece
-/// is fought in the server's battle script and shows the server's result; ten grabs show each grab's
-/// result; with no grabs left a grab only says so.
+/// with the heroes picked and their wins reach the server, which pays them; the cave is reset to its first
+/// wave and the wave won swept for its rewards; a grab of an antique's piece is fought in the server's
+/// battle script and shows the server's result; ten grabs show each grab's result and the hero road counts
+/// them; with no grabs left a grab only says so.
 /// </summary>
 [Collection("game")]
 public class HeroRoadTests
@@ -25,6 +26,7 @@ public class HeroRoadTests
 	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)";
 	const string Cave = Camera + "QHUI_MysteriousCave(Clone)";
 	const string Win = Camera + "QHUI_Pve_BattleWin(Clone)/";
+	const string Confirm = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
 
 	/// <summary>
 	/// A label's text once its window has started and filled it.
@@ -49,8 +51,7 @@ public class HeroRoadTests
 		if (DataManager.Instance.onBattleHeroList.Count == 0) Click(Heroes + "/HeroList/Grid/Hero_0000");
 		Click(Heroes + "/ButtonStartBattle");
 		// with heroes left out the window asks first
-		string ok = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
-		Assert.True(RunUntil(() => Tap(ok) && SceneManager.Instance.currentScene == scene, 10), "no battle");
+		Assert.True(RunUntil(() => Tap(Confirm) && SceneManager.Instance.currentScene == scene, 10), "no battle");
 	}
 
 	[Fact]
@@ -76,12 +77,17 @@ public class HeroRoadTests
 	}
 
 	[Fact]
-	public void ACaveWaveIsFoughtToTheWinWindowAndTheNextOpens()
+	public void ACaveWaveIsFoughtToTheWinWindowTheCaveResetAndTheWaveSwept()
 	{
 		int money = DataManager.Instance.data_playerResource.GetResourceNum(1), stones = DataManager.Instance.data_itemBag.GetNormalItemNum(100001);
 		OpenChapter(3);
 		Assert.Equal("Wave 1", Shown(Cave + "/LabelWave"));
 		Assert.Equal("Challenges: 5/5", Text(Cave + "/LabelChallengeCount"));
+		// nothing to reset at the first wave, nothing won to sweep
+		Click(Cave + "/ButtonReset");
+		Assert.True(Prompted("The cave is at wave 1 already"));
+		Click(Cave + "/ButtonMopUp");
+		Assert.True(Prompted("No wave won ahead to sweep"));
 		Click(Cave + "/ButtonChallenge");
 		Fight(SCENETYPE.MYSTERIOUSCAVE);
 		Assert.Equal("Wave 1 cleared", Shown(Win + "LabelLayer"));
@@ -94,6 +100,25 @@ public class HeroRoadTests
 		Assert.True(RunUntil(() => SceneManager.Instance.currentScene == SCENETYPE.MAINCITY && GameObject.Find(Cave + "/LabelWave") != null, 30), "the cave is not back");
 		Assert.Equal("Wave 2", Shown(Cave + "/LabelWave"));
 		Assert.Equal("Challenges: 4/5", Text(Cave + "/LabelChallengeCount"));
+		// a reset, one of the day's free ones, goes back to wave 1
+		Assert.Equal("Resets left today: 2", Text(Cave + "/LabelResetTimes"));
+		Click(Cave + "/ButtonReset");
+		Click(Confirm);
+		Assert.True(RunUntil(() => Text(Cave + "/LabelWave") == "Wave 1", 10), "not reset");
+		Assert.Equal("Resets left today: 1", Text(Cave + "/LabelResetTimes"));
+		// a sweep of the wave won, finished at once for gold, gives its rewards and the day's challenges
+		long gold = DataManager.Instance.data_playerResource.GetResourceNum(2);
+		Click(Cave + "/ButtonMopUp");
+		Click(Confirm);
+		Assert.True(RunUntil(() => Text(Cave + "/ButtonMopUp/Label") == "Stop sweep", 10), "no sweep");
+		Click(Cave + "/ButtonOver");
+		Click(Confirm);
+		Assert.True(RunUntil(() => Text(Cave + "/LabelWave") == "Wave 2", 10), "not swept");
+		Assert.Equal("Challenges: 5/5", Text(Cave + "/LabelChallengeCount"));
+		Assert.Equal(money + 400, DataManager.Instance.data_playerResource.GetResourceNum(1));
+		Assert.Equal(stones + 2, DataManager.Instance.data_itemBag.GetNormalItemNum(100001));
+		Assert.True(DataManager.Instance.data_playerResource.GetResourceNum(2) < gold, "no gold paid");
+		lock (game.host.state) Assert.Equal(game.player.resources[2], DataManager.Instance.data_playerResource.GetResourceNum(2));
 		Close(Cave);
 		Close(Road);
 	}
@@ -111,6 +136,8 @@ public class HeroRoadTests
 		Assert.Equal("Victory", Shown(result + "/LabelTitle"));
 		Assert.Equal("Art of War piece", Text(result + "/LabelFragment"));
 		lock (game.host.state) Assert.Equal(9, game.player.grabTries);
+		Click(result + "/ButtonOk");
+		Assert.True(Prompted("Pick a card first"));
 		Click(result + "/Cards/Card(Clone)");
 		Click(result + "/ButtonOk");
 		// back in the city with find treasure open again, the piece in the bag
@@ -138,7 +165,12 @@ public class HeroRoadTests
 		lock (game.host.state) Assert.Equal(1, game.player.items[41012]);
 		Click(Camera + "QHUI_GrabTenBattleResult(Clone)/ButtonOk");
 		Assert.Equal("1", Text(Find + "/Circle/0001/LabelNum"));
+		// a piece the player has is not grabbed
+		Click(Find + "/Circle/0001");
+		Assert.True(Prompted("You have this piece: grab one you lack"));
 		Close(Find);
+		// the hero road counts the grabs at once
+		Assert.Equal("Left today: 0", Text(Road + "/ScrollView/Grid/Item0002/LabelSurplus"));
 		Close(Road);
 	}
 
