@@ -58,7 +58,7 @@ namespace Servers
 		static readonly object[][] Rivals = {
 			new object[] { "Lu Bu", 30, 2, "SHU", 300, 101, 30, 102, 30 },
 			new object[] { "Zhang Liao", 20, 3, "WEI", 200, 101, 15 },
-			new object[] { "Hua Xiong", 5, 4, "WU", 100, 202, 1 },
+			new object[] { "Hua Xiong", 5, 4, "WU", 60, 202, 1 },
 		};
 
 		// what a new player has: arena points, the tries of a day
@@ -229,6 +229,8 @@ namespace Servers
 					player.officerWins = won ? player.officerWins + 1 : 0;
 					player.officerBestWins = Math.Max(player.officerBestWins, player.officerWins);
 					if (won) player.officerScore += (int)Tables.Number("PVPConfig", OfficerWinScore, 1);
+					// the post holders as the match leaves them
+					reply.rankList.AddRange(OfficerRanks(state, Posts.Length));
 					reply.battleScript = TcpServer.Bytes(JsonHelper.SerializeObject(script));
 					reply.targetInfo = OfficerInfo(state, enemy);
 					reply.enemy = new Sm_MilitaryRank_Enemy { enemyId = TcpServer.Bytes(enemy.id) };

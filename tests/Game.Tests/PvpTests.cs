@@ -171,6 +171,39 @@ public class PvpTests
 	}
 
 	[Fact]
+	public void ADaysOfficerMatchesTakeAPostWhoseSalaryIsPaid()
+	{
+		int score, money = DataManager.Instance.data_playerResource.GetResourceNum(1);
+		lock (game.host.state)
+		{
+			score = game.player.officerScore;
+			// the score of a day's matches, all won
+			game.player.officerScore = (int)(Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerTries, 1) * Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerWinScore, 1));
+		}
+		try
+		{
+			Click("CityMainAI(Clone)/gongnengjianzhu/12");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
+			string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/";
+			Assert.True(RunUntil(() => Text(officer + "Officer/Value") == "General", 10), "no post");
+			Assert.Equal("Tess", Text(officer + "Tops/Item0002/LabelName"));
+			Click(officer + "ButtonSalary");
+			// CountryBattlePost 3's ItemList
+			Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 1000, 10), "no salary");
+			Assert.Equal("Money  X1000", Text(officer + "Toaster/ToasterCopy(Clone)"));
+			Assert.Equal("BT_GuoZhan_11-1", GameObject.Find(officer + "ButtonSalary/Sprite").GetComponent<UISprite>().spriteName);
+			Click(officer + "ButtonClose");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
+			Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null, 5), "the officer windows stay");
+			Assert.Equal((money + 1000).ToString(), Text(Camera + "QHUI_CityMain(Clone)/Resources/Money/Label"));
+		}
+		finally
+		{
+			lock (game.host.state) game.player.officerScore = score;
+		}
+	}
+
+	[Fact]
 	public void TheArenaRankingListsThePlayers()
 	{
 		OpenArena();
