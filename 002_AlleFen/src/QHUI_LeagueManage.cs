@@ -184,6 +184,10 @@ public class QHUI_LeagueManage : UIBase
 	private void RefreshLeagueInfoTab()
 	{
 		LeagueInfo info = DataManager.Instance.data_League.myLeague;
+		if (info == null)
+		{
+			return;
+		}
 
 		string[] icons = TableManager.Instance.TableConsortiaConfig.GetElement(101).Config.Split(',');
 		// Config row 101 lists icon names, indexed directly by headId, which starts at 0.

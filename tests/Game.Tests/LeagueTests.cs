@@ -56,6 +56,8 @@ public class LeagueTests
 		Click(Manage + "/Dissolve/ButtonDissolve");
 		Click(Confirm);
 		Assert.True(RunUntil(() => GameObject.Find(Mine) == null && GameObject.Find(Manage) == null, 10), "the league stays");
+		// the manage window's own answer to the dissolve, after it has refreshed its tabs
+		Assert.True(RunUntil(() => Prompted("League dissolved"), 5), "no prompt");
 	}
 
 	[Fact]
@@ -99,6 +101,8 @@ public class LeagueTests
 			Assert.Null(game.player.league);
 			Assert.DoesNotContain(league, game.host.state.leagues);
 		}
+		OpenHall(Join);
+		Close(Join);
 	}
 
 	[Fact]
