@@ -8,7 +8,7 @@
 // the two ranks and gives the arena points ArenaWinPoints. Every fight is kept with its script for playback. The arena
 // shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once.
 // The officer ranks go by score: the first three hold the country battle's posts Posts (CountryBattlePost rows, whose
-// ItemList is the salary, taken once); a match fights the player nearest in score, and a win adds the score
+// ItemList is the salary, taken once); a match fights the player next above in score, and a win adds the score
 // OfficerWinScore. The officer shop sells the country battle's post shop goods (Country.PostGoods, for post points), each
 // once until a restock, which costs the CountryBattlePostMarket row's RestockConsume in gold.
 // The tries a day are the PVPConfig rows ArenaTries and OfficerTries. A new player has some arena points.
@@ -58,7 +58,7 @@ namespace Servers
 		static readonly object[][] Rivals = {
 			new object[] { "Lu Bu", 30, 2, "SHU", 300, 101, 30, 102, 30 },
 			new object[] { "Zhang Liao", 20, 3, "WEI", 200, 101, 15 },
-			new object[] { "Hua Xiong", 5, 4, "WU", 60, 202, 1 },
+			new object[] { "Hua Xiong", 5, 4, "WU", 50, 202, 1 },
 		};
 
 		// what a new player has: arena points, the tries of a day
@@ -211,11 +211,9 @@ namespace Servers
 			else if (req.action == Cm_MilitaryRank.Action.MATCH)
 			{
 				reply.action = Sm_MilitaryRank.Action.RESP_MATCH;
-				Player enemy = null;
-				foreach (Player p in state.playersById.Values)
-				{
-					if (p != player && p.heroes.Count > 0 && (enemy == null || Math.Abs(p.officerScore - player.officerScore) < Math.Abs(enemy.officerScore - player.officerScore))) enemy = p;
-				}
+				// the player next above in score (the first: the second), so players at a new player's score do not bar the way up
+				List<Player> order = OfficerOrder(state).FindAll(p => p != player && p.heroes.Count > 0);
+				Player enemy = order.FindLast(p => p.officerScore > player.officerScore) ?? (order.Count > 0 ? order[0] : null);
 				if (enemy == null || player.officerTries <= 0)
 				{
 					reply.resultCode = 1;

@@ -165,9 +165,11 @@ public class PvpTests
 			Assert.Equal(tries - 1, game.player.officerTries);
 			score = game.player.officerScore;
 		}
-		Assert.Equal(match.bexData.winSide == BATTLE_SIDE.A ? 20 : 0, score);
+		// against Hua Xiong, next above in score, not a player at the same score
+		Assert.Equal(BATTLE_SIDE.A, match.bexData.winSide);
+		Assert.Equal(20, score);
 		Assert.Equal(score, DataManager.Instance.data_MilitaryRank.myInfo.score);
-		Leave(Camera + (score > 0 ? "QHUI_Pve_BattleWin(Clone)" : "QHUI_Pve_BattleLose(Clone)") + "/ButtonContinue", "QHUI_Pvp_OfficerUp(Clone)");
+		Leave(Camera + "QHUI_Pve_BattleWin(Clone)/ButtonContinue", "QHUI_Pvp_OfficerUp(Clone)");
 	}
 
 	[Fact]
