@@ -10,17 +10,19 @@ public class QHUI_BattleMainEX_CpBar : MonoBehaviour
     public UIProgressBar bar;
 
     protected BattleData_SuperSkill mData;
+    protected float mMax;
 
     public void SetData(BattleData_SuperSkill data)
     {
         mData = data;
+        mMax = LocalBattleConfig.GetFloatValue("Battle.CpBarMax");
     }
 
     void Update()
     {
         if (mData != null && bar != null)
         {
-            bar.value = mData.value / LocalBattleConfig.GetFloatValue("Battle.CpBarMax");
+            bar.value = mData.value / mMax;
         }
     }
 }

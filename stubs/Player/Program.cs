@@ -11,7 +11,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -91,10 +90,10 @@ public static class Player
 		for (int i = at; i < steps.Length; i++)
 		{
 			string name = steps[i];
-			int n = 1, open = name.LastIndexOf('[');
-			if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n)) name = name.Substring(0, open);
+			int n = 1, nth, open = name.LastIndexOf('[');
+			if (name.EndsWith("]") && open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out nth)) { n = nth; name = name.Substring(0, open); }
 			Transform next = null;
-			foreach (Transform c in t == null ? UnityEngine.Object.FindObjectsOfType<Transform>() : t.Cast<Transform>().ToArray())
+			foreach (Transform c in t == null ? UnityEngine.Object.FindObjectsOfType<Transform>() : (System.Collections.IEnumerable)t)
 				if (c.gameObject.activeInHierarchy && c.name == name && --n == 0) { next = c; break; }
 			if (next == null) return null;
 			t = next;
