@@ -1,6 +1,6 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
 // logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
-// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade).
+// after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade and its speed-up).
 // Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Missions 210 -> 211: Mission.cs. Heroes 260 -> 261 and the tavern 270 -> 271: Heroes.cs. The item bag 161 -> 160 and the blacksmith: Bag.cs. The city's resource buildings, storehouse, city hall and barracks: City.cs. Gift codes 410 -> 411 and GM commands 600 -> 601: Profile.cs. The trial tower 390 -> 391: Tower.cs. The country battle 460 -> 461 and its posts 500 -> 501: Country.cs. Leagues 430 -> 431: League.cs. Arena 360 -> 361, officer ranks 362 -> 363, rankings 366 -> 367, marquee 470 -> 472: Pvp.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
 using galvebex.lib.network.protos;
@@ -197,7 +197,7 @@ namespace Servers
 
 		static void Buildings(Session s, Cm_Buildings req)
 		{
-			if (req.action == Cm_Buildings.Action.UPGRADE || req.action == Cm_Buildings.Action.CD_OVER)
+			if (req.action == Cm_Buildings.Action.UPGRADE || req.action == Cm_Buildings.Action.CD_OVER || req.action == Cm_Buildings.Action.CLEAR_CD)
 			{
 				Upgrade(s.server.state, s, req);
 				return;
@@ -227,8 +227,9 @@ namespace Servers
 
 		/// <summary>
 		/// UPGRADE takes the money of the next level (the Building table's, City.Costs) and starts the work;
-		/// CD_OVER raises the level once the work's time has passed, else answers the time left.
-		/// Refused: an unknown or busy building, the last level, too little money (not answered).
+		/// CD_OVER raises the level once the work's time has passed, else answers the time left; CLEAR_CD ends the work at once
+		/// for the gold the level-up window shows: each started block of ClearCdConfig 1's seconds left, and one block more.
+		/// Refused: an unknown or busy building (idle for CD_OVER and CLEAR_CD), the last level, too little money or gold (not answered).
 		/// </summary>
 		static void Upgrade(State state, Session s, Cm_Buildings req)
 		{
@@ -237,7 +238,7 @@ namespace Servers
 			long done;
 			bool busy = player.upgradesDone.TryGetValue(req.buildingId, out done);
 			int[] money = City.Costs(req.buildingId, City.MoneyCell), seconds = City.Costs(req.buildingId, City.SecondsCell);
-			if (!player.buildings.TryGetValue(req.buildingId, out level) || money == null || busy != (req.action == Cm_Buildings.Action.CD_OVER))
+			if (!player.buildings.TryGetValue(req.buildingId, out level) || money == null || busy != (req.action != Cm_Buildings.Action.UPGRADE))
 			{
 				Log.Line("game", "<- 131 " + req.action + " " + req.buildingId + ": refused");
 				return;
@@ -253,6 +254,19 @@ namespace Servers
 				done = State.Now() + seconds[level] * 1000L;
 				player.upgradesDone[req.buildingId] = done;
 				Mail.Grant(s, new Dictionary<int, int> { { 1, -money[level] } });
+			}
+			else if (req.action == Cm_Buildings.Action.CLEAR_CD)
+			{
+				long secondsLeft = System.Math.Max(0, (done - State.Now() + 999) / 1000);
+				int price = (int)(secondsLeft / Tables.Number("ClearCdConfig", 1, 1) + 1) * (int)Tables.Number("ClearCdConfig", 1, 2);
+				long gold = Bag.Resource(player, Bag.Gold);
+				if (gold < price)
+				{
+					Log.Line("game", "<- 131 CLEAR_CD " + req.buildingId + ": refused, price " + price + ", gold " + gold);
+					return;
+				}
+				done = State.Now();
+				Mail.Grant(s, new Dictionary<int, int> { { Bag.Gold, -price } });
 			}
 			Sm_Building building = new Sm_Building();
 			building.id = req.buildingId;

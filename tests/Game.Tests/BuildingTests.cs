@@ -7,6 +7,7 @@ using static TestGame;
 /// The city's building job, by taps from the city: the storehouse's window opens the level-up window, whose build
 /// button has the game server take the money of the client's Building table and raise the level when the work's time
 /// is over; the storehouse's caps grow with it. An upgrade the lord's level does not allow is refused with a prompt.
+/// A speed-up takes the gold its button shows and ends the upgrade at once; with too little gold it prompts.
 /// </summary>
 [Collection("game")]
 public class BuildingTests
@@ -23,6 +24,8 @@ public class BuildingTests
 	const string Resource = "QH UI Root/Camera/QHUI_CityResourceBuilding(Clone)";
 	const string Window = "QH UI Root/Camera/QHUI_CityBuildingLevelUp(Clone)";
 	const string Money = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/Money/Label";
+	const string Gold = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_ResourceList(Clone)/Grid/VipMoney/Label";
+	const string Confirm = "QH UI Root/Camera/QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)";
 
 	[Fact]
 	public void UpgradingTheStorehouseTakesItsMoneyAndRaisesItsLevel()
@@ -72,6 +75,55 @@ public class BuildingTests
 		Assert.True(RunUntil(() => Prompted("The lord must be level 2 first."), 5), "no prompt");
 		Assert.Equal(Sm_Building.Status.NORMAL, DataManager.Instance.data_buildings.buildingList[7].status);
 		lock (game.host.state) Assert.Equal(1, game.player.buildings[7]);
+		Click(Window + "/ButtonClose");
+		Click(Resource + "/ButtonClose");
+		Assert.True(RunUntil(() => GameObject.Find(Resource) == null && GameObject.Find(Window) == null, 5), "the windows stay");
+	}
+
+	[Fact]
+	public void ASpeedUpTakesTheGoldShownAndEndsTheUpgrade()
+	{
+		// the sawmill, as the storehouse's upgrade is the first test's; a tap gathers its output while it holds some
+		for (int i = 0; i < 3 && GameObject.Find(Resource) == null; i++)
+		{
+			Tap(City + "3");
+			RunUntil(() => GameObject.Find(Resource) != null, 2);
+		}
+		SData_Building sawmill = DataManager.Instance.data_buildings.buildingList[3];
+		int gold = DataManager.Instance.data_playerResource.GetResourceNum(2);
+		Click(Resource + "/ButtonLevelUp");
+		Click(Window + "/Build/ButtonBuild");
+		Assert.True(RunUntil(() => sawmill.status == Sm_Building.Status.BUILDING, 10), "the upgrade did not start");
+		int price = int.Parse(Text(Window + "/Building/ButtonSpeedUp/LabelCost"));
+
+		// with less gold than the price (the gold as the game server would send it) the speed-up prompts
+		DataManager.Instance.data_playerResource.SetData(new Sm_ResourcePoint { items = { new Sm_ResourcePointItem { itemId = 2, count = price - 1 } } });
+		try
+		{
+			Click(Window + "/Building/ButtonSpeedUp");
+			Assert.True(RunUntil(() => Text(Confirm + "/LabelDescribe") == "Not enough gold. Recharge? (VIP 0)", 5), "no prompt");
+			Click(Confirm + "/ButtonClose");
+		}
+		finally
+		{
+			DataManager.Instance.data_playerResource.SetData(new Sm_ResourcePoint { items = { new Sm_ResourcePointItem { itemId = 2, count = gold } } });
+		}
+		Assert.Equal(Sm_Building.Status.BUILDING, sawmill.status);
+
+		Click(Window + "/Building/ButtonSpeedUp");
+		Assert.True(RunUntil(() => Text(Confirm + "/LabelDescribe") == "Finish the upgrade now for " + price + " gold?", 5), "no confirm");
+		Click(Confirm + "/Grid/Button0000");
+		Assert.True(RunUntil(() => sawmill.level == 2 && Text(Window + "/LabelLevel") == "Lv.2", 5), "the upgrade did not end");
+		Assert.Equal(Sm_Building.Status.NORMAL, sawmill.status);
+		Assert.Null(GameObject.Find(Window + "/Building/LabelLastTime"));
+		Assert.True(RunUntil(() => Text(Gold) == (gold - price).ToString(), 5), "the resource bar shows " + Text(Gold));
+		Assert.Equal(gold - price, DataManager.Instance.data_playerResource.GetResourceNum(2));
+		lock (game.host.state)
+		{
+			Assert.Equal(2, game.player.buildings[3]);
+			Assert.Equal(gold - price, game.player.resources[2]);
+			Assert.False(game.player.upgradesDone.ContainsKey(3));
+		}
 		Click(Window + "/ButtonClose");
 		Click(Resource + "/ButtonClose");
 		Assert.True(RunUntil(() => GameObject.Find(Resource) == null && GameObject.Find(Window) == null, 5), "the windows stay");
