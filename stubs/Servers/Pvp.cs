@@ -280,7 +280,8 @@ namespace Servers
 			}
 			reply.myInfo = OfficerInfo(state, player);
 			reply.remainPlunderNum = player.officerTries;
-			reply.isMoney = player.officerPaid;
+			// isMoney: no salary to take (the client then shows no mark), taken or no post held
+			reply.isMoney = player.officerPaid || reply.myInfo.militaryRank == 0;
 			Log.Line("game", "<- 362 " + req.action + ": " + reply.resultCode);
 			s.Send(363, reply);
 		}

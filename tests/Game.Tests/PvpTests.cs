@@ -7,7 +7,8 @@ using static TestGame;
 /// <summary>
 /// The arena jobs, from the city's arena building: the arena lists the players ranked above from
 /// the game server's state; a won fight plays its battle and moves the player up; a fight kept in
-/// the records plays back; the defence line-up is saved; an attack without tries is refused.
+/// the records plays back; the defence line-up is saved; an attack without tries is refused; the salary shows no mark
+/// while no post is held.
 /// </summary>
 [Collection("game")]
 public class PvpTests
@@ -202,6 +203,42 @@ public class PvpTests
 		finally
 		{
 			lock (game.host.state) game.player.officerScore = score;
+		}
+	}
+
+	[Fact]
+	public void WithNoPostTheSalaryShowsNoMark()
+	{
+		int score;
+		bool paid;
+		lock (game.host.state)
+		{
+			score = game.player.officerScore;
+			paid = game.player.officerPaid;
+			// below the three post holders, the salary not taken
+			game.player.officerScore = 0;
+			game.player.officerPaid = false;
+		}
+		try
+		{
+			Click("CityMainAI(Clone)/gongnengjianzhu/12");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
+			string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/";
+			Assert.True(RunUntil(() => Text(officer + "Score/Value") == "0", 10), "no officer window");
+			Assert.Equal(0, DataManager.Instance.data_MilitaryRank.myInfo.militaryRank);
+			Assert.Null(GameObject.Find(officer + "ButtonSalary/Mark"));
+			Assert.Equal("BT_GuoZhan_11-1", GameObject.Find(officer + "ButtonSalary/Sprite").GetComponent<UISprite>().spriteName);
+			Click(officer + "ButtonClose");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
+			Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null, 5), "the officer windows stay");
+		}
+		finally
+		{
+			lock (game.host.state)
+			{
+				game.player.officerScore = score;
+				game.player.officerPaid = paid;
+			}
 		}
 	}
 
