@@ -379,7 +379,7 @@ public static class GameCommon
 	{
 		switch (type) {
 		case RESOURCE_TYPE.VIPMONEY:
-			PushPromptRechargeVip (DataManager.Instance.data_player.vipLevel);
+			PushPromptRecharge (string.Format (LanguageManager.GetValue ("Common.Recharge_Locked"), DataManager.Instance.data_player.vipLevel));
 			break;
 		case RESOURCE_TYPE.MONEY:
 			PushPromptMoneyBuy ();
@@ -394,24 +394,33 @@ public static class GameCommon
 	}
 
 	/// <summary>
-	/// The recharge confirm; "Recharge" opens the VIP window.
+	/// Today's buys (restocks, resets, tries) that the VIP level allows are used up: the recharge confirm. The callers'
+	/// value is a count of buys or the VIP level that gives more, so the text names none.
 	/// </summary>
 	public static void PushPromptRechargeVip (int value)
 	{
-		SecondConfirmData.ButtonData recharge = new SecondConfirmData.ButtonData (RESOURCE_TYPE.NONE, LanguageManager.GetValue ("Common.Button_Recharge"), 0, OpenVip);
-		SecondConfirmData.ButtonData cancel = new SecondConfirmData.ButtonData (RESOURCE_TYPE.NONE, LanguageManager.GetValue ("Common.Button_Cancel"), 0, null);
-		SecondConfirmData data = new SecondConfirmData (LanguageManager.GetValue ("Common.Prompt_Txt"), string.Format (LanguageManager.GetValue ("Common.Recharge_Locked"), value), recharge, cancel);
-		UIManager.Instance.OpenSecondConfirmWindow (data, SHOW_EFFECT.NONE);
+		PushPromptRecharge (LanguageManager.GetValue ("Common.Recharge_NoTimes"));
 	}
 
 	public static void RechargeVip_VIPNotEnough (int needVipLevel)
 	{
-		PushPromptRechargeVip (needVipLevel);
+		PushPromptRecharge (string.Format (LanguageManager.GetValue ("Campaign.GameLevel_Notice_VIPOpenFunction"), needVipLevel));
 	}
 
 	public static void RechargeVip_NotEnoughTimes (int usedTimes)
 	{
 		PushPromptRechargeVip (usedTimes);
+	}
+
+	/// <summary>
+	/// The recharge confirm with the text of what is short; "Recharge" opens the VIP window.
+	/// </summary>
+	private static void PushPromptRecharge (string text)
+	{
+		SecondConfirmData.ButtonData recharge = new SecondConfirmData.ButtonData (RESOURCE_TYPE.NONE, LanguageManager.GetValue ("Common.Button_Recharge"), 0, OpenVip);
+		SecondConfirmData.ButtonData cancel = new SecondConfirmData.ButtonData (RESOURCE_TYPE.NONE, LanguageManager.GetValue ("Common.Button_Cancel"), 0, null);
+		SecondConfirmData data = new SecondConfirmData (LanguageManager.GetValue ("Common.Prompt_Txt"), text, recharge, cancel);
+		UIManager.Instance.OpenSecondConfirmWindow (data, SHOW_EFFECT.NONE);
 	}
 
 	private static void OpenVip (params object[] args)

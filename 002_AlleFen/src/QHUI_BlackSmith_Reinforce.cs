@@ -185,7 +185,7 @@ public class QHUI_BlackSmith_Reinforce : UIBase
         int vipLvLimit = int.Parse(TableManager.Instance.TableItemBagConfig.GetElement(103).Config);
         if (DataManager.Instance.data_player.vipLevel < vipLvLimit)
         {
-            GameCommon.PushPromptRechargeVip(vipLvLimit);
+            GameCommon.RechargeVip_VIPNotEnough(vipLvLimit);
             return;
         }
         if (NewPlayerGuideManager.Instance.isGuideOpen)

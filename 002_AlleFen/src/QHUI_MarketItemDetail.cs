@@ -124,7 +124,7 @@ public class QHUI_MarketItemDetail : UIBase
 		{
 			if (DataManager.Instance.data_player.vipLevel < curBusiTableData.VipLevel)
 			{
-				GameCommon.PushPromptRechargeVip(curBusiTableData.VipLevel);
+				GameCommon.RechargeVip_VIPNotEnough(curBusiTableData.VipLevel);
 				return;
 			}
 			if (!_IsHaveEnoughMoney(currencyNum))
@@ -311,7 +311,7 @@ public class QHUI_MarketItemDetail : UIBase
 	{
 		if (DataManager.Instance.data_player.vipLevel < curBusiTableData.VipLevel)
 		{
-			GameCommon.PushPromptRechargeVip(curBusiTableData.VipLevel);
+			GameCommon.RechargeVip_VIPNotEnough(curBusiTableData.VipLevel);
 			return false;
 		}
 		else if (DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.VIPMONEY) < needVipMoney)

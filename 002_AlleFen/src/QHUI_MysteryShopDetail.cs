@@ -109,7 +109,7 @@ public class QHUI_MysteryShopDetail : UIBase
         {
             if (DataManager.Instance.data_player.vipLevel < curBusiTableData.VipLevel)
             {
-                GameCommon.PushPromptRechargeVip(curBusiTableData.VipLevel);
+                GameCommon.RechargeVip_VIPNotEnough(curBusiTableData.VipLevel);
                 return;
             }
 
@@ -247,7 +247,7 @@ public class QHUI_MysteryShopDetail : UIBase
     {
         if (DataManager.Instance.data_player.vipLevel < curBusiTableData.VipLevel)
         {
-            GameCommon.PushPromptRechargeVip(curBusiTableData.VipLevel);
+            GameCommon.RechargeVip_VIPNotEnough(curBusiTableData.VipLevel);
             return false;
         }
         else if (DataManager.Instance.data_playerResource.GetResourceNum((int)RESOURCE_TYPE.VIP_MONEY)<needVipMoney)

@@ -136,7 +136,7 @@ public class ActivitiesTests
 
 		Click(offer + "/ButtonBuy");
 		Assert.True(RunUntil(() => GameObject.Find(Prompt) != null, 5), "no recharge prompt");
-		Assert.Equal("Not enough gold. Recharge? (VIP 3)", Text(Prompt + "/LabelDescribe"));
+		Assert.Equal("VIP 3 opens this", Text(Prompt + "/LabelDescribe"));
 		Close(Prompt, "Grid/Button0001");
 		lock (game.host.state) Assert.Empty(game.player.discountsBought);
 		Close(window);

@@ -5,8 +5,9 @@ using static TestGame;
 /// <summary>
 /// The market and stamina buying, from the city by taps: the market building opens the market,
 /// which lists the goods the game server stocks; a bought good enters the bag and its price leaves
-/// the money shown; a restock takes vip money and stocks the goods again; the add-stamina button
-/// opens the stamina buy. Too little money shows the prompt that money is short and changes nothing.
+/// the money shown; a restock takes vip money and stocks the goods again, and one past the day's restocks
+/// of the VIP level asks for a recharge; the add-stamina button opens the stamina buy. Too little money
+/// shows the prompt that money is short and changes nothing.
 /// </summary>
 [Collection("game")]
 public class MarketTests
@@ -57,7 +58,7 @@ public class MarketTests
 	}
 
 	[Fact]
-	public void RestockingTheMarketTakesVipMoneyAndStocksItsGoods()
+	public void RestockingTheMarketTakesVipMoneyAndStocksItsGoodsUntilTodaysRestocksAreUsedUp()
 	{
 		OpenMarket();
 		int gold = DataManager.Instance.data_playerResource.GetResourceNum(2);
@@ -67,6 +68,14 @@ public class MarketTests
 		Assert.True(RunUntil(() => QHUICtrl_Market.Instance.GetIdToBsman()[1].RestockCountToday == 1, 10), "no restock");
 		Assert.True(RunUntil(() => Text(Goods + "item0000/Content/LabelCount") == "5", 5), "the goods are not stocked");
 		Assert.True(RunUntil(() => Text(Resources + "VipMoney/Label") == (gold - 20).ToString(), 5), "the vip money shown is " + Text(Resources + "VipMoney/Label"));
+
+		// VIP 0 restocks once a day (the Businessman row's DailyRestockMaxCount): the second asks for a recharge, gold in hand
+		Click(Window + "Mall/ButtonRestock");
+		Assert.Equal("Today's buys for your VIP level are used up. Recharge for a higher VIP level?", Text(Confirm + "LabelDescribe"));
+		Click(Confirm + "Grid/Button0001");
+		RunUntil(() => false, 1);
+		Assert.Equal(1, QHUICtrl_Market.Instance.GetIdToBsman()[1].RestockCountToday);
+		lock (game.host.state) Assert.Equal(gold - 20, game.player.resources[2]);
 		CloseMarket();
 	}
 
