@@ -280,13 +280,19 @@ public class QHUI_ItemInfo : UIBase
 
 	public void RefreshLabel()
 	{
+		// The buttons' labels name what OnClickLeft, OnClickMiddle and OnClickRight open for the item's type.
+		labelLeft.text = LanguageManager.GetValue("Hero.EquipReplace_Title");
 		switch (mItem.mTableType)
 		{
 		case ITEM_TABLE_TYPE.ANTIQUE:
 			labelWindowName.text = LanguageManager.GetValue("Common.AntiqueInfo_Title");
+			labelMiddle.text = LanguageManager.GetValue("Common.Button_ComposeCimelia");
+			labelRight.text = LanguageManager.GetValue("Common.Button_GetStarCimelia");
 			break;
 		case ITEM_TABLE_TYPE.EQUIPMENT:
 			labelWindowName.text = LanguageManager.GetValue("Common.EquipInfo_Title");
+			labelMiddle.text = LanguageManager.GetValue("Common.Button_EnhanceEquipment");
+			labelRight.text = LanguageManager.GetValue("Common.Button_WashEquipment");
 			break;
 		default:
 			labelWindowName.text = LanguageManager.GetValue("Common.EquipInfo_Title");
