@@ -379,7 +379,7 @@ public static class GameCommon
 	{
 		switch (type) {
 		case RESOURCE_TYPE.VIPMONEY:
-			PushPromptRecharge (string.Format (LanguageManager.GetValue ("Common.Recharge_Locked"), DataManager.Instance.data_player.vipLevel));
+			PushPromptRecharge (string.Format (LanguageManager.GetValue ("Common.Recharge_NoGold"), DataManager.Instance.data_player.vipLevel));
 			break;
 		case RESOURCE_TYPE.MONEY:
 			PushPromptMoneyBuy ();
