@@ -96,6 +96,7 @@ public class QHUI_CountryBattleMiniMap : UIBase
         ResetPosition();
 
         isInitialize = true;
+        RefreshCityInfo();
     }
 
     public override void OnEnable()
