@@ -3,8 +3,10 @@
 // card 364 -> 365; after login the sign-in,
 // the online award, the activities, the payment state (521) and the discounts are sent. What each gives comes from the
 // client's table rows (Signin, OnlineRewards, Activities, DiscountAndLimitBuy, LuckChance) and goes to the player (Mail.Grant).
-// State: the days signed this month, the next online award and when it can be taken, the activities taken, discounts bought,
-// the wheel's rolls.
+// The activities' complete list holds the online award's group while an award can be taken; a heartbeat or an award taken
+// that changes this sends the activities again. The activities and discounts end at one time, fixed when first sent.
+// State: the days signed this month, the next online award and when it can be taken, whether the list last sent held it,
+// the activities' end, the activities taken, discounts bought, the wheel's rolls.
 using System;
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
@@ -18,6 +20,10 @@ namespace Servers
 		// the OnlineRewards row to take next, and when (unix milliseconds)
 		public int onlineAward = 1;
 		public long onlineAwardAt;
+		// whether the activities' complete list last sent held the online award's group
+		public bool onlineAwardListed;
+		// when the activities end (unix milliseconds), 0 until they are first sent
+		public long activitiesEnd;
 		public readonly List<int> activitiesTaken = new List<int>();
 		// DiscountAndLimitBuy row -> times bought
 		public readonly Dictionary<int, int> discountsBought = new Dictionary<int, int>();
@@ -30,6 +36,8 @@ namespace Servers
 		public const int DiscountItem = 21001, DiscountCount = 10, DiscountTimes = 1;
 		// how long the activities last
 		const long Days = 7L * 24 * 3600 * 1000;
+		// the online award's group in the activities' complete list (ActivityType.OnLine)
+		const int OnlineGroup = 1000;
 
 		public static void Register(TcpServer server)
 		{
@@ -62,6 +70,25 @@ namespace Servers
 		static long NextAward(Player player)
 		{
 			return State.Now() + Tables.Number("OnlineRewards", player.onlineAward, 1) * 60000;
+		}
+
+		static bool OnlineAwardOpen(Player player)
+		{
+			return Tables.Rows("OnlineRewards").ContainsKey(player.onlineAward) && State.Now() >= player.onlineAwardAt;
+		}
+
+		/// <summary>
+		/// At a heartbeat or an award taken: the activities again when the online award's place in the complete list changed.
+		/// </summary>
+		public static void TellOnlineAward(Session s)
+		{
+			if (s.player.onlineAwardListed != OnlineAwardOpen(s.player)) s.Send(451, Groups(s.player, new Sm_Activities { action = Sm_Activities.Action.RESP_SYNC_PART }, null));
+		}
+
+		static long End(Player player)
+		{
+			if (player.activitiesEnd == 0) player.activitiesEnd = State.Now() + Days;
+			return player.activitiesEnd;
 		}
 
 		static Sm_Sigin SignInState(Player player, Sm_Sigin reply)
@@ -126,6 +153,7 @@ namespace Servers
 			reply.time = player.onlineAwardAt;
 			Log.Line("game", "<- 440 " + req.id + ": " + reply.resultCode + ", next " + reply.id);
 			s.Send(441, reply);
+			TellOnlineAward(s);
 		}
 
 		/// <summary>
@@ -140,14 +168,14 @@ namespace Servers
 
 		/// <summary>
 		/// The groups of the ActivityGroups rows with their activities (all, or only the group of one activity), and the
-		/// groups with an activity to take.
+		/// groups with an activity to take, and the online award's group while an award can be taken.
 		/// </summary>
 		static Sm_Activities Groups(Player player, Sm_Activities reply, string[] only)
 		{
 			reply.completePojos = new Sm_Activities_CompletePojos();
 			foreach (int id in Tables.Rows("ActivityGroups").Keys)
 			{
-				Sm_Activities_Group group = new Sm_Activities_Group { groupId = id, isEffective = id == 1 || id == 8, remainTime = State.Now() + Days };
+				Sm_Activities_Group group = new Sm_Activities_Group { groupId = id, isEffective = id == 1 || id == 8, remainTime = End(player) };
 				foreach (string[] row in Tables.Rows("Activities").Values)
 				{
 					if (int.Parse(row[1]) != id) continue;
@@ -157,6 +185,8 @@ namespace Servers
 				}
 				if (only == null || only[1] == id.ToString()) reply.groups.Add(group);
 			}
+			player.onlineAwardListed = OnlineAwardOpen(player);
+			if (player.onlineAwardListed) reply.completePojos.groupId.Add(OnlineGroup);
 			return reply;
 		}
 
@@ -199,7 +229,7 @@ namespace Servers
 				pojo.idAndCounts.Add(new Sm_DiscountAndLimitBuy_IdAndCount { id = DiscountItem, count = DiscountCount });
 				reply.pojos.Add(pojo);
 			}
-			reply.remainTime = State.Now() + Days;
+			reply.remainTime = End(player);
 			return reply;
 		}
 

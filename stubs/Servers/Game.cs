@@ -1,5 +1,5 @@
 // Stands in for the game server: login 110 -> 112 (then the resources 171 and the server time 150),
-// logout 111, reconnect 2 -> 3, heartbeat 1, and what GGameMsgProcess.RequestPlayerData asks for
+// logout 111, reconnect 2 -> 3, heartbeat 1 (the online award's mark: Activities.cs), and what GGameMsgProcess.RequestPlayerData asks for
 // after the login reply: player 121 -> 120, buildings 131 -> 130 (and their upgrade).
 // Mail 320 -> 321 and the mail list after login: Mail.cs. The campaign 280 -> 281: Pve.cs. Missions 210 -> 211: Mission.cs. Heroes 260 -> 261 and the tavern 270 -> 271: Heroes.cs. The item bag 161 -> 160 and the blacksmith: Bag.cs. The city's resource buildings, storehouse, city hall and barracks: City.cs. Gift codes 410 -> 411 and GM commands 600 -> 601: Profile.cs. The trial tower 390 -> 391: Tower.cs. The country battle 460 -> 461 and its posts 500 -> 501: Country.cs. Leagues 430 -> 431: League.cs. Arena 360 -> 361, officer ranks 362 -> 363, rankings 366 -> 367, marquee 470 -> 472: Pvp.cs. Payment 520 -> 521 and order 530 -> 531 always answer unpaid. Other ids are logged, not answered.
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ namespace Servers
 		public static void Register(TcpServer server)
 		{
 			State state = server.state;
-			server.On(1, (s, body) => { });
+			server.On(1, (s, body) => { if (s.player != null) Activities.TellOnlineAward(s); });
 			server.On(2, (s, body) => Reconnect(state, s, body));
 			server.On(110, (s, body) => Login(state, s, TcpServer.Parse<Cm_Login_GameServer>(body)));
 			server.On(111, (s, body) => { Log.Line("game", "<- 111 logout " + (s.player != null ? s.player.name : "")); s.player = null; });

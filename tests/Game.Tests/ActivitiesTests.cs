@@ -5,8 +5,9 @@ using static TestGame;
 
 /// <summary>
 /// The VIP and activity jobs, from the city main window's buttons: the day's sign-in gift (once a
-/// day), the online award, an activity's award, the VIP window's levels and a recharge the payment
-/// stand-in answers unpaid, and a discount the player's VIP level is too low for.
+/// day), the online award and the city's mark for it, an activity's award and its unchanged end, the
+/// VIP window's levels and a recharge the payment stand-in answers unpaid, and a discount the
+/// player's VIP level is too low for.
 /// </summary>
 [Collection("game")]
 public class ActivitiesTests
@@ -49,8 +50,9 @@ public class ActivitiesTests
 	[Fact]
 	public void TheOnlineAwardIsTakenOnceItsTimeHasPassed()
 	{
-		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/";
+		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/", mark = Func + "V_Grid/OnlineAward/RedMark";
 		int ore = Have(Ore);
+		Assert.True(RunUntil(() => GameObject.Find(mark) != null, 5), "no mark while an award can be taken");
 		Click(Func + "V_Grid/OnlineAward");
 		Assert.True(RunUntil(() => GameObject.Find(list + "DayItem0000/ButtonGet") != null, 10), "no award to take");
 		Assert.Equal("Stay online for 0 minutes", Text(list + "DayItem0000/LabelDes"));
@@ -62,6 +64,10 @@ public class ActivitiesTests
 		Assert.Null(GameObject.Find(list + "DayItem0001/ButtonGet"));
 		lock (game.host.state) Assert.Equal(2, game.player.onlineAward);
 		Close(window);
+		Assert.True(RunUntil(() => GameObject.Find(mark) == null, 5), "the mark stays with no award to take");
+		// the next one's time passed: the city hears it at a heartbeat
+		lock (game.host.state) game.player.onlineAwardAt = Servers.State.Now();
+		Assert.True(RunUntil(() => GameObject.Find(mark) != null, 20), "no mark once the next award's time has passed");
 	}
 
 	[Fact]
@@ -73,11 +79,13 @@ public class ActivitiesTests
 		Assert.True(RunUntil(() => GameObject.Find(list + "0000/ButtonGet") != null, 10), "no activity");
 		Assert.True(RunUntil(() => Text(window + "/Tabs/Grid/Tab0001/Label") == "Level gifts", 5), "no tab");
 		Assert.Equal("Reach level 1", Text(list + "0000/LabelDes"));
+		long end = DataManager.Instance.data_Activities.activitiesGroups[1].remainTime;
 
 		Click(list + "0000/ButtonGet");
 		Assert.True(RunUntil(() => Have(Ore) == ore + 10, 10), "the award was not given");
 		Assert.True(RunUntil(() => Text(list + "0001/LabelDes") == "Reach level 5", 5), "the taken award stays listed");
 		Assert.Null(GameObject.Find(list + "0000"));
+		Assert.Equal(end, DataManager.Instance.data_Activities.activitiesGroups[1].remainTime);
 		lock (game.host.state) Assert.Contains(1, game.player.activitiesTaken);
 		Close(window);
 	}
