@@ -1570,6 +1570,7 @@ public class GGameMsgProcess : GTCPMsgProcess
                 break;
             case Sm_Grab.Action.RESP_GARRISON:
                 data.garrisonTime = msg.msg.garrison;
+                EventManager.DoBuyGarrisonTime();
                 break;
             case Sm_Grab.Action.RESP_BUY_GRAB_TIMES:
                 data.surplusTimes = msg.msg.surplusTimes;

@@ -1,13 +1,17 @@
 // Stands in for the game server's hero road and the two jobs it opens: hero road 350 -> 351 (SYNC_ALL; GET_RESULT begins a
 // chapter's fight, SEND_FIGHT_RESULT ends it), the mysterious cave 560 -> 561 (SYNC, START_FIGHT, END_FIGHT, TOTALS, RESET,
-// SWEEP, STOP_SWEEP, FINISH_SWEEP) and the grab for antique fragments 550 -> 551 (SYNC, SEARCH_PLAYER, SEARCH_AGAIN,
-// GO_TO_BATTLE, MOPUP); all three are sent after login, the chapters again after a cave fight or sweep, or a grab.
+// SWEEP, STOP_SWEEP, FINISH_SWEEP, BUY_CHALLENGE_TIMES, BUY_REST_TIMES) and the grab for antique fragments 550 -> 551 (SYNC,
+// SEARCH_PLAYER, SEARCH_AGAIN, GO_TO_BATTLE, MOPUP, BUY_GARRISON); all three are sent after login, the chapters again after a
+// cave fight, sweep or challenge bought, or a grab.
 // Chapters are the client's HeroOfRoad_Content rows, each of the player's country; a fight takes the chapter's Energy (stamina,
 // 171) and a won one counts and gives its difficulty's Drop_goods (HardLevelDropGoods). The cave's waves are MysteryCavernStage
 // rows, its challenges a day MysteryCavernConfig 10: a won wave gives its SucMoney and DropItem and opens the next. A reset (one of
 // the day's FreeResets) goes back to wave 1 with the heroes lost alive; a sweep passes the waves won from the current one, each in
 // MysteryCavernConfig 50's seconds, and when it is stopped (or finished at once for ClearCdConfig 1's gold) gives the rewards of
-// the waves passed and, if any, the challenges of MysteryCavernConfig 10. The grab's
+// the waves passed and, if any, the challenges of MysteryCavernConfig 10. A challenge bought costs MysteryCavernConfig 20's gold
+// and adds one; a reset bought (as many a day as MysteryCavernConfig 40 gives the player's VIP level) costs MysteryCavernConfig
+// 70's gold for the resets bought so far and adds one. A shield bought costs GrabConfig 7's gold and lasts its seconds from now
+// or from the end of the shield held. The grab's
 // tries a day are GrabConfig 9, its cards GrabConfig 8 (the first is a grab's award): its rivals are robots named from NameRandom
 // whose heroes are PVEMonster rows; one grab is fought by the client's battle script maker, as the game server's battle is, and
 // takes the fragment when won; ten grabs (as many as the tries left) take it in the last.
@@ -22,10 +26,10 @@ namespace Servers
 	{
 		// hero road: chapter -> fights won today, the chapter and difficulty being fought; the cave: the current wave (-1 when
 		// all are won), the highest won, challenges left, the wave being fought, heroes lost, resets left, the end of a sweep
-		// (ms, 0: none); the grab: tries left, the fragment searched
+		// (ms, 0: none), resets bought; the grab: tries left, the fragment searched, the shield's end (ms)
 		public readonly Dictionary<int, int> roadFights = new Dictionary<int, int>();
-		public int roadFighting, roadHardLevel, caveWave = 1, caveHighest, caveTries, caveFighting, caveResets, grabTries, grabChip;
-		public long caveSweepEnd;
+		public int roadFighting, roadHardLevel, caveWave = 1, caveHighest, caveTries, caveFighting, caveResets, caveBoughtResets, grabTries, grabChip;
+		public long caveSweepEnd, grabShieldEnd;
 		public readonly List<int> caveDead = new List<int>();
 	}
 
@@ -193,6 +197,27 @@ namespace Servers
 				if (player.caveSweepEnd == 0 || Bag.Resource(player, Bag.Gold) < price) reply.resultCode = 1;
 				else Swept(s, now ? 0 : left, price);
 			}
+			else if (req.action == Cm_MysteryCavern.Action.BUY_CHALLENGE_TIMES)
+			{
+				if (Bag.Resource(player, Bag.Gold) < CaveConfig(20)) reply.resultCode = 1;
+				else
+				{
+					Give(s, Bag.Gold, -CaveConfig(20));
+					player.caveTries++;
+				}
+			}
+			else if (req.action == Cm_MysteryCavern.Action.BUY_REST_TIMES)
+			{
+				int[] buys = CaveList(40), prices = CaveList(70);
+				int price = prices[System.Math.Min(player.caveBoughtResets, prices.Length - 1)];
+				if (player.caveBoughtResets >= buys[System.Math.Min(player.vipLevel, buys.Length - 1)] || Bag.Resource(player, Bag.Gold) < price) reply.resultCode = 1;
+				else
+				{
+					Give(s, Bag.Gold, -price);
+					player.caveBoughtResets++;
+					player.caveResets++;
+				}
+			}
 			else if (req.action != Cm_MysteryCavern.Action.SYNC)
 			{
 				reply.resultCode = 1;
@@ -203,13 +228,15 @@ namespace Servers
 				reply.highestLevel = player.caveHighest;
 				reply.satgeSuplusTimes = player.caveTries;
 				reply.suplusRestTimes = player.caveResets;
+				reply.hasBuyRestTimes = player.caveBoughtResets;
 				reply.sweepFinishTime = player.caveSweepEnd;
 				reply.deadHeroesId.AddRange(player.caveDead);
 			}
 			Log.Line("game", "<- 560 " + req.action + " " + req.stageId + ": " + reply.resultCode);
 			s.Send(561, reply);
 			// the hero road counts the cave's challenges left
-			if (reply.resultCode == 0 && (req.action == Cm_MysteryCavern.Action.END_FIGHT || req.action == Cm_MysteryCavern.Action.STOP_SWEEP || req.action == Cm_MysteryCavern.Action.FINISH_SWEEP))
+			if (reply.resultCode == 0 && (req.action == Cm_MysteryCavern.Action.END_FIGHT || req.action == Cm_MysteryCavern.Action.STOP_SWEEP || req.action == Cm_MysteryCavern.Action.FINISH_SWEEP
+				|| req.action == Cm_MysteryCavern.Action.BUY_CHALLENGE_TIMES))
 			{
 				Road(s, new Cm_HeroOfRoad { action = Cm_HeroOfRoad.Action.SYNC_ALL });
 			}
@@ -218,6 +245,11 @@ namespace Servers
 		static int CaveConfig(int id)
 		{
 			return int.Parse(Tables.Rows("MysteryCavernConfig")[id][1]);
+		}
+
+		static int[] CaveList(int id)
+		{
+			return System.Array.ConvertAll(Tables.Rows("MysteryCavernConfig")[id][1].Split(','), int.Parse);
 		}
 
 		/// <summary>
@@ -299,11 +331,22 @@ namespace Servers
 				}
 				reply.chipId = req.chipId;
 			}
+			else if (req.action == Cm_Grab.Action.BUY_GARRISON)
+			{
+				string[] shield = Tables.Rows("GrabConfig")[7][1].Split(':');
+				if (Bag.Resource(player, Bag.Gold) < int.Parse(shield[0])) reply.resultCode = 1;
+				else
+				{
+					Give(s, Bag.Gold, -int.Parse(shield[0]));
+					player.grabShieldEnd = System.Math.Max(player.grabShieldEnd, State.Now()) + long.Parse(shield[1]) * 1000;
+				}
+			}
 			else if (req.action != Cm_Grab.Action.SYNC)
 			{
 				reply.resultCode = 1;
 			}
 			reply.surplusTimes = player.grabTries;
+			reply.garrison = player.grabShieldEnd;
 			Log.Line("game", "<- 550 " + req.action + " " + req.chipId + ": " + reply.resultCode);
 			s.Send(551, reply);
 			// and the grabs used

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -7,7 +8,8 @@ using static TestGame;
 /// with the heroes picked and their wins reach the server, which pays them; the cave is reset to its first
 /// wave and the wave won swept for its rewards; a grab of an antique's piece is fought in the server's
 /// battle script and shows the server's result; ten grabs show each grab's result and the hero road counts
-/// them; with no grabs left a grab only says so.
+/// them; with no grabs left a grab only says so. A cave challenge and a shield are bought for their tables' gold; with too
+/// little gold the shield's buy asks for a recharge and nothing is bought.
 /// </summary>
 [Collection("game")]
 public class HeroRoadTests
@@ -27,6 +29,7 @@ public class HeroRoadTests
 	const string Cave = Camera + "QHUI_MysteriousCave(Clone)";
 	const string Win = Camera + "QHUI_Pve_BattleWin(Clone)/";
 	const string Confirm = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/Grid/Button0000";
+	const string Asked = Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/LabelDescribe";
 
 	/// <summary>
 	/// A label's text once its window has started and filled it.
@@ -44,6 +47,46 @@ public class HeroRoadTests
 	{
 		Click("CityMainAI(Clone)/gongnengjianzhu/14");
 		Click(Road + "/ScrollView/Grid/Item000" + item);
+	}
+
+	/// <summary>
+	/// The player's gold and cave challenges set at the game server, which sends them (and the grab) to the client.
+	/// </summary>
+	void SetAtTheServer(long gold, int caveTries)
+	{
+		lock (game.host.state)
+		{
+			game.player.resources[2] = gold;
+			game.player.caveTries = caveTries;
+			Servers.Session s = game.host.game.sessions.Find(x => x.player == game.player);
+			Servers.HeroRoad.Sync(s);
+			Servers.Mail.Grant(s, new Dictionary<int, int> { { 2, 0 } });
+		}
+		Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(2) == gold && DataManager.Instance.data_MysteriousCave.challengeSuplusTimes == caveTries, 10), "the change did not reach the client");
+	}
+
+	/// <summary>
+	/// A job with this gold and these cave challenges (null: those the player has), then the player's own again for the
+	/// other jobs.
+	/// </summary>
+	void WithGold(long gold, int? caveTries, System.Action job)
+	{
+		long had;
+		int tries;
+		lock (game.host.state)
+		{
+			had = game.player.resources[2];
+			tries = game.player.caveTries;
+		}
+		SetAtTheServer(gold, caveTries ?? tries);
+		try
+		{
+			job();
+		}
+		finally
+		{
+			SetAtTheServer(had, tries);
+		}
 	}
 
 	static void Fight(SCENETYPE scene)
@@ -186,5 +229,76 @@ public class HeroRoadTests
 		Click(Camera + "QHUI_GrabFrament(Clone)/ButtonClose");
 		Close(Find);
 		Close(Road);
+	}
+
+	[Fact]
+	public void WithNoCaveChallengesLeftOneIsBoughtForGold()
+	{
+		WithGold(100, 0, () =>
+		{
+			OpenChapter(3);
+			Assert.Equal("Challenges: 0/5", Shown(Cave + "/LabelChallengeCount"));
+			// MysteryCavernConfig 20's gold
+			Click(Cave + "/ButtonChallenge");
+			Assert.True(RunUntil(() => Text(Asked) == "Buy one more challenge for 50 gold?", 5), "no buy asked");
+			Click(Confirm);
+			Assert.True(RunUntil(() => Text(Cave + "/LabelChallengeCount") == "Challenges: 1/5", 10), "no challenge bought");
+			Assert.Equal(50, DataManager.Instance.data_playerResource.GetResourceNum(2));
+			lock (game.host.state)
+			{
+				Assert.Equal(50, game.player.resources[2]);
+				Assert.Equal(1, game.player.caveTries);
+			}
+			Close(Cave);
+			// the hero road counts it at once
+			Assert.Equal("Left today: 1", Text(Road + "/ScrollView/Grid/Item0003/LabelSurplus"));
+			Close(Road);
+		});
+	}
+
+	[Fact]
+	public void AShieldIsBoughtForGoldAndShowsItsTime()
+	{
+		WithGold(100, null, () =>
+		{
+			OpenChapter(2);
+			Assert.Equal("Shield: 0h 0m", Shown(Find + "/LabelShieldTime"));
+			// GrabConfig 7: 20 gold, 7200 seconds
+			Click(Find + "/ButtonBuyShield");
+			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 120-minute shield?", 5), "no buy asked");
+			Click(Confirm);
+			// two hours from the game server's time; the client's clock may stand a few ms either side of it
+			Assert.True(RunUntil(() => Text(Find + "/LabelShieldTime") != "Shield: 0h 0m", 10), "no shield bought");
+			Assert.Contains(Text(Find + "/LabelShieldTime"), new[] { "Shield: 1h 59m", "Shield: 2h 0m" });
+			Assert.Equal(80, DataManager.Instance.data_playerResource.GetResourceNum(2));
+			lock (game.host.state) Assert.Equal(80, game.player.resources[2]);
+			Close(Find);
+			Close(Road);
+		});
+	}
+
+	[Fact]
+	public void WithTooLittleGoldTheShieldAsksForARechargeAndNothingIsBought()
+	{
+		long shield;
+		lock (game.host.state) shield = game.player.grabShieldEnd;
+		WithGold(19, null, () =>
+		{
+			OpenChapter(2);
+			Click(Find + "/ButtonBuyShield");
+			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 120-minute shield?", 5), "no buy asked");
+			Click(Confirm);
+			Assert.True(RunUntil(() => Text(Asked) != null && Text(Asked).StartsWith("Not enough gold"), 5), "no recharge asked");
+			Click(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/ButtonClose");
+			RunUntil(() => false, 0.5f);
+			Assert.Equal(19, DataManager.Instance.data_playerResource.GetResourceNum(2));
+			lock (game.host.state)
+			{
+				Assert.Equal(19, game.player.resources[2]);
+				Assert.Equal(shield, game.player.grabShieldEnd);
+			}
+			Close(Find);
+			Close(Road);
+		});
 	}
 }
