@@ -10,7 +10,7 @@
 // MysteryCavernConfig 50's seconds, and when it is stopped (or finished at once for ClearCdConfig 1's gold) gives the rewards of
 // the waves passed and, if any, the challenges of MysteryCavernConfig 10. A challenge bought costs MysteryCavernConfig 20's gold
 // and adds one; a reset bought (as many a day as MysteryCavernConfig 40 gives the player's VIP level) costs MysteryCavernConfig
-// 70's gold for the resets bought so far and adds one. A shield bought costs GrabConfig 7's gold and lasts its seconds from now
+// 70's gold for the resets bought so far and adds one. A shield bought costs GrabConfig 7's gold and lasts its minutes from now
 // or from the end of the shield held. The grab's
 // tries a day are GrabConfig 9, its cards GrabConfig 8 (the first is a grab's award): its rivals are robots named from NameRandom
 // whose heroes are PVEMonster rows; one grab is fought by the client's battle script maker, as the game server's battle is, and
@@ -338,7 +338,7 @@ namespace Servers
 				else
 				{
 					Give(s, Bag.Gold, -int.Parse(shield[0]));
-					player.grabShieldEnd = System.Math.Max(player.grabShieldEnd, State.Now()) + long.Parse(shield[1]) * 1000;
+					player.grabShieldEnd = System.Math.Max(player.grabShieldEnd, State.Now()) + long.Parse(shield[1]) * 60000;
 				}
 			}
 			else if (req.action != Cm_Grab.Action.SYNC)

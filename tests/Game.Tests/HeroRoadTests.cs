@@ -263,9 +263,9 @@ public class HeroRoadTests
 		{
 			OpenChapter(2);
 			Assert.Equal("Shield: 0h 0m", Shown(Find + "/LabelShieldTime"));
-			// GrabConfig 7: 20 gold, 7200 seconds
+			// GrabConfig 7: 20 gold, 120 minutes
 			Click(Find + "/ButtonBuyShield");
-			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 120-minute shield?", 5), "no buy asked");
+			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 2-hour shield?", 5), "no buy asked");
 			Click(Confirm);
 			// two hours from the game server's time; the client's clock may stand a few ms either side of it
 			Assert.True(RunUntil(() => Text(Find + "/LabelShieldTime") != "Shield: 0h 0m", 10), "no shield bought");
@@ -286,7 +286,7 @@ public class HeroRoadTests
 		{
 			OpenChapter(2);
 			Click(Find + "/ButtonBuyShield");
-			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 120-minute shield?", 5), "no buy asked");
+			Assert.True(RunUntil(() => Text(Asked) == "Spend 20 gold for a 2-hour shield?", 5), "no buy asked");
 			Click(Confirm);
 			Assert.True(RunUntil(() => Text(Asked) != null && Text(Asked).StartsWith("Not enough gold"), 5), "no recharge asked");
 			Click(Camera + "QHUI_SystemOperation(Clone)/QHUI_SecondConfirm(Clone)(Clone)/ButtonClose");
