@@ -8,7 +8,8 @@
 // its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
 // 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
 // (271). The equipment items and lieutenants are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot
-// holds it.
+// holds it. A hero sent carries a battle value, the sum of his Might, Leadership and Wisdom (each growth of his class
+// times his level).
 using System.Collections.Generic;
 using AlleFen.Formula;
 using soldaNia.mProject.gameServer.protos;
@@ -273,6 +274,8 @@ namespace Servers
 		{
 			Player player = s.player;
 			Sm_Hero hero = new Sm_Hero { heroId = heroId, level = player.heroes[heroId], starLevel = 1, calssLevel = Class(player, heroId), solider = City.Soldier(player, heroId) };
+			// the battle value: the hero's Might, Leadership and Wisdom, each its growth times his level
+			for (int attr = 1; attr <= 3; attr++) hero.battleValue += hero.level * Growth(heroId, attr, hero.level, hero.calssLevel);
 			int[] skills;
 			if (s.server.state.heroSkills.TryGetValue(heroId, out skills))
 			{

@@ -6,9 +6,9 @@ using static TestGame;
 /// <summary>
 /// The hero and tavern jobs, from the city: the hero button's team lists the player's heroes, a hero's
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
-/// its items and its levels raise its attributes by the growths of its class, a skill shows its info and
-/// rises for its skill books, with the prompt once they run out, a lieutenant goes into a hero's slot; a
-/// tap on the tavern recruits a hero for its money, and
+/// its items and its levels raise its attributes by the growths of its class and its power, in its info and
+/// the city's, a skill shows its info and rises for its skill books, with the prompt once they run out, a
+/// lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
 /// opens the pool, whose slot takes the fragments picked in the selection window.
 /// </summary>
@@ -76,6 +76,14 @@ public class HeroTests : System.IDisposable
 		return i < 0 ? 0 : int.Parse(values[i].Replace("[94cd12]", "").Split('[')[0]);
 	}
 
+	/// <summary>
+	/// The power the info shows.
+	/// </summary>
+	static int Power()
+	{
+		return int.Parse(Text(Info + "/LabelFightPower").Split(']')[1]);
+	}
+
 	static void Close(UITYPE type, string path)
 	{
 		UIManager.Instance.CloseUIWindow(type);
@@ -127,15 +135,21 @@ public class HeroTests : System.IDisposable
 	[Fact]
 	public void LevelsRaiseTheAttributesAndASkillRisesForItsBooksTillTheyRunOut()
 	{
+		string city = Camera + "QHUI_CityMain(Clone)/Head/LabelTopFightPower";
+		int top = int.Parse(Text(city));
 		OpenHeroInfo();
-		// a level adds the Might growth to Might, and three times that to the attack
-		int growth = Attr("Might growth"), might = Attr("Might"), attack = Attr("Attack");
+		// a level adds the Might growth to Might, and three times that to the attack; the power, Might, Leadership and
+		// Wisdom together, rises by its share of a level
+		int growth = Attr("Might growth"), might = Attr("Might"), attack = Attr("Attack"), power = Power();
+		Assert.True(power > 0, "no power");
 		for (int n = 1; n <= 2; n++)
 		{
 			Click(Info + "/ButtonLevelUp");
 			Assert.True(RunUntil(() => Attr("Might") == might + n * growth, 10), "no level " + n);
 		}
 		Assert.Equal(attack + 6 * growth, Attr("Attack"));
+		int risen = Power();
+		Assert.Equal(power / level * (level + 2), risen);
 
 		// Twin Swords: its info with its level's number; a level for the player's five skill books, then the prompt
 		Click(Info + "/Tabs/Skill");
@@ -156,6 +170,8 @@ public class HeroTests : System.IDisposable
 		Assert.Equal("2", Text(skill + "/Level/Label"));
 		Close(UITYPE.HEROINFO, Info);
 		Close(UITYPE.HEROTEAM, Team);
+		// the city's top power has the hero's new power
+		Assert.True(RunUntil(() => Text(city) == (top + risen - power).ToString(), 5), "the city shows " + Text(city));
 	}
 
 	[Fact]
