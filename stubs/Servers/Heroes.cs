@@ -8,8 +8,8 @@
 // its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
 // 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
 // (271). The equipment items and lieutenants are the bag's pieces (Bag.cs): a worn piece's hero is the one whose slot
-// holds it. A hero sent carries a battle value, the sum of his Might, Leadership and Wisdom (each growth of his class
-// times his level).
+// holds it. A hero sent carries the skills of his HeroBase row's SkillList and a battle value, the sum of his Might,
+// Leadership and Wisdom (each growth of his class times his level).
 using System.Collections.Generic;
 using AlleFen.Formula;
 using soldaNia.mProject.gameServer.protos;
@@ -191,11 +191,28 @@ namespace Servers
 			return player.heroClasses.TryGetValue(heroId, out classLevel) ? classLevel : 1;
 		}
 
-		static int SkillLevel(Player player, int heroId, int skillId)
+		public static int SkillLevel(Player player, int heroId, int skillId)
 		{
 			Dictionary<int, int> levels;
 			int level;
 			return player.heroSkillLevels.TryGetValue(heroId, out levels) && levels.TryGetValue(skillId, out level) ? level : 1;
+		}
+
+		// HeroBase cell: SkillList (its count, then the skill ids)
+		const int SkillListCell = 20;
+
+		/// <summary>
+		/// Each hero's skills as its HeroBase row's SkillList names them: hero id -> skill ids.
+		/// </summary>
+		public static Dictionary<int, int[]> Skills()
+		{
+			Dictionary<int, int[]> skills = new Dictionary<int, int[]>();
+			foreach (int id in Tables.Rows("HeroBase").Keys)
+			{
+				skills[id] = new int[Tables.Number("HeroBase", id, SkillListCell)];
+				for (int n = 0; n < skills[id].Length; n++) skills[id][n] = (int)Tables.Number("HeroBase", id, SkillListCell + 1 + n);
+			}
+			return skills;
 		}
 
 		// HeroBase cells: SkillConsumeItemId; MightGrowth, LeadershipGrowth, WisdomGrowth (HeroAttrType rows 1 to 3, formulas of

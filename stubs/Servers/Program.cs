@@ -303,7 +303,7 @@ namespace Servers
 		public string notice = "Welcome. The servers here are local stand-ins.";
 		public readonly List<Chat.Line> chats = new List<Chat.Line>();
 		// hero skills as the client's HeroBase table has them (SkillList): hero id -> skill ids
-		public readonly Dictionary<int, int[]> heroSkills = new Dictionary<int, int[]> { { 101, new[] { 10001, 20101 } } };
+		public readonly Dictionary<int, int[]> heroSkills = Heroes.Skills();
 		int nextAccount = 10000, nextPlayer = 1;
 
 		public static long Now()

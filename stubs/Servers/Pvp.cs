@@ -4,9 +4,10 @@
 // (PVP, MILITARYRANK), a marquee 470 -> 472 to all online.
 // The opponents are the state's other players of the area: three rivals with heroes are seeded beside the others; a
 // player is ranked below the rest when first seen. A fight is made into a battle script by the client's own script maker
-// (as the game server does), from both sides' heroes at their levels; a won fight against a better ranked player swaps
-// the two ranks and gives the arena points ArenaWinPoints. Every fight is kept with its script for playback. The arena
-// shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once.
+// (as the game server does), from both sides' heroes at their levels, with their skills at the levels their players have
+// (Hua Xiong's Yellow Turban has not learned his super skill, as the campaign's, PVEMonster 2001, has not); a won fight
+// against a better ranked player swaps the two ranks and gives the arena points ArenaWinPoints. Every fight is kept with
+// its script for playback. The arena shop sells the FixedDrop of the PVPMarketGoods row ArenaGoods, each once.
 // The officer ranks go by score: the first three hold the country battle's posts Posts (CountryBattlePost rows, whose
 // ItemList is the salary, taken once); a match fights the player next above in score, and a win adds the score
 // OfficerWinScore. The officer shop sells the country battle's post shop goods (Country.PostGoods, for post points), each
@@ -86,6 +87,7 @@ namespace Servers
 					p.heroes[(int)rival[i]] = (int)rival[i + 1];
 					p.pvpDefence[i / 2 - 2] = (int)rival[i];
 				}
+				if (name == "Hua Xiong") p.heroSkillLevels[202] = new Dictionary<int, int> { { 20101, 0 } };
 				Rank(state, p);
 			}
 			server.On(360, (s, body) => { if (Game.Online(s, 360)) Arena(s, TcpServer.Parse<Cm_Pvp>(body)); });
@@ -456,21 +458,22 @@ namespace Servers
 		static Cm_BEX_Data Script(State state, Player attacker, SortedDictionary<int, int> heroes, Player defender, SortedDictionary<int, int> defence)
 		{
 			Sm_BEX_Data data = new Sm_BEX_Data { timeLimit = SceneAI_BattleExPVE.TIME_LIMIT, timeScale = SceneAI_BattleExPVE.TIME_SCALE, cpA = -1, cpB = -1, extendField = attacker.name + "," + defender.name };
-			foreach (KeyValuePair<int, int> h in heroes) data.teamAHeroList.Add(Hero(state, h.Value, attacker.heroes[h.Value], h.Key));
-			foreach (KeyValuePair<int, int> h in defence) data.teamBHeroList.Add(Hero(state, h.Value, defender.heroes[h.Value], h.Key));
+			foreach (KeyValuePair<int, int> h in heroes) data.teamAHeroList.Add(Hero(state, attacker, h.Value, h.Key));
+			foreach (KeyValuePair<int, int> h in defence) data.teamBHeroList.Add(Hero(state, defender, h.Value, h.Key));
 			return new BEX_ScriptMaker().StartMakeScript(data);
 		}
 
 		/// <summary>
-		/// A hero as the battle takes it, made as the client makes its own: level, skills of level 1, its attributes.
+		/// A hero of the player as the battle takes it, made as the client makes its own: level, skills at their levels (a
+		/// skill at level 0 is not used), its attributes.
 		/// </summary>
-		static Sm_Common_Battle_Hero Hero(State state, int heroId, int level, int loc)
+		static Sm_Common_Battle_Hero Hero(State state, Player player, int heroId, int loc)
 		{
-			SData_Hero hero = new SData_Hero { tableID = heroId, heroId = heroId, level = level, tableData = TableManager.Instance.TableHeroBase.GetElement(heroId) };
+			SData_Hero hero = new SData_Hero { tableID = heroId, heroId = heroId, level = player.heroes[heroId], tableData = TableManager.Instance.TableHeroBase.GetElement(heroId) };
 			int[] skills;
 			if (state.heroSkills.TryGetValue(heroId, out skills))
 			{
-				foreach (int skill in skills) hero.skillList.Add(skill, new Int2(1, 0));
+				foreach (int skill in skills) hero.skillList.Add(skill, new Int2(Heroes.SkillLevel(player, heroId, skill), 0));
 			}
 			return SceneAI_BattleExPVE.MakeHero(hero, loc);
 		}

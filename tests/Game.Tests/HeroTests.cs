@@ -8,7 +8,8 @@ using static TestGame;
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
 /// its items and its levels raise its attributes by the growths of its class and its power, in its info and
 /// the city's, a skill shows its info and rises for its skill books, with the prompt once they run out, a
-/// lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, and
+/// lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, whose skills show
+/// their info and rise, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
 /// opens the pool, whose slot takes the fragments picked in the selection window.
 /// </summary>
@@ -16,29 +17,39 @@ using static TestGame;
 public class HeroTests : System.IDisposable
 {
 	readonly GameSession game;
-	readonly int level;
+	readonly int level, books;
+	const int SkillBooks = 100002;
 
 	public HeroTests(GameSession game)
 	{
 		this.game = game;
-		lock (game.host.state) level = game.player.heroes[101];
+		lock (game.host.state)
+		{
+			level = game.player.heroes[101];
+			game.player.items.TryGetValue(SkillBooks, out books);
+		}
 	}
 
 	/// <summary>
-	/// The other tests find Liu Bei at the level he had (the barracks' troops may not pass it): a level taken
-	/// here is given back at the game server, and the client syncs its heroes again.
+	/// The other tests find Liu Bei at the level he had (the barracks' troops may not pass it) and the skill books
+	/// the player had: a level or books taken here are given back at the game server, and the client syncs its
+	/// heroes and its bag again.
 	/// </summary>
 	public void Dispose()
 	{
 		lock (game.host.state)
 		{
-			if (game.player.heroes[101] == level) return;
+			int had;
+			game.player.items.TryGetValue(SkillBooks, out had);
+			if (game.player.heroes[101] == level && had == books) return;
 			game.player.heroes[101] = level;
+			game.player.items[SkillBooks] = books;
 		}
 		NCM_Hero sync = new NCM_Hero();
 		sync.msg.action = Cm_Heros.Action.SYNC_ALL;
 		GameClient.Instance.SendMessage(sync);
-		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == level, 10), "the hero's level stays");
+		GameClient.Instance.SendMessage(new NCM_ItemOperation(Cm_ItemBag.Action.SYNC_ALL));
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == level && Have(SkillBooks) == books, 10), "the hero's level or the books stay");
 	}
 
 	const string Camera = "QH UI Root/Camera/";
@@ -200,6 +211,26 @@ public class HeroTests : System.IDisposable
 		foreach (QHUI_HeroItem item in GameObject.Find(Team + "/HeroList").GetComponentsInChildren<QHUI_HeroItem>()) if (item.tableData.Id == 410001) zhao = item;
 		Assert.Equal(HeroItemState.Activate, zhao.mState);
 		Assert.Equal("1", zhao.labelHeroLevel.text);
+
+		// his skills, his HeroBase row's: Crescent Blade at his level rises no further, then a level for exploit,
+		// its info and a level for the books
+		UICamera.Click(zhao.gameObject);
+		Assert.True(RunUntil(() => GameObject.Find(Info + "/Model/guanyu(Clone)") != null, 10), "no hero info");
+		Click(Info + "/Tabs/Skill");
+		string skill = Info + "/Skill/ScrollView/Grid/Skill1";
+		Assert.Equal("1", Text(skill + "/Level/Label"));
+		Click(skill + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Prompted("A skill cannot rise above its hero's level"), 5), "no prompt");
+		Click(Info + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Text(Info + "/LabelLevel") == "Level:[ffffcc]2", 10), "no level");
+		Click(skill + "/Icon");
+		string tips = Camera + "QHUI_Tips(Clone)";
+		Assert.True(RunUntil(() => Text(tips + "/Content/LabelContent") == "Cleaves the enemies ahead for 250% of attack; they cannot move or strike for 2 seconds.", 5), "no skill info");
+		Close(UITYPE.TIP, tips);
+		Click(skill + "/ButtonLevelUp");
+		Assert.True(RunUntil(() => Text(skill + "/Level/Label") == "2", 10), "no skill level");
+		lock (game.host.state) Assert.Equal(2, game.player.heroSkillLevels[410001][20102]);
+		Close(UITYPE.HEROINFO, Info);
 		Close(UITYPE.HEROTEAM, Team);
 	}
 
