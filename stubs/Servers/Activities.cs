@@ -36,8 +36,6 @@ namespace Servers
 		public const int DiscountItem = 21001, DiscountCount = 10, DiscountTimes = 1;
 		// how long the activities last
 		const long Days = 7L * 24 * 3600 * 1000;
-		// the online award's group in the activities' complete list (ActivityType.OnLine)
-		const int OnlineGroup = 1000;
 
 		public static void Register(TcpServer server)
 		{
@@ -186,7 +184,7 @@ namespace Servers
 				if (only == null || only[1] == id.ToString()) reply.groups.Add(group);
 			}
 			player.onlineAwardListed = OnlineAwardOpen(player);
-			if (player.onlineAwardListed) reply.completePojos.groupId.Add(OnlineGroup);
+			if (player.onlineAwardListed) reply.completePojos.groupId.Add((int)ActivityType.OnLine);
 			return reply;
 		}
 
