@@ -120,6 +120,7 @@ public class QHUI_CityBuildingStoreHouse : UIBase {
     {
         // Same icon selection as SetData; the two copies must be kept in step.
         sData = DataManager.Instance.data_buildings.buildingList[this.sData.id];
+        levelUpInfo.GetComponent<QHUI_BuildingLevelUpInfo>().SetData(sData);
         string iconName = string.Empty;
         for (int i = 0; i < tableData.BuildingPicture.Count; ++i)
         {

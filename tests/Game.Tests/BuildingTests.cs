@@ -6,7 +6,8 @@ using static TestGame;
 /// <summary>
 /// The city's building job, by taps from the city: the storehouse's window opens the level-up window, whose build
 /// button has the game server take the money of the client's Building table and raise the level when the work's time
-/// is over; the storehouse's caps grow with it. An upgrade the lord's level does not allow is refused with a prompt.
+/// is over; the storehouse's caps and level-up info grow with it. An upgrade the lord's level does not allow is
+/// refused with a prompt.
 /// A speed-up takes the gold its button shows and ends the upgrade at once; with too little gold it prompts.
 /// </summary>
 [Collection("game")]
@@ -48,6 +49,8 @@ public class BuildingTests
 
 		// the city's frame asks for the end of the work once its time is over
 		Assert.True(RunUntil(() => store.level == 2 && Text(Store + "/LabelLevel") == " Lv.2", 15), "the level did not rise");
+		Assert.Equal("Lv.2", Text(Store + "/LevelUpInfo/LabelLeftValue"));
+		Assert.Equal("Lv.3", Text(Store + "/LevelUpInfo/LabelRightValue"));
 		Assert.Equal("100000", Text(Store + "/Money/Label"));
 		Assert.Equal("Lv.2", Text(Window + "/LabelLevel"));
 		Assert.Equal("900", Text(Window + "/Build/Money/Label"));
