@@ -48,13 +48,16 @@ public class QHUI_MainBag_ShowItem : UIBase
 	}
 
 	/// <summary>
-	/// An equipment's or antique's details: the item info window.
+	/// An equipment's or antique's details: the item info window, without its equip change (its left
+	/// button), which needs a hero; the bag has none.
 	/// </summary>
 	public void OnClickDetail()
 	{
 		if (mItem is SpecialItem && UIManager.Instance.OpenUIWindow(UITYPE.ITEMINFO, SHOW_EFFECT.NONE))
 		{
-			UIManager.Instance.GetWindowScript<QHUI_ItemInfo>(UITYPE.ITEMINFO).SetData(mItem);
+			QHUI_ItemInfo info = UIManager.Instance.GetWindowScript<QHUI_ItemInfo>(UITYPE.ITEMINFO);
+			info.SetData(mItem);
+			info.labelLeft.transform.parent.gameObject.SetActive(false);
 		}
 	}
 }

@@ -7,10 +7,11 @@ using static TestGame;
 /// <summary>
 /// The bag and the blacksmith, from the city by taps: the bag (the function list's bag button) lists
 /// the player's items from the game server's state; using a supply box gives its money and star stone,
-/// selling a wash stone lowers its count and raises the money. At the forge (the city's blacksmith,
-/// building 5) reinforcing the blade takes its cost and raises its level, the armour's cost is more
-/// than the player has: the prompt says money is short and nothing changes; the furnace decomposes the
-/// boots; the shard forge forges the blade from its shards, whose count falls by those it used.
+/// selling a wash stone lowers its count and raises the money; the blade's details offer no equip
+/// change, which needs a hero. At the forge (the city's blacksmith, building 5) reinforcing the blade
+/// takes its cost and raises its level, the armour's cost is more than the player has: the prompt says
+/// money is short and nothing changes; the furnace decomposes the boots; the shard forge forges the
+/// blade from its shards, whose count falls by those it used.
 /// </summary>
 [Collection("game")]
 public class BagTests
@@ -129,6 +130,20 @@ public class BagTests
 			Assert.Equal(stones - 1, game.player.items[100000]);
 			Assert.Equal(money + 5, game.player.resources[1]);
 		}
+		CloseBag(listOpen);
+	}
+
+	[Fact]
+	public void TheBladesDetailsFromTheBagOfferNoEquipChange()
+	{
+		const string Info = Camera + "QHUI_ItemInfo(Clone)/";
+		bool listOpen = OpenBag();
+		Click(Cell(Bag + "ScrollView/Grid", 30001));
+		Click(Bag + "ItemShow/Content/ButtonDetail");
+		Assert.True(RunUntil(() => Text(Info + "LabelItemName") == "Steel Blade", 5), "no details");
+		Assert.Null(GameObject.Find(Info + "ButtonLeft"));
+		Assert.Equal("Reinforce", Text(Info + "ButtonMiddle/Label"));
+		Close(Camera + "QHUI_ItemInfo(Clone)");
 		CloseBag(listOpen);
 	}
 
