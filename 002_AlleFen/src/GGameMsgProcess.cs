@@ -1117,6 +1117,14 @@ public class GGameMsgProcess : GTCPMsgProcess
         GameClient.Instance.SendMessage(m);
     }
 
+    public void RequestResolve(List<Cm_Resolve> resolves)
+    {
+        NCM_Hero m = new NCM_Hero();
+        m.msg.action = Cm_Heros.Action.RESOLVE;
+        m.msg.resolves.AddRange(resolves);
+        GameClient.Instance.SendMessage(m);
+    }
+
     public void RequestUseItem(ItemBase item, int count)
     {
         NCM_ItemOperation m = new NCM_ItemOperation(item is SpecialItem ? Cm_ItemBag.Action.USE_SPECIAL_ITEM : Cm_ItemBag.Action.USE_PLAIN_ITEM);

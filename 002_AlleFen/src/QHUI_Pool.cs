@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
+using soldaNia.mProject.gameServer.protos;
 
 /// <summary>
 /// Reserve window (the pool building's PoolFront): its slots show the heroes and fragments picked in the
-/// selection window.
+/// selection window; its send button resolves them at the game server.
 /// </summary>
 public class QHUI_Pool : UIBase
 {
@@ -20,9 +21,56 @@ public class QHUI_Pool : UIBase
         base.OnStart();
     }
 
+    public override void OnEnable()
+    {
+        GGameMsgProcess.Instance.AddMsgNotify(261, OnReceiveHeroMsg);
+        base.OnEnable();
+    }
+
+    public override void OnDisable()
+    {
+        GGameMsgProcess.Instance.DeleteMsgNotify(261, OnReceiveHeroMsg);
+        base.OnDisable();
+    }
+
     public void OnClickClose()
     {
         UIManager.Instance.CloseUIWindow(UITYPE.PoolFront);
+    }
+
+    /// <summary>
+    /// Sends the picks as RESOLVE: each hero once, each fragment with the count picked.
+    /// </summary>
+    public void OnClickResolve()
+    {
+        List<Cm_Resolve> resolves = new List<Cm_Resolve>();
+        for (int i = 0; i < DataSelectHeros.AllObjs.Count; i++)
+        {
+            if (DataSelectHeros.AllObjs[i] is SData_Hero)
+            {
+                resolves.Add(new Cm_Resolve { id = ((SData_Hero)DataSelectHeros.AllObjs[i]).heroId, count = 1, type = Cm_Resolve.Type.HERO });
+            }
+            else if (DataSelectHeros.AllObjs[i] is ItemBase)
+            {
+                ItemBase item = (ItemBase)DataSelectHeros.AllObjs[i];
+                resolves.Add(new Cm_Resolve { id = item.tableId, count = item.size, type = Cm_Resolve.Type.PIECE });
+            }
+        }
+        GGameMsgProcess.Instance.RequestResolve(resolves);
+    }
+
+    /// <summary>
+    /// The resolve's reply: the picks are spent, so the slots empty. The heroes' deletes came before it and its fragment
+    /// counts are in the team's data by now; the balance of resource 106 came before it too, which the selection draws.
+    /// </summary>
+    public void OnReceiveHeroMsg(GTCPMessage msg)
+    {
+        NSMHeros heros = msg as NSMHeros;
+        if (heros.msg.action == Sm_Heros.Action.RSEP_RESOLVE && heros.msg.resultCode == 0)
+        {
+            DataSelectHeros.Init();
+            SetAllData(DataSelectHeros.AllObjs);
+        }
     }
 
     /// <summary>

@@ -3,7 +3,8 @@
 // the level's HeroExp row, up to the HeroLevelLimit row of the player's level; UPGRADE_HERO_CLASS from class level 1, which
 // takes the items of the hero's RisesClassConsume in the client's HeroBase table and answers the growths it changed;
 // UPGRADE_SKILL, one level of a hero's skill for the SkillExp row's count of the hero's SkillConsumeItemId, up to the
-// SkillBase row's Lr_CanNotAboveLevel; an unequip, a level, a class and a skill level also push the hero's EQUIPCHANGED),
+// SkillBase row's Lr_CanNotAboveLevel; an unequip, a level, a class and a skill level also push the hero's EQUIPCHANGED;
+// RESOLVE, the pool's heroes and fragments for resource 106),
 // tavern 270 -> 271 (DROP and TEN_LOTTERY_DROP: takes the feast's Price or TenLotteryPrice of the Feast table and gives
 // its FirstFreeDrop hero, or that hero's fragments when the player has it, once or ten times), lieutenant
 // 570 -> 571 (UPGRADE: the consumed lieutenants go, their experience goes to the upgraded one). After login: the feasts
@@ -67,6 +68,11 @@ namespace Servers
 				foreach (int id in player.heroes.Keys) reply.hero.Add(Hero(s, id));
 				foreach (KeyValuePair<int, int> f in player.heroFragments) reply.heroFragment.Add(new Sm_HeroFragment { fragmentId = f.Key, count = f.Value });
 				s.Send(261, reply);
+				return;
+			}
+			if (req.action == Cm_Heros.Action.RESOLVE)
+			{
+				Resolve(s, req);
 				return;
 			}
 			if (!player.heroes.TryGetValue(req.heroId, out level))
@@ -308,6 +314,42 @@ namespace Servers
 
 		// HeroBase cells: RisesClassConsume (its count, then item and count of class level 1), HeroFragmentId, HeroFragmentCount
 		const int RisesClassConsumeCell = 27, HeroFragmentCell = 32;
+
+		/// <summary>
+		/// The pool's picks resolved: the heroes and fragments sent go, and resource 106 rises by one for each fragment, a
+		/// hero counting as his HeroBase row's HeroFragmentCount (the fragments a recruit of him gives once he is owned). Each
+		/// hero's going is pushed (RSEP_DELETE_ONE_HERO), the reply carries the fragments' counts left. Refused: a hero not
+		/// the player's, more fragments than he has.
+		/// </summary>
+		static void Resolve(Session s, Cm_Heros req)
+		{
+			Player player = s.player;
+			Sm_Heros reply = new Sm_Heros { action = Sm_Heros.Action.RSEP_RESOLVE };
+			int points = 0, have = 0;
+			foreach (Cm_Resolve r in req.resolves)
+			{
+				if (r.type == Cm_Resolve.Type.HERO ? !player.heroes.ContainsKey(r.id) : !player.heroFragments.TryGetValue(r.id, out have) || have < r.count) reply.resultCode = 1;
+			}
+			for (int n = 0; n < req.resolves.Count && reply.resultCode == 0; n++)
+			{
+				Cm_Resolve r = req.resolves[n];
+				if (r.type == Cm_Resolve.Type.HERO)
+				{
+					player.heroes.Remove(r.id);
+					points += (int)Tables.Number("HeroBase", r.id, HeroFragmentCell + 1);
+					s.Send(261, new Sm_Heros { action = Sm_Heros.Action.RSEP_DELETE_ONE_HERO, deleHeroId = r.id });
+				}
+				else
+				{
+					player.heroFragments[r.id] -= r.count;
+					points += r.count;
+					reply.heroFragment.Add(new Sm_HeroFragment { fragmentId = r.id, count = player.heroFragments[r.id] });
+				}
+			}
+			if (reply.resultCode == 0) Mail.Grant(s, new Dictionary<int, int> { { (int)RESOURCE_TYPE.JIANGHUN_POINT, points } });
+			Log.Line("game", "<- 260 " + req.action + " " + req.resolves.Count + ": " + reply.resultCode);
+			s.Send(261, reply);
+		}
 
 		/// <summary>
 		/// One draw, or ten: the Price or the TenLotteryPrice (a resource, or a plain item) is taken; each draw gives the

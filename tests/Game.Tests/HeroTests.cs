@@ -11,14 +11,15 @@ using static TestGame;
 /// lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, whose skills show
 /// their info and rise, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
-/// opens the pool, whose slot takes the fragments picked in the selection window.
+/// opens the pool, whose slot takes the fragments picked in the selection window, and its send button resolves
+/// them for points of resource 106, which the selection shows.
 /// </summary>
 [Collection("game")]
 public class HeroTests : System.IDisposable
 {
 	readonly GameSession game;
-	readonly int level, books;
-	const int SkillBooks = 100002;
+	readonly int level, books, fragments;
+	const int SkillBooks = 100002, ZhaoYunsFragments = 420001;
 
 	public HeroTests(GameSession game)
 	{
@@ -27,13 +28,14 @@ public class HeroTests : System.IDisposable
 		{
 			level = game.player.heroes[101];
 			game.player.items.TryGetValue(SkillBooks, out books);
+			fragments = game.player.heroFragments[ZhaoYunsFragments];
 		}
 	}
 
 	/// <summary>
-	/// The other tests find Liu Bei at the level he had (the barracks' troops may not pass it) and the skill books
-	/// the player had: a level or books taken here are given back at the game server, and the client syncs its
-	/// heroes and its bag again.
+	/// The other tests find Liu Bei at the level he had (the barracks' troops may not pass it), the skill books and
+	/// Zhao Yun's fragments the player had: a level, books or fragments taken here are given back at the game server,
+	/// and the client syncs its heroes and its bag again.
 	/// </summary>
 	public void Dispose()
 	{
@@ -41,15 +43,17 @@ public class HeroTests : System.IDisposable
 		{
 			int had;
 			game.player.items.TryGetValue(SkillBooks, out had);
-			if (game.player.heroes[101] == level && had == books) return;
+			if (game.player.heroes[101] == level && had == books && game.player.heroFragments[ZhaoYunsFragments] == fragments) return;
 			game.player.heroes[101] = level;
 			game.player.items[SkillBooks] = books;
+			game.player.heroFragments[ZhaoYunsFragments] = fragments;
 		}
 		NCM_Hero sync = new NCM_Hero();
 		sync.msg.action = Cm_Heros.Action.SYNC_ALL;
 		GameClient.Instance.SendMessage(sync);
 		GameClient.Instance.SendMessage(new NCM_ItemOperation(Cm_ItemBag.Action.SYNC_ALL));
-		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == level && Have(SkillBooks) == books, 10), "the hero's level or the books stay");
+		Assert.True(RunUntil(() => DataManager.Instance.data_HeroTeam.mHasHeroList[101].level == level && Have(SkillBooks) == books
+			&& DataManager.Instance.data_HeroTeam.GetFragmentNum(ZhaoYunsFragments) == fragments, 10), "the hero's level, the books or the fragments stay");
 	}
 
 	const string Camera = "QH UI Root/Camera/";
@@ -297,6 +301,31 @@ public class HeroTests : System.IDisposable
 		// a tap on them takes them out of the pool
 		Click(pool + "/Slots/Slot0/Item");
 		Assert.Equal("0/6", Text(pool + "/LabelCount"));
+		TestGame.Close(pool);
+	}
+
+	[Fact]
+	public void FragmentsSentFromThePoolLeaveForItsPoints()
+	{
+		string pool = Camera + "QHUI_Pool(Clone)";
+		string select = Camera + "QHUI_HeroSelect(Clone)";
+		long points = DataManager.Instance.data_playerResource.GetResourceNum(106);
+		Click("CityMainAI(Clone)/gongnengjianzhu/16");
+		Click(pool + "/Slots/Slot0");
+		Assert.True(RunUntil(() => Text(select + "/LabelResource") == points.ToString(), 5), "the balance shows " + Text(select + "/LabelResource"));
+		Assert.Equal("0/" + fragments, Text(select + "/ScrollView/Grid/FragItem0000/LabelCount"));
+		Click(select + "/ScrollView/Grid/FragItem0000");
+		Click(Camera + "QHUI_ItemUsePool(Clone)/ButtonIncrease");
+		Click(Camera + "QHUI_ItemUsePool(Clone)/ButtonUse");
+		Click(select + "/ButtonOk");
+		// sent: the two fragments leave the player's and the pool, each a point of resource 106
+		Click(pool + "/ButtonResolve");
+		Assert.True(RunUntil(() => Text(pool + "/LabelCount") == "0/6", 10), "the picks stay in the pool");
+		lock (game.host.state) Assert.Equal(fragments - 2, game.player.heroFragments[ZhaoYunsFragments]);
+		Click(pool + "/Slots/Slot0");
+		Assert.True(RunUntil(() => Text(select + "/LabelResource") == (points + 2).ToString(), 5), "the balance shows " + Text(select + "/LabelResource"));
+		Assert.Equal("0/" + (fragments - 2), Text(select + "/ScrollView/Grid/FragItem0000/LabelCount"));
+		Click(select + "/ButtonClose");
 		TestGame.Close(pool);
 	}
 }
