@@ -48,6 +48,20 @@ public class ActivitiesTests
 	}
 
 	[Fact]
+	public void ALaterDaysTipShowsAfterItsTapAndClosesAtTheNext()
+	{
+		string window = Camera + "QHUI_SignIn(Clone)", tips = Camera + "QHUI_Tips(Clone)";
+		Click(Func + "V_Grid/SignIn");
+		Click(window + "/ScrollView/Grid/DayItem0003");
+		Assert.True(RunUntil(() => Text(tips + "/Content/LabelTitle") == "Iron ore", 5), "no tip");
+		RunUntil(() => false, 0.5f);
+		Assert.NotNull(GameObject.Find(tips));
+		Click(window + "/LabelTitle");
+		Assert.True(RunUntil(() => GameObject.Find(tips) == null, 5), "the tip stays");
+		Close(window);
+	}
+
+	[Fact]
 	public void TheOnlineAwardIsTakenOnceItsTimeHasPassed()
 	{
 		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/", mark = Func + "V_Grid/OnlineAward/RedMark";

@@ -1,6 +1,7 @@
 // Stands in for NGUI's events and input widgets: EventDelegate, UIEventListener, UICamera, UIButton, UIButtonScale,
 // UIButtonMessage, UIToggle, UIInput, UIPopupList, UIDragScrollView, UIDragDropItem.
-// The host "clicks" an object with UICamera.Click(go): it does what a tap does in NGUI (press, release, click):
+// The host "clicks" an object with UICamera.Click(go): it does what a tap does in NGUI (press, release, click),
+// and holds mouse button 0 down for the coming frame, as a finger does (Input.Tap):
 // UICamera.onPress/onClick fire, then OnPress(true), OnPress(false), OnClick go to the object by SendMessage,
 // so UIEventListener.onClick, UIButton.onClick, UIButtonMessage and UIToggle react as they do in NGUI.
 // The host "types" by setting UIInput.value (onChange fires) and may call UIInput.Submit() (onSubmit fires).
@@ -294,6 +295,7 @@ public class UICamera : MonoBehaviour
 		currentTouch = new MouseOrTouch { pos = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f), current = go, pressed = go };
 		hoveredObject = go;
 		touching = 1;
+		Input.Tap();
 		try
 		{
 			if (onPress != null) onPress(go, true);

@@ -1,5 +1,6 @@
 // Stands in for Unity's Input, KeyCode, Touch/TouchPhase and Screen: plain values (no device). The host may set Input.mousePosition,
-// press keys with Input.SetKey (GetKeyDown/GetKeyUp true for that frame), and Screen.width/height (default 1280x720).
+// press keys with Input.SetKey (GetKeyDown/GetKeyUp true for that frame), tap with Input.Tap (mouse button 0 held for the coming
+// frame, released on the next, as a finger's tap), and set Screen.width/height (default 1280x720).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,6 +33,7 @@ namespace UnityEngine
 	{
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static int keyFrame = -1;
+		static bool tapped;
 
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get; set; }
@@ -41,7 +43,7 @@ namespace UnityEngine
 		public static Touch[] touches { get { return new Touch[0]; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { return new Touch(); }
-		public static bool anyKey { get { return held.Count > 0; } }
+		public static bool anyKey { get { Sync(); return held.Count > 0; } }
 		public static bool anyKeyDown { get { Sync(); return down.Count > 0; } }
 
 		public static void SetKey(KeyCode key, bool pressed)
@@ -50,15 +52,23 @@ namespace UnityEngine
 			if (pressed && held.Add(key)) down.Add(key);
 			if (!pressed && held.Remove(key)) up.Add(key);
 		}
+		/// <summary>A finger's tap: mouse button 0 goes down for the coming frame and up on the frame after.</summary>
+		public static void Tap()
+		{
+			SetKey(KeyCode.Mouse0, true);
+			tapped = true;
+		}
 		static void Sync()
 		{
 			if (keyFrame == Time.frameCount) return;
 			keyFrame = Time.frameCount;
 			down.Clear();
 			up.Clear();
+			if (tapped && held.Remove(KeyCode.Mouse0)) up.Add(KeyCode.Mouse0);
+			tapped = false;
 		}
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		public static bool GetKey(KeyCode key) { Sync(); return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { Sync(); return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { Sync(); return up.Contains(key); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
