@@ -129,6 +129,7 @@ namespace AlleFen.BattleAutoClient
 		public bool CanSetValue(QHList<Int2> grids,int id)
 		{
 			for(int i = 0;i < grids.Count;i ++) {
+				if(!InTable(grids[i])) return false;
 				int v = GetValue(grids[i]);
 				// Cells already held by the same id count as free, so a unit can be moved onto
 				// cells that overlap its own.
