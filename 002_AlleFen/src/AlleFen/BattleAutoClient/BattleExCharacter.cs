@@ -568,7 +568,8 @@ namespace AlleFen.BattleAutoClient
 
 			ConstraintStopSkill();
 			currentAction = null;
-			mAnimationController.Victory();
+			if (mAnimationController != null)
+				mAnimationController.Victory();
 		}
 		/// <summary>
 		/// 撤离战斗
@@ -589,7 +590,8 @@ namespace AlleFen.BattleAutoClient
 			ConstraintStopSkill();
 			currentAction = null;
 			
-			mAnimationController.Play(ANIMATION_ACTION_TYPE.RUN1);
+			if (mAnimationController != null)
+				mAnimationController.Play(ANIMATION_ACTION_TYPE.RUN1);
 			
 			float moveSpeed = mCharData.GetAttr(HERO_ATTR.MoveSpd) * LocalBattleConfig.GetFloatValue("Battle.FailMoveSpd");
 			Vector3 target = transform.position;
