@@ -80,7 +80,7 @@ namespace AlleFen.BattleAutoClient
 				{
 					dieCount -= deltaTime;
 				}
-				else if (mCharacter.mModelController.power == Vector3.zero)
+				else if (mCharacter.mModelController == null || mCharacter.mModelController.power == Vector3.zero)
 				{
 					Finish();
 				}
