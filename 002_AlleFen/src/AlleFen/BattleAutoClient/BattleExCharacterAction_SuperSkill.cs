@@ -52,19 +52,22 @@ namespace AlleFen.BattleAutoClient
 		}
 
 		/// <summary>
-		/// Here mSkillController is used without a null check, unlike the normal skill's Start.
+		/// mSkillController is checked for null here, as in the normal skill's Start.
 		/// </summary>
 		public override void Start()
 		{
 			base.Start();
 			// The battle UI is told about the skill id and shows the hit on the caster before the
 			// skill begins.
-			if (mCharacter.sceneAI.battleMianUI != null)
+			if (mSkillController != null && mCharacter.sceneAI.battleMianUI != null)
 			{
 				mCharacter.sceneAI.battleMianUI.AddBattleSkillEffect(mCharacter, mSkillController.skillIndentify.Id);
 				mCharacter.sceneAI.battleMianUI.ShowHit(mCharacter);
 			}
-			mSkillController.OnStart();
+			if (mSkillController != null)
+			{
+				mSkillController.OnStart();
+			}
 		}
 
 		public override void Update(float deltaTime)
@@ -84,7 +87,7 @@ namespace AlleFen.BattleAutoClient
 			}
 			// Returns to Idle once the controller finishes; until then this action has no time
 			// limit.
-			if (mSkillController.IsFinish())
+			if (mSkillController == null || mSkillController.IsFinish())
 			{
 				mCharacter.Idle();
 			}
