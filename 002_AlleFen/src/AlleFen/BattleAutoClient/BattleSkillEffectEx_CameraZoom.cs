@@ -24,7 +24,7 @@ namespace AlleFen.BattleAutoClient
             float zoomlevel = 1f;
             // EffectResource holds the zoom level as text. An invalid or unparsable value adds
             // nothing.
-            if (TABLE.IsInvalid(tableSkillEffect.EffectResource) || !float.TryParse(tableSkillEffect.EffectResource, out zoomlevel))
+            if (TABLE.IsInvalid(tableSkillEffect.EffectResource) || !float.TryParse(tableSkillEffect.EffectResource, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out zoomlevel))
             {
                 return;
             }
