@@ -91,7 +91,10 @@ namespace AlleFen.BattleAutoClient
                 Common.SetLayer(skillObject, mAttacker.mModelController.model.layer);
             }
 
-            softBody.isWorldPosition = isWorldPosition;
+            if (softBody != null)
+            {
+                softBody.isWorldPosition = isWorldPosition;
+            }
             // The coroutine owns the loaded item: it watches the root and destroys the item once
             // the root has been destroyed.
             Common.StartCoroutine(MakeBoneItem_Impl(resourcePath, skillObject, boneOffset, boneAngle, boneScale));
