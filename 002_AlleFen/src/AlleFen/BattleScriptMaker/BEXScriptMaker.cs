@@ -442,6 +442,8 @@ namespace AlleFen.BattleScriptMaker
                 currentTable = null;
             }
             currentList.Clear();
+            mCharacterList = new QHDictionary<int, BEXScript_Character>();
+            mHeroList = new QHDictionary<int, BEXScript_Character>();
             mData = data;
             charIdCount = 0;
             lastWinSide = BATTLE_SIDE.NONE;
