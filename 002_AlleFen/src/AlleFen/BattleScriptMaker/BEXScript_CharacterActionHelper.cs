@@ -124,6 +124,7 @@ namespace AlleFen.BattleScriptMaker
                                         for (int j = 0; j < dir.Count; j ++)//遍历方向格子
                                         {
                                                 Int2 next	= curGR + dir[j];//下一个格子等于当前格子加方向格子
+                                                if (currentMaker.currentTable.InTable(next) == false) continue;//是否在表内
 
                                                 bool isOpen = openFl.ContainsKey(next);//开启流是否能包含下一格子
                                                 bool isClose =  closeFl.ContainsKey(next);//关闭流是否能包含下一格子
