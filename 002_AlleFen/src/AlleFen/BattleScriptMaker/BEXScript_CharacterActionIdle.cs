@@ -27,7 +27,7 @@ namespace AlleFen.BattleScriptMaker
                         timeLeft		= (float)objs[0];					//多少秒后待机状态结束
                         base.Initialize (objs);
                         isInitialized		= true;
-                        Record();
+                        Record(mChar.mData.selfCenterGrid);
                 }
                 /// <summary>
                 /// 每一帧闲置,倒数减其相关秒数
