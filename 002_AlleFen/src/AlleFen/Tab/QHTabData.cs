@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace AlleFen.Tab
@@ -324,9 +325,9 @@ namespace AlleFen.Tab
             if (mData[method].type == typeof(Single))
             {
                 float value = 0.0f;
-                // float.TryParse uses the current culture, so under a culture with a comma decimal
-                // separator "1.5" does not read as 1.5. A failed parse gives 0.
-                float.TryParse(mData[method].data, out value);
+                // float.TryParse uses the invariant culture, so "1.5" reads as 1.5 whatever the
+                // machine's culture. A failed parse gives 0.
+                float.TryParse(mData[method].data, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
                 return value;
             }
             else
@@ -388,10 +389,9 @@ namespace AlleFen.Tab
                     for (int i = 0; i < strings.Length; ++i)
                     {
                         float temp = 0;
-                        // List entries parse with the current culture as well. Since comma is the
-                        // list separator, a culture that writes decimals with a comma cannot
-                        // express fractional values in a list column.
-                        if (float.TryParse(strings[i], out temp))
+                        // List entries parse with the invariant culture as well, so a dot is the
+                        // decimal separator and comma remains the list separator.
+                        if (float.TryParse(strings[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp))
                         {
                             value.Add(temp);
                         }
