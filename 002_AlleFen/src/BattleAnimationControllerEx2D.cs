@@ -80,7 +80,7 @@ public class BattleAnimationControllerEx2D : BattleAnimationControllerBase
 	{
 		if(mExAnimation == null)
 		{
-			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", mExAnimation.gameObject.name);
+			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", animationName);
 			return;
 		}
 
@@ -183,8 +183,9 @@ public class BattleAnimationControllerEx2D : BattleAnimationControllerBase
 
 	public override void PlayQueue(ANIMATION_ACTION_TYPE animationtype)
 	{
-		// Only empties the queue; nothing is added here, so the queue is always empty.
+		// Keeps only the latest queued action, played when the current clip ends.
 		queueAnimationList.Clear();
+		queueAnimationList.Add(animationtype);
 	}
 
 	public override bool IsPlaying(ANIMATION_ACTION_TYPE animationtype)
