@@ -42,7 +42,7 @@ public class BattleAnimationControllerSpine : BattleAnimationControllerBase
 	{
 		if(mAnimation == null || mAnimation.state == null)
 		{
-			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", mAnimation.gameObject.name);
+			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", mAnimation != null ? mAnimation.gameObject.name : string.Empty);
 			return;
 		}
 		if(FindAnimation(animationName)==null)return;
