@@ -14,11 +14,14 @@ public class BattleAnimationControllerUnity : BattleAnimationControllerBase
 		set
 		{
 			base.mTimeScale = value;
-			if(mUnityAnimation != null && mUnityAnimation.clip != null)
+			if(mUnityAnimation != null)
 			{
-				// Only the default clip's state is re-speeded, not whichever clip is playing now.
-				AnimationState state = mUnityAnimation[mUnityAnimation.clip.name];
-				state.speed = base.mTimeScale * _mTimeScaleRate;
+				// The default clip's state and every clip playing now are re-speeded.
+				foreach(AnimationState state in mUnityAnimation)
+				{
+					if((mUnityAnimation.clip != null && state.name == mUnityAnimation.clip.name) || mUnityAnimation.IsPlaying(state.name))
+						state.speed = base.mTimeScale * _mTimeScaleRate;
+				}
 			}
 		}
 	}
@@ -28,10 +31,13 @@ public class BattleAnimationControllerUnity : BattleAnimationControllerBase
 		if (_mTimeScaleRate == scale)
 			return;
 		base.SetTimeScaleRate(scale);
-		if(mUnityAnimation != null && mUnityAnimation.clip != null)
+		if(mUnityAnimation != null)
 		{
-			AnimationState state = mUnityAnimation[mUnityAnimation.clip.name];
-			state.speed = mTimeScale * _mTimeScaleRate;
+			foreach(AnimationState state in mUnityAnimation)
+			{
+				if((mUnityAnimation.clip != null && state.name == mUnityAnimation.clip.name) || mUnityAnimation.IsPlaying(state.name))
+					state.speed = mTimeScale * _mTimeScaleRate;
+			}
 		}
 	}
 
@@ -39,7 +45,7 @@ public class BattleAnimationControllerUnity : BattleAnimationControllerBase
 	{
 		if(mUnityAnimation == null)
 		{
-			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", mUnityAnimation.gameObject.name);
+			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", gameObject.name);
 			return;
 		}
 
