@@ -30,7 +30,7 @@ public class BattleAnimationControllerUnityAnimator : BattleAnimationControllerB
 		if(mUnityAnimator == null)
 		{
 			// Registration skips any check that the named state exists on the Animator.
-			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", mUnityAnimator.gameObject.name);
+			LogManager.Instance.LogError("模型出问题了！请检查！ Path = ({0})", gameObject.name);
 			return;
 		}
 
