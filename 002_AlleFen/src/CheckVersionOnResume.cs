@@ -81,6 +81,11 @@ public class CheckVersionOnResume : UIBase
         RuntimeCommon.Log("Check version start. url: " + versionFilePath);
         WWW www = new WWW(versionFilePath);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            RuntimeCommon.Log("Version file download failed: " + www.error);
+            yield break;
+        }
         RuntimeCommon.Log("Version file download success.");
         // Old values must be read before Initialize replaces the config with the downloaded bytes;
         // reading after would compare the new file with itself.
