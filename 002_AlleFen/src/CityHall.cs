@@ -66,6 +66,7 @@ public class CityHall : CityBuilding
 			if (mSMData.status == Sm_Building.Status.BUILDING)
 			{
 				mState = BUILDSTATE.BUILDING;
+				return;
 			}
 
 			//评议功能开启的等级
