@@ -47,6 +47,8 @@ public class CityCharacterMoveManager
 
 	protected Vector3 moveTarget = Vector3.zero;
 
+	private bool mHasTarget;
+
 	public CityCharacterMoveManager()
 	{
 		mRoot = new GameObject("CityCharacterRoot");
@@ -64,11 +66,12 @@ public class CityCharacterMoveManager
 	{
 		// Only x is compared, because y and z are pinned to the root. A new target with the same x
 		// is ignored.
-		if (moveTarget.x == position.x)
+		if (mHasTarget && moveTarget.x == position.x)
 		{
 			return;
 		}
 
+		mHasTarget = true;
 		moveTarget = position;
 		moveTarget.z = mRoot.transform.position.z;
 		moveTarget.y = mRoot.transform.position.y;
