@@ -65,13 +65,15 @@ public class CityMoveObject : PlayObjectBase
 			return;
 		}
 
+		Clear();
 		var prefab = BattlePoolManagerEX.current.GetModel(mCharacterData.modelResource);
 		mModel = prefab.GetComponent<BattlePrefabObj>();
 		if (mModel != null)
 		{
 			Common.AddChildToGameObject(gameObject, mModel.gameObject);
 			mModel.transform.localScale = defaultScale;
-			mAnimationController = gameObject.AddComponent<BattleAnimationControllerSpine>();
+			if (mAnimationController == null)
+				mAnimationController = gameObject.AddComponent<BattleAnimationControllerSpine>();
 			var anim = mModel.GetComponent<SkeletonAnimation>();
              if (anim != null)
              {
