@@ -77,7 +77,7 @@ public class CountryBattleCity : SceneObjectBase
             flag.spriteName = "image_WJ_09";
         }
 
-        if (sData.mState == CityState.NoWar)
+        if (sData.mState == CityState.Dead)
         {
             // The effect is instantiated once, 5 units above the city, and only toggled on later
             // refreshes.
