@@ -63,10 +63,14 @@ public class GameMain
                 // Not marked DontDestroyOnLoad, so it goes with the scene; the next access then
                 // creates a new object.
                 GameObject g = new GameObject("MainMonoBehaviour");
-                _mainMonoBehaviour = g.AddComponent<MonoBehaviour>();
+                _mainMonoBehaviour = g.AddComponent<SceneMonoBehaviour>();
             }
             return _mainMonoBehaviour;
         }
+    }
+    // Concrete empty component used only to host coroutines on the scene object.
+    private class SceneMonoBehaviour : MonoBehaviour
+    {
     }
     /// <summary>
     /// 访问游戏流程统计服务器端口
