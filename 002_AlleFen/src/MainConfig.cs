@@ -10,7 +10,7 @@ public static class MainConfig
     /// </summary>
     public static string configFileName = "runtime.config";
     private static int _language = 0; //默认语言为简体
-    private static string _languageFileName = "language.config";
+    private static string _languageFileName = "languageCHS.config";
 
     private static readonly string[] _languageFileNames = { "languageCHS.config", "language.config", "language_ja.config", "language_ko.config", "language_en.config" };
 
