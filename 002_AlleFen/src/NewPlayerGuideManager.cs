@@ -52,7 +52,7 @@ public class NewPlayerGuideManager
 			InitializeGuide ();
 		}
 		// Any press while a step is open fires the ClickScreen event.
-		if (Input.GetMouseButton (0) && isGuideOpen) {
+		if (Input.GetMouseButtonDown (0) && isGuideOpen) {
 			NotifyManager.instance.OnTrigger (NOTIYFY_TYPE.OnTrigerNerPlayerEvent, new object[] { PlayerGuideType.ClickScreen });
 		}
 		if (isWaitGuideEnd) {
