@@ -114,12 +114,12 @@ public class NotifyManager
 
         if (eventListOnlyOnce.ContainsKey(ntype))
         {
-            if (eventListOnlyOnce[ntype] != null)
-            {
-                eventListOnlyOnce[ntype](eventParams);
-                eventListOnlyOnce[ntype] = null;
-            }
+            NotifyEvent onceEvent = eventListOnlyOnce[ntype];
             eventListOnlyOnce.Remove(ntype);
+            if (onceEvent != null)
+            {
+                onceEvent(eventParams);
+            }
         }
     }
 
@@ -148,14 +148,14 @@ public class NotifyManager
 
         if (eventListOnlyOnce.ContainsKey(ntype))
         {
-            if (eventListOnlyOnce[ntype] != null)
-            {
-                yield return eventListOnlyOnce[ntype](eventParams);
-                // The one-shot entry is cleared only after the awaited call finishes. A trigger of
-                // the same type that arrives meanwhile would run those handlers again.
-                eventListOnlyOnce[ntype] = null;
-            }
+            NotifyEvent onceEvent = eventListOnlyOnce[ntype];
+            // The one-shot entry is removed before the awaited call. A trigger of the same type
+            // that arrives meanwhile does not run those handlers again.
             eventListOnlyOnce.Remove(ntype);
+            if (onceEvent != null)
+            {
+                yield return onceEvent(eventParams);
+            }
         }
     }
 }
