@@ -87,16 +87,18 @@ public class ObjectMove : MonoBehaviour
         {
             this.mCachedTransform.position = this.targetPosition;
         }
-        if (this.eventData != null)
+        EventRecieverData data = this.eventData;
+        ObjectMove.MoveEndDelegate endEvent = this.finishEndEvent;
+        // Callbacks are cleared before the next start so each fires at most once per move.
+        this.eventData = null;
+        this.finishEndEvent = null;
+        if (data != null)
         {
-            this.eventData.Call();
-            // Callbacks are cleared before the next start so each fires at most once per move.
-            this.eventData = null;
+            data.Call();
         }
-        if (this.finishEndEvent != null)
+        if (endEvent != null)
         {
-            this.finishEndEvent();
-            this.finishEndEvent = null;
+            endEvent();
         }
     }
 
