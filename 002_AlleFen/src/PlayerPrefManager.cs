@@ -70,8 +70,7 @@ public class PlayerPrefManager {
 
     public static void SetStringValue(string key, string value)
     {
-        if (!isInitialized)
-            LoadFile();
+        LoadFile();
         if (mData.ContainsKey(key))
         {
             mData[key] = value;
