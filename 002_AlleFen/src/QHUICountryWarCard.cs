@@ -37,6 +37,7 @@ public class QHUICountryWarCard : UIBase
         }
         for (int i = 0; i < cardDataList.Count; i++)
         {
+            heroCardList[i].SetActive(true);
             UISprite cardSprite = heroCardList[i].transform.FindChild("SpriteCard").GetComponent<UISprite>();
             QH_Data_HeroBase heroData = TableManager.Instance.CheckTableHeroBase.GetElement(cardDataList[i].heroId);
 
