@@ -357,6 +357,7 @@ public class QHUICtr_CountryBattle
     public void RequestTeamInfo(QHList<int> team)
     {
         NCMCountryBattle msg = new NCMCountryBattle();
+        msg.msg.action = Cm_CountryWar.Action.SYNC_ARMIES;
         for (int i = 0; i < team.Count; ++i)
         {
             msg.msg.armyIds.Add(team[i]);
