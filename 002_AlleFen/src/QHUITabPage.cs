@@ -107,9 +107,9 @@ public class QHUITabPage : UIBase
         
         if (labelText != null)
         {
-            // Stores the text without marking the tab dirty, so the text appears at the next
-            // refresh that some other call triggers.
+            // Stores the text and marks the tab dirty, so the text appears at the next Update.
             mText = text;
+            needRefresh = true;
         }
     }
     /// <summary>
