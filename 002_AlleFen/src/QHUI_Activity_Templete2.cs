@@ -49,6 +49,7 @@ public class QHUI_Activity_Templete2 : UIBase
 
     void GetSpan()
     {
+        if (tableActivityGroup == null) return;
         System.DateTime dt0 = TimeUtils.GetServerDateTime();
         System.DateTime dt1 = TimeUtils.GetDateTime(data_ActivitiesGroup.remainTime.ToString());
         System.TimeSpan spanTime = dt1.Subtract(dt0);
@@ -60,11 +61,15 @@ public class QHUI_Activity_Templete2 : UIBase
     /// </summary>
     public void InitUIData()
     {
-        // A group missing from the table leaves tableActivityGroup unchanged, and GetSpan reads
-        // it.
+        // A group missing from the table clears tableActivityGroup, and GetSpan then leaves the
+        // time label as it is.
         if (DataManager.Instance.data_Activities.TableActivityGroups.ContainsKey(groupId))
         {
             tableActivityGroup = DataManager.Instance.data_Activities.TableActivityGroups[groupId];
+        }
+        else
+        {
+            tableActivityGroup = null;
         }
         timer = Time.realtimeSinceStartup;
         data = DataManager.Instance.data_DiscountAndLimitBuy;
