@@ -56,6 +56,9 @@ public class QHUI_AntiqueMerge : UIBase
 
 	private List<ItemAntique> mAntiqueList = new List<ItemAntique>();
 
+	//当前显示中的条目数量
+	private int mActiveCount;
+
 	private MergeData mData;
 
 	//该古董的等级上限
@@ -103,6 +106,7 @@ public class QHUI_AntiqueMerge : UIBase
 	public void SetData(ItemBase item)
 	{
 		this.mData = new QHUI_AntiqueMerge.MergeData(item);
+		this.mData.ClearItem();
 		// The level cap is read from the bag config table only once per window instance. The value
 		// 0 means "not yet loaded".
 		if (this.antiqueMaxLevel == 0)
@@ -165,6 +169,7 @@ public class QHUI_AntiqueMerge : UIBase
 		this.mGrid.transform.parent.GetComponent<UIScrollView>().UpdateScrollbars();
 		// Pooled slots beyond the current count are hidden, not destroyed, so they can be reused
 		// next refresh.
+		this.mActiveCount = num;
 		for (int j = num; j < this.mAntiqueList.Count; j++)
 		{
 			this.mAntiqueList[j].SetActive(false);
@@ -299,7 +304,7 @@ public class QHUI_AntiqueMerge : UIBase
 		}
 		QHUI_AntiqueMerge.ItemAntique itemAntique = null;
 		List<QHUI_AntiqueMerge.ItemAntique> list = this.mAntiqueList;
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < list.Count && i < this.mActiveCount; i++)
 		{
 			// The cap is checked before each pick, so auto-add stops as soon as the preview
 			// reaches the maximum. Because the list is sorted by quality, the lowest-quality items
@@ -578,8 +583,8 @@ public class QHUI_AntiqueMerge : UIBase
 			this.selectAntiqueList.Clear();
 			// The preview pool starts from the item's own current experience, not zero. This lets
 			// material experience add to the progress the item already has when levels are
-			// counted. The pool is filled only here, so it holds that experience only after an
-			// item-info message has been handled.
+			// counted. The pool is filled only here, so it holds that experience once the window's
+			// data has been set or reloaded.
 			this.increaseExperience = this.currentExperience;
 			this.increaseLevel = 0;
 		}
