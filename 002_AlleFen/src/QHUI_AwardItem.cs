@@ -71,6 +71,7 @@ public class QHUI_AwardItem : UIBase
         List<GameObject> itemCanUseList = Common.GetCanUseItemList<QHUI_Item>(grid.gameObject);
         List<GameObject> heroCanUseList = Common.GetCanUseItemList<QHUI_HeroHead>(grid.gameObject);
         this.list = list;
+        heroId = default(Int2);
         for (int i = 0; i < list.Count; i++)
         {
             Int2 data = list[i];
@@ -314,6 +315,7 @@ public class QHUI_AwardItemOnline : QHUI_AwardItem
     public void SetUIData(Activity_ItemOnline itemData)
     {
         this.itemData = itemData;
+        stopUpdate = false;
         desLabel.text = this.itemData.desStr;
         timeLabel.text = this.itemData.CdTimeStr;
 
