@@ -75,7 +75,7 @@ public class QHUI_BarrackSoldierDetail : UIBase {
 		addBtnLabel.text = LanguageManager.GetValue ("Barrack.Detail_Button_Increase");
     }
 
-    private float timer = Time.realtimeSinceStartup;
+    private float timer;
     void Update()
     {
         // Uses real time, so the once-per-second refresh keeps running when Time.timeScale is
@@ -128,6 +128,7 @@ public class QHUI_BarrackSoldierDetail : UIBase {
     /// </summary>
     public override void OnEnable()
     {
+        timer = Time.realtimeSinceStartup;
         EventManager.Instance.OnRefreshBarracksDetail += UpdateUIData;
         EventManager.Instance.OnNoticeResPointChange += ChangeMoneyColor;
         EventManager.Instance.OnNewBarrackCdTime += UpdateCDTime;
