@@ -101,7 +101,7 @@ public class QHUI_BlackSmith_Fragment : UIBase
 	private int SortRule(ItemBase a , ItemBase b)
 	{
 		if(a.mTableType != ITEM_TABLE_TYPE.EQUIPMENTFragment)
-			return 1;
+			return b.mTableType != ITEM_TABLE_TYPE.EQUIPMENTFragment ? 0 : 1;
 		if(a.mTableType == ITEM_TABLE_TYPE.EQUIPMENTFragment
 			&&b.mTableType != ITEM_TABLE_TYPE.EQUIPMENTFragment)
 			return -1;
