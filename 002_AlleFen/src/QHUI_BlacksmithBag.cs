@@ -221,7 +221,7 @@ public class QHUI_BlacksmithBag : UIBase
             if (a.mTableType == ITEM_TABLE_TYPE.ANTIQUE)
             {
                 QH_Data_ItemTemplate_Antique aitem = (QH_Data_ItemTemplate_Antique)a.mTableData;
-                if (aitem._Type == 9)
+                if (aitem._Type == 9 && !(b.mTableType == ITEM_TABLE_TYPE.ANTIQUE && ((QH_Data_ItemTemplate_Antique)b.mTableData)._Type == 9))
                 {
                     return 1;
                 }
@@ -229,7 +229,7 @@ public class QHUI_BlacksmithBag : UIBase
             if (b.mTableType == ITEM_TABLE_TYPE.ANTIQUE)
             {
                 QH_Data_ItemTemplate_Antique bitem = (QH_Data_ItemTemplate_Antique)b.mTableData;
-                if (bitem._Type == 9)
+                if (bitem._Type == 9 && !(a.mTableType == ITEM_TABLE_TYPE.ANTIQUE && ((QH_Data_ItemTemplate_Antique)a.mTableData)._Type == 9))
                 {
                     return -1;
                 }
