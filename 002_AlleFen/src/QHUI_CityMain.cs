@@ -1104,10 +1104,10 @@ public class QHUI_CityMain : UIBase
             // Whole refill periods that passed after the first point came due. Example: speed 5
             // gives a period of 300000 ms; 700000 ms past the remainder gives count 2.
             int count = (intermediate - DataManager.Instance.data_EnergyRule.RemainderTime) / (energySpeed * 60 * 1000);
-            // The countdown is set to the leftover past the last whole period, in seconds; with
-            // the example above 100000 ms gives a tick of 100 s. energySpeed of zero makes both
+            // The countdown is set to what remains of the current period, in seconds; with
+            // the example above 100000 ms into the period gives a tick of 200 s. energySpeed of zero makes both
             // divisions throw.
-            energyAutoRiseTick = ((intermediate - DataManager.Instance.data_EnergyRule.RemainderTime) % (energySpeed * 60 * 1000)) / 1000f;
+            energyAutoRiseTick = ((energySpeed * 60 * 1000) - (intermediate - DataManager.Instance.data_EnergyRule.RemainderTime) % (energySpeed * 60 * 1000)) / 1000f;
             // count + 1 includes the first point that fell due at RemainderTime. TimeAlreadyAdd is
             // subtracted so points this screen already granted since the rule arrived are not
             // added twice when the calculation reruns.
