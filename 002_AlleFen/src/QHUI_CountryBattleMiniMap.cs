@@ -66,15 +66,15 @@ public class QHUI_CountryBattleMiniMap : UIBase
             mapHeight = 0.2777778f;
             // Worked case: a 2560x1080 screen gives a virtual width of 1706.7, so mapWidth is 200
             // / 1706.7, about 0.117.
-            mapWidth = 200f / ((720f / Screen.height) * 1280f);
+            mapWidth = 200f / ((720f / Screen.height) * Screen.width);
 
             //查看区域占屏比例
             lookScreenPercentHeight = 0.18055555f;
-            lookScreenPercentWidth = 130f / ((720f / Screen.height) * 1280f);
+            lookScreenPercentWidth = 130f / ((720f / Screen.height) * Screen.width);
 
             //地图中心距离边框的百分比
             mapToBottom = (mapPos.y + 360) / 720f;
-            mapToLeft = (mapPos.x + (720f / Screen.height) * 1280f / 2f) / ((720f / Screen.height) * 1280f);
+            mapToLeft = (mapPos.x + (720f / Screen.height) * Screen.width / 2f) / ((720f / Screen.height) * Screen.width);
         }
         else
         {
