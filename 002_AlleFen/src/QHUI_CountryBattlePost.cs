@@ -130,7 +130,8 @@ public class QHUI_CountryBattlePost : UIBase
 				Common.ColorToUITextString(new Color32((byte)(255), (byte)(255), (byte)(204), (byte)(255))) + sPost.rank;
 		}
 		
-		string myPostName = LanguageManager.GetValue(TableManager.Instance.TableCountryBattlePost.GetElement(sPost.myPostId).PostName);
+		QH_Data_CountryBattlePost myPostTable = TableManager.Instance.TableCountryBattlePost.GetElement(sPost.myPostId);
+		string myPostName = myPostTable != null ? LanguageManager.GetValue(myPostTable.PostName) : string.Empty;
 		labelMyPost.text = Common.ColorToUITextString(new Color32((byte)(74), (byte)(19), (byte)(0), (byte)(255))) + LanguageManager.GetValue("Official.Mine") + "[-]" + myPostName;
 		labelPage.text = sPost.currentPage.ToString() + "/" + sPost.maxPage.ToString();
 		
@@ -209,8 +210,8 @@ public class QHUI_CountryBattlePost : UIBase
             return;
         }
 
-        // A lower PostRank is a higher post. Only when both posts are ranked (non-zero) is a lower
-        // post blocked from challenging a higher one.
+        // A lower PostRank is a higher post. Only when both posts are ranked (non-zero) is a higher
+        // post blocked from challenging a lower one.
         if (targetPost.PostRank != 0 && myPost.PostRank != 0 && myPost.PostRank < targetPost.PostRank)
         {
             UIManager.Instance.PushPrompt(LanguageManager.GetValue("Official.Challenge_Prompt"));
