@@ -40,7 +40,7 @@ public class QHUI_CountryBattleShop : UIBase
 	/// Uses real time, so the once-a-second poll keeps running even if the game's time scale
 	/// changes.
 	/// </summary>
-	private float timer = Time.realtimeSinceStartup;
+	private float timer = 0f;
 	
 	public QHUI_CountryBattleShop()
 	{
