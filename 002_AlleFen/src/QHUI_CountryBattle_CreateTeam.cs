@@ -219,18 +219,16 @@ public class QHUI_CountryBattle_CreateTeam : UIBase
     #endregion
 
     /// <summary>
-    /// Returns 1 whenever a is in a team, even if b is as well, so the order among in-team heroes
-    /// is not defined.
+    /// Heroes in a team sort after the rest; within each group the order is by level, then fight
+    /// power, both descending.
     /// </summary>
     public int SortRule(SData_Hero a, SData_Hero b)
     {
-        if (heroInTeam.Contains(a.tableID))
+        var aInTeam = heroInTeam.Contains(a.tableID);
+        var bInTeam = heroInTeam.Contains(b.tableID);
+        if (aInTeam != bInTeam)
         {
-            return 1;
-        }
-        else if (heroInTeam.Contains(b.tableID))
-        {
-            return -1;
+            return aInTeam ? 1 : -1;
         }
         if (a.level != b.level)
             return b.level - a.level;
