@@ -249,12 +249,12 @@ public class QHUI_CountryWarBattle : UIBase
     private void StartNextBattleInfo()
     {
         myTeamobjectInfo.UpdateShwoTeamPanel(QHUICtr_CountryWar.Instacne.teamList, true);
-        if (currentShowIndex < QHUICtr_CountryWar.Instacne.enemyList.Count)
+        if (QHUICtr_CountryWar.Instacne.enemyList != null && currentShowIndex < QHUICtr_CountryWar.Instacne.enemyList.Count)
         {
             enemyTeamobjectInfo.UpdateShwoTeamPanel(QHUICtr_CountryWar.Instacne.enemyList[currentShowIndex], true);
         }
         PlaySwordAnimtion();
-        if (currentShowIndex < QHUICtr_CountryWar.Instacne.enemyList.Count)
+        if (QHUICtr_CountryWar.Instacne.enemyList != null && currentShowIndex < QHUICtr_CountryWar.Instacne.enemyList.Count)
         {
             Sm_Kingdom_Enemy enemyData = QHUICtr_CountryWar.Instacne.enemyList[currentShowIndex];
             GameObject resultInfoPanel = Instantiate(copyResultInfoPanel) as GameObject;
@@ -286,7 +286,7 @@ public class QHUI_CountryWarBattle : UIBase
 
         // The scroll view stays disabled while results stream in and is enabled after the last
         // one.
-        if (currentShowIndex + 1 >= QHUICtr_CountryWar.Instacne.enemyList.Count)
+        if (QHUICtr_CountryWar.Instacne.enemyList == null || currentShowIndex + 1 >= QHUICtr_CountryWar.Instacne.enemyList.Count)
         {
             isStartPlay = false;
             resultUiScrollview.enabled = true;
