@@ -39,12 +39,9 @@ public class QHUI_CountryWarTeamInfo : UIBase
 		// Bounded by both counts, so players beyond the number of head slots are silently dropped.
 		for ( int i =0 ; i < enemy.teamPlayer.Count && i < teamHead.Length; i ++ )
 		{	
-			// Gray is only ever switched on here, never back off, so a head greyed once stays grey
-			// on later calls with thegrey false.
-			if(thegrey == true)
-			{
-				teamHead[i ].transform.FindChild("SpriteHead").GetComponent<UISpriteEx>().useGray = true;
-			} 
+			// Gray follows thegrey on every call, so a head greyed once is cleared on later calls
+			// with thegrey false.
+			teamHead[i ].transform.FindChild("SpriteHead").GetComponent<UISpriteEx>().useGray = thegrey;
 			teamHead[i ].transform.FindChild("SpriteHead").GetComponent<UISpriteEx>().spriteName = GameCommon.GetPlayerHeadById(enemy.teamPlayer[i].iconId);		
 		}
 		
@@ -87,10 +84,7 @@ public class QHUI_CountryWarTeamInfo : UIBase
 		teamNameLabel.text = "[" + GameCommon.GetCountryName((CountryType)enemy.countryId) +"] " + string.Format(LanguageManager.GetValue("CountryWar.Battle_Team"), CommonVariable.GetStringByBuffer(enemy.name));
 		for ( int i =0 ; i < enemy.teamPlayer.Count && i < teamHead.Length; i ++ )
 		{
-			if(thegrey == true)
-			{
-				teamHead[i ].transform.FindChild("SpriteHead").GetComponent<UISpriteEx>().useGray = true;
-			} 
+			teamHead[i ].transform.FindChild("SpriteHead").GetComponent<UISpriteEx>().useGray = thegrey;
 
 			teamHead[i ].transform.Find("SpriteHead").GetComponent<UISpriteEx>().spriteName = GameCommon.GetPlayerHeadById(enemy.teamPlayer[i].iconId);	
 		}
