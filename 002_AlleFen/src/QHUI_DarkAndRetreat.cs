@@ -24,11 +24,11 @@ public class QHUI_DarkAndRetreat : UIBase {
     public override void OnStart() {
         if (!isUIInitialized) {
             Camera cc = UIManager.Instance.GetUICamera();
-            // Both sides are int, so this is integer division: 1920x1080 gives 1, and the
-            // wide-screen branch runs only when width is at least twice height.
-            if (Screen.width / Screen.height > 1.7777778f) {
+            // The ratio is computed in floating point, so the wide-screen branch runs whenever
+            // the screen is wider than 16:9.
+            if ((float)Screen.width / Screen.height > 1.7777778f) {
                 ScreenHeight = 720f;
-                ScreenWidth = 720f / Screen.height * 1280f;
+                ScreenWidth = 720f / Screen.height * Screen.width;
             } else {
                 ScreenWidth = cc.transform.parent.GetComponent<UIRoot>().manualWidth;
                 ScreenHeight = cc.transform.parent.GetComponent<UIRoot>().activeHeight;
