@@ -36,7 +36,7 @@ public class QHUI_DragDropHero : UIDragDropItem
             box.enabled = true;
         }
 
-        var scp = target.GetComponent<QHUI_DragDropHero>();
+        var scp = target != null ? target.GetComponent<QHUI_DragDropHero>() : null;
         if (scp != null)
         {
             var value = new Int2(index, scp.index);
@@ -51,7 +51,7 @@ public class QHUI_DragDropHero : UIDragDropItem
             return;
         }
 
-        var drop = target.GetComponent<QHUI_DropHero>();
+        var drop = target != null ? target.GetComponent<QHUI_DropHero>() : null;
         if (drop != null)
         {
             var value = new Int2(index, drop.index);
