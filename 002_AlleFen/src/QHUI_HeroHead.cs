@@ -60,9 +60,12 @@ public class QHUI_HeroHead:UIBase
 		sHeroData = heroData;
 		if(heroData!=null)
 		{
-			// When heroData is null, tableData keeps its previous value, so Refresh may still draw
-			// the last hero's row.
+			// When heroData is null, tableData is cleared, so Refresh draws an empty tile.
 			tableData = TableManager.Instance.TableHeroBase.GetElement(heroData.tableID);
+		}
+		else
+		{
+			tableData = null;
 		}
 		Refresh ();
 		ResetEffect();
