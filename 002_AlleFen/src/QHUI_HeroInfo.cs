@@ -1075,7 +1075,7 @@ public class QHUI_HeroInfo : UIBase
         // left out of the list.
         var finalAttr = sData.GetHeroFinalAttr();
         AlleFen.QHList<HERO_ATTR> attrList = new AlleFen.QHList<HERO_ATTR>(finalAttr.Keys);
-        // Sorted by the table's SortNum. An attribute without a table row compares as -1.
+        // Sorted by the table's SortNum. An attribute without a table row sorts first.
         attrList.Sort(SortAttr);
 
         for (int i = 0; i < attrList.Count; i++)
@@ -1168,8 +1168,8 @@ public class QHUI_HeroInfo : UIBase
     }
 
     /// <summary>
-    /// Comparison for List.Sort by table SortNum. Rows missing from the table give -1 whichever
-    /// side they are on.
+    /// Comparison for List.Sort by table SortNum. Rows missing from the table sort before rows
+    /// that are present.
     /// </summary>
     public int SortAttr(HERO_ATTR a, HERO_ATTR b)
     {
@@ -1179,7 +1179,8 @@ public class QHUI_HeroInfo : UIBase
         {
             return sa.SortNum - sb.SortNum;
         }
-        return -1;
+        if (sa == null && sb == null) return 0;
+        return sa == null ? -1 : 1;
     }
 
     public void ResetAttrPosition()
