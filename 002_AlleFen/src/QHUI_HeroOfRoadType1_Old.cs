@@ -74,9 +74,12 @@ public class QHUI_HeroOfRoadType1_Old : UIBase
 		grid1.SetPosition();
 		grid1.parent.GetComponent<UIScrollView>().horizontalScrollBar.value = 0f;
 		// Selects the first listed difficulty so the drop list is filled on open; if that
-		// difficulty is locked nothing is selected and curHardIndex stays at its previous value.
+		// difficulty is locked nothing is selected, curHardIndex is 0 and the drop list is emptied.
 		// An empty Level_limit throws here.
+		curHardIndex = 0;
 		OnClickItem(tableData.Level_limit[0].field1);
+		if(curHardIndex == 0)
+			InitDrop(new List<Int3>(),new List<Int2>());
 	}
 	public void OnClickItem(int index)
 	{
@@ -174,6 +177,8 @@ public class QHUI_HeroOfRoadType1_Old : UIBase
 	}
 	public void OnClickStartBtn()
 	{
+		if(curHardIndex == 0)
+			return;
 		if(IsNotEnoughEnergy())
 		{
 			GameCommon.PushPromptEnergyBuy();
