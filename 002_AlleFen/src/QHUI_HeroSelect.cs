@@ -41,8 +41,8 @@ public class QHUI_HeroSelect : UIBase
         InitHasFragList();
     }
     /// <summary>
-    /// Loads the earlier confirmed picks into allObjs, keyed by heroId for heroes and tableId for
-    /// fragments. A hero and a fragment with the same number would collide and Add would throw.
+    /// Loads the earlier confirmed picks into allObjs, keyed by heroId for heroes and FragKey(tableId) for
+    /// fragments, so a hero and a fragment with the same number keep separate keys.
     /// </summary>
     public override void OnStart()
     {
@@ -59,7 +59,7 @@ public class QHUI_HeroSelect : UIBase
                 else if (DataSelectHeros.AllObjs[i] is ItemBase)
                 {
                     ItemBase item = DataSelectHeros.AllObjs[i] as ItemBase;
-                    int id = item.tableId;
+                    int id = FragKey(item.tableId);
                     allObjs.Add(id, DataSelectHeros.AllObjs[i]);
                 }
             }
@@ -223,10 +223,10 @@ public class QHUI_HeroSelect : UIBase
                 item.SetData(frag,0);
                 item.SetEvent(this.gameObject, "OnClickItem", item.gameObject);
                 itemList.Add(item);
-                if (allObjs.ContainsKey(hasFragList[i].tableId))
+                if (allObjs.ContainsKey(FragKey(hasFragList[i].tableId)))
                 {
                     itemList[i].SetPonitActive(true);
-                    ItemBase newFrag = allObjs[hasFragList[i].tableId] as ItemBase;
+                    ItemBase newFrag = allObjs[FragKey(hasFragList[i].tableId)] as ItemBase;
                     int number = newFrag.size;
                     item.SetData(frag,number);
                     item.SetLabelData(frag);
@@ -314,9 +314,9 @@ public class QHUI_HeroSelect : UIBase
                             itemList[i].SetPonitActive(false);
                             if (itemList[i].fragData != null)
                             {
-                                if (allObjs.ContainsKey(itemList[i].fragData.tableId))
+                                if (allObjs.ContainsKey(FragKey(itemList[i].fragData.tableId)))
                                 {
-                                    allObjs.Remove(itemList[i].fragData.tableId);
+                                    allObjs.Remove(FragKey(itemList[i].fragData.tableId));
                                 }
                             }
                         }
@@ -335,9 +335,9 @@ public class QHUI_HeroSelect : UIBase
                             itemList[i].SetPonitActive(false);
                             if (itemList[i].fragData != null)
                             {
-                                if (allObjs.ContainsKey(itemList[i].fragData.tableId))
+                                if (allObjs.ContainsKey(FragKey(itemList[i].fragData.tableId)))
                                 {
-                                    allObjs.Remove(itemList[i].fragData.tableId);
+                                    allObjs.Remove(FragKey(itemList[i].fragData.tableId));
                                 }
                             }
                         }
@@ -383,9 +383,9 @@ public class QHUI_HeroSelect : UIBase
 
         if (mfragItem.fragData != null)
         {
-            if (!allObjs.ContainsKey(temp.tableId))
+            if (!allObjs.ContainsKey(FragKey(temp.tableId)))
             {
-                allObjs.Add(temp.tableId, temp);
+                allObjs.Add(FragKey(temp.tableId), temp);
             }
         }
         mfragItem.SetPonitActive(true);
@@ -399,6 +399,14 @@ public class QHUI_HeroSelect : UIBase
     private void Setlabel(int num)
     {
         selectCount.text = num + "/6";
+    }
+
+    /// <summary>
+    /// Key of a fragment in allObjs, kept apart from hero keys.
+    /// </summary>
+    private static int FragKey(int tableId)
+    {
+        return ~tableId;
     }
     public void OnClose()
     {
