@@ -92,7 +92,7 @@ public class QHUI_Item : UIBase
 		mItem = item;
 		mUIType = type;
 		Refresh();
-		if (heroid == mItem.artifact_hero)
+		if (mItem != null && heroid == mItem.artifact_hero)
 		{
 			spriteEX.gameObject.SetActive(true);
 		}
