@@ -39,6 +39,7 @@ public class QHUI_LeagueBossBar : UIBase
     public void SetData(QH_Data_ConsortiaBoss boss, int index)
     {
         this.deadFlag.SetActive(false);
+        this.bossBarItem.color = UnityEngine.Color.white;
 
         //设置boss头像
         if (index < 0 || index >= boss.BossHead.Count)
