@@ -672,5 +672,9 @@ public class QHUI_LimitGodHero : UIBase
 		// A resource change can only move the price colour between red and normal, so only the
 		// cost labels are redrawn.
 		this.RefreshCost();
+		if (this.freeLastTime == -1)
+		{
+			this.labelOnceCost.text = "0";
+		}
 	}
 }
