@@ -35,7 +35,7 @@ public class QHUI_LimitGodHeroGain : UIBase
     bool            isOpenGetHeroUI;
     bool            isHaveEnouphResource = true;
     /// <summary>
-    /// Starts true so the first RefreshGetItem leaves the reveal to OnTitleTweenEnd; after the
+    /// Set true by each Refresh so its RefreshGetItem leaves the reveal to OnTitleTweenEnd; after the
     /// title tween ends, later refreshes start the reveal directly.
     /// </summary>
     bool            isPlayOutEffect = true;
@@ -97,6 +97,7 @@ public class QHUI_LimitGodHeroGain : UIBase
     public override void Refresh( )
     {
         RefreshCost();
+        isPlayOutEffect = true;
         RefreshGetItem();
 
         // Rewinding the factor to 0 makes the title tween replay from the start on each refresh.
@@ -212,7 +213,7 @@ public class QHUI_LimitGodHeroGain : UIBase
             }
         }
 
-        // During the first title tween the reveal is left to OnTitleTweenEnd, so it is not started
+        // During a title tween the reveal is left to OnTitleTweenEnd, so it is not started
         // twice.
         if (isPlayOutEffect == true) return;
 
@@ -230,18 +231,18 @@ public class QHUI_LimitGodHeroGain : UIBase
             GameObject item = getItemList[i];
             if (getItemList[i].GetComponent<QHUI_HeroHead>() != null)
             {   
-                OpenGetHeroUI(getItemList[i].GetComponent<QHUI_HeroHead>());
-                // The flag is set even if the popup fails to open, so the reveal then waits until
-                // Continue is called.
+                // The flag is cleared again if the popup fails to open, so the cell then shows at
+                // once.
                 isOpenGetHeroUI = true;
+                OpenGetHeroUI(getItemList[i].GetComponent<QHUI_HeroHead>());
             }
             else
             {
                 QHUI_Item ui = getItemList[i].GetComponent<QHUI_Item>();
                 if (ui != null && ui.param == "hero")
                 {
-                    OpenGetHeroUI(ui.mItem.tableId);
                     isOpenGetHeroUI = true;
+                    OpenGetHeroUI(ui.mItem.tableId);
                 }
             }
 
@@ -276,6 +277,10 @@ public class QHUI_LimitGodHeroGain : UIBase
             QHUI_Tavern_GetHero w = UIManager.Instance.GetWindowScript<QHUI_Tavern_GetHero>(UITYPE.TAVERNGETHERO);
             w.SetData(uiHero.tableData, uiHero.isFragment);
         }
+        else
+        {
+            isOpenGetHeroUI = false;
+        }
     }
 
     void OpenGetHeroUI(int fragmentId)
@@ -285,6 +290,10 @@ public class QHUI_LimitGodHeroGain : UIBase
             QHUI_Tavern_GetHero w = UIManager.Instance.GetWindowScript<QHUI_Tavern_GetHero>(UITYPE.TAVERNGETHERO);
             // Subtracting 10000 turns the fragment id into its hero id.
             w.SetData(TableManager.Instance.TableHeroBase.GetElement(fragmentId - 10000), true);
+        }
+        else
+        {
+            isOpenGetHeroUI = false;
         }
     }
 
