@@ -207,6 +207,10 @@ public class QHUI_Mission : UIBase
 	/// </summary>
 	private void ShowToaster()
 	{
+		if (currentMisson == null)
+		{
+			return;
+		}
 		QHUI_ToasterManager component = mToaster.GetComponent<QHUI_ToasterManager>();
 		if (currentMisson.SendRewardsType == 1)
 		{
