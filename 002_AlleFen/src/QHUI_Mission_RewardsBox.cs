@@ -112,7 +112,7 @@ public class QHUI_Mission_RewardsBox : UIBase {
                 }
                 else if (i == 1)
                 {
-                    temp.transform.localPosition = new Vector3((count - 1) * 63, widthValue, 0);
+                    temp.transform.localPosition = new Vector3(126 - (count - 1) * 63, widthValue, 0);
                 }
                 else if (i == 2)
                 {
