@@ -197,7 +197,7 @@ public class QHUI_MyLeague : UIBase
                 }
             }
             // This runs every frame while the shop is initialised. CanContribute pushes a "full"
-            // prompt each time it returns false for that reason.
+            // prompt only when the donation state turns from open to full.
             ReFreshContribute(CanContribute());
         }
         // SetActive is only called when the hint state really changes, so the object is not
@@ -338,9 +338,8 @@ public class QHUI_MyLeague : UIBase
 
         // This walks the page back while its first index is past the end of the list. That happens
         // when members leave or are kicked while a later page is open. If the list is empty, the
-        // loop goes below page 1 and keeps going, because no start index is ever less than a count
-        // of 0.
-        while (startIndex >= memberInfoList.Count)
+        // loop stops at page 1.
+        while (startIndex >= memberInfoList.Count && this.currentPage > 1)
         {
             this.currentPage--;
             startIndex = (this.currentPage - 1) * memberNum;
@@ -1436,7 +1435,8 @@ public class QHUI_MyLeague : UIBase
         int leagueLevelOpen=int.Parse(leagueNum[DataManager.Instance.data_League.myLeague.leagueLevel-1]);
         if (DataManager.Instance.data_League.myLeague.contributeNum >= leagueLevelOpen)
         {
-            UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia_FullDonate"));//捐献成员已满，不能继续捐献
+            if (isContribute)
+                UIManager.Instance.PushPrompt(LanguageManager.GetValue("Consortia_FullDonate"));//捐献成员已满，不能继续捐献
             return isContribute = false;
         }
         return isContribute = true;
@@ -1507,6 +1507,10 @@ public class QHUI_MyLeague : UIBase
             QHUI_LeagueCurrentHarmRank script = GetLeaguePlayerCurrentHarmRank(i);
             script.SetData(i + 1, bossData.curRankList[i].playerName, bossData.curRankList[i].damage);
             i = i + 1;
+        }
+        for (int k = count; k < leagueCurrentHarmRank.Count; k++)
+        {
+            leagueCurrentHarmRank[k].gameObject.SetActive(false);
         }
         if (playerRankInfor.ContainsKey(DataManager.Instance.data_player.name))
         {
