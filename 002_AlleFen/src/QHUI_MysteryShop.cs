@@ -108,9 +108,8 @@ public class QHUI_MysteryShop : UIBase
     {
         mysteryMarkInfo = QHUICtrl_MysteryShop.Instance;
         InitGoodsList();
-        // Reuses the previously selected goods object rather than looking it up again by curIdx,
-        // so the detail panel may show data from before the update.
-        InitGoodsIntroduce(goodData);
+        // Looks the selected goods up again by curIdx so the detail panel shows the updated data.
+        OnClickGoodItem(curIdx);
     }
     //初始化每个Item
     private void InitGoodsList()
