@@ -372,6 +372,8 @@ public class QHUI_PlayerInfo:UIBase
         if (!succeed || error != string.Empty)
         {
             RuntimeCommon.Log("Response error. error = {0}", error);
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"),
                         LanguageManager.GetValue("SDK.ErrorCode_ConnectError"));
             StandalonePlugin.Instance.LoginFailed();
@@ -382,6 +384,8 @@ public class QHUI_PlayerInfo:UIBase
         if (!JsonToLoginData(jsonstring, out loginData))
         {
             RuntimeCommon.Log("JsonToLoginData jsonString is Null: " + jsonstring);
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), LanguageManager.GetValue("SDK.ErrorCode_DecodeFailed"));
             StandalonePlugin.Instance.LoginFailed();
             return;
@@ -416,6 +420,8 @@ public class QHUI_PlayerInfo:UIBase
                     errDesc = LanguageManager.GetValue("SDK.HTTP_ErrorCode_Unknown");
                     break;
             }
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), errDesc);
             StandalonePlugin.Instance.LoginFailed();
         }
