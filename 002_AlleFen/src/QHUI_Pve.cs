@@ -411,7 +411,7 @@ public class QHUI_Pve : UIBase
 
 		int count = 0;
 	
-		for (int i = 0; i < chapterSData.StageMap.Count; i++)
+		for (int i = 0; i < stageList.Count; i++)
         {
             QH_Data_PVEStage tableData = stageList[i];
             if (contans && chapterSData.StageMap != null && chapterSData.StageMap.Count > 0 )
