@@ -27,6 +27,7 @@ public class QHUI_Pve_BattleLose : UIBase
 
     public override void OnStart()
     {
+        isBeginChangeScene = false;
         // The first start only fills the static captions; the lose music and sound play only on
         // later starts.
         if (!isUIInitialized)
