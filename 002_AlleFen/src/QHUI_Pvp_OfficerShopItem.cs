@@ -58,7 +58,7 @@ public class QHUI_Pvp_OfficerShopItem : UIBase
             hasBuy = true;
             SetState(false);
         }
-        // A required title of 0 means no restriction, so the title-met flag is reported as false.
+        // A required title of 0 means no restriction, so the title-met flag is reported as true.
         if (limitOfficer != 0)
         {
             // Applying the title state after the bought state overrides the score, count and
@@ -68,7 +68,8 @@ public class QHUI_Pvp_OfficerShopItem : UIBase
         }
         else
         {
-            hasOfficer = false;
+            hasOfficer = true;
+            officerMark.SetActive(false);
         }
         SetStatus(!hasBuy);
         func1(hasOfficer);
@@ -118,7 +119,7 @@ public class QHUI_Pvp_OfficerShopItem : UIBase
         int myofficerId = DataManager.Instance.data_MilitaryRank.myInfo.militaryRank;
         // A lower title id counts as higher or equal to the requirement, so id 1 satisfies a limit
         // of 3. This also toggles the lock mark as a side effect.
-        if (myofficerId <= limitOfficer)
+        if (myofficerId != 0 && myofficerId <= limitOfficer)
         {
             officerMark.SetActive(false);
             return true;

@@ -300,20 +300,34 @@ public class PvpTests
 	[Fact]
 	public void TheOfficerShopSellsAGoodForPostPoints()
 	{
-		Click("CityMainAI(Clone)/gongnengjianzhu/12");
-		Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
-		string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/", shop = Camera + "QHUI_Pvp_officerShop(Clone)/";
-		Click(officer + "ButtonShop");
-		Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
-		Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
-		Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
-		Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
-		Buy(game, 105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
-		Assert.Null(GameObject.Find(shop + "BuyZone"));
-		Click(shop + "ButtonClose");
-		Click(officer + "ButtonClose");
-		Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
-		Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null && GameObject.Find(shop) == null, 5), "the officer windows stay");
+		int score;
+		lock (game.host.state)
+		{
+			score = game.player.officerScore;
+			// the score of a day's matches, all won: a post, which the goods ask for
+			game.player.officerScore = (int)(Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerTries, 1) * Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerWinScore, 1));
+		}
+		try
+		{
+			Click("CityMainAI(Clone)/gongnengjianzhu/12");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
+			string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/", shop = Camera + "QHUI_Pvp_officerShop(Clone)/";
+			Click(officer + "ButtonShop");
+			Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
+			Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
+			Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
+			Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
+			Buy(game, 105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
+			Assert.Null(GameObject.Find(shop + "BuyZone"));
+			Click(shop + "ButtonClose");
+			Click(officer + "ButtonClose");
+			Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
+			Assert.True(RunUntil(() => GameObject.Find(Camera + "QHUI_PvpNew(Clone)") == null && GameObject.Find(officer) == null && GameObject.Find(shop) == null, 5), "the officer windows stay");
+		}
+		finally
+		{
+			lock (game.host.state) game.player.officerScore = score;
+		}
 	}
 
 	[Fact]
