@@ -44,7 +44,7 @@ public class QHUI_Pvp_officerShop : UIBase
 	/// </summary>
 	private int curIdx = -1;
 
-	private float timer 	 = Time.realtimeSinceStartup;
+	private float timer 	 = 0f;
 
 	public UILabel labelDes;
 
@@ -117,6 +117,7 @@ public class QHUI_Pvp_officerShop : UIBase
 		}
 
 		base.OnStart ();
+		timer = Time.realtimeSinceStartup;
 		Refresh();
 	}
 
@@ -383,9 +384,9 @@ public class QHUI_Pvp_officerShop : UIBase
 	{
 		QH_Data_CountryBattlePostMarketGoods marketGood = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(this.marketGood.id);
 		int refreshCount = DataManager.Instance.data_MilitaryRank_Market.hasRefreshTimes;
-		int needCost 	 = marketGood.VipMoney;
+		int needCost 	 = this.marketGood.count;
 
-		// Checks rank points against the table's VipMoney value, not against the good's count.
+		// Checks rank points against the good's count.
 		if (!IsEnoughPvpPoint_Refresh(needCost)) return ;
 		if (GameCommon.IsItemBagCellEnough())
 		{
