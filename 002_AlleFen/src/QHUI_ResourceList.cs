@@ -189,18 +189,18 @@ public class QHUI_ResourceList : UIBase
         // Only the UPDATE action refreshes the rows. Any other action is ignored.
         if (resource.msg.action == soldaNia.mProject.gameServer.protos.Sm_ResourcePoint.Action.SM_ACTION_UPDATE)
         {
-            labelMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.MONEY), false);
-            labelVipMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.VIPMONEY), false);
-            labelStamina.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.STAMINA), false);
-            labelExploit.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.EXPLOIT), false);
+            if (labelMoney != null) labelMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.MONEY), false);
+            if (labelVipMoney != null) labelVipMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.VIPMONEY), false);
+            if (labelStamina != null) labelStamina.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.STAMINA), false);
+            if (labelExploit != null) labelExploit.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.EXPLOIT), false);
 
-            labelTrailMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.TRIALPOINT), false);
-            labelCountryBattle.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.COUNTRYBATTLE), false);
-            labelContribute.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.LEAGUECONTRIBUTE), false);
-            labelPvpPoint.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.PVPPOINT), true);
-            labelPostPoint.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.POSTPOINT), false);
-            labelJiangHun.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.JIANGHUN_POINT), false);
-            labelSoule.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.MAGIC_STONE), false);
+            if (labelTrailMoney != null) labelTrailMoney.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.TRIALPOINT), false);
+            if (labelCountryBattle != null) labelCountryBattle.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.COUNTRYBATTLE), false);
+            if (labelContribute != null) labelContribute.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.LEAGUECONTRIBUTE), false);
+            if (labelPvpPoint != null) labelPvpPoint.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.PVPPOINT), true);
+            if (labelPostPoint != null) labelPostPoint.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.POSTPOINT), false);
+            if (labelJiangHun != null) labelJiangHun.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.JIANGHUN_POINT), false);
+            if (labelSoule != null) labelSoule.transform.parent.GetComponent<QHUI_CityMain_NormalResource>().SetData(DataManager.Instance.data_playerResource.GetResourceNum(RESOURCE_TYPE.MAGIC_STONE), false);
         }
         
     }
