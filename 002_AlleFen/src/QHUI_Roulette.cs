@@ -538,7 +538,7 @@ public class QHUI_Roulette : UIBase
 		acerPanel.transform.Find("CloseButton/Label").GetComponent<UILabel>().text = LanguageManager.GetValue("Pvp.FrequencyBuy_Cancel_Button");
 
 		acerPanel.transform.Find("ContentLabel").GetComponent<UILabel>().text =
-						string.Format(LanguageManager.GetValue("LuckChange_YuanBaoTip"),mylucktable.Expend.field2);
+						string.Format(LanguageManager.GetValue("LuckChange_YuanBaoTip"),mylucktable.Extra.field2);
 
 		acerPanel.transform.Find("Toggle/Label").GetComponent<UILabel>().text = LanguageManager.GetValue("Common.Prompt_Txt");
 	}
