@@ -162,7 +162,7 @@ public class QHUI_Slider : MonoBehaviour
                 MoveExit();
             }
             // The easing never quite reaches its target, so the move ends within 0.01.
-            if (persstime - uislider.value <= 0.01f )
+            if (Mathf.Abs(persstime - uislider.value) <= 0.01f )
             {
                 MoveExit();
             }
