@@ -95,6 +95,7 @@ public class QHUI_TavernGain : UIBase
     public override void Refresh()
     {
         RefreshCost();
+        isPlayOutEffect = true;
         RefreshGetItem();
         // Restarting the title tween each refresh replays the opening animation for every draw.
         titleTween.tweenFactor = 0.0f;
@@ -227,7 +228,7 @@ public class QHUI_TavernGain : UIBase
                 itemCacheCount++;
             }
         }
-        // Before the first title tween ends the reveal is left to OnTitleTweenEnd, so items are
+        // While the title tween plays the reveal is left to OnTitleTweenEnd, so items are
         // not shown twice.
         if (isPlayOutEffect)
         {
@@ -248,20 +249,20 @@ public class QHUI_TavernGain : UIBase
             GameObject itemUi = getItemList[i];
             if (getItemList[i].GetComponent<QHUI_HeroHead>() != null)
             {
-                OpenGetHeroUI(getItemList[i].GetComponent<QHUI_HeroHead>());
                 isOpenGetHeroUI = true;
+                OpenGetHeroUI(getItemList[i].GetComponent<QHUI_HeroHead>());
             }
             else
             {
                 QHUI_Item _item = getItemList[i].GetComponent<QHUI_Item>();
                 if (_item != null && _item.param == "hero")
                 {
-                    OpenGetHeroUI(_item.mItem.tableId);
                     isOpenGetHeroUI = true;
+                    OpenGetHeroUI(_item.mItem.tableId);
                 }
             }
             // Polls once per frame until the pop-up calls Continue; if the pop-up fails to open
-            // the flag is still set and the loop waits.
+            // the flag is cleared and the item shows at once.
             while (isOpenGetHeroUI)
             {
                 yield return new WaitForEndOfFrame();
@@ -288,6 +289,10 @@ public class QHUI_TavernGain : UIBase
             QHUI_Tavern_GetHero heroScript = UIManager.Instance.GetWindowScript<QHUI_Tavern_GetHero>(UITYPE.TAVERNGETHERO);
             heroScript.SetData(uiHero.tableData, uiHero.isFragment);
         }
+        else
+        {
+            isOpenGetHeroUI = false;
+        }
     }
 
     /// <summary>
@@ -300,6 +305,10 @@ public class QHUI_TavernGain : UIBase
         {
             QHUI_Tavern_GetHero heroScript = UIManager.Instance.GetWindowScript<QHUI_Tavern_GetHero>(UITYPE.TAVERNGETHERO);
             heroScript.SetData(TableManager.Instance.TableHeroBase.GetElement(fragmentId - 10000), true);
+        }
+        else
+        {
+            isOpenGetHeroUI = false;
         }
     }
 
