@@ -88,7 +88,7 @@ public class QHUI_TavernInfo : UIBase
 
         // Options without a free-time timer have no countdown to tick, so the per-frame refresh is
         // skipped.
-        if (!sData.isFreeTimeExsit)
+        if (!isInit || !sData.isFreeTimeExsit)
         {
             return;
         }
