@@ -319,6 +319,10 @@ public class QHUI_TavernNew : UIBase
 
     private void OnReceiveBuildinginfo(GTCPMessage msg)
     {
+        if (sData == null)
+        {
+            return;
+        }
         sData = DataManager.Instance.data_buildings.buildingList[sData.id];
         Refresh();
         RefreshLabel();
