@@ -21,9 +21,9 @@ public class QHUI_TeamCall : UIBase {
     public override void OnStart() {
         if (!isUIInitialized) {
             Camera cc = UIManager.Instance.GetUICamera();
-            if (Screen.width / Screen.height > 1.7777778f) {
+            if ((float)Screen.width / Screen.height > 1.7777778f) {
                 ScreenHeight = 720f;
-                ScreenWidth = 720f / Screen.height * 1280f;
+                ScreenWidth = 720f / Screen.height * Screen.width;
             } else {
                 ScreenWidth = cc.transform.parent.GetComponent<UIRoot>().manualWidth;
                 ScreenHeight = cc.transform.parent.GetComponent<UIRoot>().activeHeight;
