@@ -85,6 +85,7 @@ public class QHUI_Tips : UIBase
         labelContent.text = string.Empty;
         // Shows the item content block; SetPosition checks which content label is active in the
         // hierarchy to choose the height source.
+        labelResourceBarTitle.transform.parent.gameObject.SetActive(false);
         labelContent.transform.parent.gameObject.SetActive(true);
 
         QH_Data_ItemTemplate_Reserve itemtype = TableManager.Instance.TableItemTemplate_Reserve.GetElement((int)type);
@@ -107,6 +108,7 @@ public class QHUI_Tips : UIBase
 
         labelTitle.text = string.Empty;
         labelContent.text = string.Empty;
+        labelResourceBarTitle.transform.parent.gameObject.SetActive(false);
         labelContent.transform.parent.gameObject.SetActive(true);
 
         if (item != null)
@@ -161,6 +163,7 @@ public class QHUI_Tips : UIBase
 
         labelTitle.text = title;
         labelContent.text = desc;
+        labelResourceBarTitle.transform.parent.gameObject.SetActive(false);
         labelContent.transform.parent.gameObject.SetActive(true);
 
         SetPosition(worldPos, size);
@@ -177,6 +180,7 @@ public class QHUI_Tips : UIBase
 
         labelTitle.text = string.Empty;
         labelContent.text = string.Empty;
+        labelResourceBarTitle.transform.parent.gameObject.SetActive(false);
         labelContent.transform.parent.gameObject.SetActive(true);
 
         if (hero != null)
@@ -203,6 +207,7 @@ public class QHUI_Tips : UIBase
         labelResourceBarContent.text = desc;
         // Shows the resource bar block; SetPosition falls back to its label height when the item
         // content label is not active in the hierarchy.
+        labelContent.transform.parent.gameObject.SetActive(false);
         labelResourceBarTitle.transform.parent.gameObject.SetActive(true);
 
         SetPosition(worldPos, size);
