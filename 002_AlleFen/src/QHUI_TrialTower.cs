@@ -132,7 +132,7 @@ public class QHUI_TrialTower : UIBase
         OnClickLayer(currentLayerNum);
 
         // 将界面滚动到当前层位置
-		scrollView.verticalScrollBar.value = (tableData.keyList.Count + currentLayer.layerNum) / tableData.keyList.Count;
+		scrollView.verticalScrollBar.value = (float)(tableData.keyList.Count - currentLayerNum) / tableData.keyList.Count;
     }
 
     /// <summary>
