@@ -194,14 +194,14 @@ public class QH_Data_Base {
                 retStr = retStr + "\t";
             }
             object returnValue = properties[i].GetValue(this, null);
-            // List columns are joined with ','; a null list reaches Count via reflection and
-            // throws, unlike scalars, which leave the cell empty.
+            // List columns are joined with ','; a null list, like a null scalar, leaves the
+            // cell empty.
             if(IsCustomArray(properties[i].PropertyType))
             {
                 // Count and Item are read through reflection because the list's element type is
                 // only known at run time.
                 PropertyInfo countProperty = properties[i].PropertyType.GetProperty("Count");
-                int count = (int)countProperty.GetValue(returnValue, null);
+                int count = returnValue == null ? 0 : (int)countProperty.GetValue(returnValue, null);
                 for (int j = 0; j < count; j++)
                 {
                     PropertyInfo itemProperty = properties[i].PropertyType.GetProperty("Item");
