@@ -312,8 +312,11 @@ public class ResourceManager
                 }
 
 
-                // atlas2 is read without a null check, so a sprite without a second atlas throws
-                // here.
+                // A sprite without a second atlas is skipped here.
+                if (sprite.atlas2 == null || sprite.atlas2.spriteMaterial == null)
+                {
+                    continue;
+                }
                 string shader2name = sprite.atlas2.spriteMaterial.shader.name;
 
                 Shader newshader2 = Shader.Find(shader2name);
@@ -469,8 +472,8 @@ public class ResourceManager
     }
 
     /// <summary>
-    /// Unloads every cached bundle without destroying its loaded objects, then drops null entries,
-    /// frees unused assets and forces a GC. Bundles stay in the cache after Unload(false).
+    /// Unloads every cached bundle without destroying its loaded objects, then drops all entries,
+    /// frees unused assets and forces a GC. Bundles are removed from the cache after Unload(false).
     /// </summary>
     public void UnloadUnUsedAssets()
     {
@@ -483,10 +486,7 @@ public class ResourceManager
             {
                 bundle.Unload(false);
             }
-            else
-            {
-                deleteKey.Add(key);
-            }
+            deleteKey.Add(key);
         }
 
         // Keys are removed after the loop so that keyList is not changed while it is being
@@ -744,10 +744,11 @@ public class ResourceManager
         if (mHasBundle.ContainsKey(path))
         {
             mHasBundle[path].Unload(false);
+            mHasBundle.Remove(path);
         }
         else
         {
-            if (obj != null && obj is GameObject)
+            if (obj != null && !(obj is GameObject) && !(obj is Component))
             {
                 Resources.UnloadAsset(obj);
             }
