@@ -210,7 +210,7 @@ public class RuntimeCommon
     public static float GetFloat(string str, float def)
     {
         float result = 0;
-        if (!string.IsNullOrEmpty(str) && float.TryParse(str, out result))
+        if (!string.IsNullOrEmpty(str) && float.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result))
         {
             return result;
         }
@@ -438,11 +438,15 @@ public class RuntimeCommon
             }
             ZipInputStream zipStream = new ZipInputStream(File.OpenRead(zipFileFullPath));
             zipStream.GetNextEntry();
-            long length = zipStream.Length;
-            byte[] buffer = new byte[length];
-            zipStream.Read(buffer, 0, (int)length);
+            MemoryStream output = new MemoryStream();
+            byte[] chunk = new byte[4096];
+            int read;
+            while ((read = zipStream.Read(chunk, 0, chunk.Length)) > 0)
+            {
+                output.Write(chunk, 0, read);
+            }
             zipStream.Close();
-            return buffer;
+            return output.ToArray();
         }
         catch (Exception ex)
         {
