@@ -259,6 +259,28 @@ public class RuntimeDllDownload : MonoBehaviour
 			return;
 		}
 
+		string servermd5 = VersionConfig.GetString("ProgramMD5",string.Empty);
+		string localmd5 = string.Empty;
+		long filelength = 0;
+		string localfilepath = Path.Combine(RuntimeCommon.PersistentDataDllPath, RuntimeCommon.DllFileName);
+		if( !RuntimeCommon.GetMD5HashFromFile(localfilepath,ref localmd5,ref filelength) || localmd5 != servermd5 )
+		{
+			if(File.Exists(localfilepath))
+			{
+				File.Delete(localfilepath);
+			}
+			
+			string title = RuntimeLanguageConfig.GetString(RuntimeLanguageConfig.TITLE_CHECKDLLVERSION_ERROR, "Download Dll Failed");
+			string errorDescribe = RuntimeLanguageConfig.GetString(RuntimeLanguageConfig.TEXT_CHECKDLLVERSION_ERROR, "Please Retry");
+			string buttonName = RuntimeLanguageConfig.GetString(RuntimeLanguageConfig.BUTTON_CHECKDLLVERSION_ERROR,"Reconnect");
+			
+			Debug.LogError(string.Format("Downloaded ({0}) md5 = {1} does not match {2}",fileName,localmd5,servermd5));
+			
+			ShowError(title,errorDescribe,buttonName,Phase_DownloadDll);
+			
+			return;
+		}
+
 		Phase_Finish();
 	}
 
