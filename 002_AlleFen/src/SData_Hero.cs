@@ -538,7 +538,7 @@ public class SData_Hero
             if (value > 0)
                 yokeActivatedCount++;
             QH_Data_HeroYokeEffect yokeEffect = TableManager.Instance.TableHeroYokeEffect.GetElement(key);
-            if (yokeEffect == null) continue;
+            if (yokeEffect == null || value <= 0) continue;
             if (!TABLE.IsInvalid(yokeEffect.AttrId1))
             {
                 // A bond level above the number of listed effects is logged and the rest of that
@@ -870,6 +870,7 @@ public class SData_Hero
             // A class level below the first threshold gives level 0, while it still counted as
             // activated above.
             value = yokeLevel;
+            if (value <= 0) continue;
             if (!TABLE.IsInvalid(yokeEffect.AttrId1))
             {
                 if (value > yokeEffect.Effect1.Count)
