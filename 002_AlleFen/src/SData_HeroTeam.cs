@@ -220,6 +220,10 @@ public class SData_HeroTeam
             for (int i = 0; i < heroItem.tableData.YokeIds.Count; i++)
             {
                 QH_Data_HeroYokeEffect yokeData = TableManager.Instance.TableHeroYokeEffect.GetElement(heroItem.tableData.YokeIds[i]);
+                if (yokeData == null)
+                {
+                    continue;
+                }
                 int classNum = 0;
                 for (int n = 0; n < yokeData.YokeHeros.Count; n++)
                 {
@@ -284,7 +288,7 @@ public class SData_HeroTeam
             {
                 QH_Data_HeroYokeEffect yokeData = TableManager.Instance.TableHeroYokeEffect.GetElement(heroItem.tableData.YokeIds[j]);
                 // Only bonds that include the changed hero are recomputed for each affected hero.
-                if (!yokeData.YokeHeros.Contains(id))
+                if (yokeData == null || !yokeData.YokeHeros.Contains(id))
                 {
                     continue;
                 }
