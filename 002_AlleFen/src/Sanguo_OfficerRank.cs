@@ -449,8 +449,8 @@ public class QHUI_Sanguo_Rewards : UIBase
     public void Init()
     {
         List<GameObject> itemList = Common.GetCanUseItemList(rewardsParent.gameObject);
-        // New cells are reused or created for each reward, but leftover cells from a longer
-        // earlier list are not hidden here.
+        // New cells are reused or created for each reward, and leftover cells from a longer
+        // earlier list are hidden after the loop.
         for (int index = 0; index < propsRewards.Count; index++)
         {
             QHUI_Item item = Common.GetNewItemObj<QHUI_Item>(itemList, rewardsParent.gameObject, ui_Item);
@@ -465,6 +465,7 @@ public class QHUI_Sanguo_Rewards : UIBase
             UILabel labelName = item.transform.FindChild("ItemName").GetComponent<UILabel>();
             labelName.text = LanguageManager.GetValue(itemDate.Name);
         }
+        Common.UnActiveUnuseItem(itemList);
         rewardsParent.gameObject.GetComponent<QH_Grid>().SetPosition();
     }
 
