@@ -326,8 +326,8 @@ public class SceneCityMain : SceneAIBase
 				if (buildingScript.mSMData == null)
 					yield break;
 				
-				// Level 0 opens the level-up window. There is no yield break here, so the
-				// type-specific window below is also tried.
+				// Level 0 opens only the level-up window. The type-specific window below is not
+				// tried.
 				if (buildingScript.mSMData.level == 0) 
 				{
 					if (UIManager.Instance.OpenUIWindow(UITYPE.BUILDINGLEVELUP))
@@ -335,6 +335,7 @@ public class SceneCityMain : SceneAIBase
 						QHUI_CityBuildingLevelUp ui = UIManager.Instance.GetWindowScript<QHUI_CityBuildingLevelUp>(UITYPE.BUILDINGLEVELUP);
 						ui.SetData(data, buildingScript.mSMData, UITYPE.NONE);
 					}
+					yield break;
 				}
 			}
 		}
