@@ -191,8 +191,8 @@ public class SceneCountryBattle : SceneAIBase
         var allCity = TableManager.Instance.TableCountryBattle_City.Datas();
         var allCityData = DataManager.Instance.data_CountryBattle.cityList;
 
-        // cityNum counts every table city, including ones skipped below, and GetPath uses it as
-        // its loop bound.
+        // cityNum starts at the table city count and is reset below to the number of cities kept
+        // in cityDis, which GetPath uses as its loop bound.
         cityNum = allCity.Count;
 
         for (int i = 0; i < allCity.keyList.Count; ++i)
@@ -216,6 +216,7 @@ public class SceneCountryBattle : SceneAIBase
             }
             cityDis.Add(city.Id, dic);
         }
+        cityNum = cityDis.Count;
     }
 
     //查找最短路径
@@ -249,9 +250,8 @@ public class SceneCountryBattle : SceneAIBase
             minTemp = maxLength;
             for (int j = 0; j < cityNum; j++)//找当前节点的最小距离      
             {                
-                // cityDis.keyList is indexed up to cityNum, which comes from the table count.
-                // Because InitPahtData skips cities with no server data, cityDis can hold fewer
-                // keys than cityNum.
+                // cityDis.keyList is indexed up to cityNum, which InitPahtData sets to the number
+                // of keys in cityDis.
                 int key = cityDis.keyList[j];
                 if (!diffPoint.Contains(key) && nowLength.ContainsKey(key) &&  nowLength[key] < minTemp)
                 {
