@@ -325,8 +325,6 @@ public class SoundManager : MonoBehaviour
 
 	public void StopBGS()
 	{
-		if (audioSourceBGM != null)
-			audioSourceBGM.Stop();
 		if (audioSourceBGS != null) {
 			audioSourceBGS.Stop();
 			// Clearing the clip as well as stopping means a later Play on this source plays
