@@ -142,8 +142,8 @@ public class TornevexLogin : MonoBehaviour
         // Stored before the in-flight check so OnBindSuccess can later remove this account from
         // the local list.
         this.visitorAccount = visitorAccount;
-        // A request still in flight blocks a new one; mRequest is cleared only on a successful
-        // login response.
+        // A request still in flight blocks a new one; mRequest is cleared when the login
+        // response arrives.
         if (mRequest != null)
         {
             return;
@@ -172,6 +172,8 @@ public class TornevexLogin : MonoBehaviour
             RuntimeCommon.Log("Response error. error = {0}", error);
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), LanguageManager.GetValue("SDK.ErrorCode_ConnectError"));
             StandalonePlugin.Instance.LoginFailed();
+            mRequest.Destroy();
+            mRequest = null;
             return;
         }
 
@@ -180,6 +182,8 @@ public class TornevexLogin : MonoBehaviour
             RuntimeCommon.Log("JsonToLoginData jsonString is Null: " + jsonstring);
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), LanguageManager.GetValue("SDK.ErrorCode_DecodeFailed"));
             StandalonePlugin.Instance.LoginFailed();
+            mRequest.Destroy();
+            mRequest = null;
         }
         else
         {
@@ -225,6 +229,8 @@ public class TornevexLogin : MonoBehaviour
                 }
                 ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), errorMessage);
                 StandalonePlugin.Instance.LoginFailed();
+                mRequest.Destroy();
+                mRequest = null;
             }
         }
     }
