@@ -72,9 +72,10 @@ public class TornevexPlugin : MonoBehaviour
 
 	public void Login()
     {
-        // On Android, a call before Start has run finds currentActivity still null.
+        // On Android, a call before Start has run reads the activity handle here first.
         if (Application.platform == RuntimePlatform.Android)
         {
+            if (currentActivity == null) Start();
             currentActivity.Call("facebookLogin");
         }
         else
