@@ -240,6 +240,8 @@ public class YijieLogin : MonoBehaviour
         if (!succeed || error != string.Empty)
         {
             RuntimeCommon.Log("Response error. error = {0}", error);
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), LanguageManager.GetValue("SDK.ErrorCode_ConnectError"));
             StandalonePlugin.Instance.LoginFailed();
             return;
@@ -248,6 +250,8 @@ public class YijieLogin : MonoBehaviour
         if(!JsonToLoginData(jsonstring))
         {
             RuntimeCommon.Log("JsonToLoginData jsonString is Null: " + jsonstring);
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), LanguageManager.GetValue("SDK.ErrorCode_DecodeFailed"));
             StandalonePlugin.Instance.LoginFailed();
             return;
@@ -280,6 +284,8 @@ public class YijieLogin : MonoBehaviour
                 case 4: errmsg = LanguageManager.GetValue("SDK.HTTP_ErrorCode_PassWrong"); break;
                 default: errmsg = LanguageManager.GetValue("SDK.HTTP_ErrorCode_Unknown"); break;
             }
+            mRequest.Destroy();
+            mRequest = null;
             ShowMessage(LanguageManager.GetValue("SDK.Message_LoginFailed"), errmsg);
             StandalonePlugin.Instance.LoginFailed();
         }
