@@ -100,11 +100,11 @@ public class YijieSdkHelper
     }
 
     /// <summary>
-    /// 升级
+    /// 创建角色
     /// </summary>
     public static void SetData_CreateRole()
     {
-        YijieSdkPlugin.GetInstance().SetData(YijieSdkHelper.SET_DATA_KEY_LEVEL_UP, MakeSetDataString());
+        YijieSdkPlugin.GetInstance().SetData(YijieSdkHelper.SET_DATA_KEY_CREATE_ROLE, MakeSetDataString());
     }
 
     /// <summary>
