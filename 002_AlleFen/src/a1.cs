@@ -118,8 +118,10 @@ public class CommonVariable
         // errors reach the caller as exceptions. ContentLength is -1 when the response carries no
         // length.
         WebRequest req = WebRequest.Create(url);
-        WebResponse response=req.GetResponse();
-        return response.ContentLength;
+        using (WebResponse response=req.GetResponse())
+        {
+            return response.ContentLength;
+        }
     }
     /// <summary>
     /// 每个文件md5的格式化
