@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -57,9 +58,8 @@ public struct Float2
 	}
 
 	/// <summary>
-	/// Exactly two parts are required, so "1:2:3" fails. float.TryParse reads with the current
-	/// culture, so text written under a culture with a different decimal separator can fail or
-	/// misread.
+	/// Exactly two parts are required, so "1:2:3" fails. float.TryParse reads with the invariant
+	/// culture, so a point is the decimal separator whatever the machine's culture.
 	/// </summary>
 	public static bool TryParse (string param, out Float2 result)
 	{
@@ -72,7 +72,7 @@ public struct Float2
 		Float2 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return false;
 			}
 			n [i] = p;
@@ -93,7 +93,7 @@ public struct Float2
 		Float2 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return Zero;
 			}
 			n [i] = p;
