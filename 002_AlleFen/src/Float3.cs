@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -64,8 +65,8 @@ public struct Float3
 	}
 
 	/// <summary>
-	/// Exactly three parts are required. Parsing follows the current culture, so a decimal comma or
-	/// point written elsewhere may not read back.
+	/// Exactly three parts are required. Parsing follows the invariant culture, so a point is the
+	/// decimal separator whatever the machine's culture.
 	/// </summary>
 	public static bool TryParse (string param, out Float3 result)
 	{
@@ -78,7 +79,7 @@ public struct Float3
 		Float3 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return false;
 			}
 			n [i] = p;
@@ -99,7 +100,7 @@ public struct Float3
 		Float3 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return Zero;
 			}
 			n [i] = p;
