@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -72,7 +73,7 @@ public struct Float4
 
 	/// <summary>
 	/// Exactly four parts are required; "1:2:3" or "1:2:3:4:5" fail. float.TryParse uses the
-	/// current culture, so the decimal separator must match the one ToString wrote.
+	/// invariant culture, so the decimal separator is a point whatever the machine's culture.
 	/// </summary>
 	public static bool TryParse (string param, out Float4 result)
 	{
@@ -85,7 +86,7 @@ public struct Float4
 		Float4 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return false;
 			}
 			n [i] = p;
@@ -106,7 +107,7 @@ public struct Float4
 		Float4 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return Zero;
 			}
 			n [i] = p;
