@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -81,8 +82,8 @@ public struct Float5
 	}
 
 	/// <summary>
-	/// Exactly five parts are required. Each is read with the current culture, so text saved under
-	/// another decimal separator may fail or read wrongly. A null string throws from Split.
+	/// Exactly five parts are required. Each is read with the invariant culture, so a point is the
+	/// decimal separator whatever the machine's culture. A null string throws from Split.
 	/// </summary>
 	public static bool TryParse (string param, out Float5 result)
 	{
@@ -95,7 +96,7 @@ public struct Float5
 		Float5 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return false;
 			}
 			n [i] = p;
@@ -116,7 +117,7 @@ public struct Float5
 		Float5 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return Zero;
 			}
 			n [i] = p;
