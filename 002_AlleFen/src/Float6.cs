@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -89,8 +90,8 @@ public struct Float6
 	}
 
 	/// <summary>
-	/// Exactly six parts are required. Parsing uses the current culture, so text written where the
-	/// decimal separator differs can fail or misread. A null string throws from Split rather than
+	/// Exactly six parts are required. Parsing uses the invariant culture, so a point is the
+	/// decimal separator whatever the machine's culture. A null string throws from Split rather than
 	/// returning false.
 	/// </summary>
 	public static bool TryParse (string param, out Float6 result)
@@ -105,7 +106,7 @@ public struct Float6
 		Float6 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return false;
 			}
 			n [i] = p;
@@ -126,7 +127,7 @@ public struct Float6
 		Float6 n = Zero;
 		for (int i = 0; i < ps.Length; i++) {
 			float p = 0;
-			if (!float.TryParse (ps [i], out p)) {
+			if (!float.TryParse (ps [i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out p)) {
 				return Zero;
 			}
 			n [i] = p;
