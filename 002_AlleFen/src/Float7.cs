@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Seven floats held by value. The indexer maps 0..6 to field1..field7, and the text form, parsing
@@ -111,9 +112,9 @@ public struct Float7
         Float7 temp = Zero;
         for (int i = 0; i < split.Length; i++) {
             float temp_min = 0.0f;
-            // Each part is read with the current culture, the same culture ToString writes with,
-            // so the text round-trips only within one culture.
-            bool motion = Single.TryParse(split[i], out temp_min);
+            // Each part is read with the invariant culture, so a point is the decimal separator
+            // whatever the machine's culture.
+            bool motion = Single.TryParse(split[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp_min);
             if (!motion) {
                 return false;
             }
@@ -136,7 +137,7 @@ public struct Float7
         Float7 temp = Zero;
         for (int i = 0; i < split.Length; i++) {
             float temp_min = 0.0f;
-            bool motion = Single.TryParse(split[i], out temp_min);
+            bool motion = Single.TryParse(split[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out temp_min);
             if (!motion) {
                 return Zero;
             }
