@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using ICSharpCode.SharpZipLib.GZip;
 using AlleFen.Algorithm;
 using AlleFen.Formula;
@@ -499,7 +500,7 @@ namespace AlleFen.BattleScriptMaker
 			if(tableData.ScopeType == 1)
 			{
 				float r = 0.0f;
-				if(float.TryParse(tableData.ScopeParam, out r) == false)
+				if(float.TryParse(tableData.ScopeParam, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out r) == false)
 					return;
 				
 				if(r >= 40f)
@@ -531,7 +532,7 @@ namespace AlleFen.BattleScriptMaker
 				if(tableData.AreaType == 2)
 				{
 					float radius = 0.0f;
-					if(float.TryParse(tableData.AreaParam, out radius) == false)
+					if(float.TryParse(tableData.AreaParam, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out radius) == false)
 						return;
 					
 					if(radius >= 40f)
@@ -1137,7 +1138,7 @@ namespace AlleFen.BattleScriptMaker
 			string p = tableData.EffectResource;
 			// EffectResource holds the zoom amount here; text that is not a number destroys the
 			// effect without recording anything.
-			if(!float.TryParse(p, out i))
+			if(!float.TryParse(p, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out i))
 			{
 				OnBeDestroy();
 				return;
