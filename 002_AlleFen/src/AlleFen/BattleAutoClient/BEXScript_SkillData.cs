@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using AlleFen;
 using AlleFen.Formula;
 
@@ -69,7 +70,7 @@ namespace AlleFen.BattleAutoClient
 				if(string.IsNullOrEmpty(valueStr)) {
 					return;
 				}
-				if(!float.TryParse(valueStr,out actionProb)) {
+				if(!float.TryParse(valueStr, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out actionProb)) {
 					return;
 				}
 			}
