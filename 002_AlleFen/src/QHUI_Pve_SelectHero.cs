@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using soldaNia.mProject.gameServer.protos;
 using Countries = soldaNia.mProject.gameServer.protos.Sm_HeroOfRoad_ChapterInfo.Country;
 using ProtoBuf;
@@ -885,7 +886,7 @@ public class QHUI_Pve_SelectHero : UIBase
 				int key = int.Parse(split1[0]);
 				if (key != b.soldierId)
 					continue;
-				double number = double.Parse(split1[1]);
+				double number = double.Parse(split1[1], CultureInfo.InvariantCulture);
 				if (number > 0)
 					return 1;
 				else
@@ -905,7 +906,7 @@ public class QHUI_Pve_SelectHero : UIBase
 				int key = int.Parse(split1[0]);
 				if (key != a.soldierId)
 					continue;
-				double number = double.Parse(split1[1]);
+				double number = double.Parse(split1[1], CultureInfo.InvariantCulture);
 				if (number > 0)
 					return -1;
 				else
