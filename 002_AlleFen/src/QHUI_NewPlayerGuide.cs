@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 /// <summary>
 /// Tutorial overlay. It has a click-through mask with a pointing finger, a speech panel, and a
@@ -442,8 +443,8 @@ public class QHUI_NewPlayerGuide : UIBase
 		{
 			// Type 3 takes "x:y" in UI units from the centre.
 			string[] str=arg.Split(':'); //解析 后获得的 指定了 位置
-			x = float.Parse(str[0]);
-			y = float.Parse(str[1]);
+			x = float.Parse(str[0], CultureInfo.InvariantCulture);
+			y = float.Parse(str[1], CultureInfo.InvariantCulture);
 			return new Vector3(x,y,0);
 		}
 		if(type==2 && SceneManager.Instance.sceneAIObject!=null)
@@ -471,19 +472,19 @@ public class QHUI_NewPlayerGuide : UIBase
 			string[] yStr=str[1].Split(':');
 			if(int.Parse(xStr[0])==0) //  原始数据 XX
 			{
-				x=-mScreenWidth/2+float.Parse(xStr[1]);
+				x=-mScreenWidth/2+float.Parse(xStr[1], CultureInfo.InvariantCulture);
 			}
 			else
 			{
-				x=mScreenWidth/2-float.Parse(xStr[1]);
+				x=mScreenWidth/2-float.Parse(xStr[1], CultureInfo.InvariantCulture);
 			}
 			if(int.Parse(yStr[0])==0) // 原始值0
 			{
-				y =mScreenHeight/2-float.Parse(yStr[1]);
+				y =mScreenHeight/2-float.Parse(yStr[1], CultureInfo.InvariantCulture);
 			}
 			else
 			{
-				y=-mScreenHeight/2+float.Parse(yStr[1]);
+				y=-mScreenHeight/2+float.Parse(yStr[1], CultureInfo.InvariantCulture);
 			}
 		}
 		// An unknown type, or type 2 with no city scene, gives the centre (0,0).
