@@ -61,7 +61,7 @@ namespace AlleFen.BattleAutoClient
 			{
 				return;
 			}
-			if (startMove)
+			if (startMove || mCharacter.mAnimationController == null)
 			{
 				return;
 			}
