@@ -61,7 +61,7 @@ namespace AlleFen.BattleAutoClient
 				return;
 			}
 			timeCount += deltaTime;
-			if (!mCharacter.mAnimationController.IsPlaying(ANIMATION_ACTION_TYPE.RUN1) && !mCharacter.mAnimationController.IsPlaying(ANIMATION_ACTION_TYPE.RUN1))
+			if (mCharacter.mAnimationController != null && !mCharacter.mAnimationController.IsPlaying(ANIMATION_ACTION_TYPE.RUN1) && !mCharacter.mAnimationController.IsPlaying(ANIMATION_ACTION_TYPE.RUN1))
 			{
 				mCharacter.mAnimationController.Run1();
 			}
