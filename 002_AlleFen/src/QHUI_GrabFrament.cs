@@ -23,11 +23,12 @@ public class QHUI_GrabFrament : UIBase
     /// These timestamps throttle the work done in Update. They are compared against
     /// realtimeSinceStartup, so they keep running while timeScale is paused.
     /// </summary>
-    private float timer1 = Time.realtimeSinceStartup;
-	private float timer2 = Time.realtimeSinceStartup;
-    private float nextTime = Time.realtimeSinceStartup;
+    private float timer1 = 0f;
+	private float timer2 = 0f;
+    private float nextTime = 0f;
     public override void OnStart()
     {
+        timer2 = Time.realtimeSinceStartup;
 		InitUIData();
 
         hintLabel1.text = LanguageManager.GetValue("Indiana_LineUpRemind");
