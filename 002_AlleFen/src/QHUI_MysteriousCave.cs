@@ -93,7 +93,7 @@ public class QHUI_MysteriousCave : UIBase
     /// </summary>
     private int surplusCDTime;
     //记录每过一秒,当前波数增加作用
-    float timer = Time.realtimeSinceStartup;
+    float timer = 0f;
 
     /// <summary>
     /// Subscribes only while enabled, so a hidden screen does not rebuild itself on refresh events;
