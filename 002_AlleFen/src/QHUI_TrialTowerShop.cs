@@ -41,10 +41,9 @@ public class QHUI_TrialTowerShop : UIBase
     #region Unity lifecycle
 
     /// <summary>
-    /// Tick start for the ten-second poll below, read once when the component is constructed rather
-    /// than when the screen opens.
+    /// Tick start for the ten-second poll below, read when the screen starts.
     /// </summary>
-    private float timer = Time.realtimeSinceStartup;
+    private float timer = 0f;
 
     public void Update()
     {
@@ -124,6 +123,7 @@ public class QHUI_TrialTowerShop : UIBase
         }
 
         base.OnStart();
+        timer = Time.realtimeSinceStartup;
 
         Refresh();
     }
