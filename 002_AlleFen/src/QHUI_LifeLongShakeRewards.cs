@@ -37,8 +37,8 @@ public class QHUI_LifeLongShakeRewards : UIBase
 
     public void Init()
     {
-        // Unlike the claim dialog, surplus slots are never hidden here, so a shorter result list
-        // leaves older items showing.
+        // As in the claim dialog, surplus slots are hidden after the loop, so a shorter result list
+        // leaves no older items showing.
         List<GameObject> itemList = Common.GetCanUseItemList(rewardsParent.gameObject);
         {
             for (int i = 0; i < dataRoll.resource.Count; i++)
@@ -54,6 +54,7 @@ public class QHUI_LifeLongShakeRewards : UIBase
                 UILabel labelItemName = item.transform.FindChild("ItemName").GetComponent<UILabel>();
                 labelItemName.text = LanguageManager.GetValue(itemBase.Name);
             }
+            Common.UnActiveUnuseItem(itemList);
             rewardsParent.gameObject.GetComponent<QH_Grid>().SetPosition();
         }
     }
