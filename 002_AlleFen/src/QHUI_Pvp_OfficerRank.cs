@@ -132,6 +132,7 @@ public class QHUI_Pvp_OfficerRank : UIBase
         // calling.
         labelPage.text = string.Format("{0}/{1}", curPage, maxPage);
 
+        Common.UnActiveUnuseItem(gol);
         grid.SetPosition();
     }
     #endregion
