@@ -297,28 +297,24 @@ public class PvpTests
 		}
 	}
 
-	[Fact]
-	public void TheOfficerShopSellsAGoodForPostPoints()
+	// opens the officer shop with demo's officer score set to score, runs shopping on it, closes and puts the score back
+	void InTheOfficerShop(int score, System.Action<string> shopping)
 	{
-		int score;
+		int before;
 		lock (game.host.state)
 		{
-			score = game.player.officerScore;
-			// the score of a day's matches, all won: a post, which the goods ask for
-			game.player.officerScore = (int)(Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerTries, 1) * Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerWinScore, 1));
+			before = game.player.officerScore;
+			game.player.officerScore = score;
 		}
 		try
 		{
 			Click("CityMainAI(Clone)/gongnengjianzhu/12");
 			Click(Camera + "QHUI_PvpNew(Clone)/ButtonOfficer");
 			string officer = Camera + "QHUI_Pvp_OfficerUp(Clone)/", shop = Camera + "QHUI_Pvp_officerShop(Clone)/";
+			Assert.True(RunUntil(() => Text(officer + "Score/Value") == score.ToString(), 10), "no officer window");
 			Click(officer + "ButtonShop");
 			Assert.True(RunUntil(() => GameObject.Find(shop + "ScrollView/Grid/0001") != null, 10), "no goods");
-			Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
-			Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
-			Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
-			Buy(game, 105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
-			Assert.Null(GameObject.Find(shop + "BuyZone"));
+			shopping(shop);
 			Click(shop + "ButtonClose");
 			Click(officer + "ButtonClose");
 			Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
@@ -326,8 +322,37 @@ public class PvpTests
 		}
 		finally
 		{
-			lock (game.host.state) game.player.officerScore = score;
+			lock (game.host.state) game.player.officerScore = before;
 		}
+	}
+
+	[Fact]
+	public void TheOfficerShopSellsAGoodForPostPoints()
+	{
+		// the score of a day's matches, all won: a post, which the goods ask for
+		InTheOfficerShop((int)(Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerTries, 1) * Servers.Tables.Number("PVPConfig", Servers.Pvp.OfficerWinScore, 1)), shop =>
+		{
+			Assert.Equal("Silk", Text(shop + "ScrollView/Grid/0000/LabelName"));
+			Assert.Equal("x10", Text(shop + "ScrollView/Grid/0000/LabelCount"));
+			Assert.Equal("40", Text(shop + "BuyZone/LabelCost"));
+			Buy(game, 105, 40, 21601, 10, shop + "BuyZone/ButtonBuy", shop + "ScrollView/Grid/0000/Bought");
+			Assert.Null(GameObject.Find(shop + "BuyZone"));
+		});
+	}
+
+	[Fact]
+	public void WithNoPostTheOfficerShopsGoodsAreLocked()
+	{
+		// below the three post holders
+		InTheOfficerShop(0, shop =>
+		{
+			// CountryBattlePostMarketGoods 2's LimitRank, post 4
+			Click(shop + "ScrollView/Grid/0001");
+			Assert.True(RunUntil(() => Text(shop + "LabelDes") == "Holders of the post Captain can buy this", 5), "no lock");
+			Assert.NotNull(GameObject.Find(shop + "ScrollView/Grid/0001/OfficerMark"));
+			Assert.Null(GameObject.Find(shop + "ScrollView/Grid/0001/LabelCount"));
+			Assert.Null(GameObject.Find(shop + "BuyZone"));
+		});
 	}
 
 	[Fact]
