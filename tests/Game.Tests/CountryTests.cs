@@ -112,6 +112,24 @@ public class CountryTests
 	}
 
 	[Fact]
+	public void ACityInBattleShowsItsBattleOnTheMap()
+	{
+		const string Cities = "CountryBattleAI(Clone)/GuoZhan_City/";
+		Enter();
+		Assert.Null(GameObject.Find(Cities + "104/BattleEffect(Clone)"));
+		MarchOn(104);
+		Assert.True(RunUntil(() => GameObject.Find(Cities + "104/BattleEffect(Clone)") != null, 10), "no battle on the map");
+		Assert.Null(GameObject.Find(Cities + "105/BattleEffect(Clone)"));
+		Click(Fight + "ButtonRetreat");
+		Assert.True(RunUntil(() => GameObject.Find(GameSession.Camera + "QHUI_DarkAndRetreat(Clone)/Main/Grid/DartTeam(Clone)/Label") != null, 10), "no retreat");
+		Click(Cities + "105");
+		Assert.True(RunUntil(() => Text(Main + "Teams/Team1/LabelState") == "Waiting", 10), "the team did not retreat");
+		Assert.True(RunUntil(() => GameObject.Find(Cities + "104/BattleEffect(Clone)") == null, 10), "the battle stays on the map");
+		Dismiss();
+		Leave();
+	}
+
+	[Fact]
 	public void TheShopSellsGoodsForCountryPoints()
 	{
 		const string Shop = GameSession.Camera + "QHUI_CountryBattleShop(Clone)/";
