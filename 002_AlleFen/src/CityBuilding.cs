@@ -170,14 +170,13 @@ public class CityBuilding : PlayObjectBase
 			labelUnLockLevel.gameObject.SetActive(false);
 			int level = mSMData.level;
 
-			// The level check below always overwrites this BUILDING state, so a building under
-			// construction ends up as NORMAL or NOTBUILD.
+			// A building under construction keeps its BUILDING state; the level check below
+			// applies only to the others.
 			if (mSMData.status == Sm_Building.Status.BUILDING)
 			{
 				mState = BUILDSTATE.BUILDING;
 			}
-
-			if (mSMData.level >= 0)
+			else if (mSMData.level >= 0)
 			{
 				mState = BUILDSTATE.NORMAL;
 			}
