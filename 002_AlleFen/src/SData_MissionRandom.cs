@@ -249,7 +249,7 @@ public class SData_MissionRandom
         // the left one is the one reported.
         if (lhs == null) {
             LogManager.Instance.LogError("TableMissionRandom id 不存在" + data1.Id);
-            return 1;
+            return rhs == null ? 0 : 1;
         }
         if (rhs == null) {
             LogManager.Instance.LogError("TableMissionRandom id 不存在" + data2.Id);
