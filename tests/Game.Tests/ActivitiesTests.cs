@@ -85,6 +85,46 @@ public class ActivitiesTests
 	}
 
 	[Fact]
+	public void TheNextOnlineAwardCountsDownAfterOneWhoseTimeRanOutInTheOpenWindow()
+	{
+		string window = Camera + "QHUI_OnlineAward(Clone)", list = window + "/ScrollView/Grid/";
+		int award;
+		long at = Servers.State.Now() + 3000;
+		lock (game.host.state)
+		{
+			award = game.player.onlineAward;
+			game.player.onlineAwardAt = at;
+		}
+		Assert.True(award < 3, "no award after the next");
+		string row = list + "DayItem000" + (award - 1), next = list + "DayItem000" + award;
+		try
+		{
+			// the award's time, three seconds from now, as the game server would send it
+			DataManager.Instance.data_OnlineAward.SetData(new Sm_OnlineRewards { id = award, time = at });
+			Click(Func + "V_Grid/OnlineAward");
+			Assert.True(RunUntil(() => GameObject.Find(row + "/LabelTime") != null, 10), "no countdown");
+			Assert.True(RunUntil(() => GameObject.Find(row + "/ButtonGet") != null, 10), "the award cannot be taken once its time ran out");
+			Click(row + "/ButtonGet");
+			Assert.True(RunUntil(() => GameObject.Find(next + "/LabelTime") != null, 10), "the next award does not count down");
+			string shown = Text(next + "/LabelTime");
+			Assert.True(RunUntil(() => Text(next + "/LabelTime") != shown, 5), "the next award's countdown stays at " + shown);
+		}
+		finally
+		{
+			if (GameObject.Find(window) != null) Close(window);
+			// the award back as it was, takeable now, and the city's mark for it
+			long now = Servers.State.Now();
+			lock (game.host.state)
+			{
+				game.player.onlineAward = award;
+				game.player.onlineAwardAt = now;
+			}
+			DataManager.Instance.data_OnlineAward.SetData(new Sm_OnlineRewards { id = award, time = now });
+			RunUntil(() => GameObject.Find(Func + "V_Grid/OnlineAward/RedMark") != null, 20);
+		}
+	}
+
+	[Fact]
 	public void AnActivitysAwardIsTakenFromTheActivityWindow()
 	{
 		string window = Camera + "QHUI_Activity(Clone)", list = window + "/Templete1/ScrollView/Grid/";
