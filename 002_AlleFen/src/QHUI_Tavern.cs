@@ -268,6 +268,10 @@ public class QHUI_Tavern : UIBase
 
     void OnReceiveBuildinginfo(GTCPMessage msg)
     {
+        if (sData == null)
+        {
+            return;
+        }
         // Assumes the building entry for sData.id still exists; a missing key throws here.
         sData = DataManager.Instance.data_buildings.buildingList[sData.id];
         Refresh();
