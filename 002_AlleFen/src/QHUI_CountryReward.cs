@@ -109,8 +109,8 @@ public class QHUI_CountryReward : UIBase
 		
 		
 		// Same parsing as the win list but filling failGrid.
-		QH_Data_KingdomsWarConfig kingdombbbWarConfig = TableManager.Instance.KingdomsWarConfig.GetElement (failCountryReward);
-		string[] strss = kingdombbbWarConfig.Config.Split (',');
+		QH_Data_KingdomsWarConfig failKingdomWarConfig = TableManager.Instance.KingdomsWarConfig.GetElement (failCountryReward);
+		string[] strss = failKingdomWarConfig.Config.Split (',');
 		for (int i = 0; i < strss.Length; i++) {
 			GameObject go = CreatRewardItem (failGrid.transform);
 			string[] iid_num = strss [i].Split (':');
