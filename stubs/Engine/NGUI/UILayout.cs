@@ -196,10 +196,10 @@ public static class NGUITools
 {
 	public static float soundVolume = 1f;
 
-	public static GameObject AddChild(GameObject parent) { return AddChild(parent, (GameObject)null); }
+	public static GameObject AddChild(GameObject parent) { return AddChild(parent, null); }
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject();
+		GameObject go = prefab != null ? UnityEngine.Object.Instantiate(prefab) : new GameObject();
 		if (prefab != null) go.name = prefab.name;
 		if (parent != null)
 		{

@@ -31,7 +31,7 @@ namespace UnityEngine
 		public AudioClip audioClip { get { return new AudioClip { name = url }; } }
 		public AssetBundle assetBundle { get { return new AssetBundle { name = url }; } }
 
-		public WWW(string url) : this(url, (byte[])null, null) { }
+		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
 		public WWW(string url, byte[] postData) : this(url, postData, null) { }
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
