@@ -157,9 +157,9 @@ public struct Float2
 	}
 
 	/// <summary>
-	/// Returns the length itself, square root included: (3,4) gives 5, not 25.
+	/// Returns the length: (3,4) gives 5.
 	/// </summary>
-	public float sqrMagnitude {
+	public float magnitude {
 		get {
 			return Mathf.Sqrt (Mathf.Pow (field1, 2) + Mathf.Pow (field2, 2));
 		}

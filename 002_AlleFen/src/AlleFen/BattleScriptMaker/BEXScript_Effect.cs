@@ -886,10 +886,10 @@ namespace AlleFen.BattleScriptMaker
 			act.Initialize(mAttacker.mCharId, tableID, startP, endP);
 			Float2 startPos = mMaker.mTableConfig.GetWorldGridPosition(startP);
 			Float2 endPos = mMaker.mTableConfig.GetWorldGridPosition(endP);
-			// Uses the squared distance, so lifeTime grows with the square of the world distance;
-			// e.g. 3 units apart at Speed.field1 = 1.5 gives 9 / 1.5 = 6, not 2. A Speed.field1 of
+			// Uses the world distance, so lifeTime grows linearly with it;
+			// e.g. 3 units apart at Speed.field1 = 1.5 gives 3 / 1.5 = 2. A Speed.field1 of
 			// zero divides by zero.
-			float distance = ((endPos - startPos).sqrMagnitude);
+			float distance = ((endPos - startPos).magnitude);
 			// Each call overwrites lifeTime, so with several targets the flight time of the last
 			// live target decides when OnFinish fires.
 			lifeTime = (distance / tableData.Speed.field1);
