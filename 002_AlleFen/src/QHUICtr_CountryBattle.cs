@@ -398,7 +398,7 @@ public class QHUICtr_CountryBattle
     }
 
     /// <summary>
-    /// The SYNC_ARMY_INFO reply is applied through SetTeamInfo.
+    /// The RESP_SYNC_ARMIES reply is applied through SetTeamInfo.
     /// </summary>
     public void RequestSyncTeamInfo(QHList<int> team)
     {
