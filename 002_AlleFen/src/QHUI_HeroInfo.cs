@@ -1,5 +1,3 @@
-using __x__QhProfiler__x__ = QhProfiler;
-using _____QhProfiler_____ = QhProfiler;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -406,8 +404,8 @@ public class QHUI_HeroInfo : UIBase
     public IEnumerator SetData(QH_Data_HeroBase data)
     {
         QhProfiler.Clear();
-        _____QhProfiler_____.Begin("HeroInfo.SetData");
-        _____QhProfiler_____.Begin("ResetAttrPosition");
+        QhProfiler.Begin("HeroInfo.SetData");
+        QhProfiler.Begin("ResetAttrPosition");
         //个人属性的特别处理
         if (currentTab == HeroInfo_TabType.Yoke)
         {
@@ -419,7 +417,7 @@ public class QHUI_HeroInfo : UIBase
         {
             ResetAttrPosition();
         }
-        __x__QhProfiler__x__.End();
+        QhProfiler.End();
         isNeedLoadCard = true;
         isNeedLoadModel = true;
         //进入的时候重置技能描述的显示
@@ -439,22 +437,22 @@ public class QHUI_HeroInfo : UIBase
         spriteHeroCountry.spriteName = GameCommon.GetHeroCountryIcon(tableData.Nationality);
         spriteHeroHead.spriteName = tableData.HeadResource;
 
-        _____QhProfiler_____.Begin("InitLieutenantUnLock");
+        QhProfiler.Begin("InitLieutenantUnLock");
         InitLieutenantUnLock();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("Refresh");
+        QhProfiler.End();
+        QhProfiler.Begin("Refresh");
         Refresh();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("InitExpBar");
+        QhProfiler.End();
+        QhProfiler.Begin("InitExpBar");
         InitExpBar();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("CheckTabPoint");
+        QhProfiler.End();
+        QhProfiler.Begin("CheckTabPoint");
         CheckTabPoint();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("RefreshSkillUpGradeCost");
+        QhProfiler.End();
+        QhProfiler.Begin("RefreshSkillUpGradeCost");
         RefreshSkillUpGradeCost();
-        __x__QhProfiler__x__.End();
-        __x__QhProfiler__x__.End();
+        QhProfiler.End();
+        QhProfiler.End();
         QhProfiler.Print();
         yield break;
     }
@@ -538,35 +536,35 @@ public class QHUI_HeroInfo : UIBase
     /// </summary>
     public override void Refresh()
     {
-        _____QhProfiler_____.Begin("RefreshAttr");
+        QhProfiler.Begin("RefreshAttr");
         RefreshSkillInfo();
         RefreshAttr();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("RefreshYoke");
+        QhProfiler.End();
+        QhProfiler.Begin("RefreshYoke");
         RefreshYoke();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("RefreshLieutenant");
+        QhProfiler.End();
+        QhProfiler.Begin("RefreshLieutenant");
         RefreshLieutenant();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("RefreshCard");
+        QhProfiler.End();
+        QhProfiler.Begin("RefreshCard");
         // The card is only refreshed while its tab is visible. OnClickTabCard refreshes it when
         // the tab opens.
         if(currentTab == HeroInfo_TabType.Charactor)
         {
             RefreshCard();
         }
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("GenerateHeroModel");
+        QhProfiler.End();
+        QhProfiler.Begin("GenerateHeroModel");
         // The model is built once per hero, not on every Refresh.
         if (isNeedLoadModel)
         {
             GenerateHeroModel();
             isNeedLoadModel = false;
         }
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("RefreshBaseInfo");
+        QhProfiler.End();
+        QhProfiler.Begin("RefreshBaseInfo");
         RefreshBaseInfo();
-        __x__QhProfiler__x__.End();
+        QhProfiler.End();
     }
     
     private void RefreshSkillUpGradeCost()
@@ -594,7 +592,7 @@ public class QHUI_HeroInfo : UIBase
     
     public void GenerateHeroModel()
     {
-        _____QhProfiler_____.Begin("UnloadUnUsedAssets");
+        QhProfiler.Begin("UnloadUnUsedAssets");
         // Any earlier model is destroyed first, so only one model ever sits under HeroContianer.
         if(CurrentHeroModle != null)
         {
@@ -606,8 +604,8 @@ public class QHUI_HeroInfo : UIBase
             LogManager.Instance.LogError("QHUI_HeroInfo tableData is null!");
             return;
         }
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("InstantiateObjectFromResource");
+        QhProfiler.End();
+        QhProfiler.Begin("InstantiateObjectFromResource");
         GameObject model = ResourceManager.Instance.InstantiateObjectFromResource(tableData.ModelResource, typeof(UnityEngine.GameObject)) as GameObject;
         if (model == null)
         {
@@ -617,8 +615,8 @@ public class QHUI_HeroInfo : UIBase
         // Uses the layer that the hero view renders.
         model.layer = LayerMask.NameToLayer("HeroSkill");
         CurrentHeroModle = model;
-        __x__QhProfiler__x__.End();//InstantiateObjectFromResource
-        _____QhProfiler_____.Begin("AddComponent");
+        QhProfiler.End();//InstantiateObjectFromResource
+        QhProfiler.Begin("AddComponent");
         // The controller is added at runtime. It needs the Spine SkeletonAnimation on the same
         // object before Initialize.
         modelAnimationController = CurrentHeroModle.AddComponent<BattleAnimationControllerSpine>();
@@ -629,15 +627,15 @@ public class QHUI_HeroInfo : UIBase
 
         Common.AddChildToGameObject(HeroContianer, model);
         model.transform.localScale = tableData.ModelScale.ToVector3();
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("LoadClassEffect");
+        QhProfiler.End();
+        QhProfiler.Begin("LoadClassEffect");
         // Class and bond effects are reloaded with the model because they sit next to it under the
         // same container.
         LoadClassEffect(sData.classLevel);
-        __x__QhProfiler__x__.End();
-        _____QhProfiler_____.Begin("LoadYokeEffect");
+        QhProfiler.End();
+        QhProfiler.Begin("LoadYokeEffect");
         LoadYokeEffect(sData.yokeActivatedCount);
-        __x__QhProfiler__x__.End();
+        QhProfiler.End();
     }
 
     private GameObject classLevelEffect;

@@ -4,8 +4,7 @@ using System.Text;
 
 /// <summary>
 /// Nested timing samples: Begin opens one, End closes the last open one, Print logs them as a
-/// tree and Clear drops them. Also named __x__QhProfiler__x__ and _____QhProfiler_____ by its
-/// callers (using aliases).
+/// tree and Clear drops them.
 /// </summary>
 public static class QhProfiler
 {

@@ -1,4 +1,3 @@
-using __x__QhProfiler__x__ = QhProfiler;
 using UnityEngine;
 using System.IO;
 using AlleFen;
@@ -654,22 +653,22 @@ public class ResourceManager
 
         try
         {
-            __x__QhProfiler__x__.Begin("GetManualResource");
+            QhProfiler.Begin("GetManualResource");
             Object retVal = GetManualResource(resourcePath, type);
             if (retVal == null)
             {
-                __x__QhProfiler__x__.End();
+                QhProfiler.End();
                 return null;
             }
-            __x__QhProfiler__x__.End();
-            __x__QhProfiler__x__.Begin("Instantiate");
+            QhProfiler.End();
+            QhProfiler.Begin("Instantiate");
             Object instance = Object.Instantiate(retVal);
-            __x__QhProfiler__x__.End();
+            QhProfiler.End();
             return instance;
         }
         catch (System.Exception exception)
         {
-            __x__QhProfiler__x__.EndById(profileId);
+            QhProfiler.EndById(profileId);
             LogManager.Instance.LogError("InstantiateObjectFromResource Error {0}", exception.Message);
             return null;
         }
@@ -681,16 +680,16 @@ public class ResourceManager
     public Object GetManualResource(string resourcePath, System.Type type)
     {
 
-        __x__QhProfiler__x__.Begin("GetAssetBundleResource");
+        QhProfiler.Begin("GetAssetBundleResource");
         Object retVal = GetAssetBundleResource(resourcePath, Path.GetFileName(resourcePath), type);
-        __x__QhProfiler__x__.End();
-        __x__QhProfiler__x__.Begin("Resources.Load");
+        QhProfiler.End();
+        QhProfiler.Begin("Resources.Load");
         if (retVal == null)
         {
-            __x__QhProfiler__x__.End();
+            QhProfiler.End();
             return Resources.Load(resourcePath,type);
         }
-        __x__QhProfiler__x__.End();
+        QhProfiler.End();
         return retVal;
     }
 
