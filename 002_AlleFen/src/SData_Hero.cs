@@ -507,8 +507,8 @@ public class SData_Hero
             Int2 value = skillList[id];
             int lv = value.field1;
             if (lv == 0) continue;
-            Dictionary<string, float> ddd = new Dictionary<string, float>();
-            ddd.Add("hero_skill_lv", lv);
+            Dictionary<string, float> paramDic = new Dictionary<string, float>();
+            paramDic.Add("hero_skill_lv", lv);
             if (skillBase.PassiveAttrs.Count > 0)
             {
                 for (int i = 0; i < skillBase.PassiveAttrs.Count; i++)
@@ -518,7 +518,7 @@ public class SData_Hero
                     string[] passiveAttrs = skillBase.PassiveAttrs[i].Split(':');
                     int attri = int.Parse(passiveAttrs[0]);
                     FormulaStringFx fsFx = new FormulaStringFx(passiveAttrs[1]);
-                    int num = Mathf.FloorToInt(fsFx.GetData(ddd));
+                    int num = Mathf.FloorToInt(fsFx.GetData(paramDic));
 
                     if (attrList.ContainsKey((HERO_ATTR)attri))
                         attrList[(HERO_ATTR)attri] += (int)num;
@@ -822,8 +822,8 @@ public class SData_Hero
             Int2 value = skillList[id];
             int lv = value.field1;
             if (lv == 0) continue;
-            Dictionary<string, float> ddd = new Dictionary<string, float>();
-            ddd.Add("hero_skill_lv", lv);
+            Dictionary<string, float> paramDic = new Dictionary<string, float>();
+            paramDic.Add("hero_skill_lv", lv);
             if (skillBase.PassiveAttrs.Count > 0)
             {
                 for (int i = 0; i < skillBase.PassiveAttrs.Count; i++)
@@ -831,7 +831,7 @@ public class SData_Hero
                     string[] passiveAttrs = skillBase.PassiveAttrs[i].Split(':');
                     int attri = int.Parse(passiveAttrs[0]);
                     FormulaStringFx fsFx = new FormulaStringFx(passiveAttrs[1]);
-                    int num = Mathf.FloorToInt(fsFx.GetData(ddd));
+                    int num = Mathf.FloorToInt(fsFx.GetData(paramDic));
 
                     if (attrList.ContainsKey((HERO_ATTR)attri))
                         attrList[(HERO_ATTR)attri] += (int)num;
