@@ -152,10 +152,10 @@ public class QHUI_HeroEquipChange : UIBase
             else
             {
                 labelNoEquip.gameObject.SetActive(false);
-                for (int i = index; i < mItemList.Count; i++)
-                {
-                    mItemList[i].gameObject.SetActive(false);
-                }
+            }
+            for (int i = index; i < mItemList.Count; i++)
+            {
+                mItemList[i].gameObject.SetActive(false);
             }
         }
     }
