@@ -537,14 +537,16 @@ public class QHUI_LevelUpLieutenant : UIBase
 				}
 			}
 		}
-		// Bag changes may add or remove fodder, so the list is rebuilt; the selection is always
-		// cleared after any bag message.
+		// Bag changes may add or remove fodder, so the list is rebuilt; the selection, with its
+		// rows' marks, is always cleared after any bag message.
 		if(recvMsg.msg.action == Sm_ItemBag.Action.SPLIT || 
 		   recvMsg.msg.action == Sm_ItemBag.Action.GOT_BACK ||
 		   recvMsg.msg.action == Sm_ItemBag.Action.SYNC_PART_DELETE)
 		{
 			RefreshItemList();
 		}
+		for(int i = 0; i < selectList.Count; ++i)
+			selectList[i].UnSelect();
 		selectList.Clear();
 		RefreshExpAfterSelect();
 	}

@@ -8,7 +8,7 @@ using static TestGame;
 /// info shows its attributes, an equipment item of the bag goes onto the hero, a hero's class rises with
 /// its items and its levels raise its attributes by the growths of its class and its power, in its info and
 /// the city's, a skill shows its info and rises for its skill books, with the prompt once they run out, a
-/// lieutenant goes into a hero's slot; a tap on the tavern recruits a hero for its money, whose skills show
+/// lieutenant goes into a hero's slot, and a bag update drops the picks of its merge screen with their marks; a tap on the tavern recruits a hero for its money, whose skills show
 /// their info and rise, and
 /// with too little gold the recruit shows the recharge prompt and nothing changes; a tap on the pool building
 /// opens the pool, whose slot takes the fragments picked in the selection window, and its send button resolves
@@ -273,6 +273,39 @@ public class HeroTests : System.IDisposable
 		Assert.Equal("Defence:\n", Text(Info + "/Lieutenant/LabelAttr"));
 		lock (game.host.state) Assert.Equal(2, game.player.heroEquipment[101][7]);
 		// the lieutenant's info takes it off again
+		Click(Info + "/Lieutenant/Slot0");
+		Click(Camera + "QHUI_LieutenantInfo(Clone)/ButtonUnEquip");
+		Assert.True(RunUntil(() => Text(Info + "/Lieutenant/Slot0/LabelName") == "", 10), "the lieutenant stays in the slot");
+		Close(UITYPE.HEROINFO, Info);
+		Close(UITYPE.HEROTEAM, Team);
+	}
+
+	[Fact]
+	public void ABagUpdateClearsTheMergePicksAndTheirMarks()
+	{
+		OpenHeroInfo();
+		Click(Info + "/Tabs/Lieutenant");
+		Click(Info + "/Lieutenant/Slot0");
+		Click(Camera + "QHUI_LieutenantList(Clone)/ScrollView/Grid/item0000");
+		Assert.True(RunUntil(() => Text(Info + "/Lieutenant/Slot0/LabelName") == "Zhou Cang", 10), "no lieutenant in the slot");
+		Click(Info + "/Lieutenant/Slot0");
+		Click(Camera + "QHUI_LieutenantInfo(Clone)/ButtonLevelUp");
+		// the merge screen offers the other lieutenant; a tap picks and marks it
+		string merge = Camera + "QHUI_LevelUpLieutenant(Clone)";
+		string row = merge + "/ScrollView/Grid/item0000";
+		Click(row);
+		Assert.NotNull(GameObject.Find(row + "/SpriteSelect"));
+		// a supply box arrives, as a reward does: the picks are dropped, and so are their marks
+		int boxes = Have(21002);
+		lock (game.host.state) Servers.Mail.Grant(game.host.game.sessions.Find(s => s.player == game.player), new System.Collections.Generic.Dictionary<int, int> { { 21002, 1 } });
+		Assert.True(RunUntil(() => Have(21002) == boxes + 1, 10), "no supply box");
+		Assert.Null(GameObject.Find(row + "/SpriteSelect"));
+		// so a tap picks it again
+		Click(row);
+		Assert.NotNull(GameObject.Find(row + "/SpriteSelect"));
+		lock (game.host.state) Servers.Mail.Grant(game.host.game.sessions.Find(s => s.player == game.player), new System.Collections.Generic.Dictionary<int, int> { { 21002, -1 } });
+		Assert.True(RunUntil(() => Have(21002) == boxes, 10), "the supply box stays");
+		Click(merge + "/ButtonClose");
 		Click(Info + "/Lieutenant/Slot0");
 		Click(Camera + "QHUI_LieutenantInfo(Clone)/ButtonUnEquip");
 		Assert.True(RunUntil(() => Text(Info + "/Lieutenant/Slot0/LabelName") == "", 10), "the lieutenant stays in the slot");
