@@ -202,6 +202,17 @@ public class ChatServerMsgProcess : GTCPMsgProcess
         DataManager.Instance.data_chat.sendWorldChatTime = Time.realtimeSinceStartup;
     }
 
+    public void RequestSendSociatyChat(string content)
+    {
+        NCM_Chat msg = new NCM_Chat();
+        msg.msg.action = Cm_Chat.Action.A_SEND;
+        msg.msg.content = RuntimeCommon.GetBytesFromString(content);
+        msg.msg.type = Cm_Chat.ChatType.SOCIETY;
+        ChatClient.Instance.SendMessage(msg);
+
+        DataManager.Instance.data_chat.sendSociatyChatTime = Time.realtimeSinceStartup;
+    }
+
     public void RequestSendPrivateChat(string content, string id,byte[] serrole,string name)
     {
         NCM_Chat msg = new NCM_Chat();
