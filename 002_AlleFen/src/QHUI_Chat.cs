@@ -551,8 +551,7 @@ public class QHUI_Chat : UIBase
 
             if (currentChanel == ChatType.Sociaty)
             {
-                // Only the send time is stored here. This branch sends no request.
-                DataManager.Instance.data_chat.sendSociatyChatTime = Time.realtimeSinceStartup;
+                ChatServerMsgProcess.Instance.RequestSendSociatyChat(content);
                 currentChatCd = GetCurrentCdTime();
             }
         }

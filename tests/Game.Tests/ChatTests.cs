@@ -76,6 +76,22 @@ public class ChatTests
 	}
 
 	[Fact]
+	public void ALeagueLineSentOnTheLeagueTabComesBackAndIsListed()
+	{
+		Open();
+		Click(Window + "/TabSociaty");
+		TypeIn(Window + "/Input", "hello league");
+		Click(Window + "/ButtonSend");
+
+		QHList<ChatInfo> lines = DataManager.Instance.data_chat.sociatyChatList;
+		Assert.True(RunUntil(() => lines.Count > 0 && lines[lines.Count - 1].content == "hello league", 10), "the league line was not sent");
+		Assert.Equal(Cm_Chat.ChatType.SOCIETY, lines[lines.Count - 1].mType);
+		Transform container = GameObject.Find(Window + "/ScrollView/Container").transform;
+		Assert.Contains(container.GetComponentsInChildren<QHUI_ChatItem>(), i => i.labelContent.text == "hello league");
+		Assert.True(UIManager.Instance.CloseUIWindow(UITYPE.CHAT));
+	}
+
+	[Fact]
 	public void APrivateLineToAPlayerTappedInTheChatReachesHimAndPromptsOnceHeIsGone()
 	{
 		Servers.State state = game.host.state;
