@@ -148,9 +148,13 @@ public class QHUI_VipGiftItem : UIBase
     //领取奖励
     private void OnGetAwardClick()
     {
-        // A locked pack's button does not claim; the message is sent only in other states.
+        // A locked pack's button does not claim; it opens the recharge (VIP) window. The message
+        // is sent only in other states.
         if (itemData.state == Activity_ItemCommon.CurState.NotGet)
+        {
+            UIManager.Instance.OpenUIWindow(UITYPE.VIP, SHOW_EFFECT.NONE);
             return;
+        }
         if (mEventData.reciever != null && !string.IsNullOrEmpty(mEventData.function))
         {
             mEventData.reciever.SendMessage(mEventData.function, mEventData.message);
