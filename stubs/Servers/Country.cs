@@ -10,10 +10,10 @@
 // Posts 500 -> 501 (SYNC_ALL, answered as the update the post window draws): the ranked posts of the CountryBattlePost
 // table (PostRank above 0) are held by robots named from the NameRandom rows; the player holds the post kept in the
 // player's state (at first the unranked one), ranked after them. The post shop (SYNC_GOODS, answered as the reply the
-// shop draws; POINTEXCHANGE, then the shop's goods again) sells each CountryBattlePostMarketGoods row's FixedDrop item,
-// DropCount of it, once for its GameMoney in post points (105). The king's war 462 -> 463 (its reward buttons' REWARD,
-// REWARD_COUNTRY): answered with no reward, as the war has no state here; BUY_FOOD buys a KingdomsWarFodder row's Fodder
-// for its Money in vip money. Every answer carries the player's forage.
+// shop draws; POINTEXCHANGE, then the shop's goods again) sells, for each CountryBattlePostMarketGoods row (the good's id),
+// its FixedDrop item, DropCount of it, once for its GameMoney in post points (105). The king's war 462 -> 463 (its reward
+// buttons' REWARD, REWARD_COUNTRY): answered with no reward, as the war has no state here; BUY_FOOD buys a KingdomsWarFodder
+// row's Fodder for its Money in vip money. Every answer carries the player's forage.
 using System.Collections.Generic;
 using soldaNia.mProject.gameServer.protos;
 using Side = soldaNia.mProject.gameServer.protos.Sm_CountryWar_City_Info_In_Battle_Member_Page.MemberSide;
@@ -294,9 +294,10 @@ namespace Servers
 			List<int[]> goods = PostGoods();
 			if (buy && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, s.player.postGoods, PostPoints)) reply.resultCode = 1;
 			reply.marketInfo = new Sm_CountryWarPost_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
+			List<int> rows = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
 			for (int idx = 0; idx < goods.Count; idx++)
 			{
-				reply.marketInfo.goods.Add(new Sm_CountryWarPost_Goods { idx = idx, id = goods[idx][0], count = goods[idx][1], status = s.player.postGoods.Contains(idx) ? 1 : 0 });
+				reply.marketInfo.goods.Add(new Sm_CountryWarPost_Goods { idx = idx, id = rows[idx], count = goods[idx][1], status = s.player.postGoods.Contains(idx) ? 1 : 0 });
 			}
 			Log.Line("game", "<- 500 " + req.action + ": " + reply.resultCode);
 			s.Send(501, reply);
