@@ -27,9 +27,9 @@ public class QHUI_CountryBattlePostShop_Item : UIBase
 	public void SetData(PostShopItem data)
 	{
 	    this.SData = data;
-		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(DataManager.Instance.data_Post.PostShopId);
+		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(data.id);
 		Int3 goodsData;
-		goodsData = new Int3();
+		goodsData = new Int3(element.FixedDrop, element.DropCount, element.GameMoney);
 		ItemBase item = new ItemBase(goodsData.field1);
 		// A state of 0 shows the count and price. Any other value shows the bought marker.
 		if(data.state == 0)
