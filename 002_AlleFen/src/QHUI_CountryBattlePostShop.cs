@@ -212,9 +212,9 @@ public class QHUI_CountryBattlePostShop : UIBase
 			labelPrice.transform.parent.gameObject.SetActive(false);
 		}
 
-		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(DataManager.Instance.data_Post.PostShopId);
+		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(script.SData.id);
 		Int3 goodsData;
-		goodsData = new Int3();
+		goodsData = new Int3(element.FixedDrop, element.DropCount, element.GameMoney);
 		this.currentSelectItem = new ItemBase(goodsData.field1);
 		
 		labelSimpleDescTitle.text = string.Format(LanguageManager.GetValue("Common.Item_Level"), 0) + "\n";
@@ -328,8 +328,8 @@ public class QHUI_CountryBattlePostShop : UIBase
 			UIManager.Instance.PushPrompt(LanguageManager.GetValue("CountryBattle.PostShop_SellOut"));
 			return;
 		}
-		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(DataManager.Instance.data_Post.PostShopId);
-		int costValue = 0;
+		QH_Data_CountryBattlePostMarketGoods element = TableManager.Instance.TableCountryBattlePostMarketGoods.GetElement(sData.id);
+		int costValue = element.GameMoney;
 		if(DataManager.Instance.data_playerResource.GetResourceNum(105) < costValue)
 		{
 			UIManager.Instance.PushPrompt(LanguageManager.GetValue("CountryBattle.PostShop_Prompt"));

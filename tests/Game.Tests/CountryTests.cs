@@ -8,8 +8,8 @@ using static TestGame;
 /// a neighbouring city another country holds, and that city's battle ends in the result window the server's answer
 /// fills, or the team retreats from it; the team edit window dismisses a team; the shop sells goods for country
 /// points, not one dearer than the points left; the post window lists the posts, who holds them and the player's
-/// own; back to the city by the main window's return. The country war window's forage shop sells forage for gold
-/// up to its cap.
+/// own, and its shop sells its goods for post points; back to the city by the main window's return. The country war
+/// window's forage shop sells forage for gold up to its cap.
 /// </summary>
 [Collection("game")]
 public class CountryTests
@@ -197,6 +197,28 @@ public class CountryTests
 		// a post is challenged from the level of config row 108, above demo's
 		Click(Posts + "Top/Post1");
 		Assert.True(RunUntil(() => Prompted("Posts can be challenged from Lv.20"), 5), "no prompt");
+		Click(Posts + "ButtonClose");
+		Leave();
+	}
+
+	[Fact]
+	public void ThePostShopShowsItsGoodsAndSellsThemForPostPoints()
+	{
+		const string Posts = GameSession.Camera + "QHUI_CountryBattlePost(Clone)/";
+		const string Shop = GameSession.Camera + "QHUI_CountryBattlePostShop(Clone)/";
+		Enter();
+		Assert.True(RunUntil(() => Tap(Main + "FuncList/ButtonBRArrow") && GameObject.Find(Main + "FuncList/GridHorizontal/ButtonPostWar") != null, 10), "no function list");
+		Click(Main + "FuncList/GridHorizontal/ButtonPostWar");
+		Assert.True(RunUntil(() => Text(Posts + "LabelPage") == "1/1", 10), "no posts from the server");
+		Click(Posts + "ButtonShop");
+		Assert.True(RunUntil(() => GameObject.Find(Shop + "ScrollView/Grid/item0000/Select") != null, 10), "no goods");
+		// CountryBattlePostMarketGoods row 1: 10 Silk for 40 post points
+		Assert.Equal("Silk", Text(Shop + "ScrollView/Grid/item0000/LabelName"));
+		Assert.Equal("40", Text(Shop + "ScrollView/Grid/item0000/Num/LabelPrice"));
+		Assert.Equal("Silk", Text(Shop + "Detail/LabelItemName"));
+		Assert.Equal("40", Text(Shop + "Price/Label"));
+		Buy(game, 105, 40, 21601, 10, Shop + "ButtonBuy", Shop + "ScrollView/Grid/item0000/Bought");
+		Click(Shop + "ButtonClose");
 		Click(Posts + "ButtonClose");
 		Leave();
 	}
