@@ -65,8 +65,8 @@ public class QHUI_MopUpRewardsItem : UIBase
         this.idx = idx;
         this.arg = arg;
         mParent = script;
-        Init();
         labelHaveNoItem.gameObject.SetActive(false);
+        Init();
     }
 
     void Init()

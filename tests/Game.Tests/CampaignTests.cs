@@ -10,7 +10,7 @@ using static TestGame;
 /// <summary>
 /// The campaign jobs, from a tap on the campaign building: the chapter map, a stage won to the win
 /// window (with a pause on the way, and a tap on the speed button that does nothing below level 3)
-/// and back to the city, a sweep of a stage won with three stars,
+/// and back to the city, a sweep of a stage won with three stars (a round that drops nothing says so),
 /// a chapter's star box; a stage not yet cleared offers no sweep; the second stage's battle guide
 /// and story, super skills and buff, and its loss by one hero. Each test sets the player's
 /// campaign at the game server, which sends it to the client as after login, and sets it back.
@@ -138,6 +138,35 @@ public class CampaignTests : IDisposable
 		Click(Camera + "QHUI_MopUpRewards(Clone)/ButtonOk");
 		Close(Camera + "QHUI_StageContent(Clone)");
 		Close(Camera + "QHUI_Pve(Clone)");
+	}
+
+	[Fact]
+	public void ASweepRoundThatDropsNothingSaysSo()
+	{
+		Campaign(p => p.stageStars[101001] = 3);
+		string[] row;
+		string drops;
+		// the game server's PVEStage row of the first stage: its sweep drops (cell 26, their count) none
+		lock (game.host.state)
+		{
+			row = Servers.Tables.Rows("PVEStage")[101001];
+			drops = row[26];
+			row[26] = "0";
+		}
+		try
+		{
+			OpenFirstStage();
+			Click(Stage + "ButtonMopUpOne");
+			string round = Camera + "QHUI_MopUpRewards(Clone)/Scroll/Grid/Round1000/";
+			Assert.True(RunUntil(() => Text(round + "LabelNoItem") == "Nothing found", 10), "the round does not say it found nothing");
+			Click(Camera + "QHUI_MopUpRewards(Clone)/ButtonOk");
+			Close(Camera + "QHUI_StageContent(Clone)");
+			Close(Camera + "QHUI_Pve(Clone)");
+		}
+		finally
+		{
+			lock (game.host.state) row[26] = drops;
+		}
 	}
 
 	[Fact]
