@@ -48,16 +48,12 @@ public class QHUI_StageContent : UIBase
 
         GGameMsgProcess.Instance.AddMsgNotify(281, OnReceivePve);
         NotifyManager.instance.AddNotify(NOTIYFY_TYPE.ON_MESSAGE_PROCESS, MopUpOneServerRe);
-        // The same handler is registered twice and removed twice in OnDisable; the add and remove
-        // counts must stay equal.
-        NotifyManager.instance.AddNotify(NOTIYFY_TYPE.ON_MESSAGE_PROCESS, MopUpOneServerRe);
 
         base.OnEnable();
     }
 
     public override void OnDisable()
     {
-        NotifyManager.instance.DeleteNotify(NOTIYFY_TYPE.ON_MESSAGE_PROCESS, MopUpOneServerRe);
         NotifyManager.instance.DeleteNotify(NOTIYFY_TYPE.ON_MESSAGE_PROCESS, MopUpOneServerRe);
 
         GGameMsgProcess.Instance.DeleteMsgNotify(281, OnReceivePve);
