@@ -97,7 +97,7 @@ namespace Servers
 			}
 			else if (req.type == Cm_Chat.ChatType.SOCIETY)
 			{
-				// no leagues in this state: a league line reaches its sender only
+				// the chat server holds no leagues: a league line reaches its sender only
 				said.to = me;
 			}
 			else if (req.type == Cm_Chat.ChatType.COUNTRY && me.countryFreeChats > 0)
