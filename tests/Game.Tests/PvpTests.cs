@@ -193,7 +193,8 @@ public class PvpTests
 			Click(officer + "ButtonSalary");
 			// CountryBattlePost 3's ItemList
 			Assert.True(RunUntil(() => DataManager.Instance.data_playerResource.GetResourceNum(1) == money + 1000, 10), "no salary");
-			Assert.Equal("Money  X1000", Text(officer + "Toaster/ToasterCopy(Clone)"));
+			// the reply that toasts may come a frame after the money's update
+			Assert.True(RunUntil(() => Text(officer + "Toaster/ToasterCopy(Clone)") == "Money  X1000", 5), "no toast");
 			Assert.Equal("BT_GuoZhan_11-1", GameObject.Find(officer + "ButtonSalary/Sprite").GetComponent<UISprite>().spriteName);
 			Click(officer + "ButtonClose");
 			Click(Camera + "QHUI_PvpNew(Clone)/ButtonClose");
