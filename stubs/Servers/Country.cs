@@ -275,14 +275,14 @@ namespace Servers
 		}
 
 		/// <summary>
-		/// The post shop's goods (the officer shop's too): item, count and price in post points.
+		/// The post shop's goods (the officer shop's too): item, count, price in post points and the table row.
 		/// </summary>
 		public static List<int[]> PostGoods()
 		{
 			List<int[]> goods = new List<int[]>();
 			foreach (int id in Tables.Rows("CountryBattlePostMarketGoods").Keys)
 			{
-				goods.Add(new int[] { (int)Tables.Number("CountryBattlePostMarketGoods", id, PostItemCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostCountCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostPriceCell) });
+				goods.Add(new int[] { (int)Tables.Number("CountryBattlePostMarketGoods", id, PostItemCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostCountCell), (int)Tables.Number("CountryBattlePostMarketGoods", id, PostPriceCell), id });
 			}
 			return goods;
 		}
@@ -294,10 +294,9 @@ namespace Servers
 			List<int[]> goods = PostGoods();
 			if (buy && !Tower.Exchange(s, goods, req.buyGood == null ? -1 : req.buyGood.idx, s.player.postGoods, PostPoints)) reply.resultCode = 1;
 			reply.marketInfo = new Sm_CountryWarPost_Market { goodBzId = Goods, lastRefreshTime = State.Now() + 24 * 3600 * 1000L };
-			List<int> rows = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
 			for (int idx = 0; idx < goods.Count; idx++)
 			{
-				reply.marketInfo.goods.Add(new Sm_CountryWarPost_Goods { idx = idx, id = rows[idx], count = goods[idx][1], status = s.player.postGoods.Contains(idx) ? 1 : 0 });
+				reply.marketInfo.goods.Add(new Sm_CountryWarPost_Goods { idx = idx, id = goods[idx][3], count = goods[idx][1], status = s.player.postGoods.Contains(idx) ? 1 : 0 });
 			}
 			Log.Line("game", "<- 500 " + req.action + ": " + reply.resultCode);
 			s.Send(501, reply);

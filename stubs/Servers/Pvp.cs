@@ -272,8 +272,7 @@ namespace Servers
 					}
 				}
 				reply.marketInfo = new Sm_MilitaryRank_Market { goodBzId = 1, hasRefreshTimes = player.officerRestocks, lastRefreshTime = State.Now() };
-				List<int> rows = new List<int>(Tables.Rows("CountryBattlePostMarketGoods").Keys);
-				for (int i = 0; i < goods.Count; i++) reply.marketInfo.pvpGoods.Add(new Sm_MilitaryRank_Goods { idx = i, id = rows[i], count = goods[i][2], status = player.officerGoods.Contains(i) ? 1 : 0 });
+				for (int i = 0; i < goods.Count; i++) reply.marketInfo.pvpGoods.Add(new Sm_MilitaryRank_Goods { idx = i, id = goods[i][3], count = goods[i][2], status = player.officerGoods.Contains(i) ? 1 : 0 });
 			}
 			else
 			{
