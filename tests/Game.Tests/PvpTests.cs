@@ -24,11 +24,29 @@ public class PvpTests
 	const string Arena = Camera + "QHUI_Pvp(Clone)/";
 	const string Heroes = Camera + "QHUI_Pve_SelectHero(Clone)/";
 
-	static void OpenArena()
+	/// <summary>
+	/// The arena shows what the client held at once; it waits for the reply to its request, which
+	/// brings the game server's rank, tries and fights.
+	/// </summary>
+	void OpenArena()
 	{
 		Click("CityMainAI(Clone)/gongnengjianzhu/12");
 		Click(Camera + "QHUI_PvpNew(Clone)/ButtonArena");
-		Assert.True(RunUntil(() => GameObject.Find(Arena + "ScrollView/Grid/Item0000") != null, 10), "no opponents");
+		Assert.True(RunUntil(() => GameObject.Find(Arena + "ScrollView/Grid/Item0000") != null && HoldsTheServersArena(), 10), "no opponents");
+	}
+
+	bool HoldsTheServersArena()
+	{
+		SData_Pvp.PvpInfo info = DataManager.Instance.data_Pvp.pvpInfo;
+		lock (game.host.state)
+		{
+			int fights = 0;
+			foreach (Servers.Fight f in game.host.state.fights)
+			{
+				if (f.attacker == game.player || f.defender == game.player) fights++;
+			}
+			return info.pvpRank == game.player.pvpRank && info.hasPlunderNum == game.player.pvpTries && info.records.Count == fights;
+		}
 	}
 
 	static void CloseArena()
